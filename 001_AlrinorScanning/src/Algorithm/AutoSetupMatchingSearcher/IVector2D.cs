@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher
+{
+    public interface IVector2D
+    {
+        double X { get; }
+        double Y { get; }
+       
+    }
+}

@@ -1,0 +1,69 @@
+namespace Alrinor.Scanning.Hardware
+{
+	public class GRC_TYPE
+	{
+		public const short GRC_OK = 0;
+		public const short GRC_UNDEFINED = 1;
+		public const short GRC_IVPARAM = 2;
+		public const short GRC_IVRESULT = 3;
+		public const short GRC_FATAL = 4;
+		public const short GRC_NOT_IMPL = 5;
+		public const short GRC_TIME_OUT = 6;
+		public const short GRC_SET_INCOMPL = 7;
+		public const short GRC_ABORT = 8;
+		public const short GRC_NOMEMORY = 9;
+		public const short GRC_NOTINIT = 10;
+		public const short GRC_SHUT_DOWN = 12;
+		public const short GRC_SYSBUSY = 13;
+		public const short GRC_HWFAILURE = 14;
+		public const short GRC_ABORT_APPL = 15;
+		public const short GRC_LOW_POWER = 16;
+		public const short GRC_IVVERSION = 17;
+		public const short GRC_BATT_EMPTY = 18;
+		public const short GRC_NO_EVENT = 20;
+		public const short GRC_OUT_OF_TEMP = 21;
+		public const short GRC_INSTRUMENT_TILT = 22;
+		public const short GRC_COM_SETTING = 23;
+		public const short GRC_NO_ACTION = 24;
+		public const short GRC_SLEEP_MODE = 25;
+		public const short GRC_NOTOK = 26;
+		public const short GRC_NA = 27;
+		public const short GRC_OVERFLOW = 28;
+		public const short GRC_STOPPED = 29;
+		public const short GRC_NOT_ALLOWED = 30;
+		public const short GRC_CE_ERR = 31;
+		public const short GRC_ANG_ERROR = 257;
+		public const short GRC_BAD_INCL_ACC = 261;
+		public const short GRC_ANG_OUT_OF_RANGE = 267;
+		public const short GRC_ANG_EXP_LIMIT = 278;
+		public const short GRC_ANG_TMANY_PEAKS = 300;
+		public const short GRC_ANG_TLESS_PEAKS = 301;
+		public const short GRC_BAD_PEAKDIFF = 304;
+		public const short GRC_ANG_INC_OLD_PLANE = 316;
+		public const short GRC_ANG_INC_NO_PLANE = 317;
+		public const short GRC_EDM_WFD789 = 789;
+		public const short GRC_EDM_NOT_IN_NADIR_POS = 792;
+		public const short GRC_EDM_NOTPRECISE = 825;
+		public const short GRC_MOT_V_ENCODER = 1801;
+		public const short GRC_MOT_HZ_ENCODER = 1802;
+		public const short GRC_MOT_HZ_V_ENCODER = 1803;
+		public const short GRC_MOT_HZ_MOTOR_ERROR = 1804;
+		public const short GRC_MOT_V_MOTOR_ERROR = 1805;
+		public const short GRC_MOT_TIMEOUT = 1806;
+		public const short GRC_MOT_HZ_TIMEOUT = 1807;
+		public const short GRC_MOT_V_TIMEOUT = 1808;
+		public const short GRC_MOT_SCAN_STOPPED = 1809;
+		public const short GRC_MOT_SCANNER_TOUCHED = 1811;
+		public const short GRC_MOT_AZ_SPEED_TOO_LOW = 1812;
+		public const short GRC_MOT_EL_SPEED_TOO_LOW = 1813;
+		public const short GRC_COM_TIMEDOUT = 3077;
+		public const short GRC_COM_WRONG_FORMAT = 3078;
+		public const short GRC_COM_VER_MISMATCH = 3079;
+		public const short GRC_COM_PROC_UNAVAIL = 3081;
+		public const short GRC_COM_TR_ID_MISMATCH = 3093;
+		public const short GRC_COM_NOT_GEOCOM = 3094;
+		public const short GRC_COM_SRVR_RX_CHECKSUM_ERROR = 3101;
+		public const short GRC_COM_CLNT_RX_CHECKSUM_ERROR = 3102;
+		public const short WFD_LASER_SAFETY_EVENT = 2439;
+	}
+}

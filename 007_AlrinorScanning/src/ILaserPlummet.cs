@@ -1,0 +1,11 @@
+using System;
+
+namespace Alrinor.Scanning
+{
+    public interface ILaserPlummet : IDisposable
+    {
+        void SetPlummet(bool on, int intensity);
+        bool PlummetActive { get; set; }
+        int PlummetIntensity { get; set; }
+    }
+}

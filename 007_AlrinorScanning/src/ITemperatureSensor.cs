@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning
+{
+    public interface ITemperatureSensor
+    {
+        PolledProperty<Temperature> TurretTemperature { get; }
+
+        PolledProperty<Temperature> HeatSinkTemperature { get; }
+    }
+}

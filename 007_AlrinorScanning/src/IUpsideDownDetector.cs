@@ -1,0 +1,11 @@
+using System;
+using Alrinor.Scanning.Measurement;
+
+namespace Alrinor.Scanning
+{
+    public interface IUpsideDownDetector : IDisposable
+    {
+        bool UpsideDown { get; }
+        event EventHandler<UpsideDownEventArgs> UpsideDownChanged;
+    }
+}

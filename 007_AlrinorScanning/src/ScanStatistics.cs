@@ -1,0 +1,22 @@
+namespace Alrinor.Scanning
+{
+    public class ScanStatistics
+    {
+        public ScanStatistics(int numberOfArchivedLines, int numberOfScannedLines, int numberOfScannedFrontLines, 
+            int numberOfScannedBackLines)
+        {
+            NumberOfScannedFrontLines = numberOfScannedFrontLines;
+            NumberOfScannedBackLines = numberOfScannedBackLines;
+            NumberOfArchivedLines = numberOfArchivedLines;
+            NumberOfScannedLines = numberOfScannedLines;
+        }
+
+        public int NumberOfScannedFrontLines { get; private set; }
+
+        public int NumberOfScannedBackLines { get; private set; }
+
+        public int NumberOfScannedLines { get; private set; }
+
+        public int NumberOfArchivedLines { get; private set; }
+    }
+}

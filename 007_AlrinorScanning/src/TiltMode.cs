@@ -1,0 +1,12 @@
+namespace Alrinor.Scanning
+{
+    /// <summary>
+    /// mode used to fetch tilt data
+    /// </summary>
+    public enum TiltMode
+    {
+        TILT_MODE_RAW       = 0,
+        TILT_MODE_CORRECTED = 1,
+        TILT_MODE_PLANE     = 2
+    }
+}

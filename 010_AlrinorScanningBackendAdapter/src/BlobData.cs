@@ -1,0 +1,8 @@
+namespace Alrinor.Scanning.BackendAdapter
+{
+    public struct BlobData
+    {
+        public int Length;
+        public byte[] Data;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.P20.Kinematic
+{
+   public class OptimizedHQBilinearDemosaicing : HQBilinearDemosaicing
+   {
+      public OptimizedHQBilinearDemosaicing(ImageDistortion imageDist)
+         : base(imageDist)
+      { }
+   }
+}

@@ -1,0 +1,13 @@
+namespace Alrinor.Scanning.ScannerAPI.Data
+{
+    /// <summary>
+    /// Scan Mode Enum
+    /// </summary>
+    public enum ScanMode
+    {
+        Speed,
+        Range,
+        MediumRange,
+        LongRange
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace Alrinor.Scanning.View.Infrastructure
+{
+    public delegate void DelegateCommandExceptionHandler(object sender, Exception ex);
+}

@@ -1,0 +1,11 @@
+namespace Alrinor.Scanning.View.Infrastructure
+{
+    /// <summary>
+    /// The possible viewer locations.
+    /// </summary>
+    public enum ViewerLocation
+    {
+        In,
+        Out
+    }
+}

@@ -1,0 +1,7 @@
+namespace Alrinor.Scanning.View.Model
+{
+    public static class CaAApplication
+    {
+        public static CaAState CurrentCaAState;
+    }
+}

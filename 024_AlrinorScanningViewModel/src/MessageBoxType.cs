@@ -1,0 +1,8 @@
+namespace Alrinor.Scanning.View.Model {
+    public enum MessageBoxType {
+        YesNo,
+        YesNoCancel,
+        Ok,
+        NoButtons
+    }
+}

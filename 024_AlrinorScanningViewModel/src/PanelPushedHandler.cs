@@ -1,0 +1,3 @@
+namespace Alrinor.Scanning.View.Model {
+    public delegate void PanelPushedHandler(IPanelStack sender, IViewModelBase viewModel);
+}

@@ -1,0 +1,37 @@
+using Alrinor.Scanning.Measurement;
+
+namespace Alrinor.Scanning.View.Model
+{
+    public class StandardScanSettingTransformation : ScanSettingsTransformation
+    {
+        public StandardScanSettingTransformation(ScanParameter scanParameter, IQualityCalulations calculations, DistanceUnit distanceUnit)
+            : base(scanParameter, calculations, distanceUnit)
+        {
+            ScanSettingType = ScanSettingType.StandardScanSetting;
+        }
+
+        protected override ScanSetting Settings
+        {
+            get
+            {
+                return ScanParameter.StandardScanSetting;
+            }
+        }
+
+        protected override ScanSetting GetScanSetting(ScanParameter scanParameter)
+        {
+            return scanParameter.StandardScanSetting;
+        }
+
+        public override ResolutionReferenceDistance ReferenceDistanceOption
+        {
+            get
+            {
+                return ResolutionReferenceDistance.UseStandardStepSize;
+            }
+            set
+            {
+            }
+        }
+    }
+}

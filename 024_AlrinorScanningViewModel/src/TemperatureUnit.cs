@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.View.Model {
+    /// <summary>
+    /// This enum describes different Temperature Units.
+    /// </summary>
+    public enum TemperatureUnit {
+        Celsius,
+        Fahrenheit
+    }
+}

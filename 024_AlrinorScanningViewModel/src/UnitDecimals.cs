@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.View.Model {
+    public enum UnitDecimals {
+        Zero,
+        One,
+        Two,
+        Three,
+        Four
+    }
+}

@@ -1,0 +1,67 @@
+using System.ComponentModel;
+using System.Threading;
+
+namespace Alrinor.Scanning.View.Model
+{
+    public static class ViewModelBaseExtension
+    {
+        static readonly AutoResetEvent Are = new AutoResetEvent(false);
+        private static BackgroundWorker _timerWorker;
+
+        public static void SetStatusTextBriefly(this ViewModelBase viewModel, string message)
+        {
+            if (viewModel == null)
+                return;
+            if (_timerWorker == null)
+                InitializeTimerWorker(viewModel);
+
+            if (_timerWorker.IsBusy)
+                _timerWorker.CancelAndWait();
+
+            viewModel.StatusText = message;
+            _timerWorker.RunWorkerAsync();
+        }
+
+        private static void InitializeTimerWorker(ViewModelBase viewModel)
+        {
+            _timerWorker = new BackgroundWorker();
+            _timerWorker.DoWork += (s, e) => ClearStatusAfterTime(s, e, viewModel);
+            _timerWorker.RunWorkerCompleted += (s, e) =>
+            {
+                if (e.Cancelled == false)
+                    viewModel.StatusText = null;
+            };
+            _timerWorker.WorkerSupportsCancellation = true;
+        }
+
+        private static void ClearStatusAfterTime(object sender, DoWorkEventArgs e, ViewModelBase viewModel)
+        {
+            var worker = sender as BackgroundWorker;
+
+            viewModel.PropertyChanged += OnTimerWorkerViewModelPropertyChanged;
+            for (var time = 0; time < 2000; time += 100)
+            {
+                if (worker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    break;
+                }
+                Thread.Sleep(100);
+            }
+            viewModel.PropertyChanged -= OnTimerWorkerViewModelPropertyChanged;
+            Are.Set();
+        }
+
+        private static void CancelAndWait(this BackgroundWorker worker)
+        {
+            worker.CancelAsync();
+            Are.WaitOne();
+        }
+
+        private static void OnTimerWorkerViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "StatusText")
+                _timerWorker.CancelAsync();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Alrinor.Scanning.View.Model
+{
+    public class WarmUpScreenJalvonorVM : TransferLogVM
+    {
+        public WarmUpScreenJalvonorVM(IViewContext context)
+            : base(context)
+        {
+        }
+
+        public void OnOk()
+        {
+            PopToMainMenuOrTaskParameterVm();
+        }
+
+        public override void OnTransferFiles()
+        {
+            var child = new TransferLogVM(Context);
+           
+
+            PanelStack.Push(
+                child,
+                () => Finished = child.Finished);
+            child.OnTransferFiles();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+using Alrinor.Scanning.View.Infrastructure;
+using Alrinor.Scanning.ViewModel.ScanTargets;
+
+namespace Alrinor.Scanning.View
+{
+    public partial class PickTargetsFromLiveImageCtrl : UserControl
+    {
+        public PickTargetsFromLiveImageCtrl()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace Alrinor.Scanning.View
+{
+  public partial class RenameImportPointCtrl : UserControl
+  {
+    public RenameImportPointCtrl()
+    {
+      InitializeComponent();
+    }
+
+
+  }
+}

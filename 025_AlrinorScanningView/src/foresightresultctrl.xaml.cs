@@ -1,0 +1,20 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Alrinor.Scanning.View
+{
+  /// <summary>
+  /// Interaction logic for ForesightResultCtrl.xaml
+  /// </summary>
+  [SuppressMessage("Microsoft.MaintainabilityRules", "SA1118:ParameterMustNotSpanMultipleLines", Justification = "Auto code gen."),
+  SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
+  public partial class ForesightResultCtrl
+  {
+    /// <summary>
+    /// Initializes a new instance of the <see cref="ForesightResultCtrl"/> class.
+    /// </summary>
+    public ForesightResultCtrl()
+    {
+      InitializeComponent();
+    }
+  }
+}

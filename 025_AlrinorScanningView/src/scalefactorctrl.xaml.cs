@@ -1,0 +1,16 @@
+namespace Alrinor.Scanning.View
+{
+    using System.Windows.Controls;
+
+    /// <summary>
+    /// Interaction logic for ScaleFactorCtrl.xaml
+    /// </summary>
+    public partial class ScaleFactorCtrl : UserControl
+    {
+        public ScaleFactorCtrl()
+        {
+            this.InitializeComponent();
+        }
+
+    }
+}
