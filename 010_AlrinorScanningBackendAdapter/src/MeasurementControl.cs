@@ -147,8 +147,8 @@ namespace Alrinor.Scanning.BackendAdapter
                     .GetQualityType(quality, resolutionType, scanRangeScanMode);
             // convert parameters to internal state representation
             var imageWhiteBalance = EnumConverter.ConvertToImageWhiteBalance(whiteBalance);
-            var imagingMode = useHdr ? ImagingMode.HDR : ImagingMode.Manual;
-            var imageExposure = autoExposure ? ImageExposureType.Continuous : ImageExposureType.Manual;
+            var imagingMode = useHdr ? ImagingMode.HDR : ImagingMode.Standard;
+            var imageExposure = autoExposure ? ImageExposureType.Automatic : ImageExposureType.Manual;
             var imageResolution = EnumConverter.ConvertToImageResolution(picResolution);
 
             SetMeasurementParameters(taskType, scanRangeScanMode, visibility, res, scanQuality, doubleScan,
@@ -192,8 +192,8 @@ namespace Alrinor.Scanning.BackendAdapter
                     .GetQualityType(quality, resolutionType, scanRangeScanMode);
             // convert parameters to internal state representation
             var imageWhiteBalance = EnumConverter.ConvertToImageWhiteBalance(whiteBalance);
-            var imagingMode = useHdr ? ImagingMode.HDR : ImagingMode.Manual;
-            var imageExposure = autoExposure ? ImageExposureType.Continuous : ImageExposureType.Manual;
+            var imagingMode = useHdr ? ImagingMode.HDR : ImagingMode.Standard;
+            var imageExposure = autoExposure ? ImageExposureType.Automatic : ImageExposureType.Manual;
             var imageResolution = EnumConverter.ConvertToImageResolution(picResolution);
 
             SetMeasurementParameters(taskType, scanRangeScanMode, visibility, res, scanQualityType, doubleScan,

@@ -145,7 +145,7 @@ namespace Alrinor.Scanning.BackendAdapter
         /// </summary>
         public StorageStatus GetPenDriveStatus()
         {
-            var diskInfo = _scanStore.GetDiskInfo(StorageLocation.PenDrive);
+            var diskInfo = _scanStore.GetDiskInfo(StorageLocation.ExternalUsb);
             return new StorageStatus(diskInfo.Available, (long)(diskInfo.TotalBytes - diskInfo.BytesFree), (long)diskInfo.BytesFree);
         }
 
@@ -270,7 +270,7 @@ namespace Alrinor.Scanning.BackendAdapter
                 if (batteryStatuslow && !lastbatstatuslow)
                 {
                     _notification.Emit(new Notification(NotificationCode.BatteryLow, NotificationCategory.Power,
-                    NotificationSeverity.Info));
+                    NotificationSeverity.Information));
                 }
                 lastbatstatuslow = batteryStatuslow;
 

@@ -10,9 +10,9 @@ namespace Thrift.Rpc
         {
             switch (location)
             {
-                case Alrinor.Scanning.Data.StorageLocation.Scanner:
+                case Alrinor.Scanning.Data.StorageLocation.InternalMemory:
                     return StorageLocation.Scanner;
-                case Alrinor.Scanning.Data.StorageLocation.UsbStick:
+                case Alrinor.Scanning.Data.StorageLocation.ExternalUsb:
                     return StorageLocation.UsbStick;
                 default:
                     throw new ArgumentOutOfRangeException("location", location, null);
@@ -25,9 +25,9 @@ namespace Thrift.Rpc
             switch (location)
             {
                 case StorageLocation.Scanner:
-                    return Alrinor.Scanning.Data.StorageLocation.Scanner;
+                    return Alrinor.Scanning.Data.StorageLocation.InternalMemory;
                 case StorageLocation.UsbStick:
-                    return Alrinor.Scanning.Data.StorageLocation.UsbStick;
+                    return Alrinor.Scanning.Data.StorageLocation.ExternalUsb;
                 default:
                     throw new ArgumentOutOfRangeException("location", location, null);
             }

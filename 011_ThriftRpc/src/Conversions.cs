@@ -13,9 +13,9 @@ namespace Thrift.Rpc
                 case Thrift.Rpc.TaskType.RangeScan:
                     return Alrinor.Scanning.Measurement.TaskType.RangeScan;
                 case Thrift.Rpc.TaskType.Imaging:
-                    return Alrinor.Scanning.Measurement.TaskType.Imaging;
+                    return Alrinor.Scanning.Measurement.TaskType.AcquireImages;
                 case Thrift.Rpc.TaskType.RangeAndImaging:
-                    return Alrinor.Scanning.Measurement.TaskType.RangeAndImaging;
+                    return Alrinor.Scanning.Measurement.TaskType.RangeScanAndAcquireImages;
             }
 
             throw new ArgumentException("TaskType: enum value not defined");

@@ -294,19 +294,19 @@ namespace Alrinor.Scanning.ScanControl
             _levelLaserPlummetViewModelActive = true;
 
             WifiConfiguration wifiConfiguration = _wifiManager.GetWifiConfiguration();
-            if (wifiConfiguration.WifiSwitch == WifiSwitch.NotSet || wifiConfiguration.State == WifiState.Error)
+            if (wifiConfiguration.WifiSwitch == WifiSwitch.NotSet || wifiConfiguration.State == WifiState.Failure)
             {
-                wifiConfiguration.WifiSwitch = WifiSwitch.Off;
+                wifiConfiguration.WifiSwitch = WifiSwitch.WifiOff;
                 _wifiManager.SetWifiConfiguration(wifiConfiguration);
             }
 
             BluetoothConfiguration bluetoothConfiguration = _bluetoothManager.GetBluetoothConfiguration();
             if (bluetoothConfiguration.BluetoothSwitch == BluetoothSwitch.NotSet)
             {
-                bluetoothConfiguration.BluetoothSwitch = BluetoothSwitch.Off;
+                bluetoothConfiguration.BluetoothSwitch = BluetoothSwitch.BluetoothOff;
                 _bluetoothManager.SetBluetoothConfiguration(bluetoothConfiguration);
             }
-            if (bluetoothConfiguration.BluetoothSwitch == BluetoothSwitch.On)
+            if (bluetoothConfiguration.BluetoothSwitch == BluetoothSwitch.BluetoothOn)
             {
                 _bluetoothManager.AttachDataReceivedHandler(OnGpsMessageReceived);
             }
@@ -511,7 +511,7 @@ namespace Alrinor.Scanning.ScanControl
             ScanControlState state = 0;
             if (_wakeUpManager.IsWakeUpRunning)
             {
-                state |= ScanControlState.WakeUpRunning;
+                state |= ScanControlState.WakeUpActivityRunning;
             }
             if (_extCamera.IsReady)
             {
@@ -537,7 +537,7 @@ namespace Alrinor.Scanning.ScanControl
             {
                 state |= ScanControlState.WifiOn;
             }
-            if (_wifiManager.GetConnectionState() == WifiConnectionState.Connected)
+            if (_wifiManager.GetConnectionState() == WifiConnectionState.EnabledAndConnected)
             {
                 state |= ScanControlState.WifiConnected;
             }
@@ -1178,8 +1178,8 @@ namespace Alrinor.Scanning.ScanControl
             }
             if (!estimateDuringRunning)
             {
-                if (_activityState.CheckFlag(ScanControlState.RangeScanRunning) ||
-                    _activityState.CheckFlag(ScanControlState.ImageScanRunning))
+                if (_activityState.CheckFlag(ScanControlState.Scanning) ||
+                    _activityState.CheckFlag(ScanControlState.Imaging))
                 {
                     return null;
                 }
@@ -1218,7 +1218,7 @@ namespace Alrinor.Scanning.ScanControl
                     SensorWindow sensorWindow = _setup.Transform(imageScan.Window);
                     ImagePosition[] positions = _pointKinModule.GetImagePositions(sensorWindow);
                     double imageTime = GetImageTime(imageScan);
-                    if (imageScan.ImagingMode == ImagingMode.Hdr)
+                    if (imageScan.ImagingMode == ImagingMode.HDR)
                     {
                         imageTime *= 1.4;
                     }
@@ -2028,15 +2028,15 @@ namespace Alrinor.Scanning.ScanControl
             _sensorControl.GetTiltSensorFineIndices(out tiltFineIndexL, out tiltFineIndexT);
 
             var parameters = new List<CaAKinematicParameter>();
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.lam1, kinParams.lam1UserAtBaseTemperature));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.lam2, kinParams.lam2UserAtBaseTemperature));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.mu, kinParams.muUserAtBaseTemperature));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.eps, kinParams.epsUserAtBaseTemperature));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.delEl, kinParams.delElUserAtBaseTemperature));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.rngOffset, kinParams.rngOffUserAtBaseTemperature));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.Lam1UserAtBaseTemperature, kinParams.lam1UserAtBaseTemperature));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.Lam2UserAtBaseTemperature, kinParams.lam2UserAtBaseTemperature));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.MuUserAtBaseTemperature, kinParams.muUserAtBaseTemperature));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.EpsUserAtBaseTemperature, kinParams.epsUserAtBaseTemperature));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.DelElUserAtBaseTemperature, kinParams.delElUserAtBaseTemperature));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.RngOffUserAtBaseTemperature, kinParams.rngOffUserAtBaseTemperature));
             parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.rngScale, kinParams.rngSclUserAtBaseTemperature));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.tiltFineIndexL, tiltFineIndexL));
-            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.tiltFineIndexT, tiltFineIndexT));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.TiltLongitudinalIndex, tiltFineIndexL));
+            parameters.Add(new CaAKinematicParameter(CaAKinematicParameter.ParameterType.TiltTransversalIndex, tiltFineIndexT));
             return parameters;
         }
 
@@ -2050,27 +2050,27 @@ namespace Alrinor.Scanning.ScanControl
             {
                 switch (parameter.Type)
                 {
-                    case CaAKinematicParameter.ParameterType.lam1:
+                    case CaAKinematicParameter.ParameterType.Lam1UserAtBaseTemperature:
                         kinParams.lam1UserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
-                    case CaAKinematicParameter.ParameterType.lam2:
+                    case CaAKinematicParameter.ParameterType.Lam2UserAtBaseTemperature:
                         kinParams.lam2UserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
-                    case CaAKinematicParameter.ParameterType.mu:
+                    case CaAKinematicParameter.ParameterType.MuUserAtBaseTemperature:
                         kinParams.muUserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
-                    case CaAKinematicParameter.ParameterType.eps:
+                    case CaAKinematicParameter.ParameterType.EpsUserAtBaseTemperature:
                         kinParams.epsUserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
-                    case CaAKinematicParameter.ParameterType.delEl:
+                    case CaAKinematicParameter.ParameterType.DelElUserAtBaseTemperature:
                         kinParams.delElUserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
-                    case CaAKinematicParameter.ParameterType.rngOffset:
+                    case CaAKinematicParameter.ParameterType.RngOffUserAtBaseTemperature:
                         kinParams.rngOffUserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
@@ -2078,10 +2078,10 @@ namespace Alrinor.Scanning.ScanControl
                         kinParams.rngSclUserAtBaseTemperature = parameter.Value;
                         kinParamsChanged = true;
                         break;
-                    case CaAKinematicParameter.ParameterType.tiltFineIndexL:
+                    case CaAKinematicParameter.ParameterType.TiltLongitudinalIndex:
                         tiltFineIndexL = parameter.Value;
                         break;
-                    case CaAKinematicParameter.ParameterType.tiltFineIndexT:
+                    case CaAKinematicParameter.ParameterType.TiltTransversalIndex:
                         tiltFineIndexT = parameter.Value;
                         break;
                 }
@@ -2822,7 +2822,7 @@ namespace Alrinor.Scanning.ScanControl
 
         private static bool IsRangeOffset(CaAKinematicParameter parameter)
         {
-            return parameter.Type == CaAKinematicParameter.ParameterType.rngOffset;
+            return parameter.Type == CaAKinematicParameter.ParameterType.RngOffUserAtBaseTemperature;
         }
 
         private static string AddressToString(IPAddress address)

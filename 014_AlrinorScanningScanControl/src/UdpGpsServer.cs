@@ -40,7 +40,7 @@ namespace Alrinor.Scanning.ScanControl
 
       _wifiManager.WifiConnectionStateChanged += (d) =>
       {
-        if (d.State == WifiConnectionState.Connected)
+        if (d.State == WifiConnectionState.EnabledAndConnected)
         {
           Activate();
         }
@@ -117,7 +117,7 @@ namespace Alrinor.Scanning.ScanControl
 
             if (_receivedMessageEvent != null)
             {
-              _receivedMessageEvent(new TcpGpsMessage(message, GpsPositionSource.Tcp));
+              _receivedMessageEvent(new TcpGpsMessage(message, GpsPositionSource.UDP));
             }
           }
 

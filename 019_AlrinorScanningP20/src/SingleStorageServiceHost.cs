@@ -119,7 +119,7 @@ namespace Alrinor.Scanning.P20
             var storeImplThreadSafe = new ScanStoreImplThreadSafe(storeImpl);
 
             // Initialize Data Path 
-            storeImplThreadSafe.InitDataPath(StorageLocation.Raw, this.Path, true);
+            storeImplThreadSafe.InitDataPath(StorageLocation.InternalMemory, this.Path, true);
 
             // Service
             var storeService = new ScanStoreService(storeImplThreadSafe);

@@ -28,47 +28,47 @@ namespace Alrinor.Scanning.View.Infrastructure
 
             var scannerState = (ScanControlState)value;
 
-            if (scannerState.CheckFlag(ScanControlState.Failure))
+            if (scannerState.CheckFlag(ScanControlState.Faulted))
             {
                 return Translate("Failure@StatusBar");
             }
 
-            if (scannerState.CheckFlag(ScanControlState.WakeUpSession))
+            if (scannerState.CheckFlag(ScanControlState.WakeUpActivityRunning))
             {
                 return Translate("WakeUpSessionRunning@StatusBar");
             }
 
-            // Inside a session the checks run from Calulate down to AcquirePhaseCompleted, and the
+            // Inside a session the checks run from Calculating down to Scanning, and the
             // first flag found wins. Reordering them changes which text shows when several flags
             // are set.
-            if (scannerState.CheckFlag(ScanControlState.Session))
+            if (scannerState.CheckFlag(ScanControlState.ExecutingActivityGroup))
             {
-                if (scannerState.CheckFlag(ScanControlState.Calulate))
+                if (scannerState.CheckFlag(ScanControlState.Calculating))
                 {
                     return Translate("Calculating@StatusBar");
                 }
 
-                if (scannerState.CheckFlag(ScanControlState.AcquirePhase))
+                if (scannerState.CheckFlag(ScanControlState.Imaging))
                 {
                     return Translate("Imaging@StatusBar");
                 }
 
-                if (scannerState.CheckFlag(ScanControlState.SessionPaused))
+                if (scannerState.CheckFlag(ScanControlState.Suspended))
                 {
                     return Translate("Paused@StatusBar");
                 }
-                if (scannerState.CheckFlag(ScanControlState.TiltSensorCalibration))
+                if (scannerState.CheckFlag(ScanControlState.CalibratingTiltSensor))
                 {
                     return Translate("Calibrating tilt sensor...@StatusBar");
                 }
 
-                // Both Ready and SessionAvailable must be set for this text.
-                if (scannerState.CheckFlag(ScanControlState.Ready) &&
-                    scannerState.CheckFlag(ScanControlState.SessionAvailable))
+                // Both SensorReady and ColdStartInProgress must be set for this text.
+                if (scannerState.CheckFlag(ScanControlState.SensorReady) &&
+                    scannerState.CheckFlag(ScanControlState.ColdStartInProgress))
                 {
                     return Translate("Preparing scan...@StatusBar");
                 }
-                if (scannerState.CheckFlag(ScanControlState.AcquirePhaseCompleted))
+                if (scannerState.CheckFlag(ScanControlState.Scanning))
                 {
                     return Translate("Scanning@StatusBar");
                 }
@@ -78,7 +78,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 
             // The three flags are combined into one value and passed to CheckFlag in a single
             // call.
-            if (scannerState.CheckFlag(ScanControlState.Serial | ScanControlState.Tpc | ScanControlState.Scanner))
+            if (scannerState.CheckFlag(ScanControlState.SensorReady | ScanControlState.EdmReady | ScanControlState.CameraInitialized))
             {
                 return Translate("Ready@StatusBar");
             }

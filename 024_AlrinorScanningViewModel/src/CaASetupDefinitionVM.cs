@@ -329,7 +329,7 @@ namespace Alrinor.Scanning.View.Model
             if (this.SelectedPoint == null)
                 return false;
             return this.ScannerState.CheckFlagAndNoError(ScanControlState.IsCalibrated |
-                            ScanControlState.IsReferenced |
+                            ScanControlState.SensorReady |
                             ScanControlState.IsLevelled);
         }
 

@@ -284,9 +284,9 @@ namespace Alrinor.Scanning.View.Model
             {
                 Y2ZWj3UuAK = ScanControl.GetConfiguration();
                 var cfg = ScanControl.GetConfiguration();
-                if (cfg.TiltCompensation != TiltCompensation.Compensated)
+                if (cfg.TiltCompensation != TiltCompensation.Dynamic)
                 {
-                    cfg.TiltCompensation = TiltCompensation.Compensated;
+                    cfg.TiltCompensation = TiltCompensation.Dynamic;
                     ScanControl.SetConfiguration(cfg);
                 }
             }

@@ -169,7 +169,7 @@ namespace Alrinor.Scanning.View.Model
                 return false;
 
             // wait for scanner has data (dot detect state) ...
-            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.FldReady);
+            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.SensorReady);
         }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace Alrinor.Scanning.View.Model
 
                 var scanParameter = _vmb.DefaultScanParameters;
                 var camSetting = scanParameter.CameraSettingExternal;
-                var exposureTime = (camSetting.ExposureType == ImageExposureType.Continuous) ? new TimeSpan() : camSetting.ExposureTime;
+                var exposureTime = (camSetting.ExposureType == ImageExposureType.Automatic) ? new TimeSpan() : camSetting.ExposureTime;
                 var imageCenterDirections = new List<Direction>();
                 var laserDirection = Vector.FromEastingNorthingHeight(tscanResult.Center.Easting, tscanResult.Center.Northing, tscanResult.Center.Height);
                 imageCenterDirections.Add(new Direction(Angle.FromRadian(laserDirection.Direction.Az) - Angle.FromDegree(30), Angle.FromRadian(laserDirection.Direction.El)));

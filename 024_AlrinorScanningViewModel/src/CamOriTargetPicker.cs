@@ -71,7 +71,7 @@ namespace Alrinor.Scanning.View.Model
             }
 
             return TargetPickSource != TargetPickSource.LiveImage ||
-                   _iCamOriVm.ScannerState.CheckFlag(ScanControlState.ConnectedPowerLampReady);
+                   _iCamOriVm.ScannerState.CheckFlag(ScanControlState.SensorReady);
         }
 
         /// <summary>

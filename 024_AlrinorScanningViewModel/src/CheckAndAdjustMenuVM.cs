@@ -145,7 +145,7 @@ namespace Alrinor.Scanning.View.Model
 
         private void SetTiltCompensator()
         {
-            if (ScannerState.CheckFlag(ScanControlState.Compensation))
+            if (ScannerState.CheckFlag(ScanControlState.TiltCompensationOn))
             {
                 if (!ScannerState.CheckFlag(ScanControlState.ParameterAvailable))
                 {                  
@@ -185,7 +185,7 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                if (!ScannerState.CheckFlag(ScanControlState.Compensation))
+                if (!ScannerState.CheckFlag(ScanControlState.TiltCompensationOn))
                 {
                     MessageBoxOk("Error", "Compensator is deactivated!", MessageBoxImage.Error);
                     return;

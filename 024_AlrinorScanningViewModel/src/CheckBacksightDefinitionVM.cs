@@ -65,7 +65,7 @@ namespace Alrinor.Scanning.View.Model
         {
             if (SelectedPoint == null) { return false; }
             if (!ValidDistance) { return false; }
-            return ScannerState.CheckFlagAndNoError(ScanControlState.AtFace1|ScanControlState.Ready);
+            return ScannerState.CheckFlagAndNoError(ScanControlState.PositionI|ScanControlState.SensorReady);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

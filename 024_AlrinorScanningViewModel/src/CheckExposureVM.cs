@@ -180,7 +180,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnSetExposureAuto()
         {
             CameraSetting = new CameraSetting(CameraSetting.ExposureTime,
-                                                        Control.ImageExposureType.Auto,
+                                                        Control.ImageExposureType.Automatic,
                                                         CameraSetting.ImagingMode,
                                                         CameraSetting.Face);
             _newExposure = true;

@@ -174,7 +174,7 @@ namespace Alrinor.Scanning.View.Model
 
         public void UpdateExternalCameraConnection()
         {
-            bool externalCameraConnected = Environment.ScannerState.CheckFlag(ScanControlState.ExternalCameraConnected);
+            bool externalCameraConnected = Environment.ScannerState.CheckFlag(ScanControlState.ExtCameraReady);
             Features features = Environment.Features;
 
             if (!externalCameraConnected || features == null)

@@ -254,7 +254,7 @@ namespace Alrinor.Scanning.View.Model {
         return false;
       if (Environment.RunsOnScanner)
       {
-        DiskInfo diskInfo = ScanStore.GetDiskInfo(StorageLocation.ScannerInternal);
+        DiskInfo diskInfo = ScanStore.GetDiskInfo(StorageLocation.InternalMemory);
         return diskInfo.Available && diskInfo.CanWrite;
       }
       return true;

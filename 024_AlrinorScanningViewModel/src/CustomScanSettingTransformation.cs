@@ -113,7 +113,7 @@ namespace Alrinor.Scanning.View.Model
 
                 // HasFlag treats the status as a bit set, so once the Ok bits are present the loop
                 // ends regardless of other flags.
-                if (valstatus.HasFlag(ValidationStatus.Ok))
+                if (valstatus.HasFlag(ValidationStatus.Valid))
                 {
                     break;
                 }
@@ -172,7 +172,7 @@ namespace Alrinor.Scanning.View.Model
             // Reached either by the break on Ok or by running out of attempts. In the second case
             // the last status is traced as an error and thrown, and any corrections already made
             // to scanSetting stay in place.
-            if (!valstatus.HasFlag(ValidationStatus.Ok))
+            if (!valstatus.HasFlag(ValidationStatus.Valid))
             {
                 Tracer.TraceEvent(TraceEventType.Error, 0, "GetValidatedCustomScanSettings Failed: {0}", valstatus);
                 throw new System.Exception(string.Format("GetValidatedCustomScanSettings Failed: {0}", valstatus));

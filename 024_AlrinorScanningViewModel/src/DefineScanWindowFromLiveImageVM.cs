@@ -105,7 +105,7 @@ namespace Alrinor.Scanning.View.Model
             double hRes = setting.HorizontalResolution;
             double vRes = setting.VerticalResolution;
 
-            m_scanParameter.ActiveScanSetting = ScanSettingType.Detail;
+            m_scanParameter.ActiveScanSetting = ScanSettingType.DetailScanSetting;
             switch (setting.ResolutionReferenceDistance)
             {
                 case ResolutionReferenceDistance.Distance:

@@ -187,7 +187,7 @@ namespace Alrinor.Scanning.View.Model
       if (!OnCanAddScanToList())
         return;
       HxWindow window = GetFencedWindow();
-      scanParameter.ActiveScanSetting = ScanSettingType.Detail;
+      scanParameter.ActiveScanSetting = ScanSettingType.DetailScanSetting;
       ScanSetting detailScanSettings = GetDetailScanSettings(window);
       if (detailScanSettings == null)
         return;

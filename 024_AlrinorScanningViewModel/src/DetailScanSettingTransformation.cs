@@ -209,7 +209,7 @@ namespace Alrinor.Scanning.View.Model
                     Tracer.TraceInformation("DetailScanParameters Validation Result = {0}", result);
                 }
 
-                if (result.HasFlag(ValidationStatus.Ok))
+                if (result.HasFlag(ValidationStatus.Valid))
                 {
                     break;
                 }
@@ -246,7 +246,7 @@ namespace Alrinor.Scanning.View.Model
             }
             while (currentElShooterCount++ < 20);
 
-            if (!result.HasFlag(ValidationStatus.Ok))
+            if (!result.HasFlag(ValidationStatus.Valid))
             {
                 Tracer.TraceEvent(TraceEventType.Error, 0, "CalculateValidDetailScanSettings Failed: {0}", result);
                 throw new Exception(String.Format("CalculateValidDetailScanSettings Failed: {0}", result));

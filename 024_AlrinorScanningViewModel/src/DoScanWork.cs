@@ -9,7 +9,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 
 using Angle = Alrinor.Scanning.Data.Angle;
-using Face = Alrinor.Scanning.Measurement.MeasurementFace;
+using Face = Alrinor.Scanning.Face;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -467,7 +467,7 @@ namespace Alrinor.Scanning.View.Model
             switch (taskType)
             {
                 case TaskType.Target_Scan:
-                case TaskType.Image:
+                case TaskType.AcquireImages:
                 case TaskType.Image_With_Target_Camera:
                 case TaskType.Image_High_Accuracy:
                     if (scanParameter.FieldOfViewType != FieldOfViewType.Full)
@@ -509,7 +509,7 @@ namespace Alrinor.Scanning.View.Model
         public void CalibrateTiltCompensatorBefore(Action nextTask = null)
         {
             var scannerConfiguration = this.Environment.ScanControl.GetConfiguration();
-            if (scannerConfiguration.CompensatorCalibrationRequired && scannerConfiguration.TiltCompensation == TiltCompensation.On)
+            if (scannerConfiguration.CompensatorCalibrationRequired && scannerConfiguration.TiltCompensation == TiltCompensation.Dynamic)
             {
                 this.CalibrateTiltCompensator(c => this.ShowCheckAndAdjustResults(c, nextTask));
                 return;

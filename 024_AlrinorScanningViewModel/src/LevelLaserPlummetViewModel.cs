@@ -253,7 +253,7 @@ namespace Alrinor.Scanning.View.Model {
 			ScannerConfiguration conf;
 			conf = new ScannerConfiguration(origConf);
 			conf.TiltCompensation = tiltCompensation;
-			conf.CancelScanWhenTiltOutOfRange = (outOfRangeHandling == OutOfRangeHandling.Prevent);
+			conf.CancelScanWhenTiltOutOfRange = (outOfRangeHandling == OutOfRangeHandling.CancelScan);
 			conf.LaserPlummetOn = this.laserPlummetOn == LaserPlummet.On;
 			conf.LaserPlummetIntensity = this.laserPlummetIntensity;
 			ScanControl.SetConfiguration(conf);

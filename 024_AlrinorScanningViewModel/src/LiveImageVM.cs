@@ -411,7 +411,7 @@ namespace Alrinor.Scanning.View.Model {
                 var cs = CameraSetting;
 
                 //return 0 where in luminosity mode
-                return cs.ExposureType == ImageExposureType.LuminosityMode ?
+                return cs.ExposureType == ImageExposureType.Automatic ?
                     TimeSpan.Zero : CameraSetting.ExposureTime;
             }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -961,7 +961,7 @@ namespace Alrinor.Scanning.View.Model {
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public bool OnCanCheckExposure() {
-            return (ScannerState.CheckFlagAndNoError(ScanControlState.IsIdle | ScanControlState.CheckExposure));
+            return (ScannerState.CheckFlagAndNoError(ScanControlState.Idle | ScanControlState.CheckExposure));
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void OnCheckExposure() {

@@ -97,19 +97,19 @@ namespace Alrinor.Scanning.View.Model
             string key;
             switch (taskType)
             {
-                case TaskType.Scan:
+                case TaskType.RangeScan:
                     key = StringTable.Translate("Scan only@FieldOfViewType");
                     break;
-                case TaskType.Image:
+                case TaskType.AcquireImages:
                     key = StringTable.Translate("Images only@FieldOfViewType");
                     break;
-                case TaskType.ScanImage:
+                case TaskType.RangeScanAndAcquireImages:
                     key = StringTable.Translate("Scan + Image@FieldOfViewType");
                     break;
-                case TaskType.DoubleScan:
+                case TaskType.DoubleRangeScan:
                     key = StringTable.Translate("Double Scan@FieldOfViewType");
                     break;
-                case TaskType.DoubleScanImage:
+                case TaskType.DoubleRangeScanAndAcquireImages:
                     key = StringTable.Translate("Double Scan + Image@FieldOfViewType");
                     break;
                 default:
@@ -244,7 +244,7 @@ namespace Alrinor.Scanning.View.Model
             if (projectInfo != null)
             {
                 DiskInfo diskInfo = base.ScanStore.GetDiskInfo(projectInfo.Location);
-                if ((projectInfo.Location == StorageLocation.Usb) && !diskInfo.CanWrite)
+                if ((projectInfo.Location == StorageLocation.ExternalUsb) && !diskInfo.CanWrite)
                 {
                     base.MessageBoxOk("Unable to store data!", "Please check the connection of the storage device and check if the write-protection is disabled!", MessageBoxImage.Warning, null, new object[0]);
                     return true;

@@ -508,20 +508,20 @@ using System.ServiceModel;
 
             OnPropertyChanged("ScannerState");
 
-            shutdownFollowingSwitchOff = state.CheckFlag(ScanControlState.NotifyOperator);
+            shutdownFollowingSwitchOff = state.CheckFlag(ScanControlState.ShutdownRequested);
 
             // update WLAN
-            WLanAvailable = state.CheckFlag(ScanControlState.WiFiInstalled);
-            WLanConnected = state.CheckFlag(ScanControlState.WiFiConnected);
+            WLanAvailable = state.CheckFlag(ScanControlState.WifiOn);
+            WLanConnected = state.CheckFlag(ScanControlState.WifiConnected);
 
             // update Bluetooth
-            BluetoothAvailable = state.CheckFlag(ScanControlState.BluetoothInstalled);
+            BluetoothAvailable = state.CheckFlag(ScanControlState.BluetoothOn);
             BluetoothState btState = GetBluetoothState(Environment.ScanControl);
             BluetoothEnabled = (btState != BluetoothState.Disabled && btState != BluetoothState.WifiSwitchedOndBluetoothOff);
             BluetoothConnected = (btState == BluetoothState.Connected);
 
             // update tilt
-            var tiltOutOfRange = state.CheckFlag(ScanControlState.TiltOutOfRange);
+            var tiltOutOfRange = state.CheckFlag(ScanControlState.TiltInvalid);
             if (TiltOutOfRange != tiltOutOfRange)
             {
                 TiltOutOfRange = tiltOutOfRange;
@@ -535,7 +535,7 @@ using System.ServiceModel;
                     PanelStack.CurrentPanel.OnPropertyChanged("TiltOutOfRange");
             }
 
-            CompensatorEnabled = state.CheckFlag(ScanControlState.CompensatorSwitchedOn);
+            CompensatorEnabled = state.CheckFlag(ScanControlState.TiltCompensationOn);
 
             if (shutdownFollowingSwitchOff)
                 return;
@@ -589,7 +589,7 @@ using System.ServiceModel;
             }
 
             // System overheat
-            if (state.CheckFlag(ScanControlState.SystemIsTooHot) && !systemOverheatMessageDisplayed)
+            if (state.CheckFlag(ScanControlState.OutOfTemperatureRange) && !systemOverheatMessageDisplayed)
             {
                 systemOverheatMessageDisplayed = true;
                 PanelStack.Push(new SystemOverheatedVM(Context));
@@ -866,16 +866,16 @@ using System.ServiceModel;
             if (env.ScanControl != null)
             {
                 WifiConfiguration wifiConfiguration = env.ScanControl.GetWifiConfiguration();
-                if (wifiConfiguration.WifiSwitch != WifiSwitch.Off)
+                if (wifiConfiguration.WifiSwitch != WifiSwitch.WifiOff)
                 {
-                    wifiConfiguration.WifiSwitch = WifiSwitch.Off;
+                    wifiConfiguration.WifiSwitch = WifiSwitch.WifiOff;
                     env.ScanControl.SetWifiConfiguration(wifiConfiguration);
                 }
 
                 BluetoothConfiguration bluetoothConfiguration = env.ScanControl.GetBluetoothConfiguration();
-                if (bluetoothConfiguration.BluetoothSwitch != BluetoothSwitch.Off)
+                if (bluetoothConfiguration.BluetoothSwitch != BluetoothSwitch.BluetoothOff)
                 {
-                    bluetoothConfiguration.BluetoothSwitch = BluetoothSwitch.Off;
+                    bluetoothConfiguration.BluetoothSwitch = BluetoothSwitch.BluetoothOff;
                     env.ScanControl.SetBluetoothConfiguration(bluetoothConfiguration);
                 }
 
@@ -1005,7 +1005,7 @@ using System.ServiceModel;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanQuit()
         {
-            return !Environment.ScannerState.CheckFlagAndNoError(ScanControlState.TaskRunning);
+            return !Environment.ScannerState.CheckFlagAndNoError(ScanControlState.ExecutingActivityGroup);
         }
 
         private bool EmITopLevelDialog

@@ -141,7 +141,7 @@ namespace Alrinor.Scanning.View.Model
             if (MeasureDistance != null)
                 return false;
 
-            if (!WaitForScanner(ScanControlState.CadLive))
+            if (!WaitForScanner(ScanControlState.CameraInitialized))
                 return false;
 
             if (LiveImage == null)

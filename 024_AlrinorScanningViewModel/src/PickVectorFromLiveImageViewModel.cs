@@ -291,7 +291,7 @@ namespace Alrinor.Scanning.View.Model
           Distance.FromMeters(10.0));
 
         // create range scan
-        RangeScan rangeScan = new RangeScan(win, FieldOfViewType.User, ResolutionType.Delta, RangeScanMode.Single,
+        RangeScan rangeScan = new RangeScan(win, FieldOfViewType.UserDefined, ResolutionType.Delta, RangeScanMode.Single,
           angularResolution.Distance.Meters, storableResolution.DistanceStep.Meters, storableResolution.DistanceStep.Meters,
           this.CurrentEnvironmentalCorrection);
 

@@ -168,7 +168,7 @@ namespace Alrinor.Scanning.View.Model
             if (!Environment.RunsOnScanner)
                 return true;
 
-            var diskInfo = ScanStore.GetDiskInfo(StorageLocation.Internal);
+            var diskInfo = ScanStore.GetDiskInfo(StorageLocation.InternalMemory);
             return (diskInfo.Available && diskInfo.CanWrite);
         }
 

@@ -312,7 +312,7 @@ namespace Alrinor.Scanning.View.Model
                     return false;
             }
 
-            return ScannerState.CheckFlagAndNoError(ScanControlState.Ready);
+            return ScannerState.CheckFlagAndNoError(ScanControlState.SensorReady);
         }
 
         public void OnExecuteSetup4P()

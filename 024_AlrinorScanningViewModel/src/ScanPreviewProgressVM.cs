@@ -196,7 +196,7 @@ namespace Alrinor.Scanning.View.Model
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool OnCanCancel()
     {
-      return ScannerState.CheckFlagAndNoError(ScanControlState.SCSscanning) &&
+      return ScannerState.CheckFlagAndNoError(ScanControlState.Scanning) &&
         _progress != null && _progress.CanCancel;
     }
 
@@ -228,7 +228,7 @@ namespace Alrinor.Scanning.View.Model
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool OnCanSuspend()
     {
-      return ScannerState.CheckFlagAndNoError(ScanControlState.SCSscanning) &&
+      return ScannerState.CheckFlagAndNoError(ScanControlState.Scanning) &&
         _progress != null && _progress.CanSuspend;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -240,7 +240,7 @@ namespace Alrinor.Scanning.View.Model
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool OnCanResume()
     {
-      return ScannerState.CheckFlagAndNoError(ScanControlState.SCSscanning) &&
+      return ScannerState.CheckFlagAndNoError(ScanControlState.Scanning) &&
         _progress != null && _progress.CanResume;
     }
 
@@ -296,7 +296,7 @@ namespace Alrinor.Scanning.View.Model
         _monoDone = false;
         if (preview == null)
           return;
-        if (ScannerState.CheckFlag(ScanControlState.SCSfaulted))
+        if (ScannerState.CheckFlag(ScanControlState.Faulted))
           return;
         if (!_stopTimer && _allowedOverdrawTime != DateTime.MinValue && _allowedOverdrawTime < DateTime.Now)
         {

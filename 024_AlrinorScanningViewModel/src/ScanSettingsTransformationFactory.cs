@@ -12,7 +12,7 @@ namespace Alrinor.Scanning.View.Model
 				return new StandardScanSettingTransformation(scanParameter, calculations, distanceUnit);
 			case ScanSettingType.Custom:
 				return new CustomScanSettingTransformation(scanParameter, calculations, distanceUnit);
-			case ScanSettingType.Detail:
+			case ScanSettingType.DetailScanSetting:
 				return new DetailScanSettingTransformation(scanParameter, calculations, distanceUnit);
 			default:
 				throw new InvalidEnumArgumentException("scanSettingType", (int)scanSettingType, typeof(ScanSettingType));

@@ -559,7 +559,7 @@ namespace Alrinor.Scanning.View.Model
             }
             if (detailScanModeChanged)
             {
-                RecalculateScanSettingsCurrentRangeModeChanged(ScanSettingType.DetailMode, detailScanMode);
+                RecalculateScanSettingsCurrentRangeModeChanged(ScanSettingType.DetailScanSetting, detailScanMode);
             }
             Context.SaveConfiguration();
         }

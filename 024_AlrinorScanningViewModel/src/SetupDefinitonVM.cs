@@ -927,7 +927,7 @@ namespace Alrinor.Scanning.View.Model
 				return false;
 			if (InstrumentHeight == null)
 				return false;
-			return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.Ready);
+			return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.SensorReady);
 		}
 		public virtual void OnPickTarget()
 		{
@@ -936,7 +936,7 @@ namespace Alrinor.Scanning.View.Model
 			switch(TargetPickSource)
 			{
 				case TargetPickSource.VideoImage:
-					if (WaitForScanner(ScanControlState.CameraOn) == false) return;
+					if (WaitForScanner(ScanControlState.CameraInitialized) == false) return;
 					ScanControl.SetCurrentSetup(CurrentSetup);
 					TakeOrInsertPoint(SelectedPoint, PickTargetFromPoint);
 					break;

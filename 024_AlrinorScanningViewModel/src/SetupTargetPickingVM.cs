@@ -436,7 +436,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnScannerStateChanged(global::Alrinor.Scanning.Control.ScanControlState state)
         {
-            if (state.CheckFlagAndNoError(global::Alrinor.Scanning.Control.ScanControlState.CalibrateTiltSensor))
+            if (state.CheckFlagAndNoError(global::Alrinor.Scanning.Control.ScanControlState.CalibratingTiltSensor))
             {
                 StatusText = StringTable.Translate("Calibrating tilt sensor...@StatusBar");
                 ShowStatusText = true;

@@ -7,7 +7,7 @@ namespace Alrinor.Scanning.View.Model
         public StandardScanSettingTransformation(ScanParameter scanParameter, IQualityCalulations calculations, DistanceUnit distanceUnit)
             : base(scanParameter, calculations, distanceUnit)
         {
-            ScanSettingType = ScanSettingType.StandardScanSetting;
+            ScanSettingType = ScanSettingType.Standard;
         }
 
         protected override ScanSetting Settings

@@ -164,7 +164,7 @@ namespace Alrinor.Scanning.View.Model
     public bool OnCanSet()
     {
       this.StatusText = string.IsNullOrEmpty(this.SelectedStationName) ? StringTable.Translate("Please specify a station!@StatusBar") : null;
-      return this.ScannerState.CheckFlagAndNoError(ScanControlState.IsReady) && !string.IsNullOrEmpty(this.SelectedStationName);
+      return this.ScannerState.CheckFlagAndNoError(ScanControlState.SensorReady) && !string.IsNullOrEmpty(this.SelectedStationName);
     }
 
     /// <summary> Called when [set]</summary>

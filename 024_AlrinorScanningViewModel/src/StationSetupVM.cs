@@ -519,7 +519,7 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                if (!WaitForScanner(ScanControlState.PointerContinuousScanPrepared))
+                if (!WaitForScanner(ScanControlState.SensorReady))
                 {
                     return;
                 }
@@ -536,7 +536,7 @@ namespace Alrinor.Scanning.View.Model
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual bool OnCanPickAz()
         {
-            return ScannerState.CheckFlagAndNoError(ScanControlState.TptCommunicationOk);
+            return ScannerState.CheckFlagAndNoError(ScanControlState.SensorConnected);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -675,7 +675,7 @@ namespace Alrinor.Scanning.View.Model
                 StatusText = StationPoint == null
                     ? StringTable.Translate("Please specify a station!@StatusBar")
                     : null;
-                return ScannerState.CheckFlagAndNoError(ScanControlState.Connected) && StationPoint != null;
+                return ScannerState.CheckFlagAndNoError(ScanControlState.SensorConnected) && StationPoint != null;
             }
             return false;
         }
@@ -838,7 +838,7 @@ namespace Alrinor.Scanning.View.Model
                 return;
             }
 
-            if (!ScannerState.CheckFlag(ScanControlState.CompensatorActive))
+            if (!ScannerState.CheckFlag(ScanControlState.TiltCompensationOn))
             {
                 Action onYes = () => this.LevelDeviceAndStartAction(onCont);
                 Action onNo = () => onCont();

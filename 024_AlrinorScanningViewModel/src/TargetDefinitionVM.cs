@@ -159,7 +159,7 @@ namespace Alrinor.Scanning.View.Model
                 if (RangeScanResults == null || !RangeScanResults.Any()) return false;
 			}
 
-            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.ConnectedWithISS | ScanControlState.Scanner);
+            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.CameraInitialized);
 		}
 
         public void OnConfig()

@@ -246,9 +246,9 @@ namespace Alrinor.Scanning.View.Model
                 case TargetPickSource.Scan:
                     return RangeScanResults != null && RangeScanResults.Any();
                 case TargetPickSource.VideoImage:
-                    return ScannerState.CheckFlag(ScanControlState.Connected | ScanControlState.Home | ScanControlState.PositionI);
+                    return ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.Home | ScanControlState.PositionI);
                 case TargetPickSource.RedLaser:
-                    return ScannerState.CheckFlag(ScanControlState.Connected | ScanControlState.Home);
+                    return ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.Home);
                 default:
                     return false;
             }

@@ -169,7 +169,7 @@ namespace Alrinor.Scanning.View.Model
 
         public bool OnCanSelectFieldOfView()
         {
-            return this.ScannerState.CheckFlagAndNoError(ScanControlState.CameraLive);
+            return this.ScannerState.CheckFlagAndNoError(ScanControlState.CameraInitialized);
         }
 
         protected void SetDefWindowValues(HxWindow defWin)
@@ -383,7 +383,7 @@ namespace Alrinor.Scanning.View.Model
                 }
             }
 
-            if (this.calculateEstimatedTimeForScanActivity != null && type != ScanSettingType.DetailScan)
+            if (this.calculateEstimatedTimeForScanActivity != null && type != ScanSettingType.DetailScanSetting)
             {
                 // do the estimation for the activity even if it was null, so we know that we should recalculate when the activity changes
                 this.calculateEstimatedTimeForScanActivity.Call(this.RangeScanActivity);
@@ -442,7 +442,7 @@ namespace Alrinor.Scanning.View.Model
                 case TaskType.Component:
                     estimatedTime = this.estimatedTimeLastEstimateScan;
                     break;
-                case TaskType.Imaging:
+                case TaskType.AcquireImages:
                     estimatedTime = this.estimatedTimeLastEstimateImaging;
                     break;
                 case TaskType.PointMulti:
@@ -1303,7 +1303,7 @@ namespace Alrinor.Scanning.View.Model
             if (projInfo != null)
             {
                 var driveInfo = this.ScanStore.GetDiskInfo(projInfo.Location);
-                if (projInfo.Location == StorageLocation.ExternalUSB && !driveInfo.CanWrite)
+                if (projInfo.Location == StorageLocation.ExternalUsb && !driveInfo.CanWrite)
                 {
                     this.MessageBoxOk(
                         "Unable to store data!",
@@ -1345,7 +1345,7 @@ namespace Alrinor.Scanning.View.Model
         {
             var ut = this.Configuration.DistanceUnit;
 
-            this.DetailSettingsTransformation = ScanSettingsTransformationFactory.Create(this.LocalScanParameter, ScanSettingType.DetailScan, this.qualityCalc, ut);
+            this.DetailSettingsTransformation = ScanSettingsTransformationFactory.Create(this.LocalScanParameter, ScanSettingType.DetailScanSetting, this.qualityCalc, ut);
             if (!this.Environment.FeatureTable.HasResolutionDistanceOption)
             {
                 this.DetailSettingsTransformation.ReferenceDistanceOption = ResolutionReferenceDistance.Infinite;

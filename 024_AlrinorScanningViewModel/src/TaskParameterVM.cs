@@ -114,7 +114,7 @@ namespace Alrinor.Scanning.View.Model
                 case TaskType.Targets:
                     OnScanTarget();
                     break;
-                case TaskType.Image:
+                case TaskType.AcquireImages:
                 case TaskType.HDR:
                 case TaskType.Video:
                     if (this.LocalScanParameter.CameraType == CameraType.External &&
@@ -359,7 +359,7 @@ namespace Alrinor.Scanning.View.Model
                 return false;
             }
 
-            if (targetDefinition == TaskType.Image ||
+            if (targetDefinition == TaskType.AcquireImages ||
                 targetDefinition == TaskType.HDR ||
                 targetDefinition == TaskType.Video)
             {
@@ -405,7 +405,7 @@ namespace Alrinor.Scanning.View.Model
                         return false;
                     }
                     break;
-                case TaskType.Image:
+                case TaskType.AcquireImages:
                 case TaskType.HDR:
                 case TaskType.Video:
                     if (!Features.IsCameraSupported)

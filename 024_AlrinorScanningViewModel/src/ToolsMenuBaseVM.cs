@@ -94,7 +94,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnFormat()
         {
             Action formatAction;
-            if (Data.Environment.GetLookupTableFileInfos(StorageLocation.UsbInternal).Any())
+            if (Data.Environment.GetLookupTableFileInfos(StorageLocation.InternalMemory).Any())
             {
                 formatAction = FormatWithLUTBackupQuestion;
             }
@@ -128,7 +128,7 @@ namespace Alrinor.Scanning.View.Model
         [DebuggerStepThrough]
         private void OnFullFormat()
         {
-            var id = ScanStore.FullFormat(StorageLocation.UsbInternal);
+            var id = ScanStore.FullFormat(StorageLocation.InternalMemory);
             
             if(id == Guid.Empty)
             {
@@ -152,7 +152,7 @@ namespace Alrinor.Scanning.View.Model
         private void OnQuickFormat()
         {
             TraceBlock.Start(" Quick Format ");
-            ScanStore.Format(StorageLocation.UsbInternal);
+            ScanStore.Format(StorageLocation.InternalMemory);
             FullFormatCompensation();
         }
         #endregion

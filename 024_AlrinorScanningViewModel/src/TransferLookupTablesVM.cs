@@ -18,13 +18,13 @@ namespace Alrinor.Scanning.View.Model
             this.overwrite = overwrite;
             switch (targetLocation)
             {
-                case StorageLocation.UsbInternal:
+                case StorageLocation.InternalMemory:
                     target = Data.Environment.LookupTablesFolder;
-                    sourceLocation = StorageLocation.Usb;
+                    sourceLocation = StorageLocation.ExternalUsb;
                     break;
-                case StorageLocation.Usb:
+                case StorageLocation.ExternalUsb:
                     target = Data.Environment.UsbLookupTablesFolder;
-                    sourceLocation = StorageLocation.UsbInternal;
+                    sourceLocation = StorageLocation.InternalMemory;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("targetLocation", targetLocation, null);

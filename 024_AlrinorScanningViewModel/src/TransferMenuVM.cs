@@ -75,7 +75,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 return true;
             }
-            DiskInfo diskInfo = this.ScanStore.GetDiskInfo(StorageLocation.Usb1);
+            DiskInfo diskInfo = this.ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
             if (!diskInfo.CanWrite)
             {
                 this.MessageBoxOk("Cannot write to destination drive.", "The destination drive is write-protected!", MessageBoxImage.Warning);

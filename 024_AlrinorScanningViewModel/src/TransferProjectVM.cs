@@ -109,10 +109,10 @@ namespace Alrinor.Scanning.View.Model
             switch (parameter)
             {
                 case "ToUsb":             
-                    return SelectedProject.Location == StorageLocation.Ssd;
+                    return SelectedProject.Location == StorageLocation.InternalMemory;
                 //SSD selected as destination, active disk needs to be usb
                 case "ToSSD":          
-                    return SelectedProject.Location == StorageLocation.Usb;
+                    return SelectedProject.Location == StorageLocation.ExternalUsb;
             }
             return false;
         }
@@ -125,7 +125,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnTransferProject(string parameter)
         {
             if (!OnCanTransferProject(parameter)) return;
-            var destinationLocation=parameter.Equals("ToUsb")?StorageLocation.Usb:StorageLocation.Ssd;
+            var destinationLocation=parameter.Equals("ToUsb")?StorageLocation.ExternalUsb:StorageLocation.InternalMemory;
             
             this._projectsToCopy.Clear();
             this._projectsToCopy.Enqueue(this.SelectedProject);            
@@ -137,22 +137,22 @@ namespace Alrinor.Scanning.View.Model
                 {
                     switch (destinationLocation)
                     {
-                        case StorageLocation.Ssd:
+                        case StorageLocation.InternalMemory:
                             MessageBoxOk("Warning",
                                      string.Format(
                                          StringTable.Translate(
                                              "Project {0} already exists on the destination drive and cannot be overwritten."),
                                          this.SelectedProject.Name), MessageBoxImage.Warning);
                     break;
-                        case StorageLocation.Usb:
+                        case StorageLocation.ExternalUsb:
                             MessageBoxYesNo("Confirmation",
                                string.Format(StringTable.Translate("Project {0} already exists on the destination drive.\nDo you want to continue?"),
                                SelectedProject.Name), delegate
                                {
                                    MessageBoxYesNo("Confirmation",
                                    "Do you want to copy all files of project {0}?\n(Press 'No' for copying new files only.)",
-                                   delegate { TransferOneProject(StorageLocation.Usb, true); },
-                                   delegate { TransferOneProject(StorageLocation.Usb, false); },
+                                   delegate { TransferOneProject(StorageLocation.ExternalUsb, true); },
+                                   delegate { TransferOneProject(StorageLocation.ExternalUsb, false); },
                                    SelectedProject.Name);
                                },
                                null);
@@ -175,10 +175,10 @@ namespace Alrinor.Scanning.View.Model
             switch (parameter)
             {
                 case "ToUsb":            
-                    return ProjectList.Any(e => e.Location == StorageLocation.Ssd);
+                    return ProjectList.Any(e => e.Location == StorageLocation.InternalMemory);
                 //SSD selected as destination, active disk needs to be usb
                 case "ToSSD":      
-                    return ProjectList.Any(e => e.Location == StorageLocation.Usb);
+                    return ProjectList.Any(e => e.Location == StorageLocation.ExternalUsb);
                 default:
                     return false;
             }
@@ -188,8 +188,8 @@ namespace Alrinor.Scanning.View.Model
         public void OnTransferAllProjects(string parameter)
         {
             if (!OnCanTransferAllProjects(parameter)) return;
-            var destinationLocation = parameter.Equals("ToUsb") ? StorageLocation.Usb : StorageLocation.Ssd;
-            var sourceLocation = parameter.Equals("ToUsb") ? StorageLocation.Ssd : StorageLocation.Usb;
+            var destinationLocation = parameter.Equals("ToUsb") ? StorageLocation.ExternalUsb : StorageLocation.InternalMemory;
+            var sourceLocation = parameter.Equals("ToUsb") ? StorageLocation.InternalMemory : StorageLocation.ExternalUsb;
 
             this._projectsToCopy = new Queue<ProjectInfo>(ProjectList.Where(e=>e.Location==sourceLocation));
             //check if everything is okay (available, space...)
@@ -204,7 +204,7 @@ namespace Alrinor.Scanning.View.Model
                 {
                     switch (destinationLocation)
                     {
-                        case StorageLocation.Ssd:
+                        case StorageLocation.InternalMemory:
                             KeepExistingProjects(projects);
                             if (this._projectsToCopy.Any())
                             {
@@ -221,14 +221,14 @@ namespace Alrinor.Scanning.View.Model
                                                  ), MessageBoxImage.Warning);
                             }
                             break;
-                        case StorageLocation.Usb:
+                        case StorageLocation.ExternalUsb:
                             MessageBoxYesNo("Confirmation", "Some of the projects already exists on the destination drive.\nDo you want to continue?",
                                 delegate
                                 {
                                     //ask for overwriting
                                     MessageBoxYesNo("Confirmation", "Do you want to copy all files of the projects?\n(Press 'No' for copying new files only.)",
-                                       delegate { TransferOneProject(StorageLocation.Usb, true); },
-                                       delegate { TransferOneProject(StorageLocation.Usb, false); });
+                                       delegate { TransferOneProject(StorageLocation.ExternalUsb, true); },
+                                       delegate { TransferOneProject(StorageLocation.ExternalUsb, false); });
                                 },
                                 null);                        
                             break;
@@ -246,7 +246,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanTransferLogs()
         {
-            var usb = ScanStore.GetDiskInfo(StorageLocation.Usb);
+            var usb = ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
             if (usb.Available) return true;
             return false;
         }
@@ -255,7 +255,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnTransferLogs()
         {
             Environment.CanRemoveExternalDrive = false;
-            var usb = ScanStore.GetDiskInfo(StorageLocation.Usb);
+            var usb = ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
             if (!usb.CanWrite)
             {
                 MessageBoxOk("Cannot write to destination drive.", "The destination drive is write-protected!", MessageBoxImage.Warning);
@@ -295,7 +295,7 @@ namespace Alrinor.Scanning.View.Model
         {
             //can copy to destination?
             var destination = ScanStore.GetDiskInfo(destinationLocation);
-            var usb = ScanStore.GetDiskInfo(StorageLocation.Usb);
+            var usb = ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
             if (!usb.Available)
             {
                 MessageBoxOk("USB drive missing!", "Please plug in a USB drive!", MessageBoxImage.Warning);
@@ -332,7 +332,7 @@ namespace Alrinor.Scanning.View.Model
             }
             Environment.CanRemoveExternalDrive = false;
 
-            var direction = destinationLocation == StorageLocation.Ssd
+            var direction = destinationLocation == StorageLocation.InternalMemory
                                        ? StringTable.Translate("Export Project")
                                        : StringTable.Translate("Import Project");
             var wmodel = new WaitForScanStoreVM(Context, direction, cloneId, cloneProjectId, source.Name);

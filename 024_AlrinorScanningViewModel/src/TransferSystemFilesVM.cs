@@ -306,7 +306,7 @@ namespace Alrinor.Scanning.View.Model
 
             Environment.CanRemoveExternalDrive = false;
 
-            var diskInfo = ScanStore.GetDiskInfo(StorageLocation.Externalelement);
+            var diskInfo = ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
 
             if (!diskInfo.Available)
             {
@@ -315,7 +315,7 @@ namespace Alrinor.Scanning.View.Model
                 return;
             }
 
-            var targetLut = parameter.Equals("ToUsb") ? StorageLocation.Externalelement : StorageLocation.InternalHd;
+            var targetLut = parameter.Equals("ToUsb") ? StorageLocation.ExternalUsb : StorageLocation.InternalMemory;
             var toDiskInfo = ScanStore.GetDiskInfo(targetLut);
 
             if (!toDiskInfo.CanWrite)
@@ -325,9 +325,9 @@ namespace Alrinor.Scanning.View.Model
                 return;
             }
 
-            if (targetLut == StorageLocation.InternalHd && !Environment.SystemInfo.ProductionModeActive)
+            if (targetLut == StorageLocation.InternalMemory && !Environment.SystemInfo.ProductionModeActive)
             {
-                if (Environment.GetLookupTableFileInfos(StorageLocation.Externalelement).Any(e => CheckLookupTable(e)))
+                if (Environment.GetLookupTableFileInfos(StorageLocation.ExternalUsb).Any(e => CheckLookupTable(e)))
                 {
                     MessageBoxOk("Warning", "Lookup tables are invalid", MessageBoxImage.Warning);
                     Environment.CanRemoveExternalDrive = true;
@@ -335,9 +335,9 @@ namespace Alrinor.Scanning.View.Model
                 }
             }
 
-            var luts = targetLut == StorageLocation.Externalelement ? SsdLookupTables : UsbLookupTables;
+            var luts = targetLut == StorageLocation.ExternalUsb ? SsdLookupTables : UsbLookupTables;
 
-            var sourceFolder = targetLut == StorageLocation.Externalelement
+            var sourceFolder = targetLut == StorageLocation.ExternalUsb
                                    ? Environment.UsbLookupTablesFolder
                                    : Environment.LookupTablesFolder;
 
@@ -364,7 +364,7 @@ namespace Alrinor.Scanning.View.Model
             }
 
             // Check if lut already exists at target
-            var targetLuts = targetLut == StorageLocation.Externalelement ? UsbLookupTables : SsdLookupTables;
+            var targetLuts = targetLut == StorageLocation.ExternalUsb ? UsbLookupTables : SsdLookupTables;
 
             if (luts.Any(e => targetLuts.Any(t => t.Name == e.Name)))
             {
@@ -396,8 +396,8 @@ namespace Alrinor.Scanning.View.Model
 
         private void InitLuts()
         {
-            SsdLookupTables = Environment.GetLookupTableFileInfos(StorageLocation.InternalHd);
-            UsbLookupTables = Environment.GetLookupTableFileInfos(StorageLocation.Externalelement);
+            SsdLookupTables = Environment.GetLookupTableFileInfos(StorageLocation.InternalMemory);
+            UsbLookupTables = Environment.GetLookupTableFileInfos(StorageLocation.ExternalUsb);
         }
 
         private bool CheckLookupTable(FileInfo lutFileInfo)

@@ -96,7 +96,7 @@ namespace Alrinor.Scanning.View.Model
                 return;
             }
 
-            if (this.CurrentProject.Location == StorageLocation.External)
+            if (this.CurrentProject.Location == StorageLocation.ExternalUsb)
             {
                 Project project = ScanStore.GetProject(this.CurrentProject.Id);
                 if (project == null)

@@ -269,7 +269,7 @@ namespace Alrinor.Scanning.View.Model
         return true;
       }
 
-      DiskInfo info = ScanStore.GetDiskInfo(StorageLocation.UsbStick);
+      DiskInfo info = ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
       return info.Available && info.CanWrite;
     }
 

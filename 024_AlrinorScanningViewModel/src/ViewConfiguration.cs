@@ -828,7 +828,7 @@ namespace Alrinor.Scanning.View.Model
 
                     if (CameraSettingsChanged != null)
                     {
-                        CameraSettingsChanged(CameraType.Panorama, DefaultScanParameter.CameraSettingExternal);
+                        CameraSettingsChanged(CameraType.External, DefaultScanParameter.CameraSettingExternal);
                     }
 
                     break;
@@ -836,7 +836,7 @@ namespace Alrinor.Scanning.View.Model
 
                     if (CameraSettingsChanged != null)
                     {
-                        CameraSettingsChanged(CameraType.Main, DefaultScanParameter.CameraSettingInternal);
+                        CameraSettingsChanged(CameraType.Internal, DefaultScanParameter.CameraSettingInternal);
                     }
 
                     break;

@@ -152,7 +152,7 @@ namespace Alrinor.Scanning.View.Model
         {
           return true;
         }
-        var diskInfo = this.ScanStore.GetDiskInfo(StorageLocation.External);
+        var diskInfo = this.ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
         return diskInfo.Available;
       }
     }
@@ -620,7 +620,7 @@ namespace Alrinor.Scanning.View.Model
           return false;
         }
 
-        bool external = this.powerInfo.External.Available && this.powerInfo.External.Type == PowerSourceType.Sld;
+        bool external = this.powerInfo.External.Available && this.powerInfo.External.Type == PowerSourceType.External;
         if (external)
         {
           return false;
@@ -647,7 +647,7 @@ namespace Alrinor.Scanning.View.Model
           return false;
         }
 
-        bool external = this.powerInfo.External.Available && this.powerInfo.External.Type == PowerSourceType.Sld;
+        bool external = this.powerInfo.External.Available && this.powerInfo.External.Type == PowerSourceType.External;
         if (external)
         {
           return false;
@@ -726,7 +726,7 @@ namespace Alrinor.Scanning.View.Model
       get
       {
         if (currentProject != null &&
-            currentProject.Location == StorageLocation.External &&
+            currentProject.Location == StorageLocation.ExternalUsb &&
             ExternalDisk != null &&
             !ExternalDisk.Available)
         {
@@ -756,7 +756,7 @@ namespace Alrinor.Scanning.View.Model
           return false;
         }
 
-        return !(currentProject.Location == StorageLocation.External && this.ScannerState.CheckFlag(ScanControlState.Busy));
+        return !(currentProject.Location == StorageLocation.ExternalUsb && this.ScannerState.CheckFlag(ScanControlState.SensorBusy));
       }
 
       set
@@ -1186,10 +1186,10 @@ namespace Alrinor.Scanning.View.Model
     {
       switch (e.Location)
       {
-        case StorageLocation.Internal:
+        case StorageLocation.InternalMemory:
           InternalDisk = e.DiskInfo;
           break;
-        case StorageLocation.External:
+        case StorageLocation.ExternalUsb:
           ExternalDisk = e.DiskInfo;
           AdaptOnChangedExternalDiskInfo();
           break;
@@ -1379,7 +1379,7 @@ namespace Alrinor.Scanning.View.Model
     private void AdaptOnChangedExternalDiskInfo()
     {
       if (this.CurrentProject != null &&
-          this.CurrentProject.Location == StorageLocation.External &&
+          this.CurrentProject.Location == StorageLocation.ExternalUsb &&
           !this.ExternalDisk.Available)
       {
         // Current project stored on (now disconnected) usb device 
@@ -1411,8 +1411,8 @@ namespace Alrinor.Scanning.View.Model
         return; 
       } 
 
-      this.InternalDisk = this.ScanStore.GetDiskInfo(StorageLocation.Internal);
-      this.ExternalDisk = this.ScanStore.GetDiskInfo(StorageLocation.External);
+      this.InternalDisk = this.ScanStore.GetDiskInfo(StorageLocation.InternalMemory);
+      this.ExternalDisk = this.ScanStore.GetDiskInfo(StorageLocation.ExternalUsb);
       this.AdaptOnChangedExternalDiskInfo();
     }
 
@@ -1442,7 +1442,7 @@ namespace Alrinor.Scanning.View.Model
     {
       scanParam.CameraSettingExternal = new CameraSetting(
           scanParam.CameraSettingExternal.ExposureTime,
-          newValue ? ImageExposureType.AutomaticAdvanced : ImageExposureType.AutomaticSimple,
+          newValue ? ImageExposureType.AutomaticAdvanced : ImageExposureType.Automatic,
           scanParam.CameraSettingExternal.ImagingMode,
           Face.CenterdFrontFace);
     }
@@ -1502,7 +1502,7 @@ namespace Alrinor.Scanning.View.Model
     {
       string path; 
       
-      if (location == StorageLocation.Internal)
+      if (location == StorageLocation.InternalMemory)
       {
         path = this.LookupTablesFolder;
       } 

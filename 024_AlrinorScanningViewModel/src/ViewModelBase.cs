@@ -75,7 +75,7 @@ namespace Alrinor.Scanning.View.Model
 		protected bool CanStartMeasurement
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return !ScannerState.CheckFlag(ScanControlState.FatalError) && !ScannerState.CheckFlag(ScanControlState.SdErrorScannerInUse); }
+			get { return !ScannerState.CheckFlag(ScanControlState.Faulted) && !ScannerState.CheckFlag(ScanControlState.SdErrorScannerInUse); }
 		}
 
 		protected readonly IViewContext context;

@@ -233,7 +233,7 @@ namespace Alrinor.Scanning.View.Model
 
         public override void UpdateView()
         {
-            if (!ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.Running))
+            if (!ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.ExecutingActivityGroup))
             {
                 ViewModelBase.Tracer.TraceInformation("WaitForTask: running finished.");
                 resetScannerAndReturnAction.Call();
@@ -300,7 +300,7 @@ namespace Alrinor.Scanning.View.Model
 
         public bool OnCanCancel()
         {
-            return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.Running) && CurrentProgress != null && CurrentProgress.CanCancel;
+            return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.ExecutingActivityGroup) && CurrentProgress != null && CurrentProgress.CanCancel;
         }
 
         public void OnSuspend()
@@ -315,7 +315,7 @@ namespace Alrinor.Scanning.View.Model
 
         public bool OnCanSuspend()
         {
-            return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.Running) && CurrentProgress != null && CurrentProgress.CanSuspend;
+            return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.ExecutingActivityGroup) && CurrentProgress != null && CurrentProgress.CanSuspend;
         }
 
         public void OnResume()
@@ -326,7 +326,7 @@ namespace Alrinor.Scanning.View.Model
 
         public bool OnCanResume()
         {
-            return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.Running) && CurrentProgress != null && CurrentProgress.CanResume;
+            return ScanControlStateExtensions.CheckFlagAndNoError(ScannerState, ScanControlState.ExecutingActivityGroup) && CurrentProgress != null && CurrentProgress.CanResume;
         }
 
         public void Visit(RangeScan rangeScan)

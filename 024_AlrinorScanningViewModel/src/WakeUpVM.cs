@@ -49,11 +49,11 @@ namespace Alrinor.Scanning.View.Model
         {
             get
             {
-                return (this.wakeUpSessionConfig.WakeUpActive != WakeUpSwitch.INACTIVE) ? true : false;
+                return (this.wakeUpSessionConfig.WakeUpActive != WakeUpSwitch.Off) ? true : false;
             }
             set
             {
-                WakeUpSwitch newWakeUpActive = WakeUpSwitch.INACTIVE;
+                WakeUpSwitch newWakeUpActive = WakeUpSwitch.Off;
                 if (value)
                 {
                     newWakeUpActive = WakeUpSwitch.WAITING;

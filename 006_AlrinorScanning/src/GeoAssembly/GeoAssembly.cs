@@ -234,7 +234,7 @@ namespace Alrinor.Scanning.GeoAssembly
             if (state.CheckFlag(ScanControlState.Faulted))
                 throw new Exception("TakeImage: state faulted");
 
-            if (!state.CheckFlag(ScanControlState.CameraReady))
+            if (!state.CheckFlag(ScanControlState.CameraInitialized))
                 throw new Exception("TakeImage: camera not ready");
 
             var img = AssemblyControl.GrabUncompressedSnapShotImage(imageWidth, integrationTime);
@@ -448,11 +448,11 @@ namespace Alrinor.Scanning.GeoAssembly
 
             var state = ScanControl.GetState(out jobProgress);
 
-            if (state.CheckFlag(ScanControlState.Busy))
+            if (state.CheckFlag(ScanControlState.SensorBusy))
             {
                 scanStatus = Status.Running;
 
-                if (state.CheckFlag(ScanControlState.ScanReady))
+                if (state.CheckFlag(ScanControlState.SensorReady))
                 {
                     var progress = ScanControl.GetProgress() as ScanControlProgress;
 
@@ -672,8 +672,8 @@ namespace Alrinor.Scanning.GeoAssembly
             if (Directory.Exists(path))
             {
                 var scanStoreImplThreadSafe = new ScanStoreImplThreadSafe(new ScanStoreImpl(new FileSystemManager()));
-                scanStoreImplThreadSafe.InitDataPath(StorageLocation.LocalData, path, true);
-                scanStoreImplThreadSafe.AttachLocation(StorageLocation.LocalData);
+                scanStoreImplThreadSafe.InitDataPath(StorageLocation.InternalMemory, path, true);
+                scanStoreImplThreadSafe.AttachLocation(StorageLocation.InternalMemory);
                 ScanStore = new ScanStoreService(scanStoreImplThreadSafe) as IScanStore;
                 GeoScanStore = new GeoScanStore(ScanStore);
                 return;
@@ -751,7 +751,7 @@ namespace Alrinor.Scanning.GeoAssembly
             }
             var num = 0L;
             var scanControlState = ScanControl.GetState(out num);
-            if (scanControlState.CheckFlag(ScanControlState.Busy))
+            if (scanControlState.CheckFlag(ScanControlState.SensorBusy))
             {
                 status = Status.Running;
                 var scanControlProgress = (ScanControlProgress)ScanControl.GetProgress();

@@ -13,8 +13,8 @@ namespace Alrinor.Scanning.GeoAssembly
             if (System.IO.Directory.Exists(basePath))
             {
                 ScanStoreImplThreadSafe scanStoreImplThreadSafe = new ScanStoreImplThreadSafe(new ScanStoreImpl(new FileSystemManager()));
-                scanStoreImplThreadSafe.InitDataPath(StorageLocation.Local, basePath, true);
-                scanStoreImplThreadSafe.AttachLocation(StorageLocation.Local);
+                scanStoreImplThreadSafe.InitDataPath(StorageLocation.InternalMemory, basePath, true);
+                scanStoreImplThreadSafe.AttachLocation(StorageLocation.InternalMemory);
 
                 this.scanStore = new ScanStoreService(scanStoreImplThreadSafe);
                 

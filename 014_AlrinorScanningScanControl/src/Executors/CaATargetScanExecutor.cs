@@ -54,7 +54,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             // Refresh TemperatureSensor
             this.ScanControl.TemperatureSensor.TurretTemperature.ForceRefresh();
 
-            var useTiltCompensation = this.CurrentConfiguration.TiltCompensation == TiltCompensation.On;
+            var useTiltCompensation = this.CurrentConfiguration.TiltCompensation == TiltCompensation.Dynamic;
             var stopScanIfTiltOutOfRange = this.CurrentConfiguration.CancelScanWhenTiltOutOfRange;
             if (!this.ScanControl.Features.IsCompensationSupported)
             {
@@ -183,14 +183,14 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             if (Context.ControlScanStore != null)
             {
-                Context.ActivityState.Set(ScanControlState.ControlScanStoreRunning, true);
+                Context.ActivityState.Set(ScanControlState.RegisterResultToControlScanStore, true);
 
                 CurrentResult.Name = Context.ControlScanStore.PrepareTaskResult(CurrentResult, scanParameter.BinaryType);
 
                 Tracer.TraceInformation(
                     "Result Id:{0} Name:{1}", CurrentResult.Id, CurrentResult.Name);
 
-                Context.ActivityState.Clear(ScanControlState.ControlScanStoreRunning);
+                Context.ActivityState.Clear(ScanControlState.RegisterResultToControlScanStore);
             }
 
             #region Scan Targeted Areas
@@ -203,7 +203,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     this.CurrentProgress.ResetTaskProgress(Activity.Id, null, null);
                     this.CurrentProgress.SetControlFlags(Progress.ControlFlags.NoUpdate);
 
-                    Context.ActivityState.Set(ScanControlState.ExecutorScanRunning, true);
+                    Context.ActivityState.Set(ScanControlState.Scanning, true);
 
                     var activeFace = face == Face.I ? 0 : 1;
 
@@ -262,7 +262,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     }
                     finally
                     {
-                        Context.ActivityState.Clear(ScanControlState.ExecutorScanRunning);
+                        Context.ActivityState.Clear(ScanControlState.Scanning);
                     }
 
                     if (scanTask.Exception != null)
@@ -281,7 +281,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
                     using (new TraceBlock("Target Fitting"))
                     {
-                        Context.ActivityState.Set(ScanControlState.TargetFitting, true);
+                        Context.ActivityState.Set(ScanControlState.TargetScanFit, true);
 
                         this.CurrentProgress.ResetTaskProgress(Activity.Id, null, null);
                         this.CurrentProgress.SetControlFlags(Progress.ControlFlags.None);
@@ -297,7 +297,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                             out fitError,
                             out fitConfidence);
 
-                        Context.ActivityState.Clear(ScanControlState.TargetFitting);
+                        Context.ActivityState.Clear(ScanControlState.TargetScanFit);
 
                         if (targetFit == null)
                         {

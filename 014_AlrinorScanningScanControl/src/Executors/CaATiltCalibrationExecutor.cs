@@ -34,7 +34,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void RunActivityProcedure()
         {
-            this.Context.ActivityState.Set(ScanControlState.CalibratingTilt, true);
+            this.Context.ActivityState.Set(ScanControlState.CalibratingTiltSensor, true);
             this.CurrentResult.CalibratedTiltParameters = new Dictionary<CaAKinematicParameter.ParameterType, CaAKinematicParameterWithQuality>();
             try
             {
@@ -60,7 +60,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 throw;
             }
 
-            this.Context.ActivityState.Clear(ScanControlState.CalibratingTilt);
+            this.Context.ActivityState.Clear(ScanControlState.CalibratingTiltSensor);
         }
     }
 }

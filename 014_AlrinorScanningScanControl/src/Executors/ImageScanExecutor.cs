@@ -67,7 +67,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     this.Activity.AutoExposure ? 0 : this.Activity.ExposureTime.TotalMilliseconds);
             }
 
-            bool tiltingIsActive = CurrentConfiguration.TiltCompensation == TiltCompensation.Active;
+            bool tiltingIsActive = CurrentConfiguration.TiltCompensation == TiltCompensation.Dynamic;
             bool cancelWhenOutOfRange = CurrentConfiguration.CancelScanWhenTiltOutOfRange;
             Tracer.TraceInformation(
                 "Setup Id:{0} Name:{1} Station Id:{2} Name:{3}",
@@ -127,7 +127,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             if (this.Context.ControlScanStore != null)
             {
-                this.Context.ActivityState.Set(ScanControlState.SavingToDisk, true);
+                this.Context.ActivityState.Set(ScanControlState.RegisterResultToControlScanStore, true);
 
                 this.CurrentResult.Name = this.Context.ControlScanStore.PrepareTaskResult(this.CurrentResult, imagingParameter.BinaryType);
 
@@ -136,7 +136,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     this.CurrentResult.Id,
                     this.CurrentResult.Name);
 
-                this.Context.ActivityState.Clear(ScanControlState.SavingToDisk);
+                this.Context.ActivityState.Clear(ScanControlState.RegisterResultToControlScanStore);
             }
 
             ScanImageObserver observer = new ScanImageObserver(this.CurrentResult, this.Context.ControlScanStore, imagingParameter.BinaryType);

@@ -37,7 +37,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         /// </summary>
         protected override void RunActivityProcedure()
         {
-            var enableTiltCompensation = this.CurrentConfiguration.TiltCompensation == TiltCompensation.TiltSensor;
+            var enableTiltCompensation = this.CurrentConfiguration.TiltCompensation == TiltCompensation.Dynamic;
             var cancelTiltOutOfRange = this.CurrentConfiguration.CancelScanWhenTiltOutOfRange;
 
             this.Tracer.TraceInformation($"Setup Id:{this.Context.Setup.Id} Name:{this.Context.Setup.Name} Station Id:{this.Context.Setup.StationPoint.Id} Name:{this.Context.Setup.StationPoint.Name}");
@@ -75,7 +75,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             this.CurrentProgress.ResetTaskProgress(this.Activity.Id, imagingParameter.Positions.Length);
             this.CurrentProgress.SetControlFlags(Alrinor.Scanning.Progress.ControlFlags.AutoStopAtEndOfCurrentLine);
 
-            this.Context.ActivityState.Set(ScanControlState.ImageTaskRunning, true);
+            this.Context.ActivityState.Set(ScanControlState.Imaging, true);
             if (this.Context.ControlScanStore != null)
             {
                 this.Context.ActivityState.Set(ScanControlState.RegisterResultToControlScanStore, true);
@@ -98,7 +98,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             }
             finally
             {
-                this.Context.ActivityState.Clear(ScanControlState.ImageTaskRunning);
+                this.Context.ActivityState.Clear(ScanControlState.Imaging);
             }
         }
     }

@@ -90,7 +90,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     numberOfAzAngles += 14;
                 }
 
-                bool dynamicTilt = (CurrentConfiguration.TiltCompensation == TiltCompensation.LiveTiltCompensation);
+                bool dynamicTilt = (CurrentConfiguration.TiltCompensation == TiltCompensation.Dynamic);
                 bool cancelWhenTiltOutOfRange = CurrentConfiguration.CancelScanWhenTiltOutOfRange;
                 if (!ScanControl.Features.IsCompensationSupported)
                 {
@@ -110,7 +110,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                        quality = QualityType.PrismTest;
                        azStepSize = AngleFunctions.ArcSec2Rad(35);
                        break;
-                    case RangeScanMode.STANDARD:
+                    case RangeScanMode.Standard:
                        quality = QualityType.ExtendedStandard;
                        azStepSize = AngleFunctions.ArcSec2Rad(35);
                           break;

@@ -24,7 +24,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
       var scannerConfiguration = new ScannerConfiguration(CurrentConfiguration);
       if (scannerConfiguration.TiltCompensation == TiltCompensation.Off)
       {
-        scannerConfiguration.TiltCompensation = TiltCompensation.XAndY;
+        scannerConfiguration.TiltCompensation = TiltCompensation.Dynamic;
         ScanControl.SetConfiguration(scannerConfiguration);
       }
 
@@ -67,7 +67,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
       }
 
       Tracer.TraceInformation("PpsUtcStartDate:{0} PpsUtcDate:{1}", ScanControl.PpsControl.PpsUtcStartDate, ScanControl.PpsControl.PpsUtcDate);
-      Context.ActivityState.Set(ScanControlState.ScanActive, true);
+      Context.ActivityState.Set(ScanControlState.Scanning, true);
 
       var compoundTask = new CancellationTokenEx();
       Context.CancellationToken.CancellationRequested += compoundTask.Cancel;
@@ -105,7 +105,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
       CurrentResult.NumAz = t.Result.NumberOfArchivedLines;
 
-      Context.ActivityState.Clear(ScanControlState.ScanActive);
+      Context.ActivityState.Clear(ScanControlState.Scanning);
     }
   }
 }

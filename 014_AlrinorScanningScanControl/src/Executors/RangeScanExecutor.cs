@@ -27,7 +27,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         [MethodImpl( MethodImplOptions.NoInlining )]
         protected override void RunActivityProcedure()
             {
-            bool useCompensator = this.CurrentConfiguration.TiltCompensation == TiltCompensation.FromImu;
+            bool useCompensator = this.CurrentConfiguration.TiltCompensation == TiltCompensation.Dynamic;
             bool cancelWhenCompensatorOutOfRange = this.CurrentConfiguration.CancelScanWhenTiltOutOfRange;
             if( this.ScanControl.Features.IsCompensationSupported == false )
             {
@@ -94,12 +94,12 @@ namespace Alrinor.Scanning.ScanControl.Executors
             this.ScanControl.CurrentProgress.ResetTaskProgress( Activity.Id, CurrentResult.NumAz, scanParameter.EstimatedTime );
             if( Context.ControlScanStore != null )
                 {
-                this.Context.ActivityState.Set( ScanControlState.ActivityPreSavingResult );
+                this.Context.ActivityState.Set( ScanControlState.PreparingResult );
                 if( !String.IsNullOrEmpty( Activity.Name ) )
                     CurrentResult.Name = Activity.Name;
                 CurrentResult.Name = this.Context.ControlScanStore.PrepareTaskResult( CurrentResult, scanParameter.BinaryType );
                 this.Tracer.TraceInformation( "Result Id:{0} Name:{1}", CurrentResult.Id, CurrentResult.Name );
-                this.Context.ActivityState.Clear( ScanControlState.ActivityPreSavingResult );
+                this.Context.ActivityState.Clear( ScanControlState.PreparingResult );
                 }
 
             int numScans = ((Activity.DoubleScan == true) && (Activity.FieldOfViewType == FieldOfViewType.SquareOrIrregular)) ? 2 : 1;
@@ -119,7 +119,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 using (new TraceBlock($"Fine Scan Face {face}"))
                 {
                     this.SensorControl.WaitWhileState(SensorControlState.Measuring, 30000, Context.CancellationToken);
-                    Context.ActivityState.Set(ScanControlState.ActivityMeasuring);
+                    Context.ActivityState.Set(ScanControlState.Scanning);
 
                     ScanControl.CurrentPreview = LivePreviewFactory.Create(Activity.Window, false);
                     var observers = new List<IScanLineObserver>();
@@ -149,7 +149,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     }
                     finally
                     {
-                        Context.ActivityState.Clear(ScanControlState.ActivityMeasuring);
+                        Context.ActivityState.Clear(ScanControlState.Scanning);
                     }
 
                     if (scanTask.Exception != null)
@@ -250,7 +250,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             if( FindValidRangeScanParameters( rangeScan ) == false )
                 return null;
 
-            Context.ActivityState.Set( ScanControlState.ActivityMeasuring );
+            Context.ActivityState.Set( ScanControlState.Scanning );
             ScanParameter scanParameter = this.FindObjectDistanceScan( rangeScan.RangeScanMode, rangeScan.Window, context );
             Tracer.TraceEvent( TraceEventType.Information, 0, "Object distance scan Window: {0} Resolution:{1}x{2}", scanParameter.Window, scanParameter.NumOfRequestedAz, scanParameter.NumEl );
             ScanControl.CurrentProgress.SetControlFlags( 0 );
@@ -266,7 +266,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 }
             finally
                 {
-                Context.ActivityState.Clear( ScanControlState.ActivityMeasuring );
+                Context.ActivityState.Clear( ScanControlState.Scanning );
                 }
 
             if( scanTask.Exception != null )
@@ -316,7 +316,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         [MethodImpl( MethodImplOptions.NoInlining )]
         ScanParameter FindObjectDistanceScan( RangeScanMode rangeScanMode, HxWindow window, ExecutionContext context )
             {
-            bool useCompensator = ( this.ScanControl.Features.IsCompensationSupported && this.CurrentConfiguration.TiltCompensation == TiltCompensation.FromImu);
+            bool useCompensator = ( this.ScanControl.Features.IsCompensationSupported && this.CurrentConfiguration.TiltCompensation == TiltCompensation.Dynamic);
             var sensorWindow = context.Setup.Transform( window );
             var numOfAzScanLines = RangeScan.GetLineCount( 10, 0.025, sensorWindow.DeltaAz );
             var numOfElScanLines = RangeScan.GetLineCount( 10, 0.025, sensorWindow.DeltaEl );

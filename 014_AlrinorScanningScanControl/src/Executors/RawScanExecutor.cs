@@ -43,9 +43,9 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             if (Context.ControlScanStore != null)
             {
-                Context.ActivityState.Set(ScanControlState.WriteToDataStore, true);
+                Context.ActivityState.Set(ScanControlState.RegisterResultToControlScanStore, true);
                 CurrentResult.Name = Context.ControlScanStore.PrepareTaskResult(CurrentResult, new[] { scanParameter.BinaryType });
-                Context.ActivityState.Clear(ScanControlState.WriteToDataStore);
+                Context.ActivityState.Clear(ScanControlState.RegisterResultToControlScanStore);
             }
 
             SensorControl.WaitWhileState(SensorControlState.ScanSensorPrepareBusy, 30000, Context.CancellationToken);

@@ -29,9 +29,9 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
       if (Context.ControlScanStore != null)
       {
-        Context.ActivityState.Set(ScanControlState.TaskStore);
+        Context.ActivityState.Set(ScanControlState.RegisterResultToControlScanStore);
         CurrentResult.Name = Context.ControlScanStore.PrepareTaskResult(CurrentResult);
-        Context.ActivityState.Clear(ScanControlState.TaskStore);
+        Context.ActivityState.Clear(ScanControlState.RegisterResultToControlScanStore);
       }
 
       BacksightDefinition bsDefintion = Activity.BacksightDefinitions[0];

@@ -81,7 +81,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             CurrentResult.Face = Activity.Face;
             CurrentResult.UpsideDown = _upsideDown;
             RangeScanMode rangeScanMode = Activity.RangeScanMode ?? RangeScanMode.Combined;
-            var useCompensator = CurrentConfiguration.TiltCompensation == Control.TiltCompensation.Instrument;
+            var useCompensator = CurrentConfiguration.TiltCompensation == Control.TiltCompensation.Dynamic;
             var cancelOutOfRange = CurrentConfiguration.CancelScanWhenTiltOutOfRange;
             if(!_featureManager.IsCompensationSupported)
             {
@@ -388,7 +388,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             Distance dAz = CalculateFOV(distance, fow.DeltaAz, numEl);
             Distance dEl = CalculateFOV(distance, fow.DeltaEl, backScanLines);
             var datafov = CurrentSetup.Transform(fow);
-            var rangeScan = new RangeScan(datafov, FieldOfViewType.User, ResolutionType.User, scanmode, distance, dAz.Meters, dEl.Meters, null)
+            var rangeScan = new RangeScan(datafov, FieldOfViewType.UserDefined, ResolutionType.UserDefined, scanmode, distance, dAz.Meters, dEl.Meters, null)
                                 {
                                     QualityType = quality
                                 };
@@ -421,7 +421,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 cnt++;
                 ValidationStatus status = _validator.ValidateActivity(parameter);
                 Tracer.TraceEvent(TraceEventType.Information, 0, $"ScanParameters Validation Result = {status}");
-                if (status.HasFlag(ValidationStatus.Success))
+                if (status.HasFlag(ValidationStatus.Valid))
                 {
                     success = true;
                     break;
@@ -464,7 +464,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             if (success)
             {
                 ValidationStatus status = ValidateRangeScanParameters(parameter);
-                if (status.HasFlag(ValidationStatus.Success))
+                if (status.HasFlag(ValidationStatus.Valid))
                 {
                     Tracer.TraceEvent(TraceEventType.Information, 0, "...Valid Parameters Found");
                     return true;

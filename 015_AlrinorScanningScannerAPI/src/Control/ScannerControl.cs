@@ -186,7 +186,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
         /// <inheritdoc/>
         public long GetDiskSizeFree()
         {
-            DiskInfo di = ScanStore.GetDiskInfo(StorageLocation.Local);
+            DiskInfo di = ScanStore.GetDiskInfo(StorageLocation.InternalMemory);
             return (long)di.BytesFree;
         }
 
@@ -241,7 +241,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             QualityType qualityType = QualityCalulationsFactory.Create(ScannerType.TSP1000).GetQualityType(profile,
                 resolutionType, rangeScanMode);
 
-            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.Scan, RangeScanMode.LargeArea,
+            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.RangeScan, RangeScanMode.LargeArea,
                 10,
                 resolution, resolution,
                 qualityType, doubleScan, applyRangeFilter, minRange, maxRange,
@@ -265,7 +265,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             QualityType qualityType = QualityCalulationsFactory.Create(ScannerType.TSP1000).GetQualityType(profile,
                 angularResolution, rangeScanMode);
 
-            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.Scan, RangeScanMode.LargeArea,
+            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.RangeScan, RangeScanMode.LargeArea,
                 angularResolution.Distance.Meters, angularResolution.DistanceStep.Meters, angularResolution.DistanceStep.Meters,
                 qualityType, doubleScan, applyRangeFilter, minRange, maxRange,
                 scanDataDestination, PictureResolution.Res1920, true, TimeSpan.Zero, WhiteBalance.Sunny, false);
@@ -342,7 +342,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             QualityType qualityType = QualityCalulationsFactory.Create(ScannerType.TSP1500).GetQualityType(profile,
                 resolutionType, rangeScanMode);
 
-            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.Scan, rangeScanMode, 
+            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.RangeScan, rangeScanMode, 
                 10,
                 resolution, resolution, 
                 qualityType, doubleScan, applyRangeFilter, minRange, maxRange,
@@ -364,7 +364,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             QualityType qualityType = QualityCalulationsFactory.Create(ScannerType.TSP1500).GetQualityType(profile,
                 angularResolution, rangeScanMode);
 
-            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.Scan, rangeScanMode,
+            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.RangeScan, rangeScanMode,
                 angularResolution.Distance.Meters, angularResolution.DistanceStep.Meters, angularResolution.DistanceStep.Meters,
                 qualityType, doubleScan, applyRangeFilter, minRange, maxRange,
                 scanDataDestination, PictureResolution.Res1920, true, TimeSpan.Zero, WhiteBalance.Sunny, false);
@@ -400,7 +400,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
         {
             try
             {
-                if (taskType != TaskType.Scan && taskType != TaskType.Imaging && taskType != TaskType.ScanAndImaging)
+                if (taskType != TaskType.RangeScan && taskType != TaskType.AcquireImages && taskType != TaskType.RangeScanAndAcquireImages)
                 {
                     RaiseNotificationEvent(NotificationCode.InternalError, NotificationCategory.ApplicationProgram, NotificationSeverity.Warning);
                     throw new ArgumentOutOfRangeException("taskType", taskType, string.Format("TaskType {0} not supported. ", taskType));
@@ -422,7 +422,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
                     RaiseNotificationEvent(NotificationCode.SENSOR_NOT_READY, NotificationCategory.ApplicationProgram, NotificationSeverity.Warning);
                     throw new Exception("StartMeasurement: sensor not ready");
                 }
-                if (!state.CheckFlag(ScanControlState.EDMReady))
+                if (!state.CheckFlag(ScanControlState.EdmReady))
                 {
                     RaiseNotificationEvent(NotificationCode.EDM_NOT_READY, NotificationCategory.ApplicationProgram, NotificationSeverity.Warning);
                     throw new Exception("StartMeasurement: EDM not ready");
@@ -433,7 +433,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
                 Direction centerDirection = new Direction(centerAz, centerEl);
                 HxWindow window = new HxWindow(centerDirection, deltaAz, deltaEl);
 
-                if (taskType == TaskType.Scan || taskType == TaskType.ScanAndImaging)
+                if (taskType == TaskType.RangeScan || taskType == TaskType.RangeScanAndAcquireImages)
                 {
                     RangeScan rangeScan = CreateRangeScanActivity(rangeScanMode, distance, resolutionAz, resolutionEl, qualityType,
                         doubleScan, window);
@@ -453,7 +453,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
                     activityGroup.Add(rangeScan);
                 }
 
-                if (taskType == TaskType.Imaging || taskType == TaskType.ScanAndImaging)
+                if (taskType == TaskType.AcquireImages || taskType == TaskType.RangeScanAndAcquireImages)
                 {
                     ImageScan imageScan = CreateImageScanActivity(picResolution, autoExposure, integrationTime,
                     whiteBalance, useHdr,
@@ -493,7 +493,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             bool useHdr, HxWindow window)
         {
             ImageWhiteBalance imageWhiteBalance = EnumConverter.ConvertToImageWhiteBalance(whiteBalance);
-            ImagingMode imagingMode = useHdr ? ImagingMode.ImagingHDR : ImagingMode.ImagingSimple;
+            ImagingMode imagingMode = useHdr ? ImagingMode.HDR : ImagingMode.Standard;
             FieldOfViewType imageFieldOfView = LinePosTransform.IsTargetAll(window.DeltaAz, 1e-06) ? FieldOfViewType.All : FieldOfViewType.Window;
             ImageScan imageScan = new ImageScan(window, imageFieldOfView, (int)picResolution,
                 (int)picResolution, true, autoExposure,
@@ -534,7 +534,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             int progress = 0;
             long systemTime;
             ScanControlState state = ScanControl.GetState(out systemTime);
-            if (state.CheckFlag(ScanControlState.Running))
+            if (state.CheckFlag(ScanControlState.ExecutingActivityGroup))
             {
                 if (state.CheckFlag(ScanControlState.Scanning) || state.CheckFlag(ScanControlState.Imaging))
                 {
@@ -565,7 +565,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             PictureResolution resolution, bool autoExposure, TimeSpan integrationTime,
             WhiteBalance whiteBalance, bool useHdr)
         {
-            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.Imaging, RangeScanMode.LargeArea, 0, 0, 0, 
+            StartMeasurement(centerAz, centerEl, deltaAz, deltaEl, TaskType.AcquireImages, RangeScanMode.LargeArea, 0, 0, 0, 
                 QualityType.Invalid, false, false, 0, 1200, "local",
                 resolution, autoExposure, integrationTime, whiteBalance, useHdr);
         }
@@ -623,7 +623,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             {
                 return ScannerState.Failure;
             }
-            if (state.CheckFlag(ScanControlState.Running))
+            if (state.CheckFlag(ScanControlState.ExecutingActivityGroup))
             {
                 // Order of state flags is important!
                 if (state.CheckFlag(ScanControlState.Calculating))
@@ -653,7 +653,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
                 }
                 return ScannerState.Running;
             }
-            if (state.CheckFlag(ScanControlState.SensorReady | ScanControlState.EDMReady | ScanControlState.CameraReady))
+            if (state.CheckFlag(ScanControlState.SensorReady | ScanControlState.EdmReady | ScanControlState.CameraInitialized))
             {
                 return ScannerState.Ready;
             }
@@ -1097,7 +1097,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
                     RaiseNotificationEvent(NotificationCode.SENSOR_NOT_READY, NotificationCategory.ApplicationProgram, NotificationSeverity.Error);
                     throw new Exception("StartTargetScan: sensor not ready");
                 }
-                if (!state.CheckFlag(ScanControlState.EDMReady))
+                if (!state.CheckFlag(ScanControlState.EdmReady))
                 {
                     RaiseNotificationEvent(NotificationCode.EDM_NOT_READY, NotificationCategory.ApplicationProgram, NotificationSeverity.Error);
                     throw new Exception("StartTargetScan: EDM not ready");

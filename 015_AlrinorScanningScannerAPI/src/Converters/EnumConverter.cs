@@ -126,11 +126,11 @@ namespace Alrinor.Scanning.ScannerAPI.Converters
         {
             switch (tiltCompensation)
             {
-                case Scanning.Control.TiltCompensation.On:
+                case Scanning.Control.TiltCompensation.Dynamic:
                     return ScannerAPI.Control.TiltCompensation.On;
                 case Scanning.Control.TiltCompensation.Off:
                     return ScannerAPI.Control.TiltCompensation.Off;
-                case Scanning.Control.TiltCompensation.AlwaysOff:
+                case Scanning.Control.TiltCompensation.Unsupported:
                     return ScannerAPI.Control.TiltCompensation.AlwaysOff;
                 default:
                     throw new ArgumentOutOfRangeException("tiltCompensation", tiltCompensation, null);
@@ -143,11 +143,11 @@ namespace Alrinor.Scanning.ScannerAPI.Converters
             switch (tiltCompensation)
             {
                 case ScannerAPI.Control.TiltCompensation.On:
-                    return Scanning.Control.TiltCompensation.On;
+                    return Scanning.Control.TiltCompensation.Dynamic;
                 case ScannerAPI.Control.TiltCompensation.Off:
                     return Scanning.Control.TiltCompensation.Off;
                 case ScannerAPI.Control.TiltCompensation.AlwaysOff:
-                    return Scanning.Control.TiltCompensation.AlwaysOff;
+                    return Scanning.Control.TiltCompensation.Unsupported;
                 default:
                     throw new ArgumentOutOfRangeException("tiltCompensation", tiltCompensation, null);
             }
@@ -159,11 +159,11 @@ namespace Alrinor.Scanning.ScannerAPI.Converters
             switch (pictureResolution)
             {
                 case Data.PictureResolution.Res960:
-                    return ImageResolution.Resolution960;
+                    return ImageResolution.ImageResolution960;
                 case Data.PictureResolution.Res640:
-                    return ImageResolution.Resolution640;
+                    return ImageResolution.ImageResolution640;
                 case Data.PictureResolution.Res1920:
-                    return ImageResolution.Resolution1920;
+                    return ImageResolution.ImageResolution1920;
                 default:
                     throw new ArgumentOutOfRangeException("pictureResolution", pictureResolution, null);
             }

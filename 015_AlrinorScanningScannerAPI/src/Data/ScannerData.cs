@@ -38,8 +38,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
                 // connect to data service
                 Console.WriteLine(@"Start scan store service {0}...", basePath);
                 var scanStoreImpl = new ScanStoreImplThreadSafe(new ScanStoreImpl(new FileSystemManager()));
-                scanStoreImpl.InitDataPath(StorageLocation.Common, basePath, true);
-                scanStoreImpl.AttachLocation(StorageLocation.Common);
+                scanStoreImpl.InitDataPath(StorageLocation.InternalMemory, basePath, true);
+                scanStoreImpl.AttachLocation(StorageLocation.InternalMemory);
                 ScanStore = new ScanStoreService(scanStoreImpl);
 
                 // connect to control data service
@@ -109,11 +109,11 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             trace.TraceInformation("CopyProject");
 
             var scanStore = new ScanStoreImpl(new FileSystemManager());
-            scanStore.InitDataPath(StorageLocation.Common, exportPath, true);
-            scanStore.AttachLocation(StorageLocation.Common);
+            scanStore.InitDataPath(StorageLocation.InternalMemory, exportPath, true);
+            scanStore.AttachLocation(StorageLocation.InternalMemory);
             var progress = new Progress();
             var tokenSource = new CancellationTokenSource();
-            return scanStore.ImportProject(projectId, ScanStore, StorageLocation.Common, overwrite, progress, tokenSource.Token);
+            return scanStore.ImportProject(projectId, ScanStore, StorageLocation.InternalMemory, overwrite, progress, tokenSource.Token);
         }
         
         public void DeleteProject(Guid projectId)

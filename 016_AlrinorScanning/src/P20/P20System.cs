@@ -79,8 +79,8 @@ namespace Alrinor.Scanning.P20
 
             SystemModuleContainer.Add(new ScanStoreImplThreadSafe(new ScanStoreImpl(fileSystemManager))); // impl must be thread safe because it's shared between the two svc
 
-            SystemModuleContainer.Resolve<IScanStoreImpl>().InitDataPath(StorageLocation.Local, ScannerEnvironment.Instance.DataFolder, true);
-            SystemModuleContainer.Resolve<IScanStoreImpl>().InitDataPath(StorageLocation.USB, ScannerEnvironment.Instance.UsbDataFolder, true);
+            SystemModuleContainer.Resolve<IScanStoreImpl>().InitDataPath(StorageLocation.InternalMemory, ScannerEnvironment.Instance.DataFolder, true);
+            SystemModuleContainer.Resolve<IScanStoreImpl>().InitDataPath(StorageLocation.ExternalUsb, ScannerEnvironment.Instance.UsbDataFolder, true);
 
             SystemModuleContainer.Add(typeof(ScanStoreService));
             SystemModuleContainer.Add(typeof(ControlScanStoreService));

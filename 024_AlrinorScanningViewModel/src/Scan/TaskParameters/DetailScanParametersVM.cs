@@ -68,7 +68,7 @@ namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
             var distanceUnit = Configuration.DistanceUnit;
             DetailSettingsTransformation = ScanSettingsTransformationFactory.Create(
                 LocalScanParameter,
-                ScanSettingType.Detail,
+                ScanSettingType.DetailScanSetting,
                 QualityCalculations,
                 distanceUnit);
 

@@ -203,7 +203,7 @@ namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanCheckExposure()
         {
-            return (!UseExtCamera || ManualExposure) && ScannerState.CheckFlagAndNoError(ScanControlState.Ready);
+            return (!UseExtCamera || ManualExposure) && ScannerState.CheckFlagAndNoError(ScanControlState.SensorReady);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

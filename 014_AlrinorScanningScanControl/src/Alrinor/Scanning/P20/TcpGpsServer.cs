@@ -40,7 +40,7 @@ namespace Alrinor.Scanning.P20
 
         private void WifiManager_WifiConnectionStateChanged(WifiConnectionMessage message)
         {
-            if (message.State == WifiConnectionState.Connected)
+            if (message.State == WifiConnectionState.EnabledAndConnected)
                 Activate();
             else
             {

@@ -38,8 +38,8 @@ namespace Alrinor.Scanning.P20.Simulation
 		public override void ReConfigureModule()
 		{
 			// Both On and Auto switch settings enable the module; any other setting disables it.
-			if (_bluetoothSwitch == BluetoothSwitch.On ||
-				_bluetoothSwitch == BluetoothSwitch.Auto)
+			if (_bluetoothSwitch == BluetoothSwitch.BluetoothOn ||
+				_bluetoothSwitch == BluetoothSwitch.BluetoothAutomatic)
 			{
 				EnableModule();
 			}

@@ -414,14 +414,14 @@ namespace Alrinor.Scanning.P20.Simulation
             // SetDataPath
             var scanStoreImpl = this.SystemModuleContainer.Resolve<IScanStoreImpl>();
 
-            scanStoreImpl.InitDataPath(StorageLocation.Internal,
+            scanStoreImpl.InitDataPath(StorageLocation.InternalMemory,
                 dataFolder, true);
 
             // The USB location is initialized only when HasUsbDevice is set, so the store then has
             // just the internal path.
             if (HasUsbDevice)
             {
-                scanStoreImpl.InitDataPath(StorageLocation.UsbDevice,
+                scanStoreImpl.InitDataPath(StorageLocation.ExternalUsb,
                     ScannerEnvironment.Instance.UsbDataFolder, true);
             }
 

@@ -1,0 +1,8 @@
+namespace Alrinor.Scanning
+{
+    public enum PowerSourceType
+    {
+        Battery,
+        External
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using Alrinor.Scanning.Measurement;
+
+namespace Alrinor.Scanning.Data
+{
+    /// <summary>
+    /// The result of a target scan of the check and adjust procedure.
+    /// </summary>
+    [DataContract]
+    public class CaATargetScanResult : TargetScanResult
+    {
+        public CaATargetScanResult(Guid id, Guid executionId, Guid projectId, Guid setupId, Guid activityId, DateTime begin, string name = null)
+            : base(id, executionId, projectId, setupId, activityId, begin, name)
+        {
+        }
+    }
+}

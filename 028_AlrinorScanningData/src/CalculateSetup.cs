@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using Alrinor.Scanning.Measurement;
+
+namespace Alrinor.Scanning.Data
+{
+    /// <summary>
+    /// Calculates the setup (station and orientation) from backsight target scans.
+    /// </summary>
+    [DataContract]
+    public class CalculateSetup : Activity
+    {
+        public CalculateSetup(SetupMethod method, BacksightDefinition[] backsightDefinitions, double userDefinedOrientation = 0)
+        {
+            this.Method = method;
+            this.BacksightDefinitions = backsightDefinitions;
+            this.UserDefinedOrientation = userDefinedOrientation;
+        }
+
+        [DataMember]
+        public SetupMethod Method { get; private set; }
+
+        [DataMember]
+        public BacksightDefinition[] BacksightDefinitions { get; private set; }
+
+        [DataMember]
+        public double UserDefinedOrientation { get; private set; }
+
+        [DataMember]
+        public TargetScan[] PreTargetScan { get; set; }
+
+        public override void Accept(IActivityVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+    }
+}

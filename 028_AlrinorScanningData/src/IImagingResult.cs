@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using Alrinor.Scanning.Measurement;
+
+namespace Alrinor.Scanning.Data
+{
+    /// <summary>
+    /// A result that holds images.
+    /// </summary>
+    public interface IImagingResult
+    {
+        Guid Id { get; }
+
+        Guid ProjectId { get; }
+
+        string Name { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Alrinor.Scanning.Data
+{
+    public interface IProjectInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Alrinor.Scanning.Data
+{
+    public class Project
+    {
+    }
+}

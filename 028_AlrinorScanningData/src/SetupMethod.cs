@@ -1,0 +1,6 @@
+namespace Alrinor.Scanning.Data
+{
+    public enum SetupMethod
+    {
+    }
+}

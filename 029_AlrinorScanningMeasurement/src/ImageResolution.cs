@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public enum ImageResolution
+  {
+    ImageResolution640,
+    ImageResolution960,
+    ImageResolution1920,
+  }
+}

@@ -1,0 +1,11 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public enum NotificationCategory
+  {
+    ScanControl,
+    Activity,
+    Measure,
+    Power,
+    ApplicationProgram,
+  }
+}

@@ -1,0 +1,29 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public enum NotificationCode
+  {
+    Unknown,
+    InternalError,
+    AcquisitionComplete,
+    MeasurementFinished,
+    ActivityGroupFinished,
+    BatteryLow,
+    CalculationFailed,
+    LookupTableDecodingFailed,
+    LWPOGenerationFailed,
+    InsufficientDataBaseWorkspace,
+    NoProjectSpecified,
+    ProjectSpecifiedIsInvalid,
+    PrismDetected,
+    TargetAtElevationCutoff,
+    TiltOutOfRange,
+    EDM_NOT_READY,
+    SENSOR_NOT_READY,
+    NOT_SUPPORTED_SCAN_QUALITY,
+    INVALID_RANGE_SCAN_MODE,
+    INVALID_LONG_RANGE_SCAN_MODE,
+    INVALID_LONG_RANGE_SENSITIVITY,
+    INVALID_LONG_RANGE_SENSITIVITYHIGH,
+    INVALID_RESOLUTION008_SCAN_MODE,
+  }
+}

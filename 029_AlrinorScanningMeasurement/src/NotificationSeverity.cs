@@ -1,0 +1,11 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public enum NotificationSeverity
+  {
+    Information,
+    Warning,
+    Error,
+    Critical,
+    Fatal,
+  }
+}

@@ -1,0 +1,6 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public class QualityCalulationsFactory
+  {
+  }
+}

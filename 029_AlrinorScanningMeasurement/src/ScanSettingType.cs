@@ -1,0 +1,21 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public enum ScanSettingType
+  {
+    Default,
+    Standard,
+    Custom,
+    DetailScanSetting,
+    Overview,
+    OverviewNonExtendedMode,
+    OverviewExtendedMode,
+    Combined,
+    Normal,
+    Fine,
+    High,
+    ResolutionStandard,
+    ResolutionCustom,
+    RangeScanMode,
+    ProfileSettingScanMode,
+  }
+}

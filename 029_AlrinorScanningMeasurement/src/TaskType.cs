@@ -1,0 +1,32 @@
+namespace Alrinor.Scanning.Measurement
+{
+  public enum TaskType
+  {
+    None,
+    RangeScan,
+    AcquireImages,
+    RangeScanAndAcquireImages,
+    DoubleRangeScan,
+    DoubleRangeScanAndAcquireImages,
+    DetailScan,
+    CamOri,
+    WarmUp,
+    Targets,
+    Target_Scan,
+    HDR,
+    Video,
+    Image_With_Target_Camera,
+    Image_High_Accuracy,
+    ScanResolution,
+    Overview,
+    PointSingle,
+    PointMulti,
+    Component,
+    AlignMultiPoint,
+    DirectMeasurement,
+    ManualPrepare,
+    MeasurementProgram,
+    Registration,
+    ComputeHeights,
+  }
+}

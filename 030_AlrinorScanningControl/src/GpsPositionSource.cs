@@ -1,0 +1,11 @@
+namespace Alrinor.Scanning.Control
+{
+    /// <summary>
+    /// Where a GPS position came from.
+    /// </summary>
+    public enum GpsPositionSource
+    {
+        TCPServer,
+        UDP
+    }
+}

@@ -1,0 +1,13 @@
+namespace Alrinor.Scanning.Control
+{
+    /// <summary>
+    /// Calibration state of the kinematic parameters.
+    /// </summary>
+    public enum KinematicParametersState
+    {
+        NoCal,
+        SingleTemperatureCal,
+        SingleTemperatureReCal,
+        ValidCal
+    }
+}

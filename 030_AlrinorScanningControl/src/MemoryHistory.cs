@@ -1,0 +1,6 @@
+namespace Alrinor.Scanning.Control
+{
+    public class MemoryHistory
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Alrinor.Scanning.Control
+{
+    public enum OptimizedGeoComMode
+    {
+        Off,
+        On,
+        Always
+    }
+}

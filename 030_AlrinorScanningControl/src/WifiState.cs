@@ -1,0 +1,15 @@
+namespace Alrinor.Scanning.Control
+{
+    /// <summary>
+    /// State of the Wi-Fi interface.
+    /// </summary>
+    public enum WifiState
+    {
+        Unknown,
+        Off,
+        On,
+        Connected,
+        Disabled,
+        Failure
+    }
+}

@@ -1,0 +1,19 @@
+#!/usr/bin/env bash
+# Builds every project of Alrinor.sln and runs the tests under Mono.
+# Ends with one line "N passed, N failed"; exits non-zero when the build or a test fails.
+set -uo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Alrinor.sln -c Release -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
+out=tests/Alrinor.Tests/bin/Release/net48
+mono "$out/xunit.console.exe" "$out/Alrinor.Tests.dll" -noappdomain -parallel none | tee /tmp/xunit-result.txt
+status=${PIPESTATUS[0]}
+summary=$(grep -E "Total: [0-9]+" /tmp/xunit-result.txt | tail -n 1)
+total=$(sed -nE 's/.*Total: ([0-9]+).*/\1/p' <<<"$summary")
+failed=$(sed -nE 's/.*Failed: ([0-9]+).*/\1/p' <<<"$summary")
+errors=$(sed -nE 's/.*Errors: ([0-9]+).*/\1/p' <<<"$summary")
+skipped=$(sed -nE 's/.*Skipped: ([0-9]+).*/\1/p' <<<"$summary")
+total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} )); skipped=${skipped:-0}
+[ "$total" -gt 0 ] || { echo "0 passed, 1 failed"; exit 1; }
+echo "$(( total - failed - skipped )) passed, $failed failed"
+[ "$status" -eq 0 ] && [ "$failed" -eq 0 ]
