@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Alrinor.Scanning.Data;
 
 
 namespace Alrinor.Scanning

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Hardware;
 
 

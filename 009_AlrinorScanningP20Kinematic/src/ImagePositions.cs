@@ -57,7 +57,7 @@ namespace Alrinor.Scanning.P20.Kinematic
 
                 SensorDirection sensorDirection = new SensorDirection(imagePoint.Az, imagePoint.El);
 
-                Face face = (imagePoint.El > (0.5*Math.PI)) ? Face.One : Face.Two;
+                Face face = (imagePoint.El > (0.5*Math.PI)) ? Face.Face1 : Face.Face2;
 
                 var positionIndex = GetPositionIndex(imagePoint);
                 int verticalPositionIndex = positionIndex >> 8;

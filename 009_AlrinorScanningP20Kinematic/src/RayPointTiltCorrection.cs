@@ -4,6 +4,8 @@ using System.Runtime.CompilerServices;
 
 namespace Alrinor.Scanning.P20.Kinematic
 {
+  using Vector = Alrinor.Scanning.Mathematics.Vector;
+
   /// <summary>
   /// tilt module for directions and points (two vectors)
   /// </summary>

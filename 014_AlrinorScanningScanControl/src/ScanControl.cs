@@ -1550,7 +1550,7 @@ namespace Alrinor.Scanning.ScanControl
                     foreach (ActivityGroupMember member in context.ActivitiesToExecute)
                     {
                         ResultState resultState = ExecuteActivity(member, context);
-                        if (resultState == ResultState.Failed || resultState == ResultState.Cancelled)
+                        if (resultState == ResultState.Error || resultState == ResultState.Cancelled)
                         {
                             if (!(member.Activity is CaATargetScan))
                             {
@@ -1567,7 +1567,7 @@ namespace Alrinor.Scanning.ScanControl
                     var errorResult = new Result(Guid.Empty, context.Id, context.Setup.ProjectId, context.Setup.Id,
                         Guid.Empty, DateTime.Now, "");
                     errorResult.Error = ex.Message;
-                    errorResult.State = ResultState.Failed;
+                    errorResult.State = ResultState.Error;
                     context.CurrentResults.Add(activityGroup.Id, errorResult);
                 }
             }
@@ -1653,7 +1653,7 @@ namespace Alrinor.Scanning.ScanControl
             {
                 return ResultState.Success;
             }
-            return ResultState.Failed;
+            return ResultState.Error;
         }
 
         #endregion

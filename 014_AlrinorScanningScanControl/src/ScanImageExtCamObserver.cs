@@ -21,14 +21,14 @@ namespace Alrinor.Scanning.ScanControl
         {
             m_Result.End = System.DateTime.Now;
             m_Result.Error = null;
-            m_Result.State = ResultState.Done;
+            m_Result.State = ResultState.Success;
         }
 
         public void OnError(System.Exception error)
         {
             m_Result.End = System.DateTime.Now;
             m_Result.Error = error.Message;
-            m_Result.State = (error is OperationCanceledException ? ResultState.Cancelled : ResultState.Failed);
+            m_Result.State = (error is OperationCanceledException ? ResultState.Cancelled : ResultState.Error);
 
             if (m_Result.Pictures.Length < 1)
                 m_Result.Name = null;

@@ -35,7 +35,7 @@ namespace Alrinor.Scanning.ScanControl
         {
             this.scanResult.End = DateTime.Now;
             this.scanResult.Error = null;
-            this.scanResult.State = ResultState.Ok;
+            this.scanResult.State = ResultState.Success;
         }
 
         /// <inheritdoc />

@@ -214,7 +214,7 @@ namespace Alrinor.Scanning.View.Model
 
             var target = new Target(tmpName, TargetType.Name, TargetType.FitType, TargetType.Diameter, TargetHeight, TargetType.TargetOffset);
 
-            var ts = new TargetScan(target, Configuration.SetupTwoFaces ? Face.FaceBoth : Face.Face1, earlierScannedPoint,CurrentEnvironmentalCorrection);
+            var ts = new TargetScan(target, Configuration.SetupTwoFaces ? Face.Both : Face.Face1, earlierScannedPoint,CurrentEnvironmentalCorrection);
 
             var backsightTargetItem = new BacksightTargetItem(Configuration, ts, null, true);
 

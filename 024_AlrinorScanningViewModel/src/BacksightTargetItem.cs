@@ -193,11 +193,11 @@ namespace Alrinor.Scanning.View.Model
         if (Result != null)
         {
           return Result.MeasuredCenter != null ? 
-            TargetScanResultState.OK :
-            TargetScanResultState.NOT_SCANNED;
+            TargetScanResultState.MeasurementSucceeded :
+            TargetScanResultState.MeasuredCenterMissing;
         }
 
-        return TargetScanResultState.NOT_DEFINED;
+        return TargetScanResultState.NotScanned;
       }
     }
 

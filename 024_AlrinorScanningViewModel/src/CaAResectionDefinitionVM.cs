@@ -29,7 +29,7 @@ namespace Alrinor.Scanning.View.Model
                 }
 
                 var station2 = NewSetup.StationPoint;
-                BacksightPoints = prevScanBatch.TargetScanResult.Where(e => e.TargetScanResultState == TargetScanResultState.OK && !e.Name.Contains("_")).Select(e => new Point(e.Target.Id, CurrentProject.Id, e.Center)).ToList();
+                BacksightPoints = prevScanBatch.TargetScanResult.Where(e => e.TargetScanResultState == TargetScanResultState.MeasurementSucceeded && !e.Name.Contains("_")).Select(e => new Point(e.Target.Id, CurrentProject.Id, e.Center)).ToList();
                 var nameFileNameMappings = ScanStore.GetProjects().OrderBy(i => i.Name).ToList();
                 Init(nameFileNameMappings, station2);
 

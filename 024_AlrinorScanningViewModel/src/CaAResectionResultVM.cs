@@ -154,7 +154,7 @@ namespace Alrinor.Scanning.View.Model
 				SelectedBacksight.UsedForCalculation = !SelectedBacksight.UsedForCalculation;
 
 				// do the calculation again
-				if (Result.CalculateSetupResultState == CalculateSetupResultState.CalculationFailed)
+				if (Result.CalculateSetupResultState == CalculateSetupResultState.ErrorDuringCalculation)
 				{
 					return;
 				}
@@ -289,7 +289,7 @@ namespace Alrinor.Scanning.View.Model
 		{
 			try
 			{
-				var isUsedTargets = Result.Backsights.Count (e => e.UsedForCalculation == true && e.Scan.TargetScanResultState == TargetScanResultState.Ok) > 1;
+				var isUsedTargets = Result.Backsights.Count (e => e.UsedForCalculation == true && e.Scan.TargetScanResultState == TargetScanResultState.MeasurementSucceeded) > 1;
 				StatusText = isUsedTargets ? StringTable.Translate("Ready to continue with angular check!@StatusBar") : StringTable.Translate("Please add more targets!@StatusBar");
 			}
 			catch (Exception e)

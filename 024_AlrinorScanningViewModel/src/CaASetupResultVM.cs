@@ -211,7 +211,7 @@ namespace Alrinor.Scanning.View.Model
 			if ( Result.State != ResultState.Success )
 				return false;
 
-			if ( Result.CalculateSetupResultState == CalculateSetupResultState.Error )
+			if ( Result.CalculateSetupResultState == CalculateSetupResultState.ErrorDuringCalculation )
 				return false;
 			return true;
 		}

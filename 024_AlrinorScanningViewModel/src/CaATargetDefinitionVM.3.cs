@@ -43,7 +43,7 @@ namespace Alrinor.Scanning.View.Model
 
                     resCaAScanResult.IsTwoFaceDeviationInRanage = false;
 
-                    if (!(resCaAScanResult.TargetScanResultState == TargetScanResultState.Valid &&
+                    if (!(resCaAScanResult.TargetScanResultState == TargetScanResultState.MeasurementSucceeded &&
                         resCaAScanResult.TwoFaceDeviationInAzimuth.HasValue &&
                         resCaAScanResult.TwoFaceDeviationInElevation.HasValue))
                     {
@@ -216,8 +216,8 @@ namespace Alrinor.Scanning.View.Model
                     List<CaATargetScanResult>[] validAndInvalidTargetScanResults = new[] { new List<CaATargetScanResult>(), new List<CaATargetScanResult>() };
                     Tracer.TraceInformation("Checking 'Target Scan Results' states...");
                     //add invalid target scan
-                    validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Invalid].AddRange(scanResults.Where(t => t.TargetScanResultState != TargetScanResultState.Valid));
-                    validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Valid].AddRange(scanResults.Where(t => t.TargetScanResultState == TargetScanResultState.Valid));
+                    validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Invalid].AddRange(scanResults.Where(t => t.TargetScanResultState != TargetScanResultState.MeasurementSucceeded));
+                    validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Valid].AddRange(scanResults.Where(t => t.TargetScanResultState == TargetScanResultState.MeasurementSucceeded));
                     Tracer.TraceInformation("Total {0} of {1} 'Target Scans' are  invalid : {2}", validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Invalid].Count(), scanResults.Count(), String.Join(",", validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Invalid].Select(t => t.Id)));
                     Tracer.TraceInformation("Total {0} of {1} 'Target Scans' are valid: {2}", validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Valid].Count(), scanResults.Count(), String.Join(",", validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Valid].Select(t => t.Id)));
                     if (validAndInvalidTargetScanResults[(int)TargetScanResultValidity.Invalid].Count == 0)

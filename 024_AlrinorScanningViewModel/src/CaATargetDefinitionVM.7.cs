@@ -11,7 +11,7 @@ using Alrinor.Scanning.View.Infrastructure;
 using Alrinor.Scanning.Data;
 using Target = Alrinor.Scanning.Data.Target;
 using Point = Alrinor.Scanning.Data.Point;
-using Vector = Alrinor.Scanning.Data.Vector;
+using Vector = Alrinor.Scanning.Vector;
 
 #endregion
 

@@ -188,7 +188,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanViewTargetScan()
         {
-            return (this.SelectedResult != null) && (this.SelectedResult.Value.State == ResultState.Succeeded);
+            return (this.SelectedResult != null) && (this.SelectedResult.Value.State == ResultState.Success);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -440,13 +440,13 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int TotalMeasuredCount()
         {
-            return this.caATargetScanResultListItems.Count(e => e.Value.TargetScanResultState == TargetScanResultState.Measured);
+            return this.caATargetScanResultListItems.Count(e => e.Value.TargetScanResultState == TargetScanResultState.MeasurementSucceeded);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int MeasuredCount()
         {
-            return caATargetScanResultListItems.Count(e => e.Value.TargetScanResultState == TargetScanResultState.Measured && !e.Target.Id.Contains("_"));
+            return caATargetScanResultListItems.Count(e => e.Value.TargetScanResultState == TargetScanResultState.MeasurementSucceeded && !e.Target.Id.Contains("_"));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -458,19 +458,19 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsRedoTargetSelected()
         {
-            return this.SelectedResult != null && this.SelectedResult.Target.Id.Contains("_") && this.SelectedResult.Value.TargetScanResultState == TargetScanResultState.Measured;
+            return this.SelectedResult != null && this.SelectedResult.Target.Id.Contains("_") && this.SelectedResult.Value.TargetScanResultState == TargetScanResultState.MeasurementSucceeded;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsGeneratedTargetSelected()
         {
-            return this.SelectedResult != null && this.SelectedResult.Value.TargetScanResultState != TargetScanResultState.Measured;
+            return this.SelectedResult != null && this.SelectedResult.Value.TargetScanResultState != TargetScanResultState.MeasurementSucceeded;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsMeasuredTargetSelected()
         {
-            return this.SelectedResult != null && !this.SelectedResult.Target.Id.Contains("_") && this.SelectedResult.Value.TargetScanResultState == TargetScanResultState.Measured;
+            return this.SelectedResult != null && !this.SelectedResult.Target.Id.Contains("_") && this.SelectedResult.Value.TargetScanResultState == TargetScanResultState.MeasurementSucceeded;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,6 +12,7 @@ namespace Alrinor.Scanning.View.Model
   using Alrinor.Scanning.Measurement;
   using Alrinor.Scanning.Prism.Dialog;
   using Alrinor.Scanning.Measurement.Factories;
+  using Vector = Alrinor.Scanning.Vector;
   public class CamOriTargetPickingVM : LiveImageVM
   {
     private double _targetHeight;
@@ -228,7 +229,7 @@ namespace Alrinor.Scanning.View.Model
         }
 
         var target = new Target(scanName, TargetType.Name, TargetType.FitType, TargetType.Diameter, TargetHeight, TargetType.TargetOffset);
-        var scan = new TargetScanEx(target, Face.F1, guessCenter, CurrentEnvironmentalCorrection);
+        var scan = new TargetScanEx(target, Face.Face1, guessCenter, CurrentEnvironmentalCorrection);
 
         DefinedTargetScans.Add(scan);
 

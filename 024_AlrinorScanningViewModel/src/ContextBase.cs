@@ -79,12 +79,12 @@ namespace Alrinor.Scanning.View.Model
                 }
             }
 
-            if (localScanParameters.CameraSettingInternal.Face == Face.FaceInvalid)
+            if (localScanParameters.CameraSettingInternal.Face == Face.Face2)
             {
                 // this may happen if eg. a IB session was open for face two during shutdown
                 Control.CameraSetting cameraSetting = localScanParameters.CameraSettingInternal;
                 localScanParameters.CameraSettingInternal = new Control.CameraSetting(cameraSetting.ExposureTime, 
-                    cameraSetting.ExposureType, cameraSetting.ImagingMode, Face.FaceOne);
+                    cameraSetting.ExposureType, cameraSetting.ImagingMode, Face.Face1);
             }
 
             if (localScanParameters.TargetAllTop - localScanParameters.TargetAllBottom < 0.0001)
@@ -138,12 +138,12 @@ namespace Alrinor.Scanning.View.Model
                 }
             }
 
-            if (locInstance.DefaultScanParameter.CameraSettingInternal.Face == Face.FaceInvalid)
+            if (locInstance.DefaultScanParameter.CameraSettingInternal.Face == Face.Face2)
             {
                 // this may happen if eg. a IB session was open for face two during shutdown
                 Control.CameraSetting cameraSetting = locInstance.DefaultScanParameter.CameraSettingInternal;
                 locInstance.DefaultScanParameter.CameraSettingInternal = new Control.CameraSetting(cameraSetting.ExposureTime,
-                    cameraSetting.ExposureType, cameraSetting.ImagingMode, Face.FaceOne);
+                    cameraSetting.ExposureType, cameraSetting.ImagingMode, Face.Face1);
             }
 
             if (locInstance.DefaultScanParameter.TargetAllTop - locInstance.DefaultScanParameter.TargetAllBottom < 0.0001)

@@ -8,7 +8,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 
-using Angle = Alrinor.Scanning.Data.Angle;
+using Angle = Alrinor.Scanning.Angle;
 using Face = Alrinor.Scanning.Face;
 
 namespace Alrinor.Scanning.View.Model
@@ -308,7 +308,7 @@ namespace Alrinor.Scanning.View.Model
 
             var lastResult = rangeScanResults.LastOrDefault();
 
-            var showScanWindows = this.hasDefinedFewScans || (Context.Configuration.ActivateViewerAfterScan && lastResult != null && lastResult.State == ResultState.Complete);
+            var showScanWindows = this.hasDefinedFewScans || (Context.Configuration.ActivateViewerAfterScan && lastResult != null && lastResult.State == ResultState.Success);
 
             if (hasSubscribedToErrorNotification)
             {

@@ -312,14 +312,14 @@ namespace Alrinor.Scanning.View.Model
 
             switch (SelectedTargetItem.State)
             {
-                case TargetScanResultState.Undefined:
+                case TargetScanResultState.MeasurementSucceeded:
                     return true;
 
-                case TargetScanResultState.Defined:
+                case TargetScanResultState.MeasuredCenterMissing:
                     var defined = SelectedTargetItem.Result;
                     return defined != null && defined.NumScannedLines > 0;
 
-                case TargetScanResultState.Scanning:
+                case TargetScanResultState.NotScanned:
                     return false;
                     
                 default:
@@ -457,7 +457,7 @@ namespace Alrinor.Scanning.View.Model
 
             Target target               = new Target(TargetName, TargetTypeH.Name, TargetTypeH.FitType, TargetTypeH.Diameter, TargetHeight, TargetTypeH.TargetOffset);
             RangeScanMode rangeScanMode = GetRangeScanMode();
-            TargetScan scan             = new TargetScan(target, Face.FaceI, guessCenter, rangeScanMode, CurrentEnvironmentalCorrection);
+            TargetScan scan             = new TargetScan(target, Face.Face1, guessCenter, rangeScanMode, CurrentEnvironmentalCorrection);
             TargetScanListItem item     = new TargetScanListItem(Configuration, scan);
 
             // add item to the list view of measurements

@@ -24,7 +24,7 @@ namespace Alrinor.Scanning.View.Model
             _knownForesight = GetKnownForesight(vmb as ForesightDefinitionVM);
             var currentSetup = CurrentTraverse.GetCurrentSetup();
             CanMoveTraverse = (currentSetup != null) && currentSetup.ForesightResultId.Equals(Guid.Empty)
-                && Result.TargetScanResultState == TargetScanResultState.New;
+                && Result.TargetScanResultState == TargetScanResultState.MeasurementSucceeded;
             State = ForesightResultVmState.Discard;
             _targetHeight = Configuration.TraverseLastTargetHeight;
             _instrHeight = Configuration.TraverseLastInstrumentHeight;
@@ -98,7 +98,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanShowInfoTargetResult()
         {
-            return (Setup != null && Result != null && Result.TargetScanResultState == TargetScanResultState.New);
+            return (Setup != null && Result != null && Result.TargetScanResultState == TargetScanResultState.MeasurementSucceeded);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -113,7 +113,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanCont()
         {
-            return (Result != null && Result.TargetScanResultState == TargetScanResultState.New);
+            return (Result != null && Result.TargetScanResultState == TargetScanResultState.MeasurementSucceeded);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -234,7 +234,7 @@ namespace Alrinor.Scanning.View.Model
                 };
                 var s = "Target {0} already stored in current ScanWorld. Do you want to override the existing target measurement?";
                 var id = Result.Target.Id;
-                if (found.TargetScanResultState == TargetScanResultState.New)
+                if (found.TargetScanResultState == TargetScanResultState.MeasurementSucceeded)
                 {
                     MessageBoxYesNo("Warning", s, fndAct, null, id);
                     return;

@@ -33,7 +33,7 @@ namespace Alrinor.Scanning.View.Model
     public interface IDefinedScans : IViewModelBase, IReturnButton
     {
         ObservableCollection<DefinedScan> DefinedScans { get; }
-        HxWindow DefinedWindow { get; }
+        Alrinor.Scanning.Measurement.HxWindow DefinedWindow { get; }
         Alrinor.Scanning.Measurement.TaskType StartScanMode { get; }
         Alrinor.Scanning.Measurement.ScanSettingType ActiveScanSetting { get; }
     }

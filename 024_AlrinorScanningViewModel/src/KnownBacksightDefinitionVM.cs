@@ -169,7 +169,7 @@ namespace Alrinor.Scanning.View.Model
         if ((object) distanceAndDirection == null)
           break;
         double distance = distanceAndDirection.Distance;
-        Vector direction = targetScan.GuessCenter.Direction;
+        Direction direction = targetScan.GuessCenter.Direction;
         targetScan.GuessCenter = Vector.FromDirDist(direction, distance);
       }
     }

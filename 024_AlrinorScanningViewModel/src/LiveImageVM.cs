@@ -944,7 +944,7 @@ namespace Alrinor.Scanning.View.Model {
                 default:
                     break;
             }
-            AzVelocity = MovingUp ? (LiveImage.Face == Face.I ? 0.2 : -0.2) : MovingDown ? (LiveImage.Face == Face.I ? -0.2 : 0.2) : 0.0;
+            AzVelocity = MovingUp ? (LiveImage.Face == Face.Face1 ? 0.2 : -0.2) : MovingDown ? (LiveImage.Face == Face.Face1 ? -0.2 : 0.2) : 0.0;
             ElVelocity = MovingLeft ? -0.2 : MovingRight ? 0.2 : 0.0;
             ScanControl.Rotate(ElVelocity, AzVelocity);
         }
@@ -993,10 +993,10 @@ namespace Alrinor.Scanning.View.Model {
         /// </summary>
         public bool IsFaceI {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return (CameraSetting.Face != Face.II); }
+            get { return (CameraSetting.Face != Face.Face2); }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             set {
-                var face = value ? Face.I : Face.II;
+                var face = value ? Face.Face1 : Face.Face2;
                 if(CameraSetting.Face == face) {
                     return;
                 }

@@ -188,7 +188,7 @@ namespace Alrinor.Scanning.View.Model
 				bool flag2 = targetCenterGuess.Direction.El > ViewModelBase.ElevationCutoff.Radian;
 				if (flag2)
 				{
-					TargetScan targetScan = new TargetScan(t, Face.ft_Face_1, targetCenterGuess, overviewRangeScanMode, base.CurrentEnvironmentalCorrection);
+					TargetScan targetScan = new TargetScan(t, Face.Face1, targetCenterGuess, overviewRangeScanMode, base.CurrentEnvironmentalCorrection);
 					this.DefinedTargetScans.Add(new BacksightTargetItem(this.Configuration, targetScan, point, false));
 					this.NoOfTargets = this.DefinedTargetScans.Count;
 					activeTarget.IsPicked = true;

@@ -66,7 +66,7 @@ namespace Alrinor.Scanning.View.Model
                     if (measurement == null) return TargetScanResultState.NotScanned;
 
                     if (measurement.MeasuredCenter != null)
-                        return TargetScanResultState.ScanOk;
+                        return TargetScanResultState.MeasurementSucceeded;
 
                     return TargetScanResultState.MeasuredCenterMissing;
                 }
@@ -557,7 +557,7 @@ namespace Alrinor.Scanning.View.Model
             Setup ownSetup = null;
             if (resultViewModel.Result != null) { ownSetup = resultViewModel.Result.Setup; }
 
-            if (ownSetup != null && resultViewModel.Result.CalculateSetupResultState == CalculateSetupResultState.Ok && (ownSetup.Method == SetupMethod.ResectStd || ownSetup.Method == SetupMethod.Resect6P))
+            if (ownSetup != null && resultViewModel.Result.CalculateSetupResultState == CalculateSetupResultState.Successful && (ownSetup.Method == SetupMethod.ResectStd || ownSetup.Method == SetupMethod.Resect6P))
             {
                 if (resultViewModel.State != SetupResultVMState.DiscardSetup)
                     m_LastResectionReferenceSetup = ownSetup;

@@ -126,7 +126,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 SelectedBacksight.UsedForCalculation = !SelectedBacksight.UsedForCalculation;
 
-                if (Result.CalculateSetupResultState == CalculateSetupResultState.Unvalid)
+                if (Result.CalculateSetupResultState == CalculateSetupResultState.ErrorDuringCalculation)
                 {
                     return;
 

@@ -182,12 +182,12 @@ namespace Alrinor.Scanning.View.Model
                     return null;
                 }
 
-                if (SelectedResult.State == ResultState.Canceled)
+                if (SelectedResult.State == ResultState.Cancelled)
                 {
                     return null;
                 }
 
-                if (SelectedResult.State == ResultState.Succeeded)
+                if (SelectedResult.State == ResultState.Success)
                 {
                     return null;
                 }

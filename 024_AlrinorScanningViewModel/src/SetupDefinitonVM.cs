@@ -15,6 +15,7 @@ namespace Alrinor.Scanning.View.Model
 	using Alrinor.Scanning.Control;
 	using Measurement;
 	using Point = Alrinor.Scanning.Data.Point;
+	using Vector = Alrinor.Scanning.Vector;
 
 	using Alrinor.Scanning.ResourceAccess;
 
@@ -477,12 +478,12 @@ namespace Alrinor.Scanning.View.Model
 			SetupResult = results.Values.OfType<CalculateSetupResult>().SingleOrDefault();
 
 			State = SetupDefinitonVmState.Unknown;
-			if (SetupResult == null || SetupResult.State != ResultState.CalculatedOk)
+			if (SetupResult == null || SetupResult.State != ResultState.Success)
 				MessageBoxOk("No setup result available.", "Unknown Error", MessageBoxImage.Error, null);
 			else
 			{
 				//set to unused any backsight without measured center
-				if (SetupResult.CalculateSetupResultState == CalculateSetupResultState.UseableResult)
+				if (SetupResult.CalculateSetupResultState == CalculateSetupResultState.Successful)
 				{
 					foreach (var backsight in SetupResult.Backsights)
 						if (backsight.MeasuredCenter == null)
@@ -497,7 +498,7 @@ namespace Alrinor.Scanning.View.Model
 
 		public override void OnPopPanel(ref bool refusePopping)
 		{
-			if (SetupResult == null || SetupResult.State != ResultState.CalculatedOk)
+			if (SetupResult == null || SetupResult.State != ResultState.Success)
 				State = SetupDefinitonVmState.DiscardSetup;
 			switch (State)
 			{
@@ -682,7 +683,7 @@ namespace Alrinor.Scanning.View.Model
 			var target = new Target(targetId, TargetType.Name, TargetType.FitType, TargetType.Diameter, TargetHeight, TargetType.TargetOffset);
 
 			var isTwoFaceScan = IsInTraverse ? Configuration.TraverseTwoFaces : Configuration.SetupTwoFaces;
-			var targetScan = new TargetScan(target, isTwoFaceScan ? Face.Face1Face2 : Face.Face1, guessCenter, CurrentEnvironmentalCorrection);
+			var targetScan = new TargetScan(target, isTwoFaceScan ? Face.Both : Face.Face1, guessCenter, CurrentEnvironmentalCorrection);
 
 			var existingScan = DefinedTargetScans.Select(e => e.Value).FirstOrDefault(e => e.Target.Id == targetId);
 			if (existingScan != null)
@@ -796,12 +797,12 @@ namespace Alrinor.Scanning.View.Model
 			var enumValue = selectedTargetView.MeasuredCenter;
 			switch (enumValue)
 			{
-				case TargetScanResultState.CanSave:
+				case TargetScanResultState.MeasurementSucceeded:
 					return true;
-				case TargetScanResultState.Discard:
+				case TargetScanResultState.MeasuredCenterMissing:
 					var targetScan = selectedTargetView.GetTargetScanResult;
 					return targetScan != null && targetScan.NumScannedLines > 0;
-				case TargetScanResultState.NotScaned:
+				case TargetScanResultState.NotScanned:
 					return false;
 				default:
 					throw new ArgumentOutOfRangeException();

@@ -162,7 +162,7 @@ namespace Alrinor.Scanning.View.Model
             if (Result.Setup == null || Result.Setup.ProjectId != CurrentProject.Id)
                 return false;
 
-            if (Result.State != ResultState.ValidResult)
+            if (Result.State != ResultState.Success)
                 return false;
 
             if (Result.CalculateSetupResultState == CalculateSetupResultState.ErrorDuringCalculation)

@@ -88,7 +88,7 @@ namespace Alrinor.Scanning.View.Model
         #region View
         public bool OnCanView()
     {
-      return selectedTarget != null && selectedTarget.MeasuredCenter != TargetScanResultState.PathError;
+      return selectedTarget != null && selectedTarget.MeasuredCenter != TargetScanResultState.NotScanned;
     }
     public void OnView()
     {

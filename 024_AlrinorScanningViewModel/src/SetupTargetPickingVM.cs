@@ -44,7 +44,7 @@ namespace Alrinor.Scanning.View.Model
             Return = ERetVal.JustReturn;
 
             if (QualityCalulationsFactory.GetScanSettingsFamily(Environment.ScannerType) !=
-                ScanSettingsFamily.too)
+                ScanSettingsFamily.Family1)
             {
                 _targetType = TargetType.BWTarget4Inch;
             }

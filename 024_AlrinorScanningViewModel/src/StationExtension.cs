@@ -45,7 +45,7 @@ namespace Alrinor.Scanning.View.Model
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static bool IsValidTarget(TargetScanResult e)
         {
-            return (e.TargetScanResultState == TargetScanResultState.Valid);
+            return (e.TargetScanResultState == TargetScanResultState.MeasurementSucceeded);
         }
     }
 

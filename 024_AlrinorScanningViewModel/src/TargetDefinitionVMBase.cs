@@ -219,7 +219,7 @@ namespace Alrinor.Scanning.View.Model
 
             IEnumerable<TargetScan> scans = DefinedTargetScans.Select(e => e.Value);
             foreach (var scan in scans)
-                scan.Face = mode == FaceIIString ? Face.II : Face.I;
+                scan.Face = mode == FaceIIString ? Face.Face2 : Face.Face1;
             var activityGroup = new ActivityGroup("Target Scans", scans);
             CheckCompensatorAndDoAction(() => StartTargetScans(activityGroup));
 
@@ -389,7 +389,7 @@ namespace Alrinor.Scanning.View.Model
             Target target = new Target(TargetName, TargetTypeH.Name, TargetTypeH.FitType, TargetTypeH.Diameter, TargetHeight, TargetTypeH.TargetOffset);
             RangeScanMode scanMode = GetRangeScanMode();
 
-            TargetScan targetScan = new TargetScan(target, Face.I, guessCenter, scanMode, CurrentEnvironmentalCorrection);
+            TargetScan targetScan = new TargetScan(target, Face.Face1, guessCenter, scanMode, CurrentEnvironmentalCorrection);
             TargetScanListItem definedTargetScan = new TargetScanListItem(Configuration, targetScan);
 
             DefinedTargetScans.Add(definedTargetScan);

@@ -19,7 +19,7 @@ namespace Alrinor.Scanning.View.Model
         public TargetDistanceVM(IViewContext context, IEnumerable<TargetScanResult> results, TargetScanResult selectedResult)
             : base(context)
         {
-            this.Results = results.Where(e => e.State == State.Succeeded && e.TargetScanResultState == TargetScanResultState.Succeeded).OrderBy(e => e.Name).ToList();
+            this.Results = results.Where(e => e.State == ResultState.Success && e.TargetScanResultState == TargetScanResultState.MeasurementSucceeded).OrderBy(e => e.Name).ToList();
 
             if (selectedResult != null)
             {

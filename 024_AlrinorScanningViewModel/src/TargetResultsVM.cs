@@ -45,7 +45,7 @@ namespace Alrinor.Scanning.View.Model
                 // Load old TargetScanResult in ScanStore 
                 ResultsInScanStore = results.OfType<TargetScanResult>().ToList();
                 // Load RangeScanResult for alternative Target-Data capturing
-                RangeScanResults = results.OfType<RangeScanResult>().Where(e => e.State == Result.StateCode.Successful && e.NumScannedLines > 0).ToList();
+                RangeScanResults = results.OfType<RangeScanResult>().Where(e => e.State == ResultState.Success && e.NumScannedLines > 0).ToList();
             }
         }
 
@@ -238,7 +238,7 @@ namespace Alrinor.Scanning.View.Model
         /// <returns></returns>
         public bool OnCanViewTargetScan()
         {
-            return SelectedResult != null && SelectedResult.Value.State == Result.StateCode.Successful;
+            return SelectedResult != null && SelectedResult.Value.State == ResultState.Success;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace Alrinor.Scanning.View.Model
 
             // Update the last result data with all scans in the same instrument position.
             var scanResultsInScanStore = ScanStore.GetResults(ScanControl.GetCurrentSetup()).OfType<TargetScanResult>().Where(e => 
-                e.State == Result.StateCode.Successful && e.TargetScanResultState == TargetScanResultState.Active).ToList();
+                e.State == ResultState.Success && e.TargetScanResultState == TargetScanResultState.MeasurementSucceeded).ToList();
             var lst = Results.ToList();
             foreach (var result in scanResultsInScanStore)
             {
@@ -367,7 +367,7 @@ namespace Alrinor.Scanning.View.Model
                         if (RangeScanResults == null)
                             return;
 
-                        RangeScanResult lastScanResult = RangeScanResults.Where(e => e.State == Result.StateCode.Successful)
+                        RangeScanResult lastScanResult = RangeScanResults.Where(e => e.State == ResultState.Success)
                             .OrderBy(e => e.Begin).LastOrDefault();
                         lastScanResult = lastScanResult ?? RangeScanResults.FirstOrDefault();
 
@@ -404,7 +404,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 activity = new Alrinor.Scanning.Data.TargetScan(SelectedResult.Target, SelectedResult.HasTwoFaces ?
                     Face.Both :
-                    Face.FaceLeft, vector.SelectedVector, CurrentEnvironmentalCorrection);
+                    Face.Face1, vector.SelectedVector, CurrentEnvironmentalCorrection);
                 ActivityGroup.Add(activity);
             }
             PanelStack.Pop();
@@ -427,7 +427,7 @@ namespace Alrinor.Scanning.View.Model
             if (SaveResults == true)
                 return;
 
-            if (Results.Where(e => e.Value.TargetScanResultState.Equals(TargetScanResultState.Active)).Count() == 0)
+            if (Results.Where(e => e.Value.TargetScanResultState.Equals(TargetScanResultState.MeasurementSucceeded)).Count() == 0)
             {
                 foreach (var item in Results)
                     ScanStore.DeleteResult(item.Value);

@@ -78,7 +78,7 @@ namespace Alrinor.Scanning.View.Model
     {
       get
       {
-        return _result != null ? _result.TargetScanResultState : TargetScanResultState.Unknown;
+        return _result != null ? _result.TargetScanResultState : TargetScanResultState.NotScanned;
       }
     }
     #endregion

@@ -87,7 +87,7 @@ namespace Alrinor.Scanning.View.Model
 			Preview = null;
 			OnPropertyChanged("Preview");
 			_currentZoomfactor = ZoomFactor;
-			Face face = _face1 ? Face.FaceI : Face.FaceII;
+			Face face = _face1 ? Face.Face1 : Face.Face2;
 			PreviewRequest request = new PreviewRequest(_selectedResult, face, _perspective)
 			{
 				MaxWidth = 320,

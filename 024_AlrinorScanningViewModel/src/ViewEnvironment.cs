@@ -1444,7 +1444,7 @@ namespace Alrinor.Scanning.View.Model
           scanParam.CameraSettingExternal.ExposureTime,
           newValue ? ImageExposureType.AutomaticAdvanced : ImageExposureType.Automatic,
           scanParam.CameraSettingExternal.ImagingMode,
-          Face.CenterdFrontFace);
+          Face.Face1);
     }
 
     public void UpdateFeatures()

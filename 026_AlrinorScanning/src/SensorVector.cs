@@ -48,6 +48,11 @@ namespace Alrinor.Scanning
             get { return _distance; }
         }
 
+        public double HorizontalDistance
+        {
+            get { return Math.Abs(_distance * Math.Cos(_direction.El)); }
+        }
+
         public double X
         {
             get { return _distance * Math.Cos(_direction.El) * Math.Sin(_direction.Az); }

@@ -15,6 +15,7 @@ namespace Alrinor.Scanning.Data
         public ActivityGroupMember(Activity activity)
         {
             this.Activity = activity;
+            this.Active = true;
         }
 
         [DataMember]
@@ -30,5 +31,11 @@ namespace Alrinor.Scanning.Data
 
         [DataMember]
         public int RetriesOnError { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the activity takes part in the next run.
+        /// </summary>
+        [DataMember]
+        public bool Active { get; set; } = true;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using Alrinor.Scanning.Algorithm.CheckAndAdjust;
 using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.Data
@@ -21,5 +22,32 @@ namespace Alrinor.Scanning.Data
             : this(Guid.NewGuid(), Guid.Empty, Guid.Empty, Guid.Empty, activityId, begin)
         {
         }
+
+        [DataMember]
+        public Dictionary<CaAKinematicParameter.ParameterType, CaAKinematicParameterWithQuality> CalculatedAngularParameters { get; set; }
+
+        [DataMember]
+        public bool CheckEvaluationQualityFailed { get; set; }
+
+        [DataMember]
+        public bool SignificantParameterChangeDetected { get; set; }
+
+        [DataMember]
+        public double Sigma0 { get; set; }
+
+        [DataMember]
+        public double[] CalculatedStation2Setup { get; set; }
+
+        [DataMember]
+        public double[] Residuals { get; set; }
+
+        [DataMember]
+        public double LenIdx { get; set; }
+
+        [DataMember]
+        public double CroIdx { get; set; }
+
+        [DataMember]
+        public List<CaARecalcTargetCenter> TargetCentersAfterCaA { get; set; }
     }
 }

@@ -16,5 +16,29 @@ namespace Alrinor.Scanning.Data
             : base(id, executionId, projectId, setupId, activityId, begin, name)
         {
         }
+
+        /// <summary>
+        /// Gets or sets the instrument temperature during the scan, in degrees Celsius.
+        /// </summary>
+        [DataMember]
+        public double Temperature { get; set; }
+
+        [DataMember]
+        public Tilt RawTiltAtTargetCenterFaceI { get; set; }
+
+        [DataMember]
+        public Tilt RawTiltAtTargetCenterFaceII { get; set; }
+
+        [DataMember]
+        public double? TwoFaceDeviationInDistance { get; set; }
+
+        [DataMember]
+        public double? TwoFaceDeviationInAzimuth { get; set; }
+
+        [DataMember]
+        public double? TwoFaceDeviationInElevation { get; set; }
+
+        [DataMember]
+        public bool? IsHighElevationTargetCandidate { get; set; }
     }
 }

@@ -21,5 +21,8 @@ namespace Alrinor.Scanning.Data
             : this(Guid.NewGuid(), Guid.Empty, Guid.Empty, Guid.Empty, activityId, begin)
         {
         }
+
+        [DataMember]
+        public Dictionary<CaAKinematicParameter.ParameterType, CaAKinematicParameterWithQuality> CalibratedTiltParameters { get; set; }
     }
 }

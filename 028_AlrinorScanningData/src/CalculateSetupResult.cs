@@ -23,5 +23,21 @@ namespace Alrinor.Scanning.Data
 
         [DataMember]
         public Backsight[] Backsights { get; set; }
+
+        public CalculateSetupResultState CalculateSetupResultState
+        {
+            get
+            {
+                switch (this.State)
+                {
+                    case ResultState.Undefined:
+                        return CalculateSetupResultState.Initial;
+                    case ResultState.Success:
+                        return CalculateSetupResultState.Successful;
+                    default:
+                        return CalculateSetupResultState.ErrorDuringCalculation;
+                }
+            }
+        }
     }
 }

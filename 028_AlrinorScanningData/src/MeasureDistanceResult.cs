@@ -19,5 +19,11 @@ namespace Alrinor.Scanning.Data
 
         [DataMember]
         public EnvironmentalCorrection EnvironmentalCorrection { get; set; }
+
+        /// <summary>
+        /// Gets or sets the measured distance in meters.
+        /// </summary>
+        [DataMember]
+        public double Distance { get; set; }
     }
 }

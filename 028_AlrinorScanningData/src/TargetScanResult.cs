@@ -66,5 +66,7 @@ namespace Alrinor.Scanning.Data
                 return this.NumScannedLines > 0 ? TargetScanResultState.MeasuredCenterMissing : TargetScanResultState.NotScanned;
             }
         }
+
+        public bool HasTwoFaces => this.Face == Face.Both;
     }
 }

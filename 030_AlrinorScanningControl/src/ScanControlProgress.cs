@@ -30,7 +30,7 @@ namespace Alrinor.Scanning.Control
         /// <summary>
         /// Estimated duration of the whole group in milliseconds; null while no group runs.
         /// </summary>
-        public long? GroupEnd
+        public override long? GroupEnd
         {
             get { return groupEnd; }
         }
@@ -38,7 +38,7 @@ namespace Alrinor.Scanning.Control
         /// <summary>
         /// Estimated milliseconds of the group done so far.
         /// </summary>
-        public long GroupProgress
+        public override long GroupProgress
         {
             get
             {

@@ -15,6 +15,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Alrinor.Scanning;
+using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Mathematics;
 using Alrinor.Scanning.P20;
 using Alrinor.Scanning.P20.Simulation;

@@ -217,7 +217,7 @@ namespace Alrinor.Scanning.GeoAssembly
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void MoveCamera(Direction position)
     {
-      scanControl.MoveCamera(position, Face.LEFT);
+      scanControl.MoveCamera(position, Face.Face1);
     }
       
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -106,7 +106,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             }
             catch (OperationCanceledException ex)
             {
-                this.CurrentResult.State = ResultState.Canceled;
+                this.CurrentResult.State = ResultState.Cancelled;
                 this.CurrentResult.Error = ex.Message;
 
                 this.Tracer.TraceEvent(TraceEventType.Warning, 0, ex.Message);

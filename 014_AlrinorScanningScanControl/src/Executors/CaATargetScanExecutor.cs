@@ -104,7 +104,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 // Center estimate was determined solely from the position and not the size of the target.
                 // Start with measuring exact distance for more accuracy
                 Distance? measuredDistance = MeasureTargetCenterDistance(
-                    scanMode, guessedCenter, Face.I, targetType, useTiltCompensation, stopScanIfTiltOutOfRange, this.Context.CancellationToken, this.Activity.Id);
+                    scanMode, guessedCenter, Face.Face1, targetType, useTiltCompensation, stopScanIfTiltOutOfRange, this.Context.CancellationToken, this.Activity.Id);
                 if (measuredDistance.HasValue)
                 {
                     guessedCenter = new SensorVector(guessedCenter.Direction, measuredDistance.Value);
@@ -195,9 +195,9 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             #region Scan Targeted Areas
 
-            foreach (var face in new[] { Face.I, Face.II })
+            foreach (var face in new[] { Face.Face1, Face.Face2 })
             {
-                var faceType = face == Face.I ? Face.I : Face.II;
+                var faceType = face == Face.Face1 ? Face.Face1 : Face.Face2;
                 using (new TraceBlock(string.Format("Fine Scan Face {0}", faceType)))
                 {
                     this.CurrentProgress.ResetTaskProgress(Activity.Id, null, null);
@@ -205,7 +205,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
                     Context.ActivityState.Set(ScanControlState.Scanning, true);
 
-                    var activeFace = face == Face.I ? 0 : 1;
+                    var activeFace = face == Face.Face1 ? 0 : 1;
 
                     // PreparingDataStream
                     var observer = new TargetScanLineObserver(
@@ -272,7 +272,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
                     if (CurrentResult.State == ResultState.DistanceMeasureFailed
                         || CurrentResult.State == ResultState.TiltMeasureFailed
-                        || CurrentResult.State == ResultState.Canceled
+                        || CurrentResult.State == ResultState.Cancelled
                         || CurrentResult.State == ResultState.BlockageDetected
                         || CurrentResult.State == ResultState.TruncatedScanBlockingDetected)
                     {
@@ -309,7 +309,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                         Tracer.TraceEvent(fitError > 0.002 ? TraceEventType.Warning : TraceEventType.Information, 0, "Fit Error {0:F4}", fitError);
                         Tracer.TraceEvent(fitConfidence < 0.85 ? TraceEventType.Warning : TraceEventType.Information, 0, "Fit Confidence {0:F4}", fitConfidence);
 
-                        if (face == Face.I)
+                        if (face == Face.Face1)
                         {
                             this.CurrentResult.MeasuredCenterFaceI = targetFit.Center;
                             this.CurrentResult.NormalVectorFaceI = targetFit.Normal;
@@ -340,7 +340,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                         Tracer.TraceEvent(TraceEventType.Verbose, 0, "Target Center {0}", targetCenter);
                     }
 
-                    var currentCenter = face == Face.I
+                    var currentCenter = face == Face.Face1
                         ? this.CurrentResult.MeasuredCenterFaceI
                         : this.CurrentResult.MeasuredCenterFaceII;
 
@@ -373,7 +373,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                                 break;
                             }
 
-                            if (face == Face.I)
+                            if (face == Face.Face1)
                             {
                                 this.CurrentResult.RawTiltAtTargetCenterFaceI = tilt;
                             }

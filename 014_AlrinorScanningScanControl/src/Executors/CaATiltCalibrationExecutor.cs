@@ -52,11 +52,11 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     new CaAKinematicParameterWithQuality(
                         new CaAKinematicParameter(CaAKinematicParameter.ParameterType.TiltTransversalIndex, transversalIndex),
                         0));
-                this.CurrentResult.State = ResultState.Valid;
+                this.CurrentResult.State = ResultState.Success;
             }
             catch (Exception)
             {
-                this.CurrentResult.State = ResultState.Failed;
+                this.CurrentResult.State = ResultState.Error;
                 throw;
             }
 

@@ -52,7 +52,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             var orientation = this.Context.Setup.Orientation;
 
-            if (targetScanResult.TargetScanResultState == TargetScanResultState.Ok)
+            if (targetScanResult.TargetScanResultState == TargetScanResultState.MeasurementSucceeded)
             {
                 this.Context.Setup = this.SetupCalculator.CalculateCheckBacksight(this.Context.Setup, targetScanResult, calcSetup.OrgCoordinate);
                 targetScanResult.UpdateCenterCoordinates(this.Context.Setup);

@@ -51,7 +51,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     var targetName = caATargetResult.Name;
                     if (caATargetResult.RawTiltAtTargetCenterFaceI != null || caATargetResult.RawTiltAtTargetCenterFaceII != null)
                     {
-                        if ((caATargetResult.Face & Alrinor.Scanning.Face.I) != 0)
+                        if ((caATargetResult.Face & Alrinor.Scanning.Face.Face1) != 0)
                         {
                             var currentTilt = caATargetResult.RawTiltAtTargetCenterFaceI ?? caATargetResult.RawTiltAtTargetCenterFaceII;
                             this.Tracer.TraceInformation(
@@ -68,10 +68,10 @@ namespace Alrinor.Scanning.ScanControl.Executors
                                 currentTilt.Cross,
                                 currentTilt.Azimuth,
                                 caATargetResult.Temperature);
-                            this.checkAndAdjustCalculator.AddTarget(targetId, targetName, Alrinor.Scanning.Face.I, caATargetResult.MeasuredCenterFaceI, currentTilt, caATargetResult.Temperature);
+                            this.checkAndAdjustCalculator.AddTarget(targetId, targetName, Alrinor.Scanning.Face.Face1, caATargetResult.MeasuredCenterFaceI, currentTilt, caATargetResult.Temperature);
                         }
 
-                        if ((caATargetResult.Face & Alrinor.Scanning.Face.II) != 0)
+                        if ((caATargetResult.Face & Alrinor.Scanning.Face.Face2) != 0)
                         {
                             var currentTilt = caATargetResult.RawTiltAtTargetCenterFaceII ?? caATargetResult.RawTiltAtTargetCenterFaceI;
 
@@ -92,7 +92,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                             this.checkAndAdjustCalculator.AddTarget(
                                 targetId,
                                 targetName,
-                                Alrinor.Scanning.Face.II,
+                                Alrinor.Scanning.Face.Face2,
                                 caATargetResult.MeasuredCenterFaceII,
                                 currentTilt,
                                 caATargetResult.Temperature);
@@ -127,7 +127,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             this.CurrentResult.LenIdx = this.pointKinModule.CorrectionParameters.lenIdxAtBaseTemperature;
             this.CurrentResult.CroIdx = this.pointKinModule.CorrectionParameters.croIdxAtBaseTemperature;
             this.CurrentResult.TargetCentersAfterCaA = calculateCenters;
-            this.CurrentResult.State = ResultState.Ok;
+            this.CurrentResult.State = ResultState.Success;
         }
     }
 }

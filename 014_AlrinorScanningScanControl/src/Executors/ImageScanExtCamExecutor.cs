@@ -58,7 +58,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                             index / 99,
                             index % 99,
                             index,
-                            Alrinor.Scanning.Face.I)).ToArray(),
+                            Alrinor.Scanning.Face.Face1)).ToArray(),
                     integrationTime,
                     this.Activity.UsePcWizParams);
             }

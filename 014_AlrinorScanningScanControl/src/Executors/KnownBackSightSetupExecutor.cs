@@ -35,7 +35,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         var scanResult = TryGetResultById(definition.TargetScanActivityId, Context, Activity);
         if (scanResult != null)
         {
-          if (scanResult.TargetScanResultState == TargetScanResultState.Good)
+          if (scanResult.TargetScanResultState == TargetScanResultState.MeasurementSucceeded)
           {
             input.Add(new KnownBacksightInput(scanResult, definition.OrgCoordinate));
           }

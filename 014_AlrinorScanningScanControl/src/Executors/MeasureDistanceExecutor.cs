@@ -68,7 +68,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 Tracer.TraceEvent(TraceEventType.Information, 0, "Number of dist meas {0}/{1} (ambiguities {2}/{3})",
                     distances, vectorArray.Length, numOfAmbs, numOfMisses);
 
-                CurrentResult.State = ResultState.Completed;
+                CurrentResult.State = ResultState.Success;
             }
         }
 
@@ -81,7 +81,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             using (task)
             {
                 //start measurement
-                Face CurrentFace = (face == Face.II) ? Face.II : Face.I;
+                Face CurrentFace = (face == Face.Face2) ? Face.Face2 : Face.Face1;
 
                 Context.ActivityState.Set(ScanControlState.MeasureTargetCenter, true);
                 int numberOfAzAngles = 10;

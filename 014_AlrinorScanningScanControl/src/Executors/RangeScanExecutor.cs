@@ -42,7 +42,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 }
             CurrentResult.CompensatorState = useCompensator;
             this.SensorControl.WaitForState( SensorControlState.Ready, 15000, Context.CancellationToken );
-            Face face = Activity.DoubleScan ? Face.Front : Activity.ScanFace;
+            Face face = Activity.DoubleScan ? Face.Face1 : Activity.ScanFace;
 
             if( Activity.Distance < 0 )
                 {
@@ -107,7 +107,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             {
                 if (i == 1)
                 {
-                    var resolution = Activity.DoubleScan && Activity.Window.DeltaAz < (Angle.Pi.Radian - 1e-06) ? Face.Back : Face.Front;
+                    var resolution = Activity.DoubleScan && Activity.Window.DeltaAz < (Angle.Pi.Radian - 1e-06) ? Face.Face2 : Face.Face1;
                     face = resolution;
                     scanParameter = this.SensorControl.GetRangeScanParameter(sensorWindow, face, numOfAzScanLines, numOfElScanLines, useCompensator,
                         Activity.ScanMode,
@@ -139,7 +139,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     }
 
                     observers.Add(new ScanLineDatabaseForwarderObserver(CurrentResult, Context.ControlScanStore, 0, i, scanParameter.BinaryType));
-                    observers.Add(ScanControl.GetScanPreviewObserver(ScanControl.CurrentPreview, scanParameter, Face.Front, 1));
+                    observers.Add(ScanControl.GetScanPreviewObserver(ScanControl.CurrentPreview, scanParameter, Face.Face1, 1));
 
                     var scanTask = SensorControl.StartScan(scanParameter, ScanControl.CurrentProgress, Context.CancellationToken, new MultiplexScanLineObserver(observers));
 
@@ -257,7 +257,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             ScanControl.CurrentProgress.ResetTaskProgress( range.Id, scanParameter.NumOfFrontScanLines + scanParameter.NumOfBackScanLines, scanParameter.EstimatedTime );
             var scanLineObserver = new DistanceScanLineObserver( scanParameter.NumEl, scanParameter.NumberOfReturns );
             ScanControl.CurrentPreview = LivePreviewFactory.Create( null, true );
-            MultiplexScanLineObserver multiplexScanLineObserver = new MultiplexScanLineObserver( scanLineObserver, ScanControl.GetScanPreviewObserver( ScanControl.CurrentPreview, scanParameter, Face.Front, 1 ) );
+            MultiplexScanLineObserver multiplexScanLineObserver = new MultiplexScanLineObserver( scanLineObserver, ScanControl.GetScanPreviewObserver( ScanControl.CurrentPreview, scanParameter, Face.Face1, 1 ) );
             Task<ScanStatistics> scanTask = this.SensorControl.StartScan( scanParameter, this.ScanControl.CurrentProgress, context.CancellationToken, multiplexScanLineObserver );
 
             try
@@ -321,7 +321,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             var numOfAzScanLines = RangeScan.GetLineCount( 10, 0.025, sensorWindow.DeltaAz );
             var numOfElScanLines = RangeScan.GetLineCount( 10, 0.025, sensorWindow.DeltaEl );
             QualityType qtype = ( this.ScanControl.Features.HasFiberLaser && ( rangeScanMode == RangeScanMode.Visual )) ? QualityType.Red : QualityType.Distance;
-            return this.SensorControl.GetRangeScanParameter( sensorWindow, Face.Front, numOfAzScanLines, numOfElScanLines, useCompensator, null, qtype,
+            return this.SensorControl.GetRangeScanParameter( sensorWindow, Face.Face1, numOfAzScanLines, numOfElScanLines, useCompensator, null, qtype,
                 rangeScanMode, (double?)null, default( RangeFilter ), true, false );
             }
         }

@@ -42,7 +42,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         throw new Exception("No valid Target Scan");
       }
 
-      if (targetScanResult.TargetScanResultState == TargetScanResultState.Good)
+      if (targetScanResult.TargetScanResultState == TargetScanResultState.MeasurementSucceeded)
       {
         Context.Setup = SetupCalculator.CalculateSetAz(Context.Setup, targetScanResult, Activity.UserDefinedOrientation);
         targetScanResult.UpdateCenterCoordinates(Context.Setup);
@@ -66,7 +66,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
           true
         )};
 
-      CurrentResult.State = ResultState.Good;
+      CurrentResult.State = ResultState.Success;
     }
   }
 }

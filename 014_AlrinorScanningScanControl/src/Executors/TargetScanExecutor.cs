@@ -99,7 +99,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             // No distance provided?
             if (Math.Abs(guessCenter.Distance) < 1E-6)
             {
-                Face distanceMeasurementFace = (Activity.Face == Face.FaceII) ? Face.FaceII : Face.FaceI;
+                Face distanceMeasurementFace = (Activity.Face == Face.Face2) ? Face.Face2 : Face.Face1;
                 Distance? measurement = MeasureTargetCenterDistance(rangeScanMode, guessCenter, distanceMeasurementFace,
                                                                     targetType, useCompensator, cancelOutOfRange, Context.CancellationToken, Activity.Id);
                 if (measurement != null)
@@ -145,7 +145,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             // the scan size is the maximum of the validated one and the one of face I
             // this prevents a different field of view in the second face
-            var scanParameterFaceIForFOV = SensorControl.GetRangeScanParameter(fieldOfView, Face.FaceI, backScanLines,
+            var scanParameterFaceIForFOV = SensorControl.GetRangeScanParameter(fieldOfView, Face.Face1, backScanLines,
                                                          numEl, useCompensator, null, quality, rangeScanMode);
             int numAz = Math.Max(backScanLines, scanParameterFaceIForFOV.NumOfBackScanLines + scanParameterFaceIForFOV.NumOfFrontScanLines);
             int numEl1 = Math.Max(numEl,scanParameterFaceIForFOV.NumEl);
@@ -173,25 +173,25 @@ namespace Alrinor.Scanning.ScanControl.Executors
             Face face = Activity.Face;
             while (face != 0)
             {
-                Face currFace = ((int) face & (int) Face.FaceI) != 0
-                                    ? Face.FaceI
-                                    : Face.FaceII;
+                Face currFace = ((int) face & (int) Face.Face1) != 0
+                                    ? Face.Face1
+                                    : Face.Face2;
 
                 using (new TraceBlock($"Fine Scan Face {currFace}"))
                 {
                     Context.ActivityState.Set(ScanControlState.TargetScanFineScan, true);
                     // Convert Face for temporary storage
-                    var scanFace = (currFace == Face.FaceI) ? 0 : 1;
+                    var scanFace = (currFace == Face.Face1) ? 0 : 1;
 
                     // WaitForstate will send wait till instrument is prepared for measuring
                     SensorControl.WaitForState(SensorControlState.MeasurementReady, 15000, Context.CancellationToken);
 
                     Face scanParameterFace;
                     SensorWindow scanWindow;
-                    if (currFace == Face.FaceII &&
+                    if (currFace == Face.Face2 &&
                         fieldOfView.DeltaAz > Math.PI)
                     {
-                        scanParameterFace = Face.FaceI;
+                        scanParameterFace = Face.Face1;
                         scanWindow = new SensorWindow(new SensorDirection(fieldOfView.Center.Az + Math.PI,
                                                                           fieldOfView.Center.El),
                                                       fieldOfView.DeltaAz, fieldOfView.DeltaEl);
@@ -245,12 +245,12 @@ namespace Alrinor.Scanning.ScanControl.Executors
                     var first = Context.ActivitiesToExecute.First(x => x.Activity == Activity);
                     int activityNr = Context.ActivitiesToExecute.IndexOf(first);
                     TargetScan next = null;
-                    Face nextFace = Face.FaceI;
+                    Face nextFace = Face.Face1;
 
-                    if (face == Face.All)
+                    if (face == Face.Both)
                     {
                         next = Activity;
-                        nextFace = ((currFace == Face.FaceI) ? Face.FaceII : Face.FaceI);
+                        nextFace = ((currFace == Face.Face1) ? Face.Face2 : Face.Face1);
                     }
                     else
                     {
@@ -263,11 +263,11 @@ namespace Alrinor.Scanning.ScanControl.Executors
                             // Determine face preference
                             if (Math.Abs(next.GuessCenter.Distance) < 1E-6)
                             {
-                                nextFace = ((next.Face == Face.FaceII) ? Face.FaceII : Face.FaceI);
+                                nextFace = ((next.Face == Face.Face2) ? Face.Face2 : Face.Face1);
                             }
                             else
                             {
-                                nextFace = (((int) next.Face & (int) Face.FaceI) != 0 ? Face.FaceI : Face.FaceII);
+                                nextFace = (((int) next.Face & (int) Face.Face1) != 0 ? Face.Face1 : Face.Face2);
                             }
                         }
                     }
@@ -305,7 +305,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                                                "Fit Error {0:F4}", err);
                             Tracer.TraceEvent(confidence < 0.85 ? TraceEventType.Warning : TraceEventType.Information, 0,
                                                "Fit Confidence {0:F4}", confidence);
-                            if (currFace == Face.FaceI)
+                            if (currFace == Face.Face1)
                             {
                                 if (CurrentResult.EnvironmentalCorrection != null && CurrentResult.EnvironmentalCorrection.IsSignificant)
                                 {

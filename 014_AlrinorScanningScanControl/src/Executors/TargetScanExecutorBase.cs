@@ -78,7 +78,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             this.SensorControl.WaitForState(SensorControlState.High, 15000, cancellationToken);
 
             // Distance measurement window and resolution calculation.
-            var tempFace = face == Face.BackFace ? Face.BackFace : Face.FrontFace;
+            var tempFace = face == Face.Face2 ? Face.Face2 : Face.Face1;
 
             using (new TraceBlock("Distance Measurement Scan"))
             {
@@ -141,7 +141,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 var scanPreviewObserver = ScanPreviewObserverFactory.Create(
                     this.CurrentLivePreview.CurrentPreview,
                     scanParameter,
-                    Face.FrontFace,
+                    Face.Face1,
                     1);
 
                 var observer = new MultiplexScanLineObserver(targetScanLineObserver, scanPreviewObserver);

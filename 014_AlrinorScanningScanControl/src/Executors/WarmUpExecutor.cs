@@ -38,7 +38,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             this.SensorControl.WaitForState(SensorControlState.InternalIdle, 15000, this.Context.CancellationToken);
             using (var trace = new TraceBlock("Warm Up"))
             {
-                Action onCancel = (() => { this.CurrentResult.State = ResultState.Canceled; });
+                Action onCancel = (() => { this.CurrentResult.State = ResultState.Cancelled; });
 
                 // Publish WarmUpState for GUI
                 this.Context.ActivityState.Set(ScanControlState.WarmingUp, true);
@@ -58,7 +58,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
                 this.Context.ActivityState.Clear(ScanControlState.WarmingUp);
 
-                if (this.CurrentResult.State != ResultState.Canceled)
+                if (this.CurrentResult.State != ResultState.Cancelled)
                 {
                     this.CurrentResult.State = this.warmUpControl.GetSuccessState() ? ResultState.Success : ResultState.Error;
                 }

@@ -283,7 +283,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 				if (hasP20Timing && time == null)
 				{
 					time = new DateTime[NumPoints];
-					bool flag = lineFace == Face.Flipped;
+					bool flag = lineFace == Face.Face2;
 					bool flag2 = PointIndex != null;
 					for (int i = 0; i < NumPoints; i++)
 					{

@@ -145,20 +145,20 @@ namespace Alrinor.Scanning.ScannerAPI.Data
         {
             switch (scanResultState)
             {
-                case ResultState.None:
+                case ResultState.Undefined:
                     return ResultStatus.None;
 
                 case ResultState.Success:
                     return ResultStatus.Finished;
 
-                case ResultState.Abort:
+                case ResultState.Cancelled:
                     return ResultStatus.AbortedByUser;
 
-                case ResultState.AbortByClearingDisc:
+                case ResultState.WarningTiltOutOfRange:
                     return ResultStatus.AbortedByTiltOutOfRange;
 
                 case ResultState.AbortAfterTiltFailure:
-                case ResultState.AbortAfterTechnicalFailure:
+                case ResultState.Error:
                 case ResultState.AbortAfterReconnectFailure:
                     return ResultStatus.AbortedByError;
 

@@ -261,7 +261,7 @@ namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
                 ? ImageExposureType.Manual
                 : ImageExposureType.Automatic;
             TimeSpan exposureTime = Check(LocalScanParameter.CameraSettingExternal.ExposureTime, true);
-            LocalScanParameter.CameraSettingExternal = new CameraSetting(exposureTime, exposureType, ImagingMode.GlowRemoval, Face.Cell);
+            LocalScanParameter.CameraSettingExternal = new CameraSetting(exposureTime, exposureType, ImagingMode.GlowRemoval, Face.Face1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

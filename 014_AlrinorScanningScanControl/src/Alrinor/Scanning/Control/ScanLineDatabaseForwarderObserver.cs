@@ -53,7 +53,7 @@ namespace Alrinor.Scanning.Control
 
             if (error is OperationCanceledException)
             {
-                this.result.State = ResultState.Canceled;
+                this.result.State = ResultState.Cancelled;
             }
             else if (error is PrismDetectedException)
             {

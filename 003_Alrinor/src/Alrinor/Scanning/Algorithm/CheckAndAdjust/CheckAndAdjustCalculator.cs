@@ -207,7 +207,7 @@ namespace Alrinor.Scanning.Algorithm.CheckAndAdjust
                     {
                         Face face = fm.Key;
                         TiltReading data = fm.Value;
-                        this.traceSource.TraceEvent(TraceEventType.Information, 0, "St:{0} Tgt:{1} Face:{2} Center: AzRaw={3} ElRaw={4} RgRaw={5} Tilt: LengthRaw={6} CrossRaw={7}", stationId, tgt, (Face.I) == face ? "I" : "II", data.X, data.Y, data.Z, data.TiltLength, data.TiltCross);
+                        this.traceSource.TraceEvent(TraceEventType.Information, 0, "St:{0} Tgt:{1} Face:{2} Center: AzRaw={3} ElRaw={4} RgRaw={5} Tilt: LengthRaw={6} CrossRaw={7}", stationId, tgt, (Face.Face1) == face ? "I" : "II", data.X, data.Y, data.Z, data.TiltLength, data.TiltCross);
                     }
                 }
             }
@@ -661,9 +661,9 @@ namespace Alrinor.Scanning.Algorithm.CheckAndAdjust
 
             foreach (KeyValuePair<string, SortedList<Face, TiltReading>> a in localMap[1])
             {
-                TiltReading md1 = a.Value[Face.I];
-                TiltReading md2 = a.Value[Face.II];
-                double[,] targetCenter = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.I, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, trialModule);
+                TiltReading md1 = a.Value[Face.Face1];
+                TiltReading md2 = a.Value[Face.Face2];
+                double[,] targetCenter = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.Face1, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, trialModule);
                 meanCenter[0, 0] += targetCenter[0, 0];
                 meanCenter[1, 0] += targetCenter[1, 0];
                 meanCenter[2, 0] += targetCenter[2, 0];
@@ -699,14 +699,14 @@ namespace Alrinor.Scanning.Algorithm.CheckAndAdjust
                 int stTgtPairCount = 0;
                 foreach (KeyValuePair<string, SortedList<Face, TiltReading>> sameSt in localMap[stationId])
                 {
-                    TiltReading md1 = sameSt.Value[Face.I];
-                    TiltReading md2 = sameSt.Value[Face.II];
+                    TiltReading md1 = sameSt.Value[Face.Face1];
+                    TiltReading md2 = sameSt.Value[Face.Face2];
 
-                    double[,] stationKinCorrected1 = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.I, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, trialModule);
+                    double[,] stationKinCorrected1 = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.Face1, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, trialModule);
                     tgtPtStation0[stationId - 1, 0] = MatrixFunctions.Insert(tgtPtStation0[stationId - 1, 0], 0, stTgtPairCount, stationKinCorrected1);
                     double[,] t_rot = Alrinor.Scanning.Mathematics.Geometry.RotationMatrixAroundZ(-tDef[3, stationId - 1]);
                     double[,] tgtPtStationInsertion = MatrixFunctions.Add(MatrixFunctions.Select(tDef, 0, 2, stationId - 1, stationId - 1), MatrixFunctions.Multiply(t_rot, stationKinCorrected1));
-                    double[,] stationKinCorrected2 = this.cnaMeasurementBackwardProjection(md2.X, md2.Y, md2.Z, Face.II, md2.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, trialModule);
+                    double[,] stationKinCorrected2 = this.cnaMeasurementBackwardProjection(md2.X, md2.Y, md2.Z, Face.Face2, md2.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, trialModule);
                     tgtPtStation0[stationId - 1, 1] = MatrixFunctions.Insert(tgtPtStation0[stationId - 1, 1], 0, stTgtPairCount, stationKinCorrected2);
                     double[,] tgtPtStationInsertion2 = MatrixFunctions.Add(MatrixFunctions.Select(tDef, 0, 2, stationId - 1, stationId - 1), MatrixFunctions.Multiply(t_rot, stationKinCorrected2));
                     tgtPtStation[stationId - 1, 0] = MatrixFunctions.Insert(tgtPtStation[stationId - 1, 0], 0, stTgtPairCount, tgtPtStationInsertion);
@@ -808,7 +808,7 @@ namespace Alrinor.Scanning.Algorithm.CheckAndAdjust
             double lenghtMeanTray = (length + lengthO) / 2.0;
 
             Tilt tilt;
-            if ((Face.I) == face)
+            if ((Face.Face1) == face)
             {
                 tilt = new Tilt(Tilt.Statuses.Valid, 0, cross, length, azimuth);
             }
@@ -850,15 +850,15 @@ namespace Alrinor.Scanning.Algorithm.CheckAndAdjust
 
                 foreach (KeyValuePair<string, SortedList<Face, TiltReading>> targetMeasurements in stationMeasurements.Value)
                 {
-                    TiltReading md1 = targetMeasurements.Value[Face.I];
-                    TiltReading md2 = targetMeasurements.Value[Face.II];
+                    TiltReading md1 = targetMeasurements.Value[Face.Face1];
+                    TiltReading md2 = targetMeasurements.Value[Face.Face2];
 
-                    double[,] kinCorrected1 = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.I, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
+                    double[,] kinCorrected1 = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.Face1, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
                     double[,] polar = AngleFunctions.Cartesian2Polar(kinCorrected1, 1);
                     double azimuth1 = polar[0, (0)];
                     double elevation1 = polar[1, (0)];
 
-                    double[,] kinCorrected2 = this.cnaMeasurementBackwardProjection(md2.X, md2.Y, md2.Z, Face.II, md2.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
+                    double[,] kinCorrected2 = this.cnaMeasurementBackwardProjection(md2.X, md2.Y, md2.Z, Face.Face2, md2.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
                     polar = AngleFunctions.Cartesian2Polar(kinCorrected2, 2);
                     double azimuth2 = polar[0, (0)];
                     double elevation2 = polar[1, (0)];
@@ -944,15 +944,15 @@ namespace Alrinor.Scanning.Algorithm.CheckAndAdjust
 
                 foreach (KeyValuePair<string, SortedList<Face, TiltReading>> targetMeasurements in stationMeasurements.Value)
                 {
-                    TiltReading md1 = targetMeasurements.Value[Face.I];
-                    TiltReading md2 = targetMeasurements.Value[Face.II];
+                    TiltReading md1 = targetMeasurements.Value[Face.Face1];
+                    TiltReading md2 = targetMeasurements.Value[Face.Face2];
 
-                    double[,] kinCorrected1 = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.I, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
+                    double[,] kinCorrected1 = this.cnaMeasurementBackwardProjection(md1.X, md1.Y, md1.Z, Face.Face1, md1.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
                     double[,] polar = AngleFunctions.Cartesian2Polar(kinCorrected1, 1);
                     double azimuth1 = polar[0, (0)];
                     double elevation1 = polar[1, (0)];
 
-                    double[,] kinCorrected2 = this.cnaMeasurementBackwardProjection(md2.X, md2.Y, md2.Z, Face.II, md2.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
+                    double[,] kinCorrected2 = this.cnaMeasurementBackwardProjection(md2.X, md2.Y, md2.Z, Face.Face2, md2.Tag, md1.TiltLength, md1.TiltCross, md2.TiltLength, md2.TiltCross, this.kinModule);
                     polar = AngleFunctions.Cartesian2Polar(kinCorrected2, 2);
                     double azimuth2 = polar[0, (0)];
                     double elevation2 = polar[1, (0)];

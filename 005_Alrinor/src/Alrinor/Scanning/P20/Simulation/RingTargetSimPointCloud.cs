@@ -34,7 +34,7 @@ namespace Alrinor.Scanning.P20.Simulation
                 Distance.FromMeters(center.X.Meters / center.Range.Meters),
                 Distance.FromMeters(center.Y.Meters / center.Range.Meters),
                 Distance.FromMeters(center.Z.Meters / center.Range.Meters),
-                Face.One);
+                Face.Face1);
 
             // Approximate the ring (looking down) by calculating the opening and the tangent ... a very simple straight line => cosinus = angle
             this.outerCosPhiMax = Math.Cos(Math.Asin(outerDiameter.Meters / 2 / center.Range.Meters));

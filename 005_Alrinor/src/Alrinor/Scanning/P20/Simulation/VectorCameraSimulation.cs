@@ -211,7 +211,7 @@ namespace Alrinor.Scanning.P20.Simulation
 					// The unnumbered line above scales pixel size by 1920/320 = 6, e.g. 2.2e-6 at
 					// zoom 1 becomes 1.32e-5; here the angle plus m_HorRad is negated on face B.
 					double horRadLocal = angle + horRad;
-					if (face == Face.B)
+					if (face == Face.Face2)
 						horRadLocal = -horRadLocal;
 					// Live images are always rendered at a fixed 320 by 240 into the buffer
 					// starting at bufferOffset.

@@ -1,6 +1,0 @@
-namespace Alrinor.Scanning.Data
-{
-    public class Setup
-    {
-    }
-}

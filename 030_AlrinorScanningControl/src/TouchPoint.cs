@@ -1,6 +1,0 @@
-namespace Alrinor.Scanning.Control
-{
-    public class TouchPoint
-    {
-    }
-}
