@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
-using Alrinor.Scanning.Algorithm.Measurement;
 
 namespace Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher
 {
@@ -75,7 +74,7 @@ namespace Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher
             }
 
             //Function to find the model points
-            ASMS_FindMeasuredPointsC(dbPointList.ToString().ToCharArray(), measPointList.ToString().ToCharArray(), retIdx, 256, _planimetricTolerance, _altimetricTolerance);
+            ASMS_FindMeasuredPointsC((dbPointList.ToString() + "\0").ToCharArray(), (measPointList.ToString() + "\0").ToCharArray(), retIdx, 256, _planimetricTolerance, _altimetricTolerance);
 
             Encoding.UTF8.GetString(retIdx, 0, 512);
 
@@ -217,11 +216,11 @@ namespace Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher
             }
             pointListSb.Append(i);
             pointListSb.Append(";");
-            pointListSb.Append(point.X);
+            pointListSb.Append(point.X.ToString(System.Globalization.CultureInfo.InvariantCulture));
             pointListSb.Append(";");
-            pointListSb.Append(point.Y);
+            pointListSb.Append(point.Y.ToString(System.Globalization.CultureInfo.InvariantCulture));
             pointListSb.Append(";");
-            pointListSb.Append(point.Z);
+            pointListSb.Append(point.Z.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

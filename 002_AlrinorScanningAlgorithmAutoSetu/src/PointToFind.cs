@@ -1,5 +1,4 @@
 using System;
-using Alrinor.Scanning.Algorithm.Measurement;
 
 namespace Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher
 {

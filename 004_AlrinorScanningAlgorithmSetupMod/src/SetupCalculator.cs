@@ -5,6 +5,7 @@ namespace Alrinor.Scanning.Algorithm.SetupModule
   using System.Linq;
   using System.Runtime.CompilerServices;
   using Alrinor.Scanning.Data;
+  using Alrinor.Scanning.Mathematics;
 
   /// <remarks>External code may rely on this type not changing its internal implementation and logic.</remarks>
   public class SetupCalculator : ISetupCalculator
@@ -38,7 +39,7 @@ namespace Alrinor.Scanning.Algorithm.SetupModule
         oldSetup.InstrumentType,
         oldSetup.InstrumentFirmware,
         oldSetup.Name,
-        SetupMethod.SetAz,
+        SetupMethod.SetAzimuth,
         oldSetup.StationPoint,
         azimuth,
         oldSetup.Omega,
@@ -129,7 +130,7 @@ namespace Alrinor.Scanning.Algorithm.SetupModule
         oldSetup.Name,
         method,
         oldSetup.StationPoint,
-        azimuthList.Average(),
+        AngleHelper.ConvertToSignedRadian(azimuthList[0] + azimuthList.Average(a => AngleHelper.ConvertToSignedRadian(a - azimuthList[0]))),
         oldSetup.Omega,
         kappa,
         oldSetup.HeightOverPoint,

@@ -162,9 +162,10 @@ namespace Alrinor.Scanning.P20.Kinematic
             //While it has no effect on the relationship between corresponding points in the two images whose
             //coordinate systems are Xc Yc Zc and Xr Yr Zr because we do not use the matrix to calculate the
             //image center, therefore, what we need here is just change the sign of the third row and third column.
-            EP_M[0, 2] = -EP_M[0, 2];
-            EP_M[1, 2] = -EP_M[1, 2];
-            EP_M[2, 2] = -EP_M[2, 2];
+            double[,] EP_M_Inverse = MatrixFunctions.Transpose(m_correctionParams.EX_M_Matrix);
+            EP_M_Inverse[0, 2] = -EP_M_Inverse[0, 2];
+            EP_M_Inverse[1, 2] = -EP_M_Inverse[1, 2];
+            EP_M_Inverse[2, 2] = -EP_M_Inverse[2, 2];
 
             double coseps = Math.Cos(eps);
             double sineps = Math.Sin(eps);
@@ -175,7 +176,7 @@ namespace Alrinor.Scanning.P20.Kinematic
             double cosby = Math.Cos(imageCenter[1]);
             double sinby = Math.Sin(imageCenter[1]);
 
-            double[] Mod = new[] { Z0[0, 0] + EP_M[0, 1] * CPara * sinmiu + EP_M[0, 2] * -CPara * cosmiu, Z0[1, 0] + EP_M[1, 1] * CPara * sinmiu + EP_M[1, 2] * -CPara * cosmiu, Z0[2, 0] + EP_M[2, 1] * CPara * sinmiu + EP_M[2, 2] * -CPara * cosmiu };
+            double[] Mod = new[] { Z0[0, 0] + EP_M_Inverse[0, 1] * CPara * sinmiu + EP_M_Inverse[0, 2] * -CPara * cosmiu, Z0[1, 0] + EP_M_Inverse[1, 1] * CPara * sinmiu + EP_M_Inverse[1, 2] * -CPara * cosmiu, Z0[2, 0] + EP_M_Inverse[2, 1] * CPara * sinmiu + EP_M_Inverse[2, 2] * -CPara * cosmiu };
 
             double[,] pixel = new double[2, 1];
 
@@ -195,7 +196,7 @@ namespace Alrinor.Scanning.P20.Kinematic
 
             double[,] vecP0e = new[,] {{Mox - (T13[0, 0] * BCoos[0] + T13[0, 1] * BCoos[1] + T13[0, 2] * BCoos[2])}, {Soy - (T13[1, 0] * BCoos[0] + T13[1, 1] * BCoos[1] + T13[1, 2] * BCoos[2])}, {0 - (T13[2, 0] * BCoos[0] + T13[2, 1] * BCoos[1] + T13[2, 2] * BCoos[2])}};
 
-            double[,] rotatedOffset = MatrixFunctions.Multiply(MatrixFunctions.Multiply(EP_M, M13), vecP0e);
+            double[,] rotatedOffset = MatrixFunctions.Multiply(MatrixFunctions.Multiply(EP_M_Inverse, M13), vecP0e);
 
             double[] vec = new[] { Mod[0] + rotatedOffset[0, 0], Mod[1] + rotatedOffset[1, 0], Mod[2] + rotatedOffset[2, 0] };
 

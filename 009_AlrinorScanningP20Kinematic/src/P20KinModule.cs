@@ -4,8 +4,6 @@ using System.Linq;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Mathematics;
-using Alrinor.Scanning.P20.Kinematic.Transformations;
-using Alrinor.Scanning.Service;
 using System.Runtime.CompilerServices;
 
 namespace Alrinor.Scanning.P20.Kinematic
@@ -150,6 +148,36 @@ namespace Alrinor.Scanning.P20.Kinematic
             lock (this.demosaicing)
             {
                 this.demosaicing.Demosaic(correctedImage, uncorrectedImage, withDistortionCorrection);
+            }
+        }
+
+        public void ImageColorCorrection(Texture correctedImage, Texture uncorrectedImage, Matrix colorCorrection)
+        {
+            int sourceStep = uncorrectedImage.PixelFormat == Texture.Format.R8_G8_B8_A8 ? 4 : 3;
+            int targetStep = correctedImage.PixelFormat == Texture.Format.R8_G8_B8_A8 ? 4 : 3;
+            byte[] source = uncorrectedImage.PixelStorage;
+            byte[] target = correctedImage.PixelStorage;
+            int pixels = Math.Min(uncorrectedImage.Width * uncorrectedImage.Height, correctedImage.Width * correctedImage.Height);
+            double[] color = new double[3];
+            for (int i = 0; i < pixels; i++)
+            {
+                int s = i * sourceStep;
+                int t = i * targetStep;
+                for (int channel = 0; channel < 3; channel++)
+                {
+                    color[channel] = colorCorrection[channel + 1, 1] * source[s] + colorCorrection[channel + 1, 2] * source[s + 1] + colorCorrection[channel + 1, 3] * source[s + 2];
+                }
+
+                byte alpha = sourceStep == 4 ? source[s + 3] : (byte)255;
+                for (int channel = 0; channel < 3; channel++)
+                {
+                    target[t + channel] = (byte)Math.Max(0.0, Math.Min(255.0, Math.Round(color[channel])));
+                }
+
+                if (targetStep == 4)
+                {
+                    target[t + 3] = alpha;
+                }
             }
         }
 

@@ -7,6 +7,7 @@ using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.ScannerAPI.Converters;
 using Alrinor.Scanning.ScannerAPI.Control;
 using Alrinor.Scanning.ScannerAPI.Data;
+using ScanMode = Alrinor.Scanning.ScannerAPI.Data.ScanMode;
 
 namespace Alrinor.Scanning.BackendAdapter
 {

@@ -180,10 +180,10 @@ namespace Alrinor.Scanning.BackendAdapter
             return setup.InstrumentFirmware;
         }
 
-        public SetupMethod GetSetupMethod(Guid projectGuid, Guid setupGuid)
+        public Alrinor.Scanning.ScannerAPI.Data.SetupMethod GetSetupMethod(Guid projectGuid, Guid setupGuid)
         {
             Setup setup = LoadSetup(projectGuid, setupGuid);
-            return setup.Method;
+            return (Alrinor.Scanning.ScannerAPI.Data.SetupMethod)setup.Method;
         }
       
         public double GetSetupHeightOverPoint(Guid projectGuid, Guid setupGuid)
@@ -273,7 +273,7 @@ namespace Alrinor.Scanning.BackendAdapter
             IEnumerable<string> resultIds =
                 from Result result in results
                 where result is RangeScanResult && ((RangeScanResult)result).NumScannedLines > 0 &&
-                      !(((RangeScanResult)result).ScanMode == Alrinor.Scanning.Data.ScanMode.Eureka)
+                      !(((RangeScanResult)result).ScanMode == Alrinor.Scanning.Data.ScanMode.Image)
                 orderby result.End descending
                 select result.Id.ToString();
 

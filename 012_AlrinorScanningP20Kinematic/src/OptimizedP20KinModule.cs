@@ -13,7 +13,7 @@ namespace Alrinor.Scanning.P20.Kinematic
       }
 
       // Cloning API 
-      public override IPointKinModule CreateInstance()
+      protected override IPointKinModule CreateInstance()
       {
          return new OptimizedP20KinModule();
       }

@@ -11,6 +11,7 @@ using System.Windows.Media.Media3D;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.View.Infrastructure.Annotations;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Infrastructure
 {

@@ -69,10 +69,10 @@ namespace Alrinor.Scanning.View.Infrastructure
 
                 // The flag applies only to the last station of a traverse with more than one
                 // station, and then only if the foresight is a control point or the state is past
-                // New; e.g. StationIndex 2, last station, state Adjusted gives true even for a
+                // Open; e.g. StationIndex 2, last station, state Adjusted gives true even for a
                 // non-control foresight.
                 var isReferenced = c.StationIndex > 0 && c.IsLastStation &&
-                                   (c.Foresight.IsControlPoint || traverseState != TraverseState.New);
+                                   (c.Foresight.IsControlPoint || traverseState != TraverseState.Open);
                 var autoCompensate = !c.IsLastStation;
 
                 foresight = new PlotablePoint(c.Foresight.Name, (Vector)adjustedForesight, autoCompensate, isReferenced, true);
@@ -115,7 +115,7 @@ namespace Alrinor.Scanning.View.Infrastructure
         }
         
         /// <summary>
-        /// Any state other than Adjusted, New included, yields UnadjustedCoordinate.
+        /// Any state other than Adjusted, Open included, yields UnadjustedCoordinate.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Coordinate Adjusted(this Point c, TraverseState traverseState)

@@ -18,7 +18,7 @@ namespace Alrinor.Scanning.View.Model
         private Direction _lastCamerePosition;
 
         public AutoResectionVM(IViewContext context, IEnumerable<ProjectInfo> projects, string stationName, double instrumentHeight)
-            : base(context, projects, stationName, instrumentHeight, PreSelectedSetup.AutoResect)
+            : base(context, projects, stationName, instrumentHeight, PreSelectedSetup.AutoInstrumentResection)
         {
             _targetSearcher = new TargetSearcher(ScanStore, true);
             LateBacksightDefinition = true;
@@ -85,7 +85,7 @@ namespace Alrinor.Scanning.View.Model
 
             switch (ToUseOnExecute)
             {
-                case SetupMethod.FourParameterResection:
+                case SetupMethod.Resection:
                     if (foundCount < 2)
                     {
                         DefinedTargetScans.HideAllNames(true);
@@ -98,7 +98,7 @@ namespace Alrinor.Scanning.View.Model
                     }
                     break;
 
-                case SetupMethod.SixParameterResection:
+                case SetupMethod.Resection6Parameter:
                     if (foundCount < 3)
                     {
                         DefinedTargetScans.HideAllNames(true);

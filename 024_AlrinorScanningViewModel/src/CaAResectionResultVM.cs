@@ -5,6 +5,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using System.Windows;
 using Alrinor.Scanning.Properties;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -32,7 +33,7 @@ namespace Alrinor.Scanning.View.Model
 			switch (TabName)
 			{
 				case "StnCoords":	toolBar = 0;	break;
-				case "Sigma":		if (Result.Setup.Method == SetupMethod.Resection)	toolBar = _activeResultViewIndex;
+				case "Sigma":		if (Result.Setup.Method == SetupMethod.Resection6Parameter)	toolBar = _activeResultViewIndex;
 									else												toolBar = 0;
 									break;
 				case "TargetList":	toolBar = 3;	break;
@@ -51,7 +52,7 @@ namespace Alrinor.Scanning.View.Model
 				switch (TabName)
 				{
 					case "StnCoords":	ToolBarNr = 0;	break;
-					case "Sigma":		if (Result.Setup.Method == SetupMethod.Resection)	ToolBarNr = _activeResultViewIndex;
+					case "Sigma":		if (Result.Setup.Method == SetupMethod.Resection6Parameter)	ToolBarNr = _activeResultViewIndex;
 										else												ToolBarNr = 0;
 										break;
 					case "TargetList":	ToolBarNr = 3;	break;
@@ -192,8 +193,8 @@ namespace Alrinor.Scanning.View.Model
 				// one of three points (height!) switch not possible/allowed
 				switch (Result.Setup.Method)
 				{
-					case SetupMethod.Orientation:	return (Result.Backsights.Count (e => e.UsedForCalculation == true) > 2);
-					case SetupMethod.Resection:		return (Result.Backsights.Count (e => e.UsedForCalculation == true) > 3);
+					case SetupMethod.Resection:	return (Result.Backsights.Count (e => e.UsedForCalculation == true) > 2);
+					case SetupMethod.Resection6Parameter:		return (Result.Backsights.Count (e => e.UsedForCalculation == true) > 3);
 					default:						return false;
 				}
             }

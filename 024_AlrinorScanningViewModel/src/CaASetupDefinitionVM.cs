@@ -424,7 +424,7 @@ namespace Alrinor.Scanning.View.Model
 
                 if (ActivityGroup == null)
                     this.ActivityGroup =
-                        new ActivityGroup(string.Format("{0} Setup", SetupMethod.MatchingSearcher), new Activity[0]);
+                        new ActivityGroup(string.Format("{0} Setup", SetupMethod.AutoSetup), new Activity[0]);
 
                 //remove CalculateSetup activity and target scans that are no longer defined
                 this.ActivityGroup.Members.RemoveAll(m=>m.Activity is CalculateSetup);
@@ -459,7 +459,7 @@ namespace Alrinor.Scanning.View.Model
                 }
 
                 var defs = (from d in BacksightDefinitions where this.DefinedTargetScans.Any(t => t.Value.Id == d.TargetScanActivityId) select d).ToArray();
-                this.ActivityGroup.Add(new CalculateSetup(SetupMethod.MatchingSearcher, defs, 0.0));
+                this.ActivityGroup.Add(new CalculateSetup(SetupMethod.AutoSetup, defs, 0.0));
                 this.InternalExecuteSetup();
 
             }

@@ -132,7 +132,7 @@ namespace Alrinor.Scanning.View.Model
 				{
 					TargetScanResult[] bsReult = Result.Backsights.Select( ( b ) => { return b.Scan; } ).ToArray();
 					Coordinate[] CooArray = new Coordinate[Result.Backsights.Length];
-					if ( Result.Setup.Method == SetupMethod.Automatic || Result.Setup.Method == SetupMethod.NetworkAdjustment || Result.Setup.Method == SetupMethod.InductionMethod || Result.Setup.Method == SetupMethod.RelativeOrientation)
+					if ( Result.Setup.Method == SetupMethod.AutoSetup || Result.Setup.Method == SetupMethod.Resection || Result.Setup.Method == SetupMethod.Resection6Parameter || Result.Setup.Method == SetupMethod.KnownBacksight)
 					{
 						Point[] points = null;
 						for ( int i = 0; i < Result.Backsights.Length; i++ )

@@ -2,7 +2,7 @@ namespace Alrinor.Scanning.View.Model
 {
     using Alrinor.Scanning.Controller;
     using Alrinor.Scanning.Data;
-    using Alrinor.Scanning.Data.CaAHelper;
+    using static Alrinor.Scanning.Data.CaAHelper;
     using Alrinor.Scanning.Transformation.Jobs.Common;
     using Alrinor.Scanning.View.Controls.View;
     using Alrinor.Scanning.View.Controls.ViewModel;
@@ -131,7 +131,7 @@ namespace Alrinor.Scanning.View.Model
 
                 foreach (var scanResult in scanResults)
                 {
-                    var distanceToStation = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.First].StationPoint, ((TargetScanResult)scanResult).Center);
+                    var distanceToStation = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Station1].StationPoint, ((TargetScanResult)scanResult).Center);
                     var tooClose = distanceToStation < 2.5;
                     if (tooClose)
                     {
@@ -272,17 +272,17 @@ namespace Alrinor.Scanning.View.Model
 
                 var scanResults = this.GetOverallTargetScanResults();
                 var distanceBetweenStations = this.GetDistanceToStation(
-                    this.BNAW72phMq[CaAStation.First].StationPoint,
-                    this.BNAW72phMq[CaAStation.Second].StationPoint.Coordinates.First());
+                    this.BNAW72phMq[CaAStation.Station1].StationPoint,
+                    this.BNAW72phMq[CaAStation.Station2].StationPoint.Coordinates.First());
                 Func<CaATargetScanResult, string> nameOf = r => ((Result)r).Name;
 
                 Trace.TraceInformation("OverallDataCheck...Total Target Scans: {0}", string.Join(",", scanResults.Select(nameOf)));
 
                 foreach (var targetScan in scanResults)
                 {
-                    var distanceToStation1 = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.First].StationPoint, ((TargetScanResult)targetScan).Center);
+                    var distanceToStation1 = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Station1].StationPoint, ((TargetScanResult)targetScan).Center);
                     var anglesFromStation1 = this.GetAnglesFromStation(targetScan);
-                    var distanceToStation2 = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Second].StationPoint, ((TargetScanResult)targetScan).Center);
+                    var distanceToStation2 = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Station2].StationPoint, ((TargetScanResult)targetScan).Center);
                     var anglesFromStation2 = this.GetAnglesFromStation(targetScan);
 
                     var tooClose = distanceToStation1 < 2.5 || distanceToStation2 < 2.5;
@@ -358,7 +358,7 @@ namespace Alrinor.Scanning.View.Model
                         string.Format("Check for rule 4/5 is {0} for target {1} with: targetScan.IsHighElevationTarget = {2}", highElevation, nameOf(targetScan), targetScan.IsHighElevationTarget));
                 }
 
-                distanceBetweenStations = this.GetDistanceBetweenStations(this.BNAW72phMq[CaAStation.First].StationPoint, this.BNAW72phMq[CaAStation.Second].StationPoint);
+                distanceBetweenStations = this.GetDistanceBetweenStations(this.BNAW72phMq[CaAStation.Station1].StationPoint, this.BNAW72phMq[CaAStation.Station2].StationPoint);
                 var stationsApart = distanceBetweenStations >= 20d;
                 if (stationsApart)
                 {

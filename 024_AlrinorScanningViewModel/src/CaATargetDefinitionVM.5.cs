@@ -7,7 +7,7 @@ using System.Text;
 using Alrinor.GeoDataDirect.Mathematics;
 using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Data.CaAHelper;
+using static Alrinor.Scanning.Data.CaAHelper;
 using Alrinor.Scanning.Mathematics;
 
 namespace Alrinor.Scanning.View.Model
@@ -40,10 +40,10 @@ namespace Alrinor.Scanning.View.Model
    try
    {
     double[] targetVariance = new double[3];
-    Setup station2 = BNAW72phMq[CaAStation.S2];
+    Setup station2 = BNAW72phMq[CaAStation.Station2];
     double x = station2.StationPoint.Easting;
     double y = station2.StationPoint.Northing;
-    double oStation2 = BNAW72phMq[CaAStation.S2].Kappa;
+    double oStation2 = BNAW72phMq[CaAStation.Station2].Kappa;
     double azStation12 = IsMeasuredOnStation1(targetScanResults) ? Math.Atan2(x, y) : Math.Atan2(-Math.Cos(oStation2) * x + Math.Sin(oStation2) * y, -Math.Sin(oStation2) * x - Math.Cos(oStation2) * y);
     double xi = targetScanResults.CenterFaceI.Easting;
     double yi = targetScanResults.CenterFaceI.Northing;
@@ -67,7 +67,7 @@ namespace Alrinor.Scanning.View.Model
     }
     else
     {
-     Vector s2NormCoordinates = RotateTargetResultCoordinate(BNAW72phMq[CaAStation.S1].StationPoint.CurrentCoordinate, station2);
+     Vector s2NormCoordinates = RotateTargetResultCoordinate(BNAW72phMq[CaAStation.Station1].StationPoint.CurrentCoordinate, station2);
      double azStation21 = ConvertAngleValue(Math.Atan2(s2NormCoordinates.Easting, s2NormCoordinates.Northing));
      double azStation1TargetS = ConvertAngleValue(Math.Atan2(xi - x, yi - y));
      azitContinuation = ConvertAngleValue((azStation1TargetS - azStation21 - Math.PI));
@@ -212,8 +212,8 @@ namespace Alrinor.Scanning.View.Model
   {
    try
    {
-    Setup setup =BNAW72phMq.First(o => o.Key == CaAStation.S1).Value;
-    bool isMeasuredOnStation1 = setup.Id == BNAW72phMq[CaAStation.S1].Id;
+    Setup setup =BNAW72phMq.First(o => o.Key == CaAStation.Station1).Value;
+    bool isMeasuredOnStation1 = setup.Id == BNAW72phMq[CaAStation.Station1].Id;
     Trace.TraceInformation("IsMeasuredOnStation1...{0}", isMeasuredOnStation1);
     return isMeasuredOnStation1;
    } 
@@ -308,7 +308,7 @@ namespace Alrinor.Scanning.View.Model
     report.Append(separ);
     report.Append("Setup Summary\n");
     report.Append(separ);
-    report.AppendFormat("Setup {0}\n",GetSetupDescription(BNAW72phMq[CaAStation.S1]));
+    report.AppendFormat("Setup {0}\n",GetSetupDescription(BNAW72phMq[CaAStation.Station1]));
     report.Append(separ);
     report.Append("Data Check Summary\n");
     report.Append(CaaStatistics.GetCheckSummary(CaaStatistics.CaaRuleType.Intermediate));

@@ -77,8 +77,8 @@ namespace Alrinor.Scanning.View.Model
 
                 report.AppendFormat(
                     "Total {0} High Elevation Target(s) ({1})\n",
-                    stationTargetLists.First().Count(t => t.IsHighElevationTargetCandidate),
-                    string.Join(", ", stationTargetLists.First().Where(t => t.IsHighElevationTargetCandidate).Select(t => t.Target.Id).ToArray()));
+                    stationTargetLists.First().Count(t => t.IsHighElevationTargetCandidate.GetValueOrDefault()),
+                    string.Join(", ", stationTargetLists.First().Where(t => t.IsHighElevationTargetCandidate.GetValueOrDefault()).Select(t => t.Target.Id).ToArray()));
 
                 report.AppendFormat("Total {0} Targets scans used\n", (stationTargetLists.First().Count + station2List.Count) / 2);
                 report.AppendFormat("Total {0} Faces used\n", stationTargetLists.First().Count + station2List.Count);

@@ -95,8 +95,8 @@ namespace Alrinor.Scanning.View.Model
 
             _saveToSetups = new Dictionary<CaAHelper.CaAStation, Setup>
             {
-                {CaAHelper.CaAStation.StationA, Environment.ScanControl.GetCurrentSetup()},
-                {CaAHelper.CaAStation.StationB, Environment.ScanControl.GetCurrentSetup()},
+                {CaAHelper.CaAStation.Station1, Environment.ScanControl.GetCurrentSetup()},
+                {CaAHelper.CaAStation.Station2, Environment.ScanControl.GetCurrentSetup()},
             };
         }
 

@@ -13,6 +13,7 @@ namespace Alrinor.Scanning.View.Model
   using Alrinor.Scanning.Prism.Dialog;
   using Alrinor.Scanning.Measurement.Factories;
   using Vector = Alrinor.Scanning.Vector;
+  using Point = System.Windows.Point;
   public class CamOriTargetPickingVM : LiveImageVM
   {
     private double _targetHeight;

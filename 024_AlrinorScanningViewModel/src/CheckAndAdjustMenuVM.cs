@@ -65,9 +65,9 @@ namespace Alrinor.Scanning.View.Model
                 ScanStore.Update(CurrentProject);
 
                 ScanControl.SetCurrentSetup(station2);
-                CaAHelper.Setups[CaAHelper.CaAStation.S2] = ScanControl.GetCurrentSetup();                                               
+                CaAHelper.Setups[CaAHelper.CaAStation.Station2] = ScanControl.GetCurrentSetup();                                               
                 ScanControl.SetCurrentSetup(station1);              
-                CaAHelper.Setups[CaAHelper.CaAStation.S1] = ScanControl.GetCurrentSetup();                             
+                CaAHelper.Setups[CaAHelper.CaAStation.Station1] = ScanControl.GetCurrentSetup();                             
             }
             catch (Exception ex)
             {

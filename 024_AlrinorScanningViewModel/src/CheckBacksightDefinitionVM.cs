@@ -33,7 +33,7 @@ namespace Alrinor.Scanning.View.Model
                 throw new ArgumentNullException("actualSetup");
 
             var proj = new[] { ScanStore.GetProjectInfo(CurrentProject.Id) };
-            Init(HlpSet.Trans(SetupMethod.CheckBacksightMeasurement), proj, actualSetup.StationPoint, actualSetup.HeightOverPoint);
+            Init(HlpSet.Trans(SetupMethod.CheckBacksight), proj, actualSetup.StationPoint, actualSetup.HeightOverPoint);
             BackSightProject = proj[0];
             SelectedPoint = BacksightPoints.FirstOrDefault();
         }

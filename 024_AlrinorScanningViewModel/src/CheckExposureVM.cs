@@ -2,6 +2,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using System;
 using System.Windows;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

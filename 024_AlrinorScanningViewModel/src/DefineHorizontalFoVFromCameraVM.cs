@@ -181,7 +181,7 @@ namespace Alrinor.Scanning.View.Model
                 SensorDirection sd = _stationSetup.Transform(camDir);
 
                 // The azimuth of the sight line is contained in the sensor direction y
-                var setup = new Setup(null, SetupMethod.ScanBaseInTraverse, _stationSetup.StationPoint, null, null, null, 0, _stationSetup.Orientation, 0, 0, null);
+                var setup = new Setup(null, SetupMethod.Standard, _stationSetup.StationPoint, null, null, null, 0, _stationSetup.Orientation, 0, 0, null);
 
                 var instrumentDir = setup.Transform(sd);
                 return instrumentDir.Az;

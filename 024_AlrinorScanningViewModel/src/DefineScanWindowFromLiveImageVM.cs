@@ -9,6 +9,7 @@ using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.View.Model.Scan.TaskParameters;
 using Alrinor.Scanning.Dialog.Measurement.Common;
 using Alrinor.Scanning.Dialog.Measurement;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -41,8 +41,8 @@ namespace Alrinor.Scanning.View.Model
 
             if (isCaASetupResult)
             {
-                this.CanEnterNewTargetId = this.Setup.Method == SetupMethod.PointleMatching_NoMovementOfTs;
-                this.checkTargetId = this.Setup.Method != SetupMethod.MeasuredAndKnownCoordinatesForBothFaces;
+                this.CanEnterNewTargetId = this.Setup.Method == SetupMethod.AutoSetup;
+                this.checkTargetId = this.Setup.Method != SetupMethod.KnownBacksight;
             }
             else
             {

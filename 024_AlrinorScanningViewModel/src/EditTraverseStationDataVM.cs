@@ -502,7 +502,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanViewTraverseResults()
         {
-            return this.Traverse.State == TraverseState.Evaluated || this.Traverse.State == TraverseState.Adjusted;
+            return this.Traverse.State == TraverseState.Closed || this.Traverse.State == TraverseState.Adjusted;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -512,7 +512,7 @@ namespace Alrinor.Scanning.View.Model
                 return;
             switch (this.Traverse.State)
             {
-                case TraverseState.Evaluated:
+                case TraverseState.Closed:
                     TraverseResultsVM traverseResultsVM = new TraverseResultsVM(this.Context, this.Traverse.Id);
                     this.PanelStack.Push(traverseResultsVM, new Action(() => { this.OnTraverseResultsPopped(traverseResultsVM); }));
                     break;

@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using Traverse = Alrinor.Scanning.Data.Traverse;
     /* The Traverse VM is used to edit details about a traverse and save changes to the
        ScanStore.
        

@@ -10,6 +10,7 @@ namespace Alrinor.Scanning.View.Model
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Mathematics;
     using Alrinor.Scanning.View.Infrastructure;
+    using Point = System.Windows.Point;
 
     /// <summary>
     /// This is the viewmodel class for the environment listing

@@ -7,6 +7,7 @@ using Alrinor.Scanning.View.Model.Properties;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using Traverse = Alrinor.Scanning.Data.Traverse;
     public class FrontendTraverseCalculator : TraverseCalculatorBase
     {
         static private FrontendTraverseCalculator _instance = null;
@@ -25,7 +26,7 @@ namespace Alrinor.Scanning.View.Model
             get { return _traverse; }
             set
             {
-                if (_traverse == null || _traverse.State == TraverseState.Raw || _traverse.Id != value.Id) _stations = null;
+                if (_traverse == null || _traverse.State == TraverseState.Open || _traverse.Id != value.Id) _stations = null;
                 _traverse = value;
             }
         }
@@ -115,7 +116,7 @@ namespace Alrinor.Scanning.View.Model
         {
             get
             {
-                if (Traverse.State != TraverseState.Adjusting)
+                if (Traverse.State != TraverseState.Aborted)
                     return Traverse.DeltaAz;
                 else return double.NaN;
             }

@@ -11,11 +11,8 @@ namespace Alrinor.Scanning.View.Model
         {
             switch (setupMethod)
             {
-                case SetupMethod.匹配局部最优:
-                case SetupMethod.紧匹配追求速度:
-                case SetupMethod.中等匹配追求效率:
-                case SetupMethod.松匹配追求效果:
-                case SetupMethod.匹配局部最优_超高分辨率_超低效率:
+                case SetupMethod.SetAzimuth:
+                case SetupMethod.Traverse:
                     {
                         if (Enum.TryParse(setupMethod.ToString(), out PreSelectedSetup result))
                         {
@@ -23,10 +20,10 @@ namespace Alrinor.Scanning.View.Model
                         }
                         break;
                     }
-                case SetupMethod.图片不动:
-                case SetupMethod.锚点对齐:
+                case SetupMethod.CheckBacksight:
+                case SetupMethod.KnownBacksight:
                     {
-                        return PreSelectedSetup.Z;
+                        return PreSelectedSetup.KnownBacksightsDefinition;
                     }
                 default: throw new ArgumentOutOfRangeException(nameof(setupMethod));
             }

@@ -22,7 +22,7 @@ namespace Alrinor.Scanning.View.Model
       : base(vmb.Context)
     {
       this.ValidDistance = true;
-      this.Init(HlpSet.Trans(SetupMethod.FreeStationKnownBacksight), projects, stationPoint, instrumentHeight);
+      this.Init(HlpSet.Trans(SetupMethod.KnownBacksight), projects, stationPoint, instrumentHeight);
       StationSetupVM stationSetupVm = vmb as StationSetupVM;
       if (stationSetupVm != null)
         this.BackSightProject = stationSetupVm.StationProject;
@@ -37,7 +37,7 @@ namespace Alrinor.Scanning.View.Model
           this.TargetHeight = flag ? this.TargetTypeH.DefaultHeight : setup.HeightOverPoint;
         }
       }
-      this.CurrentSetup = this.CurrentProject.AddSetup(SetupMethod.FreeStationKnownBacksight, this.StationPoint, this.Environment.SystemInfo.SerialNr, this.Environment.SystemInfo.InstrumentType, this.Environment.SystemInfo.FirmwareNr, (GpsPosition) null, this.InstrumentHeightValue, 0.0, 0.0, 0.0);
+      this.CurrentSetup = this.CurrentProject.AddSetup(SetupMethod.KnownBacksight, this.StationPoint, this.Environment.SystemInfo.SerialNr, this.Environment.SystemInfo.InstrumentType, this.Environment.SystemInfo.FirmwareNr, (GpsPosition) null, this.InstrumentHeightValue, 0.0, 0.0, 0.0);
       this.ScanControl.SetCurrentSetup(this.CurrentSetup);
     }
 
@@ -50,7 +50,7 @@ namespace Alrinor.Scanning.View.Model
       TraverseBeginVM traverseBeginVm = vmb as TraverseBeginVM;
       if (traverseBeginVm != null)
         this.BackSightProject = traverseBeginVm.CurrentProjectInfo;
-      this.Init(HlpSet.Trans(SetupMethod.FreeStationKnownBacksight), (IEnumerable<ProjectInfo>) new ProjectInfo[1]
+      this.Init(HlpSet.Trans(SetupMethod.KnownBacksight), (IEnumerable<ProjectInfo>) new ProjectInfo[1]
       {
         this.BackSightProject
       }, stationPoint, 0.0);
@@ -61,7 +61,7 @@ namespace Alrinor.Scanning.View.Model
         this.InstrumentHeight = flag ? new double?() : new double?(Configuration.TraverseLastTargetHeight);
         this.TargetHeight = flag ? this.TargetTypeH.DefaultHeight : Configuration.TraverseLastInstrumentHeight;
       }
-      this.CurrentSetup = this.CurrentProject.AddSetup(SetupMethod.FreeStationKnownBacksight, this.StationPoint, this.Environment.SystemInfo.SerialNr, this.Environment.SystemInfo.InstrumentType, this.Environment.SystemInfo.FirmwareNr, (GpsPosition) null, this.InstrumentHeightValue, 0.0, 0.0, 0.0);
+      this.CurrentSetup = this.CurrentProject.AddSetup(SetupMethod.KnownBacksight, this.StationPoint, this.Environment.SystemInfo.SerialNr, this.Environment.SystemInfo.InstrumentType, this.Environment.SystemInfo.FirmwareNr, (GpsPosition) null, this.InstrumentHeightValue, 0.0, 0.0, 0.0);
       this.ScanControl.SetCurrentSetup(this.CurrentSetup);
     }
 

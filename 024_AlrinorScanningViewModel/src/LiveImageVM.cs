@@ -8,6 +8,7 @@ namespace Alrinor.Scanning.View.Model {
     using Alrinor.Scanning.View.Mvvm;
     using System.Runtime.CompilerServices;
     using System.Diagnostics;
+    using Point = System.Windows.Point;
 
 
 

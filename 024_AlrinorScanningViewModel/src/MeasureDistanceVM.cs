@@ -3,6 +3,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Measurement;
 using System.Windows;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

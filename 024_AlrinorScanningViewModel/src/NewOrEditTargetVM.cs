@@ -31,7 +31,7 @@ namespace Alrinor.Scanning.View.Model
       IEnumerable<TargetType> targetTypes;
       if (!TargetType.FactoryDefaults.TryGetValue(Environment.ScannerType, out targetTypes))
       {
-        targetTypes = TargetType.FactoryDefaults[ScannerType.P40];
+        targetTypes = TargetType.FactoryDefaults[ScannerType.ScanStationP40];
       }
       AvailableTargetTypes = targetTypes;
     }

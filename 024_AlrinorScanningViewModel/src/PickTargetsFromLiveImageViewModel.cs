@@ -8,6 +8,7 @@ using System.Windows;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Model;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -7,6 +7,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using System.Collections.ObjectModel;
 using Alrinor.Scanning.Common;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -6,6 +6,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using System.Windows;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -6,6 +6,7 @@ using System.Windows;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.View.Infrastructure;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -127,7 +127,7 @@ namespace Alrinor.Scanning.View.Model
 
         public ResectionDefinitionVM(IViewContext context, IEnumerable<ProjectInfo> projects, string stationName,
             double instrumentHeight)
-            : this(context, projects, stationName, instrumentHeight, PreSelectedSetup.Resection)
+            : this(context, projects, stationName, instrumentHeight, PreSelectedSetup.InstrumentResection)
         {
         }
 
@@ -150,24 +150,24 @@ namespace Alrinor.Scanning.View.Model
             Init(method, projects, point, instrumentHeight);
             switch (Method)
             {
-                case PreSelectedSetup.CloseTraverse:
+                case PreSelectedSetup.Traverse:
                     CurrentSetup = CurrentProject.AddSetup( HlpSet.Trans(Method),
                         StationPoint, environment.SystemInfo.SerialNr,
                         environment.SystemInfo.InstrumentType, environment.SystemInfo.FirmwareNr,
                         environment.ScanControl.GetLastGpsPosition(),
                         InstrumentHeightValue, 0, 0, 0);
                     break;
-                case PreSelectedSetup.OpenTraverse:
-                case PreSelectedSetup.StandPoint:
-                case PreSelectedSetup.Ibsh:
-                case PreSelectedSetup.SteelRope:
+                case PreSelectedSetup.SetAzimuth:
+                case PreSelectedSetup.KnownBacksightsDefinition:
+                case PreSelectedSetup.NewManualResection:
+                case PreSelectedSetup.NewAutomatedResection:
                     CurrentSetup = CurrentProject.AddSetup( HlpSet.Trans(Method),
                         StationPoint, environment.SystemInfo.SerialNr,
                         environment.SystemInfo.InstrumentType, environment.SystemInfo.FirmwareNr, null,
                         InstrumentHeightValue, 0, 0, 0);
                     break;
-                case PreSelectedSetup.Resection:
-                case PreSelectedSetup.Resection6P:
+                case PreSelectedSetup.InstrumentResection:
+                case PreSelectedSetup.AutoInstrumentResection:
                     CurrentSetup = CurrentProject.AddStdSetup( StationPoint,
                         environment.SystemInfo.SerialNr,
                         environment.SystemInfo.InstrumentType, environment.SystemInfo.FirmwareNr, null,
@@ -304,8 +304,8 @@ namespace Alrinor.Scanning.View.Model
         {
             switch (Method)
             {
-                case(PreSelectedSetup.Resection):
-                case(PreSelectedSetup.Resection6P):
+                case(PreSelectedSetup.InstrumentResection):
+                case(PreSelectedSetup.AutoInstrumentResection):
                     if (DefinedTargetScans.Count < 2) return false;
                     break;
                 default:
@@ -318,7 +318,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnExecuteSetup4P()
         {
             if (!OnCanExecuteSetup4P()) return;
-            ToUseOnExecute = SetupMethod.ResectStd;
+            ToUseOnExecute = SetupMethod.Resection;
             OnExecuteSetup();
         }
 
@@ -326,7 +326,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnExecuteSetup6P()
         {
             if (!OnCanExecuteSetup6P()) return;
-            ToUseOnExecute = SetupMethod.Resect6P;
+            ToUseOnExecute = SetupMethod.Resection6Parameter;
             OnExecuteSetup();
         }
 
@@ -557,7 +557,7 @@ namespace Alrinor.Scanning.View.Model
             Setup ownSetup = null;
             if (resultViewModel.Result != null) { ownSetup = resultViewModel.Result.Setup; }
 
-            if (ownSetup != null && resultViewModel.Result.CalculateSetupResultState == CalculateSetupResultState.Successful && (ownSetup.Method == SetupMethod.ResectStd || ownSetup.Method == SetupMethod.Resect6P))
+            if (ownSetup != null && resultViewModel.Result.CalculateSetupResultState == CalculateSetupResultState.Successful && (ownSetup.Method == SetupMethod.Resection || ownSetup.Method == SetupMethod.Resection6Parameter))
             {
                 if (resultViewModel.State != SetupResultVMState.DiscardSetup)
                     m_LastResectionReferenceSetup = ownSetup;

@@ -7,6 +7,7 @@ using System.Windows.Media;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Task.TargetSearch;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -32,7 +33,7 @@ namespace Alrinor.Scanning.View.Model
                 case "StnCoords": ToolBarNr = 0; break;
                 case "Sigma":
                     {
-                        if (Result.Setup != null && Result.Setup.Method == SetupMethod.Backsight)
+                        if (Result.Setup != null && Result.Setup.Method == SetupMethod.Resection6Parameter)
                             ToolBarNr = stdTabToolBarNr;
                         else
                             ToolBarNr = 0;
@@ -53,7 +54,7 @@ namespace Alrinor.Scanning.View.Model
                     case "StnCoords": ToolBarNr = 0; break;
                     case "Sigma":
                         {
-                            if (Result.Setup != null && Result.Setup.Method == SetupMethod.Backsight)
+                            if (Result.Setup != null && Result.Setup.Method == SetupMethod.Resection6Parameter)
                                 ToolBarNr = stdTabToolBarNr;
                             else
                                 ToolBarNr = 0;
@@ -159,7 +160,7 @@ namespace Alrinor.Scanning.View.Model
 
             switch (Result.Setup.Method)
             {
-                case SetupMethod.Backsight:
+                case SetupMethod.Resection6Parameter:
                     return Result.Backsights.Count(e => e.UsedForCalculation) > 3;
                 case SetupMethod.Resection:
                     return Result.Backsights.Count(e => e.UsedForCalculation) > 2;

@@ -8,6 +8,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Common;
 using Alrinor.Measurement.Mathematics;
 using Alrinor.Scanning.Types;
+using Point = Alrinor.Scanning.Data.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -158,7 +159,7 @@ namespace Alrinor.Scanning.View.Model
                 return false;
             }
             Setup setup = CurrentProject.Setups.OrderByDescending(e => e.TimeStamp).FirstOrDefault();
-            return setup != null && setup.Method != SetupMethod.GlobalRegistration;
+            return setup != null && setup.Method != SetupMethod.Standard;
         }
 
         public void OnStandardSetup()
@@ -197,7 +198,7 @@ namespace Alrinor.Scanning.View.Model
             // Create a new standard setup unless the active setup is an empty
             // global registration.
             if (actualSetup == null || 
-                actualSetup.Method != SetupMethod.GlobalRegistration || 
+                actualSetup.Method != SetupMethod.Standard || 
                 pointCloudExist) {
                 // A new standard setup is created first.
                 var work = new DoScanWork(this);
@@ -263,15 +264,15 @@ namespace Alrinor.Scanning.View.Model
                 return false;
             }
             switch (actualSetup.Method) {
-                case SetupMethod.GlobalRegistration:
+                case SetupMethod.Standard:
                     return false;
-                case SetupMethod.KnownBacksightPoint:
-                case SetupMethod.KnownAzimuth:
+                case SetupMethod.KnownBacksight:
+                case SetupMethod.SetAzimuth:
                 case SetupMethod.Resection:
-                case SetupMethod.StaffSetup:
-                case SetupMethod.InternalResection:
+                case SetupMethod.CheckBacksight:
+                case SetupMethod.Resection6Parameter:
                     return true;
-                case SetupMethod.TraverseSetup:
+                case SetupMethod.Traverse:
                     Point[] points = ScanStore.GetPoints(actualSetup.ProjectId);
                     if (points != null) {
                         if (points.Length == 0) {
@@ -341,7 +342,7 @@ namespace Alrinor.Scanning.View.Model
             bool newProject = (ManagerProject == null) || !ManagerProject.Setups.Any(); 
             if (Configuration.SetupReminder &&
                 newProject != true && 
-                actualSetup.Method != SetupMethod.GlobalRegistration) {
+                actualSetup.Method != SetupMethod.Standard) {
                 // Create a message box with custom content.
                 var info = new SetupInfo();
                 info.Setup = actualSetup;

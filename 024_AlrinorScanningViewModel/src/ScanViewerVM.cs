@@ -15,6 +15,7 @@ using Alrinor.Scanning.View.Infrastructure;
 using Alrinor.Scanning.View.Infrastructure.MessageEvents;
 using Alrinor.Scanning.View.Model.DraftViews;
 using Direction = Alrinor.Scanning.Data.Direction;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -25,7 +25,7 @@ namespace Alrinor.Scanning.View.Model
             : base(context)
         {
             this.Setup = setup;
-            if (setup.Method == Data.SetupMethod.Station)
+            if (setup.Method == Data.SetupMethod.Standard)
             {
                 var poseMatrix = this.ScanStore.GetSetupPose(setup.ProjectId, setup.Id);
                 var easting = poseMatrix[1, 4];

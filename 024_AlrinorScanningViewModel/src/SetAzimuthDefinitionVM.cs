@@ -76,8 +76,8 @@ namespace Alrinor.Scanning.View.Model
 		public SetAzimuthDefinitionVM(IViewContext context, IEnumerable<ProjectInfo> projects, Point stationPoint, double instrumentHeight)
 			: base(context)
 		{
-			this.Init(HlpSet.Trans(SetupMethod.RotateAngle), projects, stationPoint, instrumentHeight);
-			this.CurrentSetup = this.CurrentProject.AddSetup(SetupMethod.RotateAngle, this.StationPoint, base.Environment.SystemInfo.SerialNr, base.Environment.SystemInfo.InstrumentType, base.Environment.SystemInfo.FirmwareNr, null, this.InstrumentHeightValue, 0.0, 0.0, 0.0);
+			this.Init(HlpSet.Trans(SetupMethod.SetAzimuth), projects, stationPoint, instrumentHeight);
+			this.CurrentSetup = this.CurrentProject.AddSetup(SetupMethod.SetAzimuth, this.StationPoint, base.Environment.SystemInfo.SerialNr, base.Environment.SystemInfo.InstrumentType, base.Environment.SystemInfo.FirmwareNr, null, this.InstrumentHeightValue, 0.0, 0.0, 0.0);
 			this.ScanControl.SetCurrentSetup(this.CurrentSetup);
 			this.TargetName = this.PointNames.FirstOrDefault<string>();
 		}
@@ -234,7 +234,7 @@ namespace Alrinor.Scanning.View.Model
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override CalculateSetup GetSetupCalculationActivity()
 		{
-			CalculateSetup calculateSetup = new CalculateSetup(SetupMethod.RotateAngle, this.DefinedTargetScans.BacksightDefinitions, this.TargetAzimuth);
+			CalculateSetup calculateSetup = new CalculateSetup(SetupMethod.SetAzimuth, this.DefinedTargetScans.BacksightDefinitions, this.TargetAzimuth);
 			calculateSetup.PreTargetScan = this.DefinedTargetScans.AllScanned().ToArray<TargetScanResult>();
 			return calculateSetup;
 		}

@@ -7,7 +7,7 @@ namespace Alrinor.Scanning.View.Model
     public class SetWhiteBalanceVM : CheckExposureVM
     {
         public SetWhiteBalanceVM(IViewContext context)
-            : base(context, context.DefaultScanParameters.CameraSettingInternal, ImageWhiteBalance.Grey40, null)
+            : base(context, context.DefaultScanParameters.CameraSettingInternal, ImageWhiteBalance.Custom, null)
         {
             WhiteBalanceChanged = false;
         }

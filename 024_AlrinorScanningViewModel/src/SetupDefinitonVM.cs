@@ -517,7 +517,7 @@ namespace Alrinor.Scanning.View.Model
 					ScanStore.Update(CurrentProject);
 
 					//Is intrument station point added
-					if (Method == PreSelectedSetup.MeasureBlock)
+					if (Method == PreSelectedSetup.InstrumentResection)
 					{
 						if (CurrentSetup != null && CurrentSetup.StationPoint != null)
 							ScanStore.DeletePoint(CurrentSetup.StationPoint, true);
@@ -551,8 +551,8 @@ namespace Alrinor.Scanning.View.Model
 		/// </summary>
 		private void SaveSetup()
 		{
-			var setInStationPointAsControl = SetupResult.Setup.Method == SetupMethod.CameraPoint ||
-						SetupResult.Setup.Method == SetupMethod.EdmStation || SetupResult.Setup.Method == SetupMethod.TotalStation || SetupResult.Setup.Method == SetupMethod.TrimbleVx;
+			var setInStationPointAsControl = SetupResult.Setup.Method == SetupMethod.Resection ||
+						SetupResult.Setup.Method == SetupMethod.Resection6Parameter || SetupResult.Setup.Method == SetupMethod.AutoSetup || SetupResult.Setup.Method == SetupMethod.Traverse;
 
 			StationPoint.ChangeToControlPoint();
 
@@ -667,11 +667,11 @@ namespace Alrinor.Scanning.View.Model
 		{
 			switch (Method)
 			{
-				case PreSelectedSetup.KnownAzimuth:
+				case PreSelectedSetup.SetAzimuth:
 				case PreSelectedSetup.Traverse:
 					DefinedTargetScans.Clear();
 					break;
-				case PreSelectedSetup.KnownBacksight:
+				case PreSelectedSetup.KnownBacksightsDefinition:
 					if (point != null)
 					{
 						var pointVector = Vector.FromEastingNorthingHeight(point.Easting, point.Northing, point.Height);

@@ -16,7 +16,7 @@ namespace Alrinor.Scanning.View.Model
 
             foreach (Setup setup in station.ScanWorlds)
             {
-                if (showStdSetupTargets || setup.Method != SetupMethod.Normal)
+                if (showStdSetupTargets || setup.Method != SetupMethod.Standard)
                 {
                     var source = scanStore.GetResults(setup.ProjectId, setup.Id).OfType<TargetScanResult>();
                     System.Collections.Generic.List<TargetScanResult> validTargets = source.Where(IsValidTarget).ToList();
@@ -39,7 +39,7 @@ namespace Alrinor.Scanning.View.Model
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static bool IsAdditionalSetup(Setup e)
         {
-            return (e.Method != SetupMethod.Normal);
+            return (e.Method != SetupMethod.Standard);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

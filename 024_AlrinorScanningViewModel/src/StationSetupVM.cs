@@ -12,6 +12,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Users;
 using Alrinor.Scanning.Measurement.Beacon.Tps;
+using Point = Alrinor.Scanning.Data.Point;
 
 #endregion
 

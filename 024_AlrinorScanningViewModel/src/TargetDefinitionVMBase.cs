@@ -10,6 +10,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using Point = Alrinor.Scanning.Data.Point;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -91,7 +91,7 @@ namespace Alrinor.Scanning.View.Model
             }
             else
             {
-                var dummySetup = new Setup("", SetupMethod.Unlocked, Point.EmptyControlPoint, Environment.SystemInfo.SerialNr,
+                var dummySetup = new Setup("", SetupMethod.Unknown, Point.EmptyControlPoint, Environment.SystemInfo.SerialNr,
                         Environment.SystemInfo.InstrumentType, Environment.SystemInfo.FirmwareNr, 0, 0, 0, 0,null);
 
                 var vectorSource = this.FromTarget.GetVectorToTargetGround(dummySetup, this.FromTarget.MeasuredCenter, true, false);

@@ -201,7 +201,7 @@ namespace Alrinor.Scanning.View.Model
             }
 
             var newDistance = measureDistanceResult.Distance;
-            if (measureDistanceResult.State == MeasureState.Valid)
+            if (measureDistanceResult.State == ResultState.Success)
             {
                 switch (select)
                 {
@@ -1373,7 +1373,7 @@ namespace Alrinor.Scanning.View.Model
             }
 
             // regular direction from setup:
-            var regularSetup = new Setup(null, SetupMethod.Manual,CurrentSetup.StationPoint, null, null, null, 0, CurrentSetup.Orientation, 0, 0, null);
+            var regularSetup = new Setup(null, SetupMethod.Standard,CurrentSetup.StationPoint, null, null, null, 0, CurrentSetup.Orientation, 0, 0, null);
             var transformedSensorDir = regularSetup.Transform(sensorDirection);
 
             return transformedSensorDir.Az;

@@ -142,7 +142,7 @@ namespace Alrinor.Scanning.View.Model
         public bool OnCanScan()
         {
             if (IsNewSetup &&
-                CurrentSetup != null && CurrentSetup.Method == SetupMethod.Station &&
+                CurrentSetup != null && CurrentSetup.Method == SetupMethod.Standard &&
                 CurrentSetup.LastGpsPosition != null && !NowGpsToBlue())
             {
                 return false;
@@ -284,19 +284,19 @@ namespace Alrinor.Scanning.View.Model
 
             switch (this.CurrentSetup.Method)
             {
-                case SetupMethod.FreeStation2D:
-                case SetupMethod.FreeStation4P:
-                case SetupMethod.BasePoint:
-                case SetupMethod.TraversePoint:
-                case SetupMethod.Localization:
+                case SetupMethod.Resection6Parameter:
+                case SetupMethod.Resection:
+                case SetupMethod.KnownBacksight:
+                case SetupMethod.CheckBacksight:
+                case SetupMethod.SetAzimuth:
                     {
                         return true;
                     }
-                case SetupMethod.Station:
+                case SetupMethod.Standard:
                     {
                         return false;
                     }
-                case SetupMethod.Unknown:
+                case SetupMethod.Traverse:
                     {
                         var points = ScanStore.GetPoints(this.CurrentSetup.ProjectId);
                         if (points != null)

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using Traverse = Alrinor.Scanning.Data.Traverse;
     /// <summary> Control for starting or continuing an traverse survey. </summary>
     public class TraverseBeginVM : ScanBaseVM
     {
@@ -112,11 +113,11 @@ namespace Alrinor.Scanning.View.Model
             {
                 default:
                     break;
-                case TraverseState.Empty:
+                case TraverseState.Open:
                     StartTraverseMeasurement();
                     break;
-                case TraverseState.Partial:
-                case TraverseState.Ready:
+                case TraverseState.Aborted:
+                case TraverseState.Closed:
                     {
                         TraverseResultsVM target = new TraverseResultsVM(this.Context, CurrentTraverse.Id);
                         PanelStack.Push(target, () => this.OnTraverseResultsPopped(target));

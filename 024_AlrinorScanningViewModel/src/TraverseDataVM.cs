@@ -6,6 +6,7 @@ using System.Windows;
 using Alrinor.Scanning.Data;
 using System.Runtime.CompilerServices;
 using Alrinor.Scanning.View.Infrastructure;
+using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -172,7 +173,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanEdit()
         {
-            return ((this.Traverse.State != TraverseState.Done) && TraverseLineItems.Any());
+            return ((this.Traverse.State != TraverseState.Adjusted) && TraverseLineItems.Any());
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Threading;
 using Alrinor.Scanning.Data;
 namespace Alrinor.Scanning.View.Model
 {
+	using Traverse = Alrinor.Scanning.Data.Traverse;
 	public class TraverseManagementBaseVM : ViewModelBase
 	{
 		private ProjectInfo _projectInfo;
@@ -59,7 +60,7 @@ namespace Alrinor.Scanning.View.Model
 					this._selectedTraverse = value;
 					if (this._selectedTraverse != null)
 					{
-						this.ToolBarNr = ((this._selectedTraverse.State == TraverseState.Configured) ? 1 : 0);
+						this.ToolBarNr = ((this._selectedTraverse.State == TraverseState.Open) ? 1 : 0);
 					}
 					base.OnPropertyChanged("SelectedTraverse");
 				}
@@ -80,7 +81,7 @@ namespace Alrinor.Scanning.View.Model
 		}
 		public bool OnCanViewTraverseResults()
 		{
-			return this.SelectedTraverse != null && (this.SelectedTraverse.State == TraverseState.TraverseMeasured || this.SelectedTraverse.State == TraverseState.Adjusted);
+			return this.SelectedTraverse != null && (this.SelectedTraverse.State == TraverseState.Closed || this.SelectedTraverse.State == TraverseState.Adjusted);
 		}
 		public void OnViewTraverseResults()
 		{
@@ -90,7 +91,7 @@ namespace Alrinor.Scanning.View.Model
 			}
 			switch (this.SelectedTraverse.State)
 			{
-			case TraverseState.TraverseMeasured:
+			case TraverseState.Closed:
 			{
 				TraverseResultsVM viewModel = new TraverseResultsVM(this.Context, this.SelectedTraverse.Id);
 				base.PanelStack.Push(viewModel, delegate

@@ -4,8 +4,10 @@ using System.Linq;
 using System.Windows;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.View.Infrastructure;
+using Point = System.Windows.Point;
 namespace Alrinor.Scanning.View.Model
 {
+	using Traverse = Alrinor.Scanning.Data.Traverse;
 	public abstract class TraversePlotVM : ViewModelBase, IStationsPlotVM
 	{
 		private IEnumerable<StationItem> _traverseItems;

@@ -77,7 +77,7 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool OnCanAdjustTraverse()
         {
-            return Traverse.State == TraverseState.Done;
+            return Traverse.State == TraverseState.Closed;
         }
 
         /// <summary>

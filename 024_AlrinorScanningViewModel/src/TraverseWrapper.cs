@@ -14,6 +14,7 @@ using Alrinor.Scanning.Util;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using Traverse = Alrinor.Scanning.Data.Traverse;
     public class TraverseWrapper
     {
         #region Constructor

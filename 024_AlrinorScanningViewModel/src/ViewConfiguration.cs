@@ -40,7 +40,7 @@ namespace Alrinor.Scanning.View.Model
             DefaultScanParameter = new ScanParameter();
             UserTypes = new HashSet<TargetType>();
             HiddenSystemTypes = new HashSet<Guid>();
-            ResectionMethodLastUsed = PreSelectedSetup.ProjectID;
+            ResectionMethodLastUsed = PreSelectedSetup.KnownBacksightsDefinition;
             EnvironmentalCorrection = EnvironmentalCorrection.LsaCorrection;
         }
 
@@ -55,7 +55,7 @@ namespace Alrinor.Scanning.View.Model
             DefaultScanParameter = new ScanParameter();
             UserTypes = new HashSet<TargetType>();
             HiddenSystemTypes = new HashSet<Guid>();
-            ResectionMethodLastUsed = PreSelectedSetup.ProjectID;
+            ResectionMethodLastUsed = PreSelectedSetup.KnownBacksightsDefinition;
             EnvironmentalCorrection = EnvironmentalCorrection.LsaCorrection;
             CurrentIntensityMap = "Default";
         }

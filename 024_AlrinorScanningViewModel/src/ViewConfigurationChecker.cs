@@ -18,7 +18,7 @@ namespace Alrinor.Scanning.View.Model {
 
         public IQualityCalulations QualityCalculations {
             get {
-                if ( qualityCalculations == null && _viewContext.Environment.ScannerType != ScannerType.BLK ) {
+                if ( qualityCalculations == null && _viewContext.Environment.ScannerType != ScannerType.BLK360 ) {
                     qualityCalculations = QualityCalulationsFactory.Create( _viewContext.Environment.ScannerType );
                 }
 

@@ -84,8 +84,8 @@ namespace Alrinor.Scanning.View.Model
                 return new ScanParameter();
             Alrinor.Scanning.Measurement.ScanParameter scanParameter = Environment.ScanControl.GetScanParameters();
             scanParameter = ReplaceNonConsistentScanParameter(scanParameter);
-            Alrinor.Scanning.Data.RangeFilter mMinMaxFilter = this.defaultScanParameters.MinMaxFilter;
-            scanParameter.MinMaxFilter = new Alrinor.Scanning.Data.RangeFilter(mMinMaxFilter.MinRange, mMinMaxFilter.MinRange, false, false);
+            Alrinor.Scanning.Measurement.RangeFilter mMinMaxFilter = this.defaultScanParameters.MinMaxFilter;
+            scanParameter.MinMaxFilter = new Alrinor.Scanning.Measurement.RangeFilter(mMinMaxFilter.MinRange, mMinMaxFilter.MinRange, false, false);
             return scanParameter;
         }
 
@@ -124,7 +124,7 @@ namespace Alrinor.Scanning.View.Model
             if (viewConfiguration.DefaultScanParameter == null)
                 viewConfiguration.DefaultScanParameter = new ScanParameter();
             RangeFilter mMinMaxFilter97 = viewConfiguration.DefaultScanParameter.MinMaxFilter;
-            viewConfiguration.DefaultScanParameter.MinMaxFilter = new Alrinor.Scanning.Data.RangeFilter(mMinMaxFilter97.MinRange, mMinMaxFilter97.MinRange, false, false);
+            viewConfiguration.DefaultScanParameter.MinMaxFilter = new Alrinor.Scanning.Measurement.RangeFilter(mMinMaxFilter97.MinRange, mMinMaxFilter97.MinRange, false, false);
             return viewConfiguration;
         }
 

@@ -1,5 +1,6 @@
 namespace Alrinor.Scanning.View.Model
 {
+  using Traverse = Alrinor.Scanning.Data.Traverse;
   using System;
   using System.Collections.Generic;
   using System.ComponentModel;

@@ -12,6 +12,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using Traverse = Alrinor.Scanning.Data.Traverse;
 	#region ViewModelBase
 
 	public abstract class ViewModelBase : IViewModelBaseAll

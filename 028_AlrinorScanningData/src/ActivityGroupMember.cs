@@ -16,6 +16,8 @@ namespace Alrinor.Scanning.Data
         {
             this.Activity = activity;
             this.Active = true;
+            this.AbortGroupOnError = true;
+            this.Used = true;
         }
 
         [DataMember]
@@ -37,5 +39,27 @@ namespace Alrinor.Scanning.Data
         /// </summary>
         [DataMember]
         public bool Active { get; set; } = true;
+
+        /// <summary>
+        /// Gets or sets whether a failure of the activity ends the run of its group.
+        /// </summary>
+        [DataMember]
+        public bool AbortGroupOnError { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the outcome of the activity is used; false marks it as bad.
+        /// </summary>
+        [DataMember]
+        public bool Used { get; set; }
+
+        /// <summary>
+        /// Gets the check and adjust target scan the one-face calculation of this member now rests on.
+        /// </summary>
+        public CaATargetScan OneFaceCurrentCalculationActivity => this.Activity as CaATargetScan;
+
+        /// <summary>
+        /// Gets the check and adjust target scan the one-face calculation of this member first rested on.
+        /// </summary>
+        public CaATargetScan OneFaceFirstCalculationActivity => this.Activity as CaATargetScan;
     }
 }

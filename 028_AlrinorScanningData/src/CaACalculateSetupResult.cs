@@ -16,5 +16,27 @@ namespace Alrinor.Scanning.Data
             : base(id, executionId, projectId, setupId, activityId, begin, name)
         {
         }
+
+        /// <summary>
+        /// Gets whether the two-face deviations of all backsight targets lie within the limits: false when one does not,
+        /// null while one is not checked.
+        /// </summary>
+        public bool? IsTwoFaceDeviationInRanage
+        {
+            get
+            {
+                bool?[] checks = (this.Backsights ?? new Backsight[0])
+                    .Select(b => b.Scan as CaATargetScanResult)
+                    .Where(scan => scan != null)
+                    .Select(scan => scan.IsTwoFaceDeviationInRanage)
+                    .ToArray();
+                if (checks.Any(c => c == false))
+                {
+                    return false;
+                }
+
+                return checks.All(c => c == true) ? true : (bool?)null;
+            }
+        }
     }
 }

@@ -18,8 +18,49 @@ namespace Alrinor.Scanning.Data
         }
 
         public CaATargetScan(Guid id, Target target, Vector guessCenter)
-            : base(id, target, Face.Both, guessCenter, RangeScanMode.Normal, null)
+            : base(id, target, Face.Both, guessCenter, null, null)
         {
+        }
+
+        /// <summary>
+        /// Gets or sets the number of the scan attempt of the target.
+        /// </summary>
+        [DataMember]
+        public int Attempt { get; set; }
+
+        [DataMember]
+        public StationTwoAffiliation StationTwo { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the target was scanned successfully, so that it needs no redo.
+        /// </summary>
+        [DataMember]
+        public bool SuccessfulScan { get; set; }
+
+        /// <summary>
+        /// Gets the vector the target scan was defined with.
+        /// </summary>
+        public Vector TargetScanVector
+        {
+            get { return this.GuessCenter; }
+        }
+
+        /// <summary>
+        /// Gets the high precision scan of the target: a check and adjust target scan is one itself.
+        /// </summary>
+        public TargetScan HighPrecisionTarget
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Gets a copy of this target scan with a copy of its target.
+        /// </summary>
+        public CaATargetScan Clone()
+        {
+            var clone = (CaATargetScan)this.MemberwiseClone();
+            clone.Target = new Target(this.Target.Id, this.Target.TypeName, this.Target.FitType, this.Target.Diameter, this.Target.Height, this.Target.Offset);
+            return clone;
         }
     }
 }

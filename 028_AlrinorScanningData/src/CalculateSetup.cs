@@ -12,10 +12,10 @@ namespace Alrinor.Scanning.Data
     [DataContract]
     public class CalculateSetup : Activity
     {
-        public CalculateSetup(SetupMethod method, BacksightDefinition[] backsightDefinitions, double userDefinedOrientation = 0)
+        public CalculateSetup(SetupMethod method, IEnumerable<BacksightDefinition> backsightDefinitions, double userDefinedOrientation = 0)
         {
             this.Method = method;
-            this.BacksightDefinitions = backsightDefinitions;
+            this.BacksightDefinitions = backsightDefinitions.ToArray();
             this.UserDefinedOrientation = userDefinedOrientation;
         }
 
@@ -28,8 +28,11 @@ namespace Alrinor.Scanning.Data
         [DataMember]
         public double UserDefinedOrientation { get; private set; }
 
+        /// <summary>
+        /// Gets or sets the results of the backsight target scans made before, looked up by their activity.
+        /// </summary>
         [DataMember]
-        public TargetScan[] PreTargetScan { get; set; }
+        public TargetScanResult[] PreTargetScan { get; set; }
 
         public override void Accept(IActivityVisitor visitor)
         {

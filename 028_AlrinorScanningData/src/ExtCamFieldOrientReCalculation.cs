@@ -12,7 +12,7 @@ namespace Alrinor.Scanning.Data
     [DataContract]
     public class ExtCamFieldOrientReCalculation : Activity
     {
-        public ExtCamFieldOrientReCalculation(ExtCameraOrientFitMatch[] matches, ExteriorOrientation orientation)
+        public ExtCamFieldOrientReCalculation(ExtCameraOrientFitMatch[] matches, VCamera orientation)
         {
             this.Matches = matches;
             this.Orientation = orientation;
@@ -22,7 +22,7 @@ namespace Alrinor.Scanning.Data
         public ExtCameraOrientFitMatch[] Matches { get; private set; }
 
         [DataMember]
-        public ExteriorOrientation Orientation { get; private set; }
+        public VCamera Orientation { get; private set; }
 
         public override void Accept(IActivityVisitor visitor)
         {

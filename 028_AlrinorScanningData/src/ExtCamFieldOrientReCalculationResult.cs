@@ -18,9 +18,9 @@ namespace Alrinor.Scanning.Data
         }
 
         [DataMember]
-        public ExtCameraOrientFitMatch[] Matches { get; set; }
+        public List<ExtCameraOrientFitMatch> Matches { get; set; }
 
         [DataMember]
-        public ExteriorOrientation Orientation { get; set; }
+        public VCamera Orientation { get; set; }
     }
 }

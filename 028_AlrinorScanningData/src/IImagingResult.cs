@@ -16,5 +16,12 @@ namespace Alrinor.Scanning.Data
         Guid ProjectId { get; }
 
         string Name { get; }
+
+        DateTime End { get; }
+
+        /// <summary>
+        /// Gets the number of pictures taken.
+        /// </summary>
+        int NoOfFiles { get; }
     }
 }

@@ -12,8 +12,16 @@ namespace Alrinor.Scanning.Data
     [DataContract]
     public class RangeScan : Activity
     {
-        public RangeScan(HxWindow window, FieldOfViewType fieldOfViewType, ResolutionType resolutionType, RangeScanMode rangeScanMode, double distance, double azResolution, double elResolution, EnvironmentalCorrection environmentalCorrection = null)
+        /// <summary>
+        /// The fewest lines a scan needs in either direction.
+        /// </summary>
+        public const int MinLineCount = 2;
+
+        private IQualityCalulations qualityCalculations;
+
+        public RangeScan(HxWindow window, FieldOfViewType fieldOfViewType, ResolutionType resolutionType, RangeScanMode rangeScanMode, double distance, double azResolution, double elResolution, EnvironmentalCorrection environmentalCorrection = null, IQualityCalulations qualityCalculations = null)
         {
+            this.qualityCalculations = qualityCalculations;
             this.Window = window;
             this.FieldOfViewType = fieldOfViewType;
             this.ResolutionType = resolutionType;
@@ -48,13 +56,13 @@ namespace Alrinor.Scanning.Data
         /// Gets the point spacing in azimuth at <see cref="Distance"/>, in meters.
         /// </summary>
         [DataMember]
-        public double AzResolution { get; private set; }
+        public double AzResolution { get; set; }
 
         /// <summary>
         /// Gets the point spacing in elevation at <see cref="Distance"/>, in meters.
         /// </summary>
         [DataMember]
-        public double ElResolution { get; private set; }
+        public double ElResolution { get; set; }
 
         [DataMember]
         public EnvironmentalCorrection EnvironmentalCorrection { get; private set; }
@@ -105,6 +113,70 @@ namespace Alrinor.Scanning.Data
             return Math.Max(1, (int)Math.Ceiling(delta / step));
         }
 
+        /// <summary>
+        /// Gets the point spacing at <paramref name="distance"/> that covers the angle <paramref name="delta"/> (radian)
+        /// with <paramref name="lineCount"/> lines, the inverse of <see cref="GetLineCount"/>.
+        /// </summary>
+        public static double GetResolution(double distance, double delta, int lineCount)
+        {
+            return distance * Math.Tan(delta / lineCount);
+        }
+
+        /// <summary>
+        /// Takes the quality calculations of <paramref name="scannerType"/> for the supported point spacings.
+        /// </summary>
+        public void InitQualityCalculations(ScannerType scannerType)
+        {
+            this.qualityCalculations = QualityCalulationsFactory.Create(scannerType);
+        }
+
+        /// <summary>
+        /// Sets the point spacing of the directions that have <paramref name="lineCount"/> lines, fewer than
+        /// <see cref="MinLineCount"/>, to the coarsest supported spacing that gives them enough lines.
+        /// </summary>
+        public void GetMaxValidResolution(int lineCount)
+        {
+            if (lineCount >= MinLineCount)
+            {
+                return;
+            }
+
+            if (this.NumAz == lineCount)
+            {
+                this.AzResolution = this.GetMaxValidResolution(this.Window.DeltaAz);
+            }
+
+            if (this.NumEl == lineCount)
+            {
+                this.ElResolution = this.GetMaxValidResolution(this.Window.DeltaEl);
+            }
+        }
+
+        /// <summary>
+        /// Doubles the window around its center, at most to a full turn in azimuth and a half turn in elevation.
+        /// </summary>
+        public void IncreaseWindow()
+        {
+            this.Window = new HxWindow(this.Window.Center, Math.Min(2 * Math.PI, 2 * this.Window.DeltaAz), Math.Min(Math.PI, 2 * this.Window.DeltaEl));
+        }
+
+        private double GetMaxValidResolution(double delta)
+        {
+            double distance = Math.Abs(this.Distance);
+            double maxResolution = GetResolution(distance, delta, MinLineCount);
+            if (this.qualityCalculations == null)
+            {
+                return maxResolution;
+            }
+
+            // The supported spacings are given at 10 m.
+            double[] supported = this.qualityCalculations.SupportedResolutionsTable
+                .Select(r => r * distance / 10.0)
+                .Where(r => r <= maxResolution)
+                .ToArray();
+            return supported.Length > 0 ? supported.Max() : maxResolution;
+        }
+
         public void SetScanFace(Face face)
         {
             this.ScanFace = face;
@@ -135,7 +207,7 @@ namespace Alrinor.Scanning.Data
         /// <summary>
         /// Forces scan mode, quality, range scan mode and elevation speed; null keeps the default.
         /// </summary>
-        public void SetScanModeParameters(ScanMode? scanMode, QualityType? qualityType, RangeScanMode? rangeScanMode, double? elSpeed)
+        public void SetScanModeParameters(ScanMode? scanMode = null, QualityType? qualityType = null, RangeScanMode? rangeScanMode = null, double? elSpeed = null)
         {
             this.ScanMode = scanMode;
             this.QualityType = qualityType;

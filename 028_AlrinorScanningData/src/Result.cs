@@ -72,5 +72,18 @@ namespace Alrinor.Scanning.Data
 
         [DataMember]
         public DateTime End { get; set; }
+
+        /// <summary>
+        /// Gets or sets the size in bytes of all data stored for the result.
+        /// </summary>
+        [DataMember]
+        public long TotalSize { get; set; }
+
+        /// <summary>
+        /// Gets the kind of the result, the name of its class.
+        /// </summary>
+        public string Type => this.GetType().Name;
+
+        public bool SuccessStatus => this.State == ResultState.Success;
     }
 }

@@ -35,6 +35,18 @@ namespace Alrinor.Scanning.Data
         [DataMember]
         public int NumInvalidTiltLines { get; set; }
 
+        /// <summary>
+        /// Gets or sets the number of returns recorded for each point.
+        /// </summary>
+        [DataMember]
+        public int NumReturns { get; set; }
+
+        /// <summary>
+        /// Gets or sets the format the scan data is stored in.
+        /// </summary>
+        [DataMember]
+        public BinaryType BinaryType { get; set; }
+
         [DataMember]
         public ScanMode ScanMode { get; set; }
 

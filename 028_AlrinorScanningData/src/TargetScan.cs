@@ -13,21 +13,21 @@ namespace Alrinor.Scanning.Data
     public class TargetScan : Activity
     {
         public TargetScan(Target target, Face face, Vector guessCenter, EnvironmentalCorrection environmentalCorrection = null)
-            : this(target, face, guessCenter, RangeScanMode.Normal, environmentalCorrection)
+            : this(target, face, guessCenter, (RangeScanMode?)null, environmentalCorrection)
         {
         }
 
-        public TargetScan(Target target, Face face, Vector guessCenter, RangeScanMode rangeScanMode, EnvironmentalCorrection environmentalCorrection = null)
+        public TargetScan(Target target, Face face, Vector guessCenter, RangeScanMode? rangeScanMode, EnvironmentalCorrection environmentalCorrection = null)
             : this(Guid.NewGuid(), target, face, guessCenter, rangeScanMode, environmentalCorrection)
         {
         }
 
         public TargetScan(Target target, Face face, Vector guessCenter, Guid id, EnvironmentalCorrection environmentalCorrection = null)
-            : this(id, target, face, guessCenter, RangeScanMode.Normal, environmentalCorrection)
+            : this(id, target, face, guessCenter, null, environmentalCorrection)
         {
         }
 
-        protected TargetScan(Guid id, Target target, Face face, Vector guessCenter, RangeScanMode rangeScanMode, EnvironmentalCorrection environmentalCorrection)
+        protected TargetScan(Guid id, Target target, Face face, Vector guessCenter, RangeScanMode? rangeScanMode, EnvironmentalCorrection environmentalCorrection)
             : base(id)
         {
             this.Target = target;
@@ -39,16 +39,19 @@ namespace Alrinor.Scanning.Data
         }
 
         [DataMember]
-        public Target Target { get; private set; }
+        public Target Target { get; set; }
 
         [DataMember]
-        public Face Face { get; private set; }
+        public Face Face { get; set; }
 
         [DataMember]
-        public Vector GuessCenter { get; private set; }
+        public Vector GuessCenter { get; set; }
 
+        /// <summary>
+        /// Gets the range scan mode of the scan; null leaves it to the scan control.
+        /// </summary>
         [DataMember]
-        public RangeScanMode RangeScanMode { get; private set; }
+        public RangeScanMode? RangeScanMode { get; private set; }
 
         [DataMember]
         public EnvironmentalCorrection EnvironmentalCorrection { get; private set; }

@@ -16,7 +16,6 @@ namespace Alrinor.Scanning.Measurement
       {
         case ScannerType.TSP1000:
           return ScanSettingsFamily.Quality;
-        case ScannerType.BLK:
         case ScannerType.BLK360:
         case ScannerType.BLK360_RGB:
           return ScanSettingsFamily.Family1;

@@ -137,5 +137,8 @@ namespace Alrinor.Scanning.Control
 
         [DataMember]
         public KinematicParametersState IncValid { get; set; }
+
+        [DataMember]
+        public Temperature BaseTemperature { get; set; }
     }
 }

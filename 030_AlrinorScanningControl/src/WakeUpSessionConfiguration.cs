@@ -38,7 +38,7 @@ namespace Alrinor.Scanning.Control
         public int NoOfRepeats { get; set; }
 
         [DataMember]
-        public ScanParameter ScanParameter { get; set; }
+        public Measurement.ScanParameter ScanParameter { get; set; }
 
         /// <summary>
         /// Estimated duration of one run.

@@ -398,7 +398,7 @@ namespace Alrinor.Scanning.Control
       }
       try
       {
-        using (var kf = new BinaryReader(File.Open(kinFile, FileMode.Open)))
+        using (var kf = new BinaryReader(File.Open(kinFile, FileMode.Open, FileAccess.Read, FileShare.Read)))
         {
           kp.lam1AtBaseTemperature = kf.ReadDouble();
           kp.lam1UserAtBaseTemperature = kf.ReadDouble();

@@ -403,7 +403,7 @@ namespace Alrinor.Scanning.GeoAssembly
         }
 
         public void StartImageScan(double centerAz, double centerEl, double deltaAz, double deltaEl, int picutreHeight, int pictureWidth, bool compressImage, bool autoExposure, TimeSpan integrationTime,
-                                    ImageWhiteBalance whiteBalance = ImageWhiteBalance.Daylight)
+                                    ImageWhiteBalance whiteBalance = ImageWhiteBalance.Sunny)
         {
             if (!m_connected)
                 throw new Exception("StartScan: not connected");

@@ -51,7 +51,7 @@ namespace Alrinor.Scanning.GeoAssembly
         {
             var allResults = scanStore.GetResults(projectId, scanWorldId);
             return allResults
-                .Where(result => result is RangeScanResult && ((RangeScanResult)result).NumScannedLines > 0 && ((RangeScanResult)result).ScanMode != ScanMode.Tilting)
+                .Where(result => result is RangeScanResult && ((RangeScanResult)result).NumScannedLines > 0 && ((RangeScanResult)result).ScanMode != ScanMode.Image)
                 .OrderBy(result => result.End)
                 .Select(result => result as RangeScanResult)
                 .ToArray();

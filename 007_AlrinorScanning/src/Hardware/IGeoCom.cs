@@ -141,7 +141,7 @@ namespace Alrinor.Scanning.Hardware
         /// <summary>
         /// dll constructed but not initialized
         /// </summary>
-        Created,
+        NotInitialized,
         /// <summary>
         /// dll is transitioning to ready
         /// note: order of states must remain same as take depends on it

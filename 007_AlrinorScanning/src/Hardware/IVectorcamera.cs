@@ -28,7 +28,12 @@ namespace Alrinor.Scanning.Hardware
         /// <summary>
         /// new ADV515/512 with 8MB SRAM and SDRAM (HDR) (initial availability in TPS500, MS60)
         /// </summary>
-        Pid303RoadrunnerNewSdram
+        Pid303RoadrunnerNewSdram,
+
+        /// <summary>
+        /// camera type the simulation reports
+        /// </summary>
+        MicroCameraSensors
     }  
 
     public delegate void VectorCameraTypeAvailableEventHandler(VectorCameraTypeMessage args);

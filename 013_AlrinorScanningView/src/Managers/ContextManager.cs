@@ -511,11 +511,11 @@ namespace Alrinor.Scanning.View.Managers
 			{
 				Trace.TraceEvent(TraceEventType.Warning, 0, "Start ScanStore for scanner {0} Failed: Port {1} is already in use.",
 				                 serialNr, storageSetting.ScanStorePort);
-				MessageHandler.ShowStorageServiceErrorMessage(StorageServiceError.PortNotAvailable);
+				MessageHandler.ShowStorageServiceErrorMessage(StorageServiceError.PortAlreadyInUse);
 				return false;
 			}
 			var error = StorageService.StartStoreService(storageSetting.ScanStorePort, storageSetting.DataPath);
-			if (error == StorageServiceError.None)
+			if (error == StorageServiceError.Success)
 			{
 				return true;
 			}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Hardware;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Measurement.Data;

@@ -4,6 +4,7 @@ namespace Alrinor.Scanning.ScanControl.ContainerObservers
     using System.Collections.Generic;
     using System.Diagnostics;
     using Alrinor.Scanning.Control;
+    using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Measurement;
     using Alrinor.Scanning.ScanEngine.FocAir;
     using Alrinor.Scanning.SensorControl;

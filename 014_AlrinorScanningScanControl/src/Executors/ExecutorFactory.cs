@@ -238,10 +238,10 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 switch (calcSetup.Method)
                 {
                     case SetupMethod.SetAzimuth: return new SetAzimuthSetupExecutor(scanControl, activity, ctx, this.SetupCalculator, this.TiltSensor, this.SensorControl);
-                    case SetupMethod.CheckBackSight: return new CheckBackSightSetupExecutor(scanControl, activity, ctx, this.SetupCalculator, this.TiltSensor, this.SensorControl);
-                    case SetupMethod.KnownBackSight: return new KnownBackSightSetupExecutor(scanControl, activity, ctx, this.SetupCalculator, this.TiltSensor, this.SensorControl);
-                    case SetupMethod.FreeStation:
-                    case SetupMethod.EquivalentPlumbLine:
+                    case SetupMethod.CheckBacksight: return new CheckBackSightSetupExecutor(scanControl, activity, ctx, this.SetupCalculator, this.TiltSensor, this.SensorControl);
+                    case SetupMethod.KnownBacksight: return new KnownBackSightSetupExecutor(scanControl, activity, ctx, this.SetupCalculator, this.TiltSensor, this.SensorControl);
+                    case SetupMethod.Resection:
+                    case SetupMethod.Resection6Parameter:
                         {
                             return new ResectionSetupExecutor(scanControl, activity, ctx, this.SetupCalculator, this.TiltSensor, this.SensorControl);
                         }

@@ -51,7 +51,7 @@ namespace Alrinor.Scanning.ScanControl.Executors {
         throw new Exception("Not enough targets to start resection calculation");
       }
 
-      Context.Setup.CalculateResection(backsightScanResults.ToArray(), coordinates.ToArray(), usedForCalculationList.ToArray(), Activity.Method == SetupMethod.ResectionFixedOrientation);
+      Context.Setup.CalculateResection(backsightScanResults.ToArray(), coordinates.ToArray(), usedForCalculationList.ToArray(), Activity.Method == SetupMethod.Resection6Parameter);
       Tracer.TraceInformation("CurrentSetup changed to {0} ({1} - Station {2} - Orientation {3:0.00})", Context.Setup.Name,
         Context.Setup.Method, Context.Setup.StationPoint.Name, Context.Setup.Orientation);
 

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.ScannerAPI.Data;
+using ScanMode = Alrinor.Scanning.ScannerAPI.Data.ScanMode;
 
 namespace Alrinor.Scanning.ScannerAPI.Control
 {

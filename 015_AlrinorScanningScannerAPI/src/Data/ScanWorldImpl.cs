@@ -114,7 +114,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data {
         public ScanWorldImpl(Setup setup, Result[] results, string report) {
             this.results = results;
             CreationDate = setup.TimeStamp;
-            SetupMethod = setup.Method;
+            SetupMethod = (SetupMethod)setup.Method;
             InstrumentHeight = setup.HeightOverPoint;
             Name = setup.Name;
             Id = setup.Id;

@@ -208,7 +208,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
         {
             var results = ScanStore.GetResults(projectId, scanWorldId);
             var scanResults = results
-                .Where(r => r is RangeScanResult && ((RangeScanResult) r).NumScannedLines > 0 && ((RangeScanResult) r).ScanMode != ScanMode.Unknown)
+                .Where(r => r is RangeScanResult && ((RangeScanResult) r).NumScannedLines > 0 && ((RangeScanResult) r).ScanMode != Alrinor.Scanning.Data.ScanMode.Image)
                 .OrderByDescending(r => r.End);
 
             return scanResults;
@@ -504,7 +504,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             var result = results.FirstOrDefault(r => r.Id == imgResult.Id);
             var iir = result as IImagingResult;
 
-            var previewRequest = new PreviewRequest(iir, index, imageHeight, imageWidth);
+            var previewRequest = new PreviewRequest(iir, index, imageWidth, imageHeight);
 
             return GetPreviewImage(previewRequest);
         }

@@ -309,28 +309,28 @@ namespace Alrinor.Scanning.P20
             bool isDefaultX = Math.Abs(971.4451 - kinParams.OP1) < double.Epsilon;
             bool isDefaultZ = Math.Abs(905.0239 - kinParams.OP2) < double.Epsilon;
 
-            if (kinParams.kinAngValid != KinParamsState.NotAvailable)
+            if (kinParams.kinAngValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Angle             - {0}", kinParams.kinAngValid);
 
-            if (kinParams.kinOffValid != KinParamsState.NotAvailable)
+            if (kinParams.kinOffValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Offset            - {0}", kinParams.kinOffValid);
 
-            if (kinParams.rangeValid != KinParamsState.NotAvailable)
+            if (kinParams.rangeValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Range             - {0}", kinParams.rangeValid);
 
-            if (kinParams.incValid != KinParamsState.NotAvailable)
+            if (kinParams.incValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Incline           - {0}", kinParams.incValid);
 
-            if (kinParams.camValid != KinParamsState.NotAvailable)
+            if (kinParams.camValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Camera            - {0}", kinParams.camValid);
 
 
-            if (kinParams.pinholeCamProjectionValid == KinParamsState.OK && isDefaultX && isDefaultZ)
-                P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Camera pinhole    - {0}", KinParamsState.OK);
-            else if (kinParams.camValid != KinParamsState.NotAvailable)
+            if (kinParams.pinholeCamProjectionValid == KinParamsState.ValidCal && isDefaultX && isDefaultZ)
+                P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Camera pinhole    - {0}", KinParamsState.ValidCal);
+            else if (kinParams.camValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceEventType.Information, 0, "KinParams: Camera pinhole    - {0}", kinParams.pinholeCamProjectionValid);
 
-            if (kinParams.ImageDisplacementVectorsValid != KinParamsState.NotAvailable)
+            if (kinParams.ImageDisplacementVectorsValid != KinParamsState.NoCal)
                 P20System._tracer.TraceEvent(TraceLevel, 0, "KinParams: Camera distortion - {0}", kinParams.ImageDisplacementVectorsValid);
         }
 

@@ -9,7 +9,7 @@ namespace NativeInterop
 	{
 		public enum StatusCode
 		{
-			VCAM_NO_ERR,
+			VCAM_NO_ERROR,
 			VCAM_FIRST_ERR = 73500,
 			VCAM_INIT_ERR = 73501,
 			VCAM_PARAM_ERR = 73502,
@@ -106,7 +106,7 @@ namespace NativeInterop
 		}
 
 		[DllImport("vcam.dll", EntryPoint = "VCAM_GetStatus", SetLastError = true)]
-		public static extern unsafe StatusCode VcamGetStatus(CameraState* p0);
+		public static extern unsafe StatusCode VcamGetCameraState(CameraState* p0);
 
 		[DllImport("vcam.dll", EntryPoint = "VCAM_OpenCamera", SetLastError = true)]
 		public static extern StatusCode VcamOpenCamera([MarshalAs(UnmanagedType.LPStr)] string p0, IntPtr p1);
@@ -145,7 +145,7 @@ namespace NativeInterop
 		public static extern StatusCode VcamSetRotate(float p0);
 
 		[DllImport("vcam.dll", EntryPoint = "VCAM_SetScale", SetLastError = true)]
-		public static extern StatusCode VcamSetScale(float p0);
+		public static extern StatusCode VcamSetMagnification(float p0);
 
 		[DllImport("vcam.dll", EntryPoint = "VCAM_SetMirror", SetLastError = true)]
 		public static extern StatusCode VcamSetMirror([MarshalAs(UnmanagedType.Bool)] bool p0, [MarshalAs(UnmanagedType.Bool)] bool p1);

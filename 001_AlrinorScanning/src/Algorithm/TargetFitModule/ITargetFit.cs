@@ -5,8 +5,9 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
 {
    public enum TargetScanType
    {
-      Course = 0,
-      Fine = 1
+      ClosedTarget = 0,
+      FineScan2 = 1,
+      DistanceMeasurement = 2
    }
 
    public interface ITargetFitModule

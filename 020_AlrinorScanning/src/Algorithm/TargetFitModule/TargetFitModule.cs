@@ -235,7 +235,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
             Distance targetDiameter = TargetFitModule.GetTargetAngularResolution(targetType);
 
             // target horizontal / vertical sensor angle size at estimated center radial distance
-            double horAngleSizeInRad = targetScanType == TargetScanType.OnePoint ? targetType.Diameter * 1.5 : targetType.Diameter * 0.7;
+            double horAngleSizeInRad = targetScanType == TargetScanType.DistanceMeasurement ? targetType.Diameter * 1.5 : targetType.Diameter * 0.7;
 
             double radialDistanceInMeters = guessCenter.Distance > 0 ? guessCenter.Distance : 10.0;
 
@@ -379,7 +379,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
                 TargetFitModule.ThrowIfError(hxError);
             }
 
-            int targetScanTypeAsInt = targetScanType == TargetScanType.Default ? 0 : 1;
+            int targetScanTypeAsInt = targetScanType == TargetScanType.ClosedTarget ? 0 : 1;
             int numberOfScanPointsInScan = scan.Length / 20;
             string propertyValue = debugManager.GetProperty(DebugManager.DebugProperties.TargetFitCapture);
 
@@ -467,7 +467,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
 
             error = fitError[0];
             confidence = fitError[1];
-            if (targetScanType == TargetScanType.OnePoint && confidence < 0.75)
+            if (targetScanType == TargetScanType.DistanceMeasurement && confidence < 0.75)
             {
                 return null;
             }
@@ -526,7 +526,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
                 TargetFitModule.ThrowIfError(hxError);
             }
 
-            int targetScanTypeAsInt = targetScanType == TargetScanType.Default ? 0 : 1;
+            int targetScanTypeAsInt = targetScanType == TargetScanType.ClosedTarget ? 0 : 1;
             int numberOfScanPointsInScan = scan.Length / 20;
             string propertyValue = debugManager.GetProperty(DebugManager.DebugProperties.TargetFitCapture);
 

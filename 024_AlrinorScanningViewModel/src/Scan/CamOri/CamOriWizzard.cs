@@ -215,7 +215,7 @@ namespace Alrinor.Scanning.View.Model.Scan.CamOri
                 throw new ArgumentNullException("currentSetup");
             }
             CurrentSetup = currentSetup;
-            if (CurrentSetup.Method == SetupMethod.ExtCamCalibStd && HasMixedCamOriResults())
+            if (CurrentSetup.Method == SetupMethod.Standard && HasMixedCamOriResults())
             {
                 new DoScanWork(viewModel).CreateStdSetupBefore(UpdateCurrentSetup);
             }

@@ -239,7 +239,7 @@ namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
             SetWhiteBalanceVM wb = new SetWhiteBalanceVM(Context);
             PanelStack.Push(wb,()=>
                 {
-                    ImageWhiteBalance = ImageWhiteBalance.SystemDefault;
+                    ImageWhiteBalance = ImageWhiteBalance.Custom;
                 });
         }
 

@@ -6,7 +6,7 @@ using Alrinor.Scanning.Algorithms;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Hardware;
 using Alrinor.Scanning.Measurement;
-using Mathematics;
+using Alrinor.Scanning.Mathematics;
 
 namespace Alrinor.Scanning.Control
 {

@@ -115,7 +115,7 @@ namespace Alrinor.Scanning.Hardware
         /// indicates if angle command is necessary - avoids needless angle command during 1D acquisition used for brightness balancing
         /// </summary>
         private bool anglePending;
-        private VectorCameraType vectorCameraType = VectorCameraType.RoadRunner;
+        private VectorCameraType vectorCameraType = VectorCameraType.Pid301Roadrunner;
 
         /// <summary>
         /// Initializes a new instance of the VectorCameraDriver class.
@@ -202,7 +202,7 @@ namespace Alrinor.Scanning.Hardware
                         this.traceSource.TraceEvent(TraceEventType.Verbose, 0, "Camera state changed from {0} to {1}", this.state, value);
                         this.state = value;
                         Monitor.Pulse(this.oSync);
-                        if (oldState == ICameraStates.Initiated)
+                        if (oldState == ICameraStates.ShootingSingleImage)
                         {
                             this.OnImageAcquired();
                         }
@@ -249,7 +249,7 @@ namespace Alrinor.Scanning.Hardware
                 throw new InvalidOperationException("Camera is not in idle state");
             }
 
-            this.State = ICameraStates.Streaming;
+            this.State = ICameraStates.VideoImaging;
 
             this.traceSource.TraceInformation("TestLiveVideo: Start...\n");
             this.liveImageReceived = false;
@@ -301,7 +301,7 @@ namespace Alrinor.Scanning.Hardware
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelLiveImageMode()
         {
-            if (this.State != ICameraStates.Streaming)
+            if (this.State != ICameraStates.VideoImaging)
             {
                 throw new InvalidOperationException("Camera is not in idle state");
             }
@@ -564,7 +564,7 @@ namespace Alrinor.Scanning.Hardware
             VcamNativeMethods.CameraSettings cfg = new VcamNativeMethods.CameraSettings();
             fixed (byte* ptr = &image.PixelStorage[0])
             {
-                this.State = ICameraStates.Initiated;
+                this.State = ICameraStates.ShootingSingleImage;
 
                 this.traceSource.TraceEvent(TraceEventType.Verbose, 0, "Initiating image capture");
                 
@@ -726,13 +726,13 @@ namespace Alrinor.Scanning.Hardware
                 case VcamNativeMethods.CameraState.VCAM_ERROR_STATE:
                     return ICameraStates.Faulted;
                 case VcamNativeMethods.CameraState.VCAM_IMAGE_ACQUIRING_STATE:
-                    return ICameraStates.TakingImage;
+                    return ICameraStates.AquiringImageData;
                 case VcamNativeMethods.CameraState.VCAM_INITIALIZING_STATE:
                     return ICameraStates.Initializing;
                 case VcamNativeMethods.CameraState.VCAM_NOT_OPEN_STATE:
                     return ICameraStates.NotInitialized;
                 case VcamNativeMethods.CameraState.VCAM_VIDEO_STREAMING_STATE:
-                    return ICameraStates.Streaming;
+                    return ICameraStates.VideoImaging;
                 default:
                     throw new InvalidEnumArgumentException("status", (int)res, typeof(VcamNativeMethods.CameraState));
             }
@@ -835,7 +835,7 @@ namespace Alrinor.Scanning.Hardware
 
                 case VcamNativeMethods.VersionNumber.VCAM_IMAGE_START_EVENT:
                     this.traceSource.TraceEvent(TraceEventType.Verbose, 0, "VCAM_IMAGE_START_EVENT 0x{0} {1}", driverEvent.Flags.ToString("X"), driverEvent.Description);
-                    this.State = ICameraStates.TakingImage;
+                    this.State = ICameraStates.AquiringImageData;
                     break;
 
                 case VcamNativeMethods.VersionNumber.VCAM_IMAGE_READY_EVENT:
@@ -898,28 +898,28 @@ namespace Alrinor.Scanning.Hardware
                     {
                         if (driverEvent.Description.Contains("300"))
                         {
-                            this.VectorCameraType = VectorCameraType.Xena;
+                            this.VectorCameraType = VectorCameraType.Pid300Xena;
                             this.traceSource.TraceEvent(TraceEventType.Verbose, 0, "Xena Camera");
                             return;
                         }
 
                         if (driverEvent.Description.Contains("301"))
                         {
-                            this.VectorCameraType = VectorCameraType.RoadRunner;
+                            this.VectorCameraType = VectorCameraType.Pid301Roadrunner;
                             this.traceSource.TraceEvent(TraceEventType.Verbose, 0, "RoadRunner Camera");
                             return;
                         }
 
                         if (driverEvent.Description.Contains("302"))
                         {
-                            this.VectorCameraType = VectorCameraType.RoadRunnerNewAdv212;
+                            this.VectorCameraType = VectorCameraType.Pid302RoadrunnerNewAdv;
                             this.traceSource.TraceEvent(TraceEventType.Warning, 0, "RoadRunner Camera (New ADV212)");
                             return;
                         }
 
                         if (driverEvent.Description.Contains("303"))
                         {
-                            this.VectorCameraType = VectorCameraType.RoadRunnerNewSdram;
+                            this.VectorCameraType = VectorCameraType.Pid303RoadrunnerNewSdram;
                             this.traceSource.TraceEvent(TraceEventType.Warning, 0, "RoadRunner Camera (New SDRAM)");
                             return;
                         }

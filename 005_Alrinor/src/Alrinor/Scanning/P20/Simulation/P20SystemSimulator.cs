@@ -91,7 +91,7 @@ namespace Alrinor.Scanning.P20.Simulation
 
             // A license key is set only for the C5 scanner type; other types keep whatever the
             // base set up.
-            if(licenseManager.ScannerType == ScannerType.C5)
+            if(licenseManager.ScannerType == ScannerType.ScanStationC5)
             {
                 licenseManager.SetLicenseKey("LICENSE-KEY-PLACEHOLDER");
             }

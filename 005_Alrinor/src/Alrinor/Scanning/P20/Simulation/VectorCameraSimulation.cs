@@ -83,7 +83,7 @@ namespace Alrinor.Scanning.P20.Simulation
 				KinParams kinParams = m_KinModule.CorrectionParameters;
 				// Only calibrated parameters are used; in any other state an error is traced and
 				// fixed defaults are used instead.
-				if (kinParams.camValid == KinParamsState.Calibrated)
+				if (kinParams.camValid == KinParamsState.ValidCal)
 				{
 					m_FocLen = Math.Abs(kinParams.FocLen);
 					m_PixelSizeX = kinParams.PixelSizeX;
@@ -114,7 +114,7 @@ namespace Alrinor.Scanning.P20.Simulation
 		/// Always reports ready, whatever has been called before.
 		/// </summary>
 		public ICameraStates State
-		{ get { return ICameraStates.OPCM_CAM_READY; } }
+		{ get { return ICameraStates.Idle; } }
 
 		private bool m_RealImageGeneration = false;
 

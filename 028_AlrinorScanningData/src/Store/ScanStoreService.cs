@@ -1,0 +1,596 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.ServiceModel;
+using System.Threading;
+using System.Threading.Tasks;
+using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Mathematics;
+using Alrinor.Scanning.Measurement;
+
+namespace Alrinor.Scanning.Data
+{
+    /// <summary>
+    /// <see cref="IScanStore"/> on an <see cref="IScanStoreImpl"/>; hosted over net.tcp by <see cref="ScanStoreServiceHost"/>.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    public class ScanStoreService : IScanStore
+    {
+        internal const string EnvironmentalCorrectionId = "Current";
+
+        private readonly IScanStoreImpl _impl;
+        private readonly object _sync = new object();
+        private readonly Dictionary<Guid, OpenBlob> _openBlobs = new Dictionary<Guid, OpenBlob>();
+        private readonly Dictionary<Guid, Progress> _progress = new Dictionary<Guid, Progress>();
+        private readonly Dictionary<Guid, CancellationTokenSource> _cancellation = new Dictionary<Guid, CancellationTokenSource>();
+        private readonly HashSet<string> _issuedChallenges = new HashSet<string>();
+
+        public event EventHandler<DiskInfoChangedEventArgs> DiskInfoChanged;
+
+        public ScanStoreService(IScanStoreImpl scanStoreImpl)
+        {
+            _impl = scanStoreImpl;
+            _impl.DiskInfoChanged += (sender, e) =>
+            {
+                var handler = this.DiskInfoChanged;
+                if (handler != null)
+                {
+                    handler(this, e);
+                }
+            };
+        }
+
+        internal IScanStoreImpl Impl
+        {
+            get { return _impl; }
+        }
+
+        #region Helpers shared with the other store classes
+
+        /// <summary>The blobs a result names itself: pictures, LWPO slices and scan slices.</summary>
+        internal static IEnumerable<BlobSliceData> BlobsOf(Result result)
+        {
+            var imageResult = result as ImageScanResult;
+            if (imageResult != null)
+            {
+                foreach (Picture picture in imageResult.Pictures.Where(p => p != null && p.Blob != null))
+                {
+                    yield return picture.Blob;
+                }
+            }
+            var rangeResult = result as RangeScanResult;
+            if (rangeResult != null && rangeResult.Lwpos != null)
+            {
+                foreach (Lwpo lwpo in rangeResult.Lwpos.Values.Where(l => l != null && l.BlobSliceData != null))
+                {
+                    yield return lwpo.BlobSliceData;
+                }
+            }
+            var targetResult = result as TargetScanResult;
+            if (targetResult != null && targetResult.ScanSlices != null)
+            {
+                foreach (ScanSlice slice in targetResult.ScanSlices.Where(s => s != null && s.BlobSliceData != null))
+                {
+                    yield return slice.BlobSliceData;
+                }
+            }
+        }
+
+        internal static string LineIndexPath(BlobSliceData blob)
+        {
+            return blob.Path + ".idx";
+        }
+
+        internal static string[] LocalAddresses()
+        {
+            try
+            {
+                return Dns.GetHostAddresses(Dns.GetHostName())
+                    .Where(a => a.AddressFamily == AddressFamily.InterNetwork || a.AddressFamily == AddressFamily.InterNetworkV6)
+                    .Select(a => a.ToString())
+                    .ToArray();
+            }
+            catch (SocketException)
+            {
+                return new[] { IPAddress.Loopback.ToString() };
+            }
+        }
+
+        private Guid StartTask(Action<Progress, CancellationToken> work)
+        {
+            var token = Guid.NewGuid();
+            var progress = new Progress();
+            var cancellation = new CancellationTokenSource();
+            lock (_sync)
+            {
+                _progress[token] = progress;
+                _cancellation[token] = cancellation;
+            }
+            Task.Run(() =>
+            {
+                try
+                {
+                    work(progress, cancellation.Token);
+                    progress.Info = "Finished";
+                }
+                catch (OperationCanceledException)
+                {
+                    progress.Info = "Cancelled";
+                }
+                catch (Exception ex)
+                {
+                    progress.Info = "Error: " + ex.Message;
+                }
+                finally
+                {
+                    progress.SetTaskProgress(progress.TaskEnd ?? progress.TaskProgress);
+                }
+            });
+            return token;
+        }
+
+        private Project GetExistingProject(Guid projectId)
+        {
+            Project project = _impl.LoadProject(projectId);
+            if (project == null)
+            {
+                throw new ArgumentException(string.Format("Project {0} does not exist", projectId), "projectId");
+            }
+            return project;
+        }
+
+        private void DeleteResultBlobs(Guid projectId, Result result)
+        {
+            var blobs = BlobsOf(result).ToList();
+            ResultBlobs resultBlobs = _impl.Load<ResultBlobs>(projectId, result.Id.ToString());
+            if (resultBlobs != null)
+            {
+                blobs.AddRange(resultBlobs.Slices.Select(s => s.BlobSliceData));
+                _impl.Delete<ResultBlobs>(projectId, result.Id.ToString());
+            }
+            foreach (BlobSliceData blob in blobs)
+            {
+                _impl.DeleteBlob(projectId, blob.Path);
+                _impl.DeleteBlob(projectId, LineIndexPath(blob));
+                _impl.Delete<BlobSliceData>(projectId, blob.BlobSliceId.ToString());
+            }
+        }
+
+        #endregion
+
+        #region IScanStore
+
+        public string[] GetUri()
+        {
+            return LocalAddresses();
+        }
+
+        /// <summary>
+        /// Issues a random challenge; the store keeps every challenge it issued.
+        /// </summary>
+        public string GetChallengeForAuthentication()
+        {
+            var bytes = new byte[16];
+            using (var random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(bytes);
+            }
+            string challenge = Convert.ToBase64String(bytes);
+            lock (_sync)
+            {
+                _issuedChallenges.Add(challenge);
+            }
+            return challenge;
+        }
+
+        public ProjectInfo[] GetProjects()
+        {
+            return _impl.LoadProjectIds().Select(id => _impl.LoadProjectInfo(id)).Where(p => p != null).ToArray();
+        }
+
+        public ProjectInfo GetProjectInfo(Guid projectId)
+        {
+            return _impl.LoadProjectInfo(projectId);
+        }
+
+        public Project GetProject(Guid projectId)
+        {
+            return _impl.LoadProject(projectId);
+        }
+
+        public Guid ImportProject(Guid projectId, IScanStore sourceScanStore)
+        {
+            return this.StartTask((progress, token) =>
+                _impl.ImportProject(projectId, sourceScanStore, StorageLocation.InternalMemory, true, progress, token));
+        }
+
+        public void CloneProject(Guid projectId, StorageLocation destLocation, bool cleanDestination, out Guid progressToken,
+            out Guid subProgressToken)
+        {
+            progressToken = this.StartTask((progress, token) =>
+                _impl.CopyProject(projectId, destLocation, cleanDestination, progress, token));
+            subProgressToken = progressToken;
+        }
+
+        public Progress GetProgress(Guid token)
+        {
+            lock (_sync)
+            {
+                Progress progress;
+                return _progress.TryGetValue(token, out progress) ? progress : null;
+            }
+        }
+
+        public void Cancel(Guid token)
+        {
+            lock (_sync)
+            {
+                CancellationTokenSource cancellation;
+                if (_cancellation.TryGetValue(token, out cancellation))
+                {
+                    cancellation.Cancel();
+                }
+            }
+        }
+
+        public Setup InitProject(string projectName, string description, string stationId, SystemInfo systemInfo, GpsPosition lastGpsPosition)
+        {
+            Project project = _impl.LoadProjectIds().Select(id => _impl.LoadProject(id))
+                .FirstOrDefault(p => p != null && p.Name == projectName);
+            if (project == null)
+            {
+                project = new Project { Name = projectName, Description = description };
+            }
+            var stationPoint = new Point(stationId, project.Id, CoordinateType.Unknown, 0, 0, 0);
+            Setup setup = project.AddStdSetup(stationPoint, systemInfo.SerialNr, systemInfo.InstrumentType, systemInfo.FirmwareNr,
+                lastGpsPosition, 0, 0, 0, 0);
+            _impl.SaveProject(project);
+            _impl.Save(project.Id, stationPoint.Id.ToString(), stationPoint);
+            return setup;
+        }
+
+        public Result[] GetResults(Guid projectId, Guid setupId)
+        {
+            return _impl.LoadAll<Result>(projectId).Where(r => r.SetupId == setupId).OrderBy(r => r.Begin).ToArray();
+        }
+
+        public Result[] GetResults(Setup setup)
+        {
+            return this.GetResults(setup.ProjectId, setup.Id);
+        }
+
+        public Result[] GetListedResults(Guid projectId, Guid setupId, int[] resultIds)
+        {
+            Result[] results = this.GetResults(projectId, setupId);
+            return resultIds.Where(i => i >= 0 && i < results.Length).Select(i => results[i]).ToArray();
+        }
+
+        public int GetNoOfResults(Guid projectId, Guid setupId)
+        {
+            return this.GetResults(projectId, setupId).Length;
+        }
+
+        public Setup GetSetup(Guid projectId, Guid setupId)
+        {
+            Project project = _impl.LoadProject(projectId);
+            return project == null ? null : project.Setups.FirstOrDefault(s => s.Id == setupId);
+        }
+
+        public Matrix GetSetupPose(Guid projectId, Guid setupId)
+        {
+            SetupPose pose = _impl.Load<SetupPose>(projectId, setupId.ToString());
+            return pose == null ? null : pose.Pose;
+        }
+
+        public Activity GetActivity(Guid projectId, Guid activityId)
+        {
+            return _impl.Load<Activity>(projectId, activityId.ToString());
+        }
+
+        public Point[] GetPoints(Guid projectId)
+        {
+            return _impl.LoadAll<Point>(projectId);
+        }
+
+        public Point GetPoint(Guid projectId, Guid pointId)
+        {
+            return _impl.Load<Point>(projectId, pointId.ToString());
+        }
+
+        public string CreateUniquePointName(Guid projectId, string prefix)
+        {
+            prefix = prefix ?? string.Empty;
+            var names = new HashSet<string>(this.GetPoints(projectId).Select(p => p.Name));
+            int highest = 0;
+            foreach (string name in names.Where(n => n != null && n.StartsWith(prefix, StringComparison.Ordinal)))
+            {
+                int number;
+                if (int.TryParse(name.Substring(prefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number))
+                {
+                    highest = Math.Max(highest, number);
+                }
+            }
+            string candidate;
+            do
+            {
+                candidate = prefix + (++highest).ToString(CultureInfo.InvariantCulture);
+            }
+            while (names.Contains(candidate));
+            return candidate;
+        }
+
+        public EnvironmentalCorrection GetCurrentEnvironmentalCorrection(Guid projectId)
+        {
+            return _impl.Load<EnvironmentalCorrection>(projectId, EnvironmentalCorrectionId) ?? EnvironmentalCorrection.LsaCorrection;
+        }
+
+        public void Update(Project project)
+        {
+            project.ModificationIndex++;
+            _impl.SaveProject(project);
+        }
+
+        public void Update(Point point)
+        {
+            _impl.Save(point.ProjectId, point.Id.ToString(), point);
+        }
+
+        public void Update(Point[] points)
+        {
+            foreach (Point point in points)
+            {
+                this.Update(point);
+            }
+        }
+
+        public void Update(Result result)
+        {
+            _impl.Save(result.ProjectId, result.Id.ToString(), result);
+        }
+
+        public void Update(Result[] results)
+        {
+            foreach (Result result in results)
+            {
+                this.Update(result);
+            }
+        }
+
+        public void Update(Setup setup)
+        {
+            Project project = this.GetExistingProject(setup.ProjectId);
+            int index = project.Setups.FindIndex(s => s.Id == setup.Id);
+            if (index >= 0)
+            {
+                project.Setups[index] = setup;
+            }
+            else
+            {
+                project.Setups.Add(setup);
+            }
+            if (setup.StationPoint != null)
+            {
+                _impl.Save(setup.ProjectId, setup.StationPoint.Id.ToString(), setup.StationPoint);
+            }
+            this.Update(project);
+        }
+
+        public void Update(Guid projectId, EnvironmentalCorrection environmentalCorrection)
+        {
+            _impl.Save(projectId, EnvironmentalCorrectionId, environmentalCorrection);
+        }
+
+        public void SaveSetup(Setup setup, Tuple<TargetScanResult, Point>[] backsights)
+        {
+            foreach (var backsight in backsights)
+            {
+                this.Update(backsight.Item1);
+                this.Update(backsight.Item2);
+            }
+            this.Update(setup);
+        }
+
+        public void DeleteProject(Guid projectId)
+        {
+            _impl.DeleteProject(projectId);
+        }
+
+        public void DeleteResult(Guid projectId, Guid resultId)
+        {
+            Result result = _impl.Load<Result>(projectId, resultId.ToString());
+            if (result != null)
+            {
+                this.DeleteResult(result);
+            }
+        }
+
+        public void DeleteResult(Result result)
+        {
+            this.DeleteResultBlobs(result.ProjectId, result);
+            _impl.Delete<Result>(result.ProjectId, result.Id.ToString());
+        }
+
+        public void DeleteSetup(Setup setup)
+        {
+            foreach (Result result in this.GetResults(setup.ProjectId, setup.Id))
+            {
+                this.DeleteResult(result);
+            }
+            _impl.Delete<SetupPose>(setup.ProjectId, setup.Id.ToString());
+            _impl.Delete<TraverseSetup>(setup.ProjectId, setup.Id.ToString());
+            Project project = _impl.LoadProject(setup.ProjectId);
+            if (project != null)
+            {
+                project.RemoveSetup(setup);
+                this.Update(project);
+            }
+        }
+
+        public void DeletePoint(Point point, bool deleteUnusedCoordinates)
+        {
+            if (deleteUnusedCoordinates && point.CanDelete)
+            {
+                _impl.Delete<Point>(point.ProjectId, point.Id.ToString());
+                return;
+            }
+            point.Delete();
+            this.Update(point);
+        }
+
+        public Stream GetBlobSliceStream(Guid projectId, Guid blobSliceId)
+        {
+            BlobSliceData blob = _impl.Load<BlobSliceData>(projectId, blobSliceId.ToString());
+            if (blob == null)
+            {
+                throw new ArgumentException(string.Format("Blob {0} does not exist", blobSliceId), "blobSliceId");
+            }
+            return _impl.OpenBlob(projectId, blob.Path, false, false);
+        }
+
+        /// <summary>
+        /// Opens the first scan slice (session 0) of a result for reading line by line.
+        /// </summary>
+        public Guid OpenScanBlob(Guid projectId, Guid resultId)
+        {
+            ResultBlobs resultBlobs = _impl.Load<ResultBlobs>(projectId, resultId.ToString());
+            ScanSlice slice = resultBlobs == null ? null : resultBlobs.Slices.OrderBy(s => s.Session).FirstOrDefault();
+            if (slice == null)
+            {
+                return Guid.Empty;
+            }
+            var entries = new List<LineIndexEntry>();
+            string indexPath = LineIndexPath(slice.BlobSliceData);
+            if (_impl.BlobExists(projectId, indexPath))
+            {
+                using (var reader = new BinaryReader(_impl.OpenBlob(projectId, indexPath, false, false)))
+                {
+                    long count = reader.BaseStream.Length / LineIndexEntry.RecordSize;
+                    for (long i = 0; i < count; i++)
+                    {
+                        entries.Add(LineIndexEntry.Read(reader));
+                    }
+                }
+            }
+            var handle = Guid.NewGuid();
+            lock (_sync)
+            {
+                _openBlobs[handle] = new OpenBlob(projectId, slice.BlobSliceData, entries.ToArray());
+            }
+            return handle;
+        }
+
+        /// <summary>
+        /// Reads one line of an opened scan blob. Header and footer chunks share a line number with a
+        /// line; the longest chunk of that number is the line.
+        /// </summary>
+        public Stream GetLineStream(Guid blobHandle, int lineNumber)
+        {
+            OpenBlob blob;
+            lock (_sync)
+            {
+                if (!_openBlobs.TryGetValue(blobHandle, out blob))
+                {
+                    throw new ArgumentException("Unknown scan blob handle", "blobHandle");
+                }
+            }
+            var candidates = blob.Lines.Where(e => e.LineNumber == lineNumber).ToArray();
+            if (candidates.Length == 0)
+            {
+                throw new ArgumentOutOfRangeException("lineNumber", lineNumber, "No such line in the scan blob");
+            }
+            LineIndexEntry entry = candidates.OrderByDescending(e => e.Size).First();
+            var data = new byte[entry.Size];
+            using (Stream stream = _impl.OpenBlob(blob.ProjectId, blob.Blob.Path, false, false))
+            {
+                stream.Position = entry.Offset;
+                int read = 0;
+                while (read < data.Length)
+                {
+                    int n = stream.Read(data, read, data.Length - read);
+                    if (n <= 0)
+                    {
+                        throw new EndOfStreamException("Scan blob shorter than its line index");
+                    }
+                    read += n;
+                }
+            }
+            return new MemoryStream(data, false);
+        }
+
+        public void CloseScanBlob(Guid blobHandle)
+        {
+            lock (_sync)
+            {
+                _openBlobs.Remove(blobHandle);
+            }
+        }
+
+        /// <summary>
+        /// Previews of imaging results are the stored picture; range and target previews need the scan decoders.
+        /// </summary>
+        public Preview GetPreview(PreviewRequest request)
+        {
+            var imagingResult = request.Result as ImageScanResult;
+            if (imagingResult == null)
+            {
+                throw new NotSupportedException("Previews of range and target scans need the scan line decoders");
+            }
+            Picture picture = imagingResult.Pictures.FirstOrDefault(p => p != null && p.Index == request.Index);
+            if (picture == null || picture.Blob == null)
+            {
+                return null;
+            }
+            using (Stream stream = this.GetBlobSliceStream(imagingResult.ProjectId, picture.Blob.BlobSliceId))
+            using (var buffer = new MemoryStream())
+            {
+                stream.CopyTo(buffer);
+                return new Preview(buffer.ToArray(), picture.Width, picture.Height, null, 1.0);
+            }
+        }
+
+        public DiskInfo GetDiskInfo(StorageLocation location)
+        {
+            return _impl.GetDiskInfo(location);
+        }
+
+        public void Format(StorageLocation location)
+        {
+            _impl.Format(location);
+        }
+
+        public Guid FullFormat(StorageLocation location)
+        {
+            if (!_impl.IsLocationAvailable(location))
+            {
+                return Guid.Empty;
+            }
+            return this.StartTask((progress, token) =>
+            {
+                progress.ResetProgress(1);
+                _impl.Format(location);
+                progress.SetTaskProgress(1);
+            });
+        }
+
+        #endregion
+
+        private class OpenBlob
+        {
+            public OpenBlob(Guid projectId, BlobSliceData blob, LineIndexEntry[] lines)
+            {
+                this.ProjectId = projectId;
+                this.Blob = blob;
+                this.Lines = lines;
+            }
+
+            public Guid ProjectId { get; private set; }
+            public BlobSliceData Blob { get; private set; }
+            public LineIndexEntry[] Lines { get; private set; }
+        }
+    }
+}
