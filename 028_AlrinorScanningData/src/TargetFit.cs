@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace Alrinor.Scanning.Data
 {
     /// <summary>
     /// The outcome of fitting a target model into scanned points.
     /// </summary>
+    [DataContract]
     public class TargetFit
     {
         public TargetFit(SensorVector center, SensorVector normal, Distance distance, Angle orientation)
@@ -13,12 +16,16 @@ namespace Alrinor.Scanning.Data
             this.Orientation = orientation;
         }
 
+        [DataMember]
         public SensorVector Center { get; private set; }
 
+        [DataMember]
         public SensorVector Normal { get; private set; }
 
+        [DataMember]
         public Distance Distance { get; private set; }
 
+        [DataMember]
         public Angle Orientation { get; private set; }
     }
 }

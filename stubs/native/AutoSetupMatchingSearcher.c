@@ -13,8 +13,7 @@
  * Input: the two point lists as ANSI text, one point a line, fields separated by ';':
  *   control points  "name;X;Y;Z"                 (name ignored, point number = line order)
  *   measured points "name;az;vt;dist;X;Y;Z"      (only X;Y;Z are used)
- * A decimal comma is read like a decimal point (the C# side formats control points with the
- * current culture). Output: "meas,control;" for each pairing, NUL-terminated, in the caller's
+ * A decimal comma is read like a decimal point. Output: "meas,control;" for each pairing, NUL-terminated, in the caller's
  * buffer of numIndx bytes; pairings that do not fit whole are left out.
  */
 #include <stdlib.h>
