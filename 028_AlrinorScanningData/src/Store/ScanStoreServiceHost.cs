@@ -1,5 +1,8 @@
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 
 namespace Alrinor.Scanning.Data
 {
@@ -14,7 +17,6 @@ namespace Alrinor.Scanning.Data
         public const string ControlScanStorePath = "ControlScanStore";
 
         private readonly ServiceHost _scanStoreHost;
-        private readonly ServiceHost _controlScanStoreHost;
         private bool _disposed;
 
         public ScanStoreServiceHost(IScanStore scanStore, IControlScanStore controlScanStore)
@@ -24,11 +26,18 @@ namespace Alrinor.Scanning.Data
 
         public ScanStoreServiceHost(IScanStore scanStore, int port, IControlScanStore controlScanStore)
         {
-            _scanStoreHost = Open(scanStore, typeof(IScanStore), port, ScanStorePath);
+            // one host and one binding for both paths: Mono shares a net.tcp port only among the endpoints of one host
+            _scanStoreHost = new ServiceHost(scanStore, new Uri(string.Format("net.tcp://localhost:{0}/", port)));
+            NetTcpBinding binding = CreateBinding();
+            _scanStoreHost.AddServiceEndpoint(typeof(IScanStore), binding, ScanStorePath);
             if (controlScanStore != null)
             {
-                _controlScanStoreHost = Open(controlScanStore, typeof(IControlScanStore), port, ControlScanStorePath);
+                var endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(IControlScanStore)), binding,
+                    new EndpointAddress(new Uri(_scanStoreHost.BaseAddresses[0], ControlScanStorePath)));
+                endpoint.Behaviors.Add(new SingletonBehavior(_scanStoreHost, controlScanStore));
+                _scanStoreHost.Description.Endpoints.Add(endpoint);
             }
+            _scanStoreHost.Open();
         }
 
         internal static NetTcpBinding CreateBinding()
@@ -50,14 +59,6 @@ namespace Alrinor.Scanning.Data
             return binding;
         }
 
-        private static ServiceHost Open(object service, Type contract, int port, string path)
-        {
-            var host = new ServiceHost(service, new Uri(string.Format("net.tcp://localhost:{0}/", port)));
-            host.AddServiceEndpoint(contract, CreateBinding(), path);
-            host.Open();
-            return host;
-        }
-
         public void Dispose()
         {
             if (_disposed)
@@ -65,7 +66,6 @@ namespace Alrinor.Scanning.Data
                 return;
             }
             _disposed = true;
-            Close(_controlScanStoreHost);
             Close(_scanStoreHost);
         }
 
@@ -86,6 +86,53 @@ namespace Alrinor.Scanning.Data
             catch (TimeoutException)
             {
                 host.Abort();
+            }
+        }
+
+        /// <summary>Serves an endpoint of the host from another service instance.</summary>
+        private class SingletonBehavior : IEndpointBehavior, IInstanceContextProvider
+        {
+            private readonly InstanceContext _context;
+
+            public SingletonBehavior(ServiceHostBase host, object service)
+            {
+                _context = new InstanceContext(host, service);
+            }
+
+            public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+            {
+                endpointDispatcher.DispatchRuntime.SingletonInstanceContext = _context;
+                endpointDispatcher.DispatchRuntime.InstanceContextProvider = this;
+            }
+
+            public InstanceContext GetExistingInstanceContext(Message message, IContextChannel channel)
+            {
+                return _context;
+            }
+
+            public void InitializeInstanceContext(InstanceContext instanceContext, Message message, IContextChannel channel)
+            {
+            }
+
+            public bool IsIdle(InstanceContext instanceContext)
+            {
+                return false;
+            }
+
+            public void NotifyIdle(InstanceContextIdleCallback callback, InstanceContext instanceContext)
+            {
+            }
+
+            public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
+            {
+            }
+
+            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+            {
+            }
+
+            public void Validate(ServiceEndpoint endpoint)
+            {
             }
         }
     }
