@@ -19,15 +19,26 @@ namespace Alrinor.Tests
             return dir;
         }
 
-        private static string WaitForText(string file, string text)
+        /// <summary>
+        /// Sends the trace until it is logged: the listener binds its port on its own thread, a bit after it starts.
+        /// </summary>
+        private static string SendUntilLogged(string file, string trace, string text)
         {
+            var bytes = Encoding.UTF8.GetBytes(trace);
             var content = "";
-            for (var i = 0; i < 100 && !content.Contains(text); i++)
+            using (var udp = new UdpClient())
             {
-                Thread.Sleep(100);
-                using (var stream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                for (var i = 0; i < 100 && !content.Contains(text); i++)
                 {
-                    content = new StreamReader(stream).ReadToEnd();
+                    udp.Send(bytes, bytes.Length, "127.0.0.1", 15050);
+                    Thread.Sleep(100);
+                    if (File.Exists(file))
+                    {
+                        using (var stream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        {
+                            content = new StreamReader(stream).ReadToEnd();
+                        }
+                    }
                 }
             }
             return content;
@@ -41,17 +52,8 @@ namespace Alrinor.Tests
             tracer.StartListen();
             try
             {
-                using (var udp = new UdpClient())
-                {
-                    var bytes = Encoding.UTF8.GetBytes("12:00:01.5,42,Scanner,W,laser warm");
-                    var content = "";
-                    for (var i = 0; i < 10 && !content.Contains("laser warm"); i++)
-                    {
-                        udp.Send(bytes, bytes.Length, "127.0.0.1", 15050);
-                        content = WaitForText(file, "laser warm");
-                    }
-                    Assert.Contains("12:00:01.5   0000002A Scanner    W  laser warm", content);
-                }
+                var content = SendUntilLogged(file, "12:00:01.5,42,Scanner,W,laser warm", "laser warm");
+                Assert.Contains("12:00:01.5   0000002A Scanner    W  laser warm", content);
             }
             finally
             {
@@ -80,17 +82,7 @@ namespace Alrinor.Tests
                     {
                         Thread.Sleep(100);
                     }
-                    using (var udp = new UdpClient())
-                    {
-                        var bytes = Encoding.UTF8.GetBytes("10:00:00,1,Title,I,Scan");
-                        var content = "";
-                        for (var i = 0; i < 10 && !content.Contains("START BLOCK Scan"); i++)
-                        {
-                            udp.Send(bytes, bytes.Length, "127.0.0.1", 15050);
-                            content = WaitForText(log, "START BLOCK Scan");
-                        }
-                        Assert.Contains("START BLOCK Scan", content);
-                    }
+                    Assert.Contains("START BLOCK Scan", SendUntilLogged(log, "10:00:00,1,Title,I,Scan", "START BLOCK Scan"));
                     Assert.False(File.Exists(Path.Combine(dir, "old.txt")));
                     Assert.True(File.Exists(Path.Combine(dir, "POSTLog.txt")));
                     using (var gz = new GZipStream(File.OpenRead(Path.Combine(dir, "old.txt.gz")), CompressionMode.Decompress))
@@ -103,6 +95,7 @@ namespace Alrinor.Tests
                 finally
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
             }
         }
