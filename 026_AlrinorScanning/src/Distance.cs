@@ -56,11 +56,6 @@ namespace Alrinor.Scanning
             return new Distance(a._meters + b._meters);
         }
 
-        public static Distance operator -(Distance a, Distance b)
-        {
-            return new Distance(a._meters - b._meters);
-        }
-
         public static Distance operator -(Distance a)
         {
             return new Distance(-a._meters);
@@ -71,16 +66,6 @@ namespace Alrinor.Scanning
             return new Distance(a._meters * factor);
         }
 
-        public static Distance operator *(double factor, Distance a)
-        {
-            return new Distance(a._meters * factor);
-        }
-
-        public static Distance operator /(Distance a, double divisor)
-        {
-            return new Distance(a._meters / divisor);
-        }
-
         public static bool operator ==(Distance a, Distance b)
         {
             return a._meters == b._meters;
@@ -89,26 +74,6 @@ namespace Alrinor.Scanning
         public static bool operator !=(Distance a, Distance b)
         {
             return a._meters != b._meters;
-        }
-
-        public static bool operator <(Distance a, Distance b)
-        {
-            return a._meters < b._meters;
-        }
-
-        public static bool operator >(Distance a, Distance b)
-        {
-            return a._meters > b._meters;
-        }
-
-        public static bool operator <=(Distance a, Distance b)
-        {
-            return a._meters <= b._meters;
-        }
-
-        public static bool operator >=(Distance a, Distance b)
-        {
-            return a._meters >= b._meters;
         }
 
         public bool Equals(Distance other)

@@ -105,11 +105,6 @@ namespace Alrinor.Scanning
             }
         }
 
-        public ControlFlags Flags
-        {
-            get { return _flags; }
-        }
-
         public bool CanCancel
         {
             get

@@ -11,12 +11,6 @@ namespace Alrinor.Scanning.Data
     /// </summary>
     public interface IImagingResult
     {
-        Guid Id { get; }
-
-        Guid ProjectId { get; }
-
-        string Name { get; }
-
         DateTime End { get; }
 
         /// <summary>

@@ -83,16 +83,6 @@ namespace Alrinor.Scanning.Measurement
       return a.AngleStep >= b.AngleStep;
     }
 
-    public static bool operator ==(AngularResolution a, AngularResolution b)
-    {
-      return a.Equals(b);
-    }
-
-    public static bool operator !=(AngularResolution a, AngularResolution b)
-    {
-      return !a.Equals(b);
-    }
-
     public bool Equals(AngularResolution other)
     {
       return AngleStep == other.AngleStep;

@@ -18,8 +18,6 @@ namespace Alrinor.Scanning.Measurement
 
     int GetResolutionIdx(double resolutionAt10m);
 
-    int GetResolutionIndex(double resolutionAt10m);
-
     /// <summary>
     /// The quality of <paramref name="qualityIndex"/> at <paramref name="resolution"/>: <see cref="QualityType.Invalid"/>
     /// when the index or resolution is not offered in the mode, <see cref="QualityType.QualityType9M"/> when the index is

@@ -118,11 +118,6 @@ namespace Alrinor.Scanning.Measurement
       return best;
     }
 
-    public int GetResolutionIndex(double resolutionAt10m)
-    {
-      return GetResolutionIdx(resolutionAt10m);
-    }
-
     public QualityType GetQualityType(int qualityIndex, AngularResolution resolution, RangeScanMode rangeScanMode)
     {
       var family = GetFamily(rangeScanMode);

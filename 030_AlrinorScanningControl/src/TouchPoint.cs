@@ -8,12 +8,6 @@ namespace Alrinor.Scanning.Control
     [DataContract]
     public class TouchPoint
     {
-        public TouchPoint(int x, int y)
-        {
-            X = x;
-            Y = y;
-        }
-
         [DataMember]
         public int X { get; private set; }
 

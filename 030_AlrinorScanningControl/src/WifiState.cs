@@ -6,7 +6,6 @@ namespace Alrinor.Scanning.Control
     public enum WifiState
     {
         Unknown,
-        Off,
         On,
         Connected,
         Disabled,

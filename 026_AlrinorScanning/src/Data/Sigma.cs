@@ -32,34 +32,9 @@ namespace Alrinor.Scanning.Data
             _phi = phi;
         }
 
-        public double Easting
-        {
-            get { return _easting; }
-        }
-
-        public double Northing
-        {
-            get { return _northing; }
-        }
-
-        public double Height
-        {
-            get { return _height; }
-        }
-
         public double Kappa
         {
             get { return _kappa; }
-        }
-
-        public double Omega
-        {
-            get { return _omega; }
-        }
-
-        public double Phi
-        {
-            get { return _phi; }
         }
 
         public override string ToString()
