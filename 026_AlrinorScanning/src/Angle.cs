@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Runtime.Serialization;
+using Alrinor.Scanning.Mathematics;
 
 namespace Alrinor.Scanning
 {
@@ -37,7 +38,7 @@ namespace Alrinor.Scanning
 
         public double Degree
         {
-            get { return _radian * 180.0 / Math.PI; }
+            get { return AngleFunctions.Rad2Deg(_radian); }
         }
 
         /// <summary>
@@ -57,16 +58,7 @@ namespace Alrinor.Scanning
         /// </summary>
         public Angle UnsignedCircle
         {
-            get
-            {
-                double r = _radian % TwoPi;
-                if (r < 0.0)
-                {
-                    r += TwoPi;
-                }
-
-                return new Angle(r >= TwoPi ? 0.0 : r);
-            }
+            get { return new Angle(AngleHelper.ConvertToUnsignedRadian(_radian)); }
         }
 
         public static Angle FromRadian(double radian)
@@ -76,7 +68,7 @@ namespace Alrinor.Scanning
 
         public static Angle FromDegree(double degree)
         {
-            return new Angle(degree * Math.PI / 180.0);
+            return new Angle(AngleFunctions.Deg2Rad(degree));
         }
 
         public static Angle FromArcSec(double arcSec)

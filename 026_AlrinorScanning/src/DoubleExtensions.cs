@@ -1,4 +1,4 @@
-using System;
+using Alrinor.Scanning.Mathematics;
 
 namespace Alrinor.Scanning
 {
@@ -9,7 +9,7 @@ namespace Alrinor.Scanning
         /// </summary>
         public static double Rad2Deg(this double radians)
         {
-            return radians * 180.0 / Math.PI;
+            return AngleFunctions.Rad2Deg(radians);
         }
 
         /// <summary>
@@ -17,7 +17,7 @@ namespace Alrinor.Scanning
         /// </summary>
         public static double Deg2Rad(this double degrees)
         {
-            return degrees * Math.PI / 180.0;
+            return AngleFunctions.Deg2Rad(degrees);
         }
     }
 }

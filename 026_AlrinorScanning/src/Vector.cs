@@ -40,8 +40,8 @@ namespace Alrinor.Scanning
 
         public static Vector FromAzElDist(double az, double el, double distance)
         {
-            double horizontal = distance * Math.Cos(el);
-            return new Vector(horizontal * Math.Sin(az), horizontal * Math.Cos(az), distance * Math.Sin(el));
+            var xyz = Mathematics.AngleFunctions.Polar2Cartesian(az, el, distance);
+            return new Vector(xyz.Item1, xyz.Item2, xyz.Item3);
         }
 
         public static Vector FromDirDist(Direction direction, double distance)

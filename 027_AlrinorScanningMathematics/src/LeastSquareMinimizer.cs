@@ -24,7 +24,7 @@ namespace Alrinor.Scanning.Mathematics
             int n = start.Length;
             double[,] x = ToColumn(start);
             double[,] residual = function(MatrixFunctions.Duplicate(x));
-            double sumOfSquares = SumOfSquares(residual);
+            double sumOfSquares = MatrixFunctions.SumOfSquares(residual);
             double[,] jacobian = Jacobian(function, x, residual);
             double lambda = 1e-3;
             int iteration = 0;
@@ -54,7 +54,7 @@ namespace Alrinor.Scanning.Mathematics
 
                     double[,] candidate = MatrixFunctions.Add(x, step);
                     double[,] candidateResidual = function(MatrixFunctions.Duplicate(candidate));
-                    double candidateSumOfSquares = SumOfSquares(candidateResidual);
+                    double candidateSumOfSquares = MatrixFunctions.SumOfSquares(candidateResidual);
 
                     double stepNorm = MatrixFunctions.Norm(step);
                     if (candidateSumOfSquares < sumOfSquares)
@@ -118,17 +118,6 @@ namespace Alrinor.Scanning.Mathematics
             }
 
             return column;
-        }
-
-        private static double SumOfSquares(double[,] matrix)
-        {
-            double sum = 0.0;
-            foreach (double value in matrix)
-            {
-                sum += value * value;
-            }
-
-            return sum;
         }
     }
 }

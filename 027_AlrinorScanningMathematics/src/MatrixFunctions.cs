@@ -194,13 +194,21 @@ namespace Alrinor.Scanning.Mathematics
         /// </summary>
         public static double Norm(double[,] matrix)
         {
+            return Math.Sqrt(SumOfSquares(matrix));
+        }
+
+        /// <summary>
+        /// The sum of the squares of all elements.
+        /// </summary>
+        internal static double SumOfSquares(double[,] matrix)
+        {
             double sum = 0.0;
             foreach (double value in matrix)
             {
                 sum += value * value;
             }
 
-            return Math.Sqrt(sum);
+            return sum;
         }
 
         /// <summary>

@@ -131,13 +131,22 @@ namespace Alrinor.Scanning.Data
         /// </summary>
         public string CreateUniqueTraverseName(string prefix)
         {
+            return NextNumberedName(prefix, this.Traverses.Select(e => e.Name));
+        }
+
+        /// <summary>
+        /// The prefix followed by the number after the highest number that a name of <paramref name="names"/>
+        /// has after the prefix.
+        /// </summary>
+        internal static string NextNumberedName(string prefix, IEnumerable<string> names)
+        {
             prefix = prefix ?? string.Empty;
             int highest = 0;
-            foreach (var traverse in this.Traverses.Where(e => e.Name != null))
+            foreach (string name in names.Where(e => e != null))
             {
                 int number;
-                if (traverse.Name.StartsWith(prefix, StringComparison.Ordinal) &&
-                    int.TryParse(traverse.Name.Substring(prefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number))
+                if (name.StartsWith(prefix, StringComparison.Ordinal) &&
+                    int.TryParse(name.Substring(prefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number))
                 {
                     highest = Math.Max(highest, number);
                 }
@@ -148,20 +157,7 @@ namespace Alrinor.Scanning.Data
 
         private string GetNextStationName(string prefix)
         {
-            prefix = prefix ?? string.Empty;
-            int highest = 0;
-            foreach (var setup in this.Setups.Where(e => e.StationPoint != null && e.StationPoint.Name != null))
-            {
-                string name = setup.StationPoint.Name;
-                int number;
-                if (name.StartsWith(prefix, StringComparison.Ordinal) &&
-                    int.TryParse(name.Substring(prefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number))
-                {
-                    highest = Math.Max(highest, number);
-                }
-            }
-
-            return prefix + (highest + 1).ToString(CultureInfo.InvariantCulture);
+            return NextNumberedName(prefix, this.Setups.Where(e => e.StationPoint != null).Select(e => e.StationPoint.Name));
         }
 
         private Setup Add(Setup setup)

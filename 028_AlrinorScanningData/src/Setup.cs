@@ -193,8 +193,10 @@ namespace Alrinor.Scanning.Data
         /// </summary>
         public Direction Transform(SensorDirection direction)
         {
-            double[] v = this.ToProject(UnitX(direction.Az, direction.El), UnitY(direction.Az, direction.El), Math.Sin(direction.El));
-            return new Direction(Azimuth(v), Elevation(v));
+            var unit = AngleFunctions.Polar2Cartesian(direction.Az, direction.El, 1.0);
+            double[] v = this.ToProject(unit.Item1, unit.Item2, unit.Item3);
+            var polar = AngleFunctions.Cartesian2Polar(v[0], v[1], v[2]);
+            return new Direction(polar.Item1, polar.Item2);
         }
 
         /// <summary>
@@ -202,8 +204,10 @@ namespace Alrinor.Scanning.Data
         /// </summary>
         public SensorDirection Transform(Direction direction)
         {
-            double[] v = this.ToSensor(UnitX(direction.Az, direction.El), UnitY(direction.Az, direction.El), Math.Sin(direction.El));
-            return new SensorDirection(Azimuth(v), Elevation(v));
+            var unit = AngleFunctions.Polar2Cartesian(direction.Az, direction.El, 1.0);
+            double[] v = this.ToSensor(unit.Item1, unit.Item2, unit.Item3);
+            var polar = AngleFunctions.Cartesian2Polar(v[0], v[1], v[2]);
+            return new SensorDirection(polar.Item1, polar.Item2);
         }
 
         /// <summary>
@@ -241,27 +245,6 @@ namespace Alrinor.Scanning.Data
         public override string ToString()
         {
             return this.Name;
-        }
-
-        private static double UnitX(double az, double el)
-        {
-            return Math.Cos(el) * Math.Sin(az);
-        }
-
-        private static double UnitY(double az, double el)
-        {
-            return Math.Cos(el) * Math.Cos(az);
-        }
-
-        private static double Azimuth(double[] v)
-        {
-            double az = Math.Atan2(v[0], v[1]);
-            return az < 0 ? az + 2 * Math.PI : az;
-        }
-
-        private static double Elevation(double[] v)
-        {
-            return Math.Atan2(v[2], Math.Sqrt(v[0] * v[0] + v[1] * v[1]));
         }
 
         // sensor -> project: omega about east (x), then phi about north (y), then the orientation

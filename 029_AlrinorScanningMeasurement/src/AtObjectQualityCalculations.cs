@@ -22,13 +22,7 @@ namespace Alrinor.Scanning.Measurement
     /// </summary>
     public static int GetResolutionIndex(double resolution)
     {
-      int best = 0;
-      for (int i = 1; i < ResolutionTable.Length; i++)
-      {
-        if (Math.Abs(ResolutionTable[i] - resolution) < Math.Abs(ResolutionTable[best] - resolution))
-          best = i;
-      }
-      return best;
+      return QualityCalculations.GetNearestIndex(ResolutionTable, resolution);
     }
 
     /// <summary>
@@ -53,7 +47,7 @@ namespace Alrinor.Scanning.Measurement
     /// </summary>
     public static double GetMaximalValidResolution(double resolution, int lineCount)
     {
-      double minimal = lineCount * resolution / 65534;
+      double minimal = lineCount * resolution / ScanParameterValidator.MaxLines;
       foreach (var step in ResolutionTable)
       {
         if (step >= minimal)

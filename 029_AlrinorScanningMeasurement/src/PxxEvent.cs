@@ -25,7 +25,6 @@ namespace Alrinor.Scanning.Measurement
 
       lock (syncRoot)
       {
-        subscription.Source = this;
         subscription.Callback = callback;
         if (!subscriptions.Contains(subscription))
           subscriptions.Add(subscription);

@@ -109,10 +109,18 @@ namespace Alrinor.Scanning.Measurement
     /// </summary>
     public int GetResolutionIdx(double resolutionAt10m)
     {
+      return GetNearestIndex(ResolutionTable, resolutionAt10m);
+    }
+
+    /// <summary>
+    /// The index of the entry of <paramref name="table"/> nearest to <paramref name="value"/>, the first of equally near ones.
+    /// </summary>
+    internal static int GetNearestIndex(double[] table, double value)
+    {
       int best = 0;
-      for (int i = 1; i < ResolutionTable.Length; i++)
+      for (int i = 1; i < table.Length; i++)
       {
-        if (Math.Abs(ResolutionTable[i] - resolutionAt10m) < Math.Abs(ResolutionTable[best] - resolutionAt10m))
+        if (Math.Abs(table[i] - value) < Math.Abs(table[best] - value))
           best = i;
       }
       return best;

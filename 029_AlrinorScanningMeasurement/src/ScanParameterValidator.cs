@@ -70,10 +70,7 @@ namespace Alrinor.Scanning.Measurement
       var family = QualityCalculations.GetFamily(rangeScan.RangeScanMode);
       int index = rangeScan.QualityType.HasValue ? Array.IndexOf(family, rangeScan.QualityType.Value) : -1;
       if (index < 0)
-      {
         index = 0;
-        rangeScan.QualityType = family[0];
-      }
 
       for (; index >= 0; index--)
       {

@@ -8,8 +8,6 @@ namespace Alrinor.Scanning.Measurement
   /// </summary>
   public class Subscription<T> : ISubscription
   {
-    internal PxxEvent<T> Source { get; set; }
-
     internal EventHandler<T> Callback { get; set; }
   }
 }

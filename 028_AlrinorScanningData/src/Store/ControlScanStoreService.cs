@@ -51,15 +51,7 @@ namespace Alrinor.Scanning.Data
                 _trace.TraceEvent(TraceEventType.Warning, 0, "InsertOrUpdate: project {0} does not exist", setup.ProjectId);
                 return false;
             }
-            int index = project.Setups.FindIndex(s => s.Id == setup.Id);
-            if (index >= 0)
-            {
-                project.Setups[index] = setup;
-            }
-            else
-            {
-                project.Setups.Add(setup);
-            }
+            ScanStoreService.ReplaceOrAddSetup(project, setup);
             project.ModificationIndex++;
             _impl.SaveProject(project);
             if (setup.StationPoint != null)
@@ -166,11 +158,7 @@ namespace Alrinor.Scanning.Data
                 PendingResult done;
                 if (_pending.TryGetValue(result.Id, out done))
                 {
-                    _pending.Remove(result.Id);
-                    foreach (SliceWriter writer in done.Writers.Values)
-                    {
-                        writer.Dispose();
-                    }
+                    this.CloseWriters(result.Id);
                     this.AttachBlobs(result, done);
                 }
                 _impl.Save(result.ProjectId, result.Id.ToString(), result);
@@ -264,11 +252,11 @@ namespace Alrinor.Scanning.Data
             PendingResult pending;
             if (_pending.TryGetValue(resultId, out pending))
             {
+                _pending.Remove(resultId);
                 foreach (SliceWriter writer in pending.Writers.Values)
                 {
                     writer.Dispose();
                 }
-                _pending.Remove(resultId);
             }
         }
 

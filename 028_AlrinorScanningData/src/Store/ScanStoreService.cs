@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -28,7 +27,6 @@ namespace Alrinor.Scanning.Data
         private readonly Dictionary<Guid, OpenBlob> _openBlobs = new Dictionary<Guid, OpenBlob>();
         private readonly Dictionary<Guid, Progress> _progress = new Dictionary<Guid, Progress>();
         private readonly Dictionary<Guid, CancellationTokenSource> _cancellation = new Dictionary<Guid, CancellationTokenSource>();
-        private readonly HashSet<string> _issuedChallenges = new HashSet<string>();
 
         public event EventHandler<DiskInfoChangedEventArgs> DiskInfoChanged;
 
@@ -84,6 +82,20 @@ namespace Alrinor.Scanning.Data
         internal static string LineIndexPath(BlobSliceData blob)
         {
             return blob.Path + ".idx";
+        }
+
+        /// <summary>Puts the setup in place of the project's setup of the same id, or adds it.</summary>
+        internal static void ReplaceOrAddSetup(Project project, Setup setup)
+        {
+            int index = project.Setups.FindIndex(s => s.Id == setup.Id);
+            if (index >= 0)
+            {
+                project.Setups[index] = setup;
+            }
+            else
+            {
+                project.Setups.Add(setup);
+            }
         }
 
         internal static string[] LocalAddresses()
@@ -171,7 +183,7 @@ namespace Alrinor.Scanning.Data
         }
 
         /// <summary>
-        /// Issues a random challenge; the store keeps every challenge it issued.
+        /// Issues a random challenge.
         /// </summary>
         public string GetChallengeForAuthentication()
         {
@@ -180,12 +192,7 @@ namespace Alrinor.Scanning.Data
             {
                 random.GetBytes(bytes);
             }
-            string challenge = Convert.ToBase64String(bytes);
-            lock (_sync)
-            {
-                _issuedChallenges.Add(challenge);
-            }
-            return challenge;
+            return Convert.ToBase64String(bytes);
         }
 
         public ProjectInfo[] GetProjects()
@@ -304,24 +311,7 @@ namespace Alrinor.Scanning.Data
 
         public string CreateUniquePointName(Guid projectId, string prefix)
         {
-            prefix = prefix ?? string.Empty;
-            var names = new HashSet<string>(this.GetPoints(projectId).Select(p => p.Name));
-            int highest = 0;
-            foreach (string name in names.Where(n => n != null && n.StartsWith(prefix, StringComparison.Ordinal)))
-            {
-                int number;
-                if (int.TryParse(name.Substring(prefix.Length), NumberStyles.None, CultureInfo.InvariantCulture, out number))
-                {
-                    highest = Math.Max(highest, number);
-                }
-            }
-            string candidate;
-            do
-            {
-                candidate = prefix + (++highest).ToString(CultureInfo.InvariantCulture);
-            }
-            while (names.Contains(candidate));
-            return candidate;
+            return Project.NextNumberedName(prefix, this.GetPoints(projectId).Select(p => p.Name));
         }
 
         public EnvironmentalCorrection GetCurrentEnvironmentalCorrection(Guid projectId)
@@ -364,15 +354,7 @@ namespace Alrinor.Scanning.Data
         public void Update(Setup setup)
         {
             Project project = this.GetExistingProject(setup.ProjectId);
-            int index = project.Setups.FindIndex(s => s.Id == setup.Id);
-            if (index >= 0)
-            {
-                project.Setups[index] = setup;
-            }
-            else
-            {
-                project.Setups.Add(setup);
-            }
+            ReplaceOrAddSetup(project, setup);
             if (setup.StationPoint != null)
             {
                 _impl.Save(setup.ProjectId, setup.StationPoint.Id.ToString(), setup.StationPoint);

@@ -71,10 +71,6 @@ namespace Alrinor.Scanning.Data
 
         private static void Close(ServiceHost host)
         {
-            if (host == null)
-            {
-                return;
-            }
             try
             {
                 host.Close();

@@ -365,15 +365,7 @@ namespace Alrinor.Scanning.Data
         public void InsertOrUpdate(Setup setup)
         {
             Project project = this.GetExistingProject(setup.ProjectId);
-            int index = project.Setups.FindIndex(s => s.Id == setup.Id);
-            if (index >= 0)
-            {
-                project.Setups[index] = setup;
-            }
-            else
-            {
-                project.Setups.Add(setup);
-            }
+            ScanStoreService.ReplaceOrAddSetup(project, setup);
             project.ModificationIndex++;
             this.PutProject(project, DataChangeType.Modified);
         }
