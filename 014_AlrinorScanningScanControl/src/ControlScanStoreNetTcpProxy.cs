@@ -11,19 +11,15 @@ namespace Alrinor.Scanning.ScanControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal ControlScanStoreNetTcpProxy(string scanStoreAddress, int scanStorePort = 10000)
         {
-            var netTcpBinding = new NetTcpBinding
-            {
-                TransferMode = TransferMode.Streamed,
-                MaxReceivedMessageSize = long.MaxValue
-            };
-            netTcpBinding.Security.Mode = SecurityMode.None;
+            var netTcpBinding = ScanStoreServiceHost.CreateBinding();
             var addressString = string.Format(@"net.tcp://{0}:{1}/{2}",
                         scanStoreAddress, scanStorePort,
                         @"ControlScanStore");
             var address = new EndpointAddress(addressString);
             _proxy = ChannelFactory<IControlScanStore>.CreateChannel(netTcpBinding,
                                                                                         address);
-            ((IClientChannel) _proxy).OperationTimeout = TimeSpan.MaxValue;
+            // the longest timeout a socket takes: Mono hands it to TcpClient.SendTimeout in milliseconds
+            ((IClientChannel) _proxy).OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
         }
 
         #region IControlScanStore

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.ServiceModel;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.ScanControl;
@@ -12,7 +12,8 @@ namespace Alrinor.Tests
 {
     public class ScanStoreTests
     {
-        private static readonly byte[][] Lines = { new byte[] { 1, 2, 3 }, new byte[] { 4, 5 } };
+        /// <summary>A short line and one of a few MB, as a scan line can be.</summary>
+        private static readonly byte[][] Lines = { new byte[] { 1, 2, 3 }, Enumerable.Range(0, 3 << 20).Select(i => (byte)(i % 251)).ToArray() };
 
         /// <summary>The store as the scanner and the storage service join it.</summary>
         private static IScanStoreImpl NewStore(out string dir)
@@ -75,13 +76,13 @@ namespace Alrinor.Tests
 
             AssertReadBack(store, result);
             string slice = Path.Combine(dir, "Projects", result.ProjectId.ToString(), "Results", result.Id.ToString(), "P20V2_0.bin");
-            Assert.Equal(5, new FileInfo(slice).Length);
+            Assert.Equal(Lines[0].Length + Lines[1].Length, new FileInfo(slice).Length);
             Assert.Equal(2 * LineIndexEntry.RecordSize, new FileInfo(slice + ".idx").Length);
         }
 
         /// <summary>
-        /// As the scanner's combined proxy: prepare and finalize over net.tcp, the lines through 014's binary proxy.
-        /// A channel per call: under Mono a streamed net.tcp channel serves only its first call.
+        /// As the scanner's combined proxy: prepare and finalize through 014's net.tcp proxy, the lines through its
+        /// binary proxy; read back as clients read, each side through one net.tcp proxy for all its calls.
         /// </summary>
         [Fact]
         public void ResultWrittenOverBinaryTcpIsReadBack()
@@ -91,16 +92,14 @@ namespace Alrinor.Tests
             var store = new ScanStoreService(impl);
             var controlService = new ControlScanStoreService(impl);
             int netTcpPort = FreePort(), binaryPort = FreePort();
-            var binding = new NetTcpBinding(SecurityMode.None) { TransferMode = TransferMode.Streamed };
-            var address = new EndpointAddress(string.Format("net.tcp://localhost:{0}/ControlScanStore", netTcpPort));
-            Func<IControlScanStore> control = () => ChannelFactory<IControlScanStore>.CreateChannel(binding, address);
             using (new ScanStoreServiceHost(store, netTcpPort, controlService))
             using (var binaryHost = new BinaryRpcServiceHost())
             {
                 binaryHost.Start(binaryPort);
                 binaryHost.AddService(controlService);
+                var control = new ControlScanStoreNetTcpProxy("localhost", netTcpPort);
                 RangeScanResult result = NewResult(store);
-                result.Name = control().PrepareTaskResult(result, BinaryType.P20V2);
+                result.Name = control.PrepareTaskResult(result, BinaryType.P20V2);
 
                 var binary = new ControlScanStoreBinaryTcpProxy("127.0.0.1", binaryPort);
                 binary.PrepareTaskResult(result, BinaryType.P20V2);
@@ -113,9 +112,9 @@ namespace Alrinor.Tests
                     });
                 }
                 binary.FinalizeResult(null);
-                control().FinalizeResult(result);
+                control.FinalizeResult(result);
 
-                AssertReadBack(store, result);
+                AssertReadBack(ScanStoreFactory.Create("localhost", netTcpPort), result);
             }
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
+using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.P20;
 using Xunit;
@@ -11,7 +13,7 @@ namespace Alrinor.Tests
     {
         /// <summary>
         /// The service as the program creates it (StorageServer.Create), reached as clients reach it
-        /// (StorageServiceFactory on localhost): a store is started, reached over net.tcp and stopped.
+        /// (StorageServiceFactory on localhost): a store is started, browsed through one net.tcp proxy and stopped.
         /// </summary>
         [Fact]
         public void StartsRefusesAndStopsStores()
@@ -28,8 +30,14 @@ namespace Alrinor.Tests
                 Assert.Equal(10106, service.GetBinaryRpcPort(10101));
                 Assert.DoesNotContain(10101, service.GetAvailablePorts());
 
-                Assert.Empty(ScanStoreFactory.Create("localhost", 10101).GetProjects());
+                IScanStore store = ScanStoreFactory.Create("localhost", 10101);
+                Assert.Empty(store.GetProjects());
                 Assert.True(Directory.Exists(Path.Combine(dir, "Projects")));
+                var system = new SystemInfo { SerialNr = "1", InstrumentType = "P20" };
+                Guid hall = store.InitProject("Hall", "", "S1", system, null).ProjectId;
+                Guid yard = store.InitProject("Yard", "", "S1", system, null).ProjectId;
+                Assert.Equal(new[] { hall, yard }.OrderBy(id => id), store.GetProjects().Select(p => p.Id).OrderBy(id => id));
+                Assert.Equal("Yard", store.GetProject(yard).Name);
 
                 Assert.Equal(StorageServiceError.Success, service.StopStoreService(10101));
                 Assert.Equal(new[] { 10101, 10102, 10103, 10104, 10105 }, service.GetAvailablePorts());

@@ -40,12 +40,16 @@ namespace Alrinor.Scanning.Data
             _scanStoreHost.Open();
         }
 
+        /// <summary>
+        /// The binding of both sides. Buffered: Mono's streamed net.tcp channel connects once and serves one
+        /// request a connection, so a proxy's second call failed; a buffered channel keeps a session for all calls.
+        /// </summary>
         internal static NetTcpBinding CreateBinding()
         {
             var binding = new NetTcpBinding
             {
-                TransferMode = TransferMode.Streamed,
-                MaxReceivedMessageSize = long.MaxValue,
+                TransferMode = TransferMode.Buffered,
+                MaxReceivedMessageSize = int.MaxValue,
                 MaxBufferSize = int.MaxValue,
                 SendTimeout = TimeSpan.FromHours(1),
                 ReceiveTimeout = TimeSpan.FromHours(1)
