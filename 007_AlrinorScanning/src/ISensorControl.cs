@@ -18,7 +18,15 @@ namespace Alrinor.Scanning
         FastMove   = 1,
         Synchron   = 2,
         LockAzAxis = 4,
-        LockElAxis = 8
+        LockElAxis = 8,
+        Precise    = 16,
+        Restore    = 32,
+        Actual     = 64,
+        Tel        = 128,
+        MoveClient = 256,
+        Normal        = None,
+        ElevationOnly = LockAzAxis,
+        Fine          = Precise
     }
 
     /// <summary>
@@ -44,7 +52,24 @@ namespace Alrinor.Scanning
         SensorStreamBufferFull,
         Canceling,
         Faulted,
-        PrismDetected
+        PrismDetected,
+        Rotating,
+        Measuring,
+        Disconnected = Created,
+        Connecting = Initializing,
+        Connected = SensorInitialized,
+        Ready = Idle,
+        InternalIdle = Idle,
+        HardwareReady = Idle,
+        InstrumentReadyToScan = Idle,
+        MeasurementReady = Idle,
+        High = Idle,
+        CommunicationEstablished = Idle,
+        ScanSensorPrepareBusy = InitScanning,
+        ScanningRecording = Scanning,
+        ScanningPaused = ScanSuspended,
+        ImagingRecording = Imaging,
+        ImagingPaused = ImagingSuspended
     }
 
     /// <summary>
@@ -149,9 +174,9 @@ namespace Alrinor.Scanning
             ScanMode? forcedScanMode,
             QualityType? forcedQualityType,
             RangeScanMode? rangeScanMode,
-            double? forcedElSpeed,
-            RangeFilter rangeFilter,
-            bool applyTraceFilter,
+            double? forcedElSpeed = null,
+            RangeFilter rangeFilter = null,
+            bool applyTraceFilter = true,
             bool doubleScan = false);    
 
         /// <summary>

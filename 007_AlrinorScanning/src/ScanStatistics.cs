@@ -18,5 +18,19 @@ namespace Alrinor.Scanning
         public int NumberOfScannedLines { get; private set; }
 
         public int NumberOfArchivedLines { get; private set; }
+
+        public int NumberOf3dCallbacks { get; set; }
+
+        public int NumberOf3dPeaks { get; set; }
+
+        public int NumberOfPacketGaps { get; set; }
+
+        public int NumberOfMissingPoints { get; set; }
+
+        public bool Completed { get; set; }
+
+        public int NumberOfMissingLines { get; set; }
+
+        public int NumberOfDummyLines { get; set; }
     }
 }

@@ -62,13 +62,13 @@ namespace Alrinor.Scanning.ScanControl
 
         Helmert3dCalculator.Helmert3dResult result;
         Helmert3dCalculator.CalculateHelmert3d(helmertParams.ToArray(), helmertParams.Count, out result);
-        var sigma = new Sigma(result.SigmaEasting, result.SigmaNorthing, result.SigmaHeight, result.SigmaKappa, result.SigmaOmega, result.SigmaPhi);
-        var calcResectionResult = new CalcResectionResult();
-        calcResectionResult.Coordinate = Coordinate.FromEastingNorthingHeight(CoordinateType.SensorLeftHanded, result.ShiftX, result.ShiftY, result.ShiftZ, sigma, "", "");
-        calcResectionResult.Kappa = result.Kappa;
-        calcResectionResult.Omega = result.Omega;
-        calcResectionResult.Phi = result.Phi;
-        return calcResectionResult;
+        var helmertSigma = new Sigma(result.SigmaEasting, result.SigmaNorthing, result.SigmaHeight, result.SigmaKappa, result.SigmaOmega, result.SigmaPhi);
+        var helmertResult = new CalcResectionResult();
+        helmertResult.Coordinate = Coordinate.FromEastingNorthingHeight(CoordinateType.SensorLeftHanded, result.ShiftX, result.ShiftY, result.ShiftZ, helmertSigma, "", "");
+        helmertResult.Kappa = result.Kappa;
+        helmertResult.Omega = result.Omega;
+        helmertResult.Phi = result.Phi;
+        return helmertResult;
       }
 
       // use 4 bit flags (0x1 - position, 0x2 - orientation, 0x4 - scale, 0x8 - height)

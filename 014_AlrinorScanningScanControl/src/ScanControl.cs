@@ -1123,7 +1123,7 @@ namespace Alrinor.Scanning.ScanControl
                 SensorDirection sensorDirection = _sensorControl.GetLaserDirection(out face);
                 Direction direction = _setup.Transform(sensorDirection);
                 double az = direction.Az;
-                az = AngleHelper.ConvertToSignedRadian(az);
+                az = Mathematics.AngleHelper.ConvertToSignedRadian(az);
                 return az;
             }
             catch

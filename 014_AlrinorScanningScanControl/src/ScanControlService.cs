@@ -14,6 +14,7 @@ namespace Alrinor.Scanning.ScanControl
     using Alrinor.Scanning.Measurement;
 
     using Setup = Alrinor.Scanning.Data.Setup;
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     using System.ServiceModel;
 
     /// <summary>
@@ -860,7 +861,7 @@ namespace Alrinor.Scanning.ScanControl
         {
             try
             {
-                return this.scanControl.GetEstimatedTime(activity, includeProcessing: false);
+                return this.scanControl.GetEstimatedTime(activity, false);
             }
             catch (Exception ex)
             {

@@ -45,7 +45,7 @@ namespace Alrinor.Scanning.ScanControl
                 Center = imageContainer.Center,
                 CaptureFace = imageContainer.Face,
                 Name = imageContainer.Name,
-                IsCompressed = imageContainer.ImageType == ImageType.Jpg,
+                IsCompressed = imageContainer.ImageType == ImageType.JpegImage,
                 Height = imageContainer.Height,
                 Width = imageContainer.Width,
                 ExposureTime = (int) (imageContainer.ExposureTime.TotalMilliseconds*1000),

@@ -4,7 +4,6 @@ namespace Alrinor.Scanning.ScanControl
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Hardware;
-    using Alrinor.Scanning.Model;
 
     /// <summary>
     /// Observer for scan images.

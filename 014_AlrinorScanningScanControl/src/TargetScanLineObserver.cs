@@ -51,7 +51,7 @@ namespace Alrinor.Scanning.ScanControl
             if (line.LineSpatialIndex % numAzSkip != 0) { return; }
 
             var decompressorLine =
-                    DecompressedLineFactory.Create(BinaryType.Full, numEl, numReturns);
+                    DecompressedLineFactory.Create(Alrinor.Scanning.Data.BinaryType.FullDistIntDevCode, numEl, numReturns);
 
             var decompressor = decompressorLine as ILineDecompressor;
             decompressor.ReadLine(line.ProcessedDataStream);

@@ -36,6 +36,15 @@ namespace Alrinor.Scanning.Data
         FullDistIntDevCode,
 
         [EnumMember]
-        VolatilityProfile
+        VolatilityProfile,
+
+        [EnumMember]
+        RangeCube,
+
+        [EnumMember]
+        IntensityCube,
+
+        [EnumMember]
+        ValidityCube
     }
 }

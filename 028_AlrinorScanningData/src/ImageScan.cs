@@ -13,7 +13,7 @@ namespace Alrinor.Scanning.Data
     [DataContract]
     public class ImageScan : Activity
     {
-        public ImageScan(HxWindow window, FieldOfViewType fieldOfViewType, int pictureHeight, int pictureWidth, bool compressImage, bool autoExposure, double integrationTime, ImageWhiteBalance whiteBalance, ImagingMode imagingMode = ImagingMode.Standard)
+        public ImageScan(HxWindow window, FieldOfViewType fieldOfViewType, int pictureHeight, int pictureWidth, bool compressImage, bool autoExposure, TimeSpan integrationTime, ImageWhiteBalance whiteBalance, ImagingMode imagingMode = ImagingMode.Standard)
         {
             this.Window = window;
             this.FieldOfViewType = fieldOfViewType;
@@ -21,7 +21,7 @@ namespace Alrinor.Scanning.Data
             this.PictureWidth = pictureWidth;
             this.CompressImage = compressImage;
             this.AutoExposure = autoExposure;
-            this.IntegrationTime = integrationTime;
+            this.IntegrationTime = integrationTime.TotalMilliseconds;
             this.WhiteBalance = whiteBalance;
             this.ImagingMode = imagingMode;
         }

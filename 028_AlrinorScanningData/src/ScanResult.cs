@@ -60,7 +60,7 @@ namespace Alrinor.Scanning.Data
         public bool CompensatorState { get; set; }
 
         [DataMember]
-        public string HardwareRevision { get; set; }
+        public Version HardwareRevision { get; set; }
 
         [DataMember]
         public EnvironmentalCorrection EnvironmentalCorrection { get; set; }

@@ -82,7 +82,7 @@ namespace Alrinor.Scanning.Measurement
       get { return Math.Abs(TargetScaleFactor - 1.0) > 1e-12; }
     }
 
-    private double TargetScaleFactor
+    public double TargetScaleFactor
     {
       get { return 1.0 + (PpmOrZero(AtmosphericCorrectionInPpm) + PpmOrZero(GeometricCorrectionInPpm)) * 1e-6; }
     }

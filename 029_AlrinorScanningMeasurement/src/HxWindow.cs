@@ -30,10 +30,10 @@ namespace Alrinor.Scanning.Measurement
     public Direction Center { get; private set; }
 
     [DataMember]
-    public double DeltaAz { get; private set; }
+    public double DeltaAz { get; set; }
 
     [DataMember]
-    public double DeltaEl { get; private set; }
+    public double DeltaEl { get; set; }
 
     public double Left
     {

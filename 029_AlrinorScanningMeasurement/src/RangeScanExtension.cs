@@ -34,6 +34,23 @@ namespace Alrinor.Scanning.Measurement
       }
     }
 
+    /// <summary>
+    /// Fits the quality of a scan to the point spacing it has at its (measured) distance, as the scan settings do:
+    /// the quality of <paramref name="qualityIndex"/>, lowered while the scanner offers it only at coarser spacings.
+    /// A quality the scanner does not offer at all leaves the scan's own.
+    /// </summary>
+    public static void FindCorrectParameters(Alrinor.Scanning.Data.RangeScan rangeScan, int qualityIndex, ScannerType scannerType)
+    {
+      var calculations = QualityCalulationsFactory.Create(scannerType);
+      var resolution = new AngularResolution(Distance.FromMeters(rangeScan.ElResolution), Distance.FromMeters(rangeScan.Distance));
+      while (qualityIndex > 0 && calculations.GetQualityType(qualityIndex, resolution, rangeScan.RangeScanMode) == QualityType.QualityType9M)
+        qualityIndex--;
+
+      var qualityType = calculations.GetQualityType(qualityIndex, resolution, rangeScan.RangeScanMode);
+      if (qualityType != QualityType.Invalid)
+        rangeScan.QualityType = qualityType;
+    }
+
     public static bool IsExtendedMode(this RangeScanMode rangeScanMode)
     {
       switch (rangeScanMode)

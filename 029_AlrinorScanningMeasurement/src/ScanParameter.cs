@@ -327,7 +327,7 @@ namespace Alrinor.Scanning.Measurement
       int size = GetImageSize(ImageResolution);
       var setting = CameraSettingInternal;
       return new ImageScan(window, FieldOfViewType, size, size, true, setting.ExposureType != ImageExposureType.Manual,
-        setting.ExposureTime.TotalMilliseconds, ImageWhiteBalance, setting.ImagingMode);
+        setting.ExposureTime, ImageWhiteBalance, setting.ImagingMode);
     }
 
     /// <summary>

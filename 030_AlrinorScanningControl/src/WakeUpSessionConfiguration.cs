@@ -62,5 +62,13 @@ namespace Alrinor.Scanning.Control
             return new ActivityGroup("Wake Up Session",
                 ScanParameter.CreateActivities(currentAz, null, lookupTableAvailable, existingResult, null));
         }
+
+        /// <summary>
+        /// A copy of this configuration (its scan parameter and store connection shared).
+        /// </summary>
+        public WakeUpSessionConfiguration CloneT()
+        {
+            return (WakeUpSessionConfiguration)MemberwiseClone();
+        }
     }
 }

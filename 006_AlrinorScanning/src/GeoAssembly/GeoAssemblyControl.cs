@@ -135,7 +135,7 @@ namespace Alrinor.Scanning.GeoAssembly
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Status GetStatus()
+        public Control.Status GetStatus()
         {
             throw new NotSupportedException();
         }

@@ -119,9 +119,11 @@ namespace Alrinor.Scanning.Hardware
     {
         Raw    = 0,
         Rgb    = 1,
-        Jpeg   = 2,
+        JpegImage = 2,
         J2K    = 3,
         HdrRaw = 4,
-        Jxr    = 5
+        Jxr    = 5,
+        JpegHdrImage = 6,
+        TiffHdrImage = 7
     }
 }

@@ -6,8 +6,6 @@ namespace Alrinor.Scanning.ScanControl.ContainerObservers
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Measurement;
-    using Alrinor.Scanning.ScanEngine.FocAir;
-    using Alrinor.Scanning.SensorControl;
 
     class LwpoScanLineObserverCustom : LwpoScanLineObserverBase
     {

@@ -215,8 +215,8 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
                     CurrentLivePreview.CurrentPreview =
                         LivePreviewFactory.Create(
-                            processOutputBox: null,
-                            showPreview: false);
+                            wnd: null,
+                            coarseScan: false);
 
                     var scanObserver = new MultiplexScanLineObserver(
                         new ScanLineDatabaseForwarderObserver(

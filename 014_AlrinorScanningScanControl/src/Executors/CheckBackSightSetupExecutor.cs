@@ -6,7 +6,6 @@ namespace Alrinor.Scanning.ScanControl.Executors
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Hardware;
-    using Alrinor.Scanning.Model;
 
     /// <summary>
     /// Executor for <see cref="CheckBacksightSetup"/>.

@@ -7,7 +7,6 @@ namespace Alrinor.Scanning.ScanControl.Executors
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Hardware;
-    using Alrinor.Scanning.Model;
 
     /// <summary>
     /// Executor for the <see cref="CaACalculation"/> activity.

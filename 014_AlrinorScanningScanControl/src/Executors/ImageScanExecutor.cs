@@ -8,6 +8,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Hardware;
+    using Alrinor.Scanning.Measurement;
 
     /// <summary>
     /// Encapsulates the abstract notion of executing an activity to retrieve the activity specific data.
@@ -82,7 +83,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
             var wnd = Activity.Window;
 
             // if the current setup is upside down, the vertical field of view also has to be flipped
-            if (this.Activity.FieldOfViewType == FieldOfViewType.Absolute && this.ScanControl.UpsideDown)
+            if (this.Activity.FieldOfViewType == FieldOfViewType.IntersectedWithSetup && this.ScanControl.UpsideDown)
             {
                 if (Math.Abs(Context.Setup.Phi) > Math.PI / 2 || Math.Abs(Context.Setup.Omega) > Math.PI / 2)
                 {

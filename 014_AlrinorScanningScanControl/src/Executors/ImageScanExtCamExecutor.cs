@@ -3,7 +3,6 @@ namespace Alrinor.Scanning.ScanControl.Executors
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Hardware;
-    using Alrinor.Scanning.Model;
     using System;
     using System.Diagnostics;
     using System.Linq;

@@ -4,6 +4,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
   using System.Linq;
   using System.Runtime.CompilerServices;
   using Alrinor.Scanning.Algorithm.SetupModule;
+  using Alrinor.Scanning.Control;
   using Alrinor.Scanning.Data;
   using Alrinor.Scanning.Hardware;
 

@@ -18,7 +18,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         /// <param name="coarseScan">Is coarseScan or not.</param>
         /// <returns>The new live preview.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static LivePreview Create(HxWindow wnd, bool coarseScan)
+        public static LivePreview Create(HxWindow wnd, bool coarseScan = false)
         {
             var bitmapImage = new BitmapImage(640, 400);
             var baseline = wnd ?? new HxWindow(0, 0, 0, 0);

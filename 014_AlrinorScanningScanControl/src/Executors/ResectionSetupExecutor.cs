@@ -4,7 +4,6 @@ using System.Linq;
 using Alrinor.Scanning.Algorithm.SetupModule;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Data.SetupModule;
 using Alrinor.Scanning.Hardware;
 
 namespace Alrinor.Scanning.ScanControl.Executors {

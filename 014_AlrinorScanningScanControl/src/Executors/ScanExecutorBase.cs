@@ -114,7 +114,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
         /// <param name="rangeScan">The range scan.</param>
         /// <returns>Scan parameter</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private ScanParameter GetMachineScanParameter(RangeScan rangeScan)
+        private Alrinor.Scanning.ScanParameter GetMachineScanParameter(RangeScan rangeScan)
         {
             // Begin scan parameter validation.  GetRangeScanParameter() will do all 
             // verifications need in this function.

@@ -425,7 +425,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
         /// <param name="centerAz">Azimuth-Angle of the target center point in radian, range [-Pi, Pi]</param>
         /// <param name="centerEl">Elevation-Angle of the target center point in radian, range [p/2, p/2]</param>
         /// <param name="guessDistance">Guess distance to target in meter, 0 ... integer max</param>
-        void StartTargetScan(string targetName, string targetTypeName, FitType fitType, double targetDiameter, Face face, double centerAz, double centerEl, double guessDistance);
+        void StartTargetScan(string targetName, string targetTypeName, FitType fitType, double targetDiameter, Data.Face face, double centerAz, double centerEl, double guessDistance);
 
         /// <summary>
         /// Returns the ITargetResult information data of the last successful scan

@@ -592,7 +592,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void StartTargetScan(string targetName, string targetTypeName, FitType fitType, double targetDiameter, Face face, double centerAz, double centerEl, double guessDistance)
+    public void StartTargetScan(string targetName, string targetTypeName, FitType fitType, double targetDiameter, Data.Face face, double centerAz, double centerEl, double guessDistance)
     {
       try
       {

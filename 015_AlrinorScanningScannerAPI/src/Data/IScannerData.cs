@@ -24,24 +24,6 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 		string GetChallengeForAuthentication();
 
 		/// <summary>
-		/// Returns a BitmapImage of the given scanResult.
-		/// </summary>
-		/// <returns>BitmapImage</returns>
-		BitmapImage GetPreview(IScanResult scanResult, int imageWidth, int imageHeight);
-
-		/// <summary>
-		/// Returns a BitmapImage of the given target result.
-		/// </summary>
-		/// <returns>BitmapImage</returns>
-		BitmapImage GetPreview(Data.ITargetResult targetResult, Face face);
-
-		/// <summary>
-		/// Returns the BitmapImage of the given ImageResult and specified image. Index goes from 0 to ImageResult.NoOfFiles.
-		/// </summary>
-		/// <returns>BitmapImage</returns>
-		BitmapImage GetPreview(Data.IImageResult imgResult, int index, int imageWidth, int imageHeight);
-
-		/// <summary>
 		/// Gets the scan results.
 		/// </summary>
 		List<IScanResult> GetScanResults(Guid projectId, Guid scanWorldId);

@@ -192,7 +192,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 				firstPointTimeStamp = decompressedLine.FirstPointTimeStamp;
 				lastPointTimeStamp = decompressedLine.LastPointTimeStamp;
 				numElevations = ((IDecompressedLine)decompressedLine).NumElevations;
-				lineFace = ((IDecompressedLine)decompressedLine).LineFace;
+				lineFace = (Face)((IDecompressedLine)decompressedLine).LineFace;
 				hasP20Timing = true;
 			}
 		}

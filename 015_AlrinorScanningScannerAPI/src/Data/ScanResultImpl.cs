@@ -1,7 +1,5 @@
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.ScannerAPI.Converters;
-using Alrinor.Scanning.ScannerAPI.ExceptionHandling;
-using Alrinor.Scanning.ScannerApi.Measurement;
 using Alrinor.Scanning.ScannerAPI.Data;
 using System;
 using Alrinor.Scanning.Measurement;

@@ -9,6 +9,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.ScannerAPI.Converters;
 using ScannerAPI.Data;
+using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 
 namespace Alrinor.Scanning.ScannerAPI.Data
 {

@@ -12,7 +12,7 @@ namespace Alrinor.Scanning.Data
         [DataMember]
         private readonly double _az;
         [DataMember]
-        private readonly double _el;
+        private double _el;
 
         public Direction(double az, double el)
         {
@@ -33,6 +33,7 @@ namespace Alrinor.Scanning.Data
         public double El
         {
             get { return _el; }
+            set { _el = value; }
         }
 
         public override string ToString()

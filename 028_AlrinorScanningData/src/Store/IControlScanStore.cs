@@ -14,7 +14,7 @@ namespace Alrinor.Scanning.Data
         bool InsertOrUpdate(Setup setup, ActivityGroup activityGroup, bool createSetupThumbnail);
 
         [OperationContract]
-        bool HasSufficientDiskSpace(Guid projectId, Activity[] activities);
+        bool HasSufficientDiskSpace(Guid projectId, params Activity[] activities);
 
         [OperationContract]
         ProjectInfo GetProjectInfo(Guid projectId);

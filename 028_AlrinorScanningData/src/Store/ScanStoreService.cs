@@ -513,14 +513,27 @@ namespace Alrinor.Scanning.Data
         }
 
         /// <summary>
-        /// Previews of imaging results are the stored picture; range and target previews need the scan decoders.
+        /// Previews of imaging results are the stored picture; range and target previews are intensity images (BMP,
+        /// see <see cref="BitmapImage"/>) of the scan's lines, one column per line and one row per elevation, fitted
+        /// into the request's size.
         /// </summary>
         public Preview GetPreview(PreviewRequest request)
         {
+            var rangeResult = request.Result as RangeScanResult;
+            if (rangeResult != null)
+            {
+                return this.CreateLinePreview(rangeResult, this.GetLines(rangeResult, Tuple.Create(false, false, false, 0), null, true, false), request);
+            }
+            var targetResult = request.Result as TargetScanResult;
+            if (targetResult != null)
+            {
+                int session = request.Face == Face.Face2 ? 1 : 0;
+                return this.CreateLinePreview(targetResult, this.GetLines(targetResult, session, Tuple.Create(false, false, false, 0), null, true), request);
+            }
             var imagingResult = request.Result as ImageScanResult;
             if (imagingResult == null)
             {
-                throw new NotSupportedException("Previews of range and target scans need the scan line decoders");
+                throw new NotSupportedException("No preview for " + request.Result.GetType().Name);
             }
             Picture picture = imagingResult.Pictures.FirstOrDefault(p => p != null && p.Index == request.Index);
             if (picture == null || picture.Blob == null)
@@ -533,6 +546,37 @@ namespace Alrinor.Scanning.Data
                 stream.CopyTo(buffer);
                 return new Preview(buffer.ToArray(), picture.Width, picture.Height, null, 1.0);
             }
+        }
+
+        private Preview CreateLinePreview(ScanResult result, IEnumerable<IDecompressedLine> decodedLines, PreviewRequest request)
+        {
+            List<IDecompressedLine> lines = decodedLines.ToList();
+            int width = Math.Max(1, Math.Min(request.MaxWidth > 0 ? request.MaxWidth : lines.Count, lines.Count));
+            int height = Math.Max(1, Math.Min(request.MaxHeight > 0 ? request.MaxHeight : result.NumEl, result.NumEl));
+            var bitmap = new BitmapImage(width, height);
+            for (int x = 0; x < width && lines.Count > 0; ++x)
+            {
+                IDecompressedLine line = lines[(int)((long)x * lines.Count / width)];
+                for (int y = 0; y < height; ++y)
+                {
+                    // Row 0 is the top of the window; face II lines run from the top down.
+                    int fromBottom = (int)((long)(height - 1 - y) * line.NumPointInLine / height);
+                    int index = line.LineFace == Face.Face2 ? line.NumPointInLine - 1 - fromBottom : fromBottom;
+                    float intensity = line.Intensity[index];
+                    if (intensity >= 0)
+                    {
+                        var level = (byte)(Math.Min(intensity, 1f) * 255);
+                        bitmap.DrawPixel(x, y, ImageUtils.IntensityMapRed[level], ImageUtils.IntensityMapGreen[level], ImageUtils.IntensityMapBlue[level]);
+                    }
+                }
+            }
+            HxWindow window = null;
+            if (result.Window != null)
+            {
+                Setup setup = this.GetSetup(result.ProjectId, result.SetupId);
+                window = setup == null ? null : setup.Transform(result.Window);
+            }
+            return new Preview(bitmap.BitmapArray, width, height, window, request.Zoom > 0 ? request.Zoom : 1.0);
         }
 
         public DiskInfo GetDiskInfo(StorageLocation location)

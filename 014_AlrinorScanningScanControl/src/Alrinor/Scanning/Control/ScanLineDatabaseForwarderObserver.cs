@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.Contracts;
 using System.IO;
 using Alrinor.Scanning.Algorithm;
-using Alrinor.Scanning.Algorithms;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Hardware;
 using Alrinor.Scanning.Measurement;

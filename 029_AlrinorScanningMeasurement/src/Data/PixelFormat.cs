@@ -1,0 +1,10 @@
+namespace Alrinor.Scanning.Measurement.Data
+{
+    public enum PixelFormat
+    {
+        Byte,
+        Int32,
+        Float,
+        RGB888
+    }
+}
