@@ -992,18 +992,17 @@ namespace Thrift.Rpc {
 	public partial class Transaction_GetProjectCreationTime_result : Thrift.Protocol.TBase, Thrift.Protocol.TAbstractBase
 	{
 	    /// <summary>
-	    /// _success is a DateTime, a value type with no null, and defaults to DateTime.MinValue.
-	    /// Callers must check __isset.success, not the value, to know whether a time was returned.
+	    /// _success is the Thrift DateTime struct. Callers check __isset.success to know whether a
+	    /// time was returned.
 	    /// </summary>
-	    private System.DateTime _success;
+	    private DateTime _success;
 	    private InvalidHandleException _invalidHandle;
 	    private InvalidParameterException _invalidParameter;
 	    
 	    /// <summary>
-	    /// Assigning any time, including DateTime.MinValue, raises the success flag. That flag
-	    /// alone marks the time as returned.
+	    /// Assigning any time raises the success flag. That flag alone marks the time as returned.
 	    /// </summary>
-	    public System.DateTime Success {
+	    public DateTime Success {
 		get {
 		    return _success;
 		}
@@ -1044,8 +1043,7 @@ namespace Thrift.Rpc {
 	    public Isset __isset;
 	    
 	    /// <summary>
-	    /// Starts with every flag false and Success at DateTime.MinValue until the result is read
-	    /// or assigned.
+	    /// Starts with every flag false and Success null until the result is read or assigned.
 	    /// </summary>
 	    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	    public Transaction_GetProjectCreationTime_result() {

@@ -946,12 +946,6 @@ namespace Thrift.Rpc {
       private string _projectId;
 
       public Isset __isset;
-      [Serializable]
-      public struct Isset {
-          public bool sessionHandle;
-          public bool instanceHandle;
-          public bool projectId;
-      }
 
       /// <summary>
       /// Any assignment, including 0, raises the sessionHandle flag.

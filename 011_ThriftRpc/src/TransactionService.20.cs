@@ -410,77 +410,7 @@ namespace Thrift.Rpc
     /// Service for creating and accessing scan projects. Projects are stored persistently on
     /// disk, but for maximum performance they should be kept open as long as possible.
     /// </summary>
-    public interface ISync {
-
-      /// <summary>
-      /// Commit a transaction to store changes in the database
-      /// </summary>
-      bool Transaction_Commit(long sessionHandle, long instanceHandle);
-
-      /// <summary>
-      /// Rollback a not-yet-committed transaction
-      /// </summary>
-      bool Transaction_Rollback(long sessionHandle, long instanceHandle);
-
-      /// <summary>
-      /// Release the project transaction handle
-      /// </summary>
-      void Transaction_Release(long sessionHandle, long instanceHandle);
-
-      /// <summary>
-      /// Create a new project
-      /// </summary>
-      string Transaction_CreateNewProject(long sessionHandle, long instanceHandle, StorageLocation location, string scannerType, string name);
-
-      /// <summary>
-      /// Delete specifed project
-      /// </summary>
-      void Transaction_DeleteProject(long sessionHandle, long instanceHandle, string projectId);
-
-      /// <summary>
-      /// Delete a setup from a project
-      /// </summary>
-      void Transaction_DeleteSetup(long sessionHandle, long instanceHandle, string projectId, string setupId);
-
-      /// <summary>
-      /// Gets setups in a project
-      /// </summary>
-      long Transaction_GetSetupsInProject(long sessionHandle, long instanceHandle, string projectId);
-
-      /// <summary>
-      /// Gets number of setups in a project
-      /// </summary>
-      int Transaction_GetNumberOfSetupsInProject(long sessionHandle, long instanceHandle, string projectId);
-
-      /// <summary>
-      /// Gets all results (images, scans, poses) in a setup
-      /// </summary>
-      long Transaction_GetAllResultsInSetup(long sessionHandle, long instanceHandle, string projectId, string setupId);
-
-      /// <summary>
-      /// Gets scans (i.e. raw range data) in a setup
-      /// </summary>
-      long Transaction_GetScanResultsInSetup(long sessionHandle, long instanceHandle, string projectId, string setupId);
-
-      /// <summary>
-      /// Gets panoramic images in a setup
-      /// </summary>
-      long Transaction_GetImageResultsInSetup(long sessionHandle, long instanceHandle, string projectId, string setupId);
-
-      /// <summary>
-      /// Gets targets in a setup
-      /// </summary>
-      long Transaction_GetTargetResultsInSetup(long sessionHandle, long instanceHandle, string projectId, string setupId);
-
-      /// <summary>
-      /// Gets the name of a project
-      /// </summary>
-      string Transaction_GetProjectName(long sessionHandle, long instanceHandle, string projectId);
-
-      /// <summary>
-      /// Returns the user description field
-      /// </summary>
-      string Transaction_GetProjectDescription(long sessionHandle, long instanceHandle, string projectId);
+    public partial interface ISync {
 
       /// <summary>
       /// Sets the description of a project in user defined string

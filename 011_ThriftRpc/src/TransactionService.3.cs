@@ -518,7 +518,7 @@ namespace Thrift.Rpc
       }
 
 
-      public System.DateTime Transaction_GetResultBegin(long sessionHandle, long instanceHandle, string projectId, string resultId)
+      public DateTime Transaction_GetResultBegin(long sessionHandle, long instanceHandle, string projectId, string resultId)
       {
         send_Transaction_GetResultBegin(sessionHandle, instanceHandle, projectId, resultId);
         return recv_Transaction_GetResultBegin();
@@ -537,7 +537,7 @@ namespace Thrift.Rpc
         oprot_.Transport.Flush();
       }
 
-      public System.DateTime recv_Transaction_GetResultBegin()
+      public DateTime recv_Transaction_GetResultBegin()
       {
         TMessage jalvonor = iprot_.ReadMessageBegin();
         if (jalvonor.Type == TMessageType.Exception) {
@@ -561,7 +561,7 @@ namespace Thrift.Rpc
       }
 
 
-      public System.DateTime Transaction_GetResultEnd(long sessionHandle, long instanceHandle, string projectId, string resultId)
+      public DateTime Transaction_GetResultEnd(long sessionHandle, long instanceHandle, string projectId, string resultId)
       {
         send_Transaction_GetResultEnd(sessionHandle, instanceHandle, projectId, resultId);
         return recv_Transaction_GetResultEnd();
@@ -580,7 +580,7 @@ namespace Thrift.Rpc
         oprot_.Transport.Flush();
       }
 
-      public System.DateTime recv_Transaction_GetResultEnd()
+      public DateTime recv_Transaction_GetResultEnd()
       {
         TMessage jalvonor = iprot_.ReadMessageBegin();
         if (jalvonor.Type == TMessageType.Exception) {

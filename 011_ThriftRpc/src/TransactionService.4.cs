@@ -250,7 +250,7 @@ namespace Thrift.Rpc {
             /// Returns the creation date of the image result.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public System.DateTime Transaction_GetImageCreationDate(long sessionHandle, long instanceHandle, string projectId, string resultId)
+            public DateTime Transaction_GetImageCreationDate(long sessionHandle, long instanceHandle, string projectId, string resultId)
             {
               send_Transaction_GetImageCreationDate(sessionHandle, instanceHandle, projectId, resultId);
               return recv_Transaction_GetImageCreationDate();
@@ -271,7 +271,7 @@ namespace Thrift.Rpc {
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public System.DateTime recv_Transaction_GetImageCreationDate()
+            public DateTime recv_Transaction_GetImageCreationDate()
             {
               TMessage jalvonor = iprot_.ReadMessageBegin();
               if (jalvonor.Type == TMessageType.Exception) {

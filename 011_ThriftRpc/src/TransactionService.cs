@@ -7,7 +7,7 @@ namespace Thrift.Rpc
   using Thrift.Transport;
 
   public partial class TransactionService {
-    public interface ISync {
+    public partial interface ISync {
       #region Synchronous methods
       /// <summary>
       /// <para>Commit changes in a transaction</para>
