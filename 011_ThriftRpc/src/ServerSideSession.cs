@@ -22,7 +22,7 @@ namespace Thrift.Rpc
 
         private SessionRepository.SessionTimeoutDelegate sessionTimeoutDelegate;
 
-        public DateTime StartTime { get; private set; }
+        public System.DateTime StartTime { get; private set; }
 
         public void SetTimeoutCallback(SessionRepository.SessionTimeoutDelegate callback)
         {
@@ -32,7 +32,7 @@ namespace Thrift.Rpc
         public ServerSideSession(TraceSource tracer)
         {
             Tracer = tracer;
-            StartTime = DateTime.Now;
+            StartTime = System.DateTime.Now;
 
             Subscriptions = new ObjectRepository<ISubscription>();
             StringEnumerators = new ObjectRepository<IEnumerator<string>>();
@@ -49,7 +49,7 @@ namespace Thrift.Rpc
 
         public override string ToString()
         {
-            return string.Format("Start {0} Duration {1}", StartTime.TimeOfDay, DateTime.Now - StartTime);
+            return string.Format("Start {0} Duration {1}", StartTime.TimeOfDay, System.DateTime.Now - StartTime);
         }
 
         public void DIRegisterSystemControl(ISystemControl systemControl)
