@@ -798,7 +798,7 @@ namespace Alrinor.Scanning.View.Infrastructure
                                                    EndHorizontalAngle = clipAngle + Math.PI,
                                                    StartVerticalAngle = -Math.PI / 2,
 						                           EndVerticalAngle = Math.PI / 2, 
-                                                   ViewerLocation = ViewerLocation.In
+                                                   ViewerLocation = ViewerLocation.Inside
                                                };
             return sphericalMesh.Create();
         }

@@ -58,6 +58,23 @@ public static class CanvasExtensions
                     StrokeThickness = 1
                 };
                 break;
+            case ShapeType.Square:
+                element = new Rectangle()
+                {
+                    Width = size,
+                    Height = size,
+                    Stroke = Brushes.Gray,
+                    StrokeThickness = 1
+                };
+                break;
+            case ShapeType.Diamond:
+                element = new Polygon()
+                {
+                    Points = new PointCollection { new(size / 2, 0), new(size, size / 2), new(size / 2, size), new(0, size / 2) },
+                    Stroke = Brushes.Gray,
+                    StrokeThickness = 1
+                };
+                break;
             case ShapeType.Target:
                 Image image = new()
                 {

@@ -84,7 +84,7 @@ namespace Alrinor.Scanning.View.Infrastructure
                 case ViewerLocation.Out:
                     Triangles = new Int32Collection { 0, 3, 2, 2, 1, 0 };
                     break;
-                case ViewerLocation.In:
+                case ViewerLocation.Inside:
                     Triangles = new Int32Collection { 0, 1, 2, 2, 3, 0 };
                     break;
             }

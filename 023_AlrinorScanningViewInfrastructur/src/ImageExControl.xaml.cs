@@ -235,7 +235,7 @@ namespace Alrinor.Scanning.View.Infrastructure
         public const string ShownWindowPropertyName = "ShownWindow";
         public const string SelectedWindowsPropertyName = "SelectedWindows";
 
-        public static readonly DependencyProperty ShowViewPointProperty = DependencyProperty.Register("ShowViewPoint", typeof(bool), typeof(ImageExControl), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty ShowViewPointProperty = DependencyProperty.Register("ShowViewPoint", typeof(bool), typeof(ImageExControl), new UIPropertyMetadata(false));
 
         public bool ShowViewPoint
         {

@@ -4,10 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using Alrinor.Scanning.View.Infrastructure.Converters;
 
 namespace Alrinor.Scanning.View.Infrastructure
 {
+    using static Converters;
+
     /// <summary>
     /// Interaction logic for InputCtrl.xaml
     /// </summary>

@@ -12,7 +12,7 @@ namespace Alrinor.Scanning.View.Infrastructure
         
         public static readonly DependencyProperty StationsProperty = DependencyProperty.Register("Stations", typeof(IEnumerable<StationItem>), typeof(StationsPlot2D), new UIPropertyMetadata(null));
         
-        public static readonly DependencyProperty ShowSideshotsProperty = DependencyProperty.Register("ShowSideshots", typeof(bool), typeof(StationsPlot2D), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty ShowSideshotsProperty = DependencyProperty.Register("ShowSideshots", typeof(bool), typeof(StationsPlot2D), new UIPropertyMetadata(false));
         
         public static readonly DependencyProperty ShowStationLabelsProperty = DependencyProperty.Register("ShowStationLabels", typeof(bool), typeof(StationsPlot2D), new UIPropertyMetadata(true));
 

@@ -5,7 +5,7 @@ namespace Alrinor.Scanning.View.Infrastructure
     /// </summary>
     public enum ViewerLocation
     {
-        In,
+        Inside,
         Out
     }
 }

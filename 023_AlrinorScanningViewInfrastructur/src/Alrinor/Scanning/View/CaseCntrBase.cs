@@ -22,7 +22,7 @@ namespace Alrinor.Scanning.View
     /// und er kümmert sich auch nicht um Databinding.
     /// </summary>
     [System.Windows.Markup.ContentProperty("Children")]
-    public abstract class CaseCntrBase : Control
+    public abstract class CaseCntrBase : System.Windows.Controls.Control
     {
         /// <summary>
         /// Registered with CaseCntr as owner, but all subclasses, CaseCntrBool included, read and
