@@ -9,6 +9,7 @@ using System.IO;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using Alrinor.Scanning.Measurement;
+using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 
 namespace Alrinor.Scanning.View.Infrastructure
 {

@@ -27,6 +27,7 @@ using System.Windows.Threading;
 using Drawing = System.Drawing;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.View.Infrastructure.Annotations;
+using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 
 #endregion
 
@@ -235,7 +236,7 @@ namespace Alrinor.Scanning.View.Infrastructure
         public const string ShownWindowPropertyName = "ShownWindow";
         public const string SelectedWindowsPropertyName = "SelectedWindows";
 
-        public static readonly DependencyProperty ShowViewPointProperty = DependencyProperty.Register("ShowViewPoint", typeof(bool), typeof(ImageExControl), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty ShowViewPointProperty = DependencyProperty.Register("ShowViewPoint", typeof(bool), typeof(ImageExControl), new UIPropertyMetadata(false));
 
         public bool ShowViewPoint
         {

@@ -16,6 +16,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Alrinor.Scanning.View.Infrastructure.Annotations;
 using Alrinor.Scanning.Measurement;
+using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 
 namespace Alrinor.Scanning.View.Infrastructure
 {
