@@ -1,6 +1,4 @@
 using System;
-using Alrinor.Scanning.Common;
-using Alrinor.Scanning.Common.Diagnostics;
 using Alrinor.Scanning.Data;
 using System.Runtime.CompilerServices;
 

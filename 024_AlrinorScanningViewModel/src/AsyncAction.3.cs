@@ -21,7 +21,7 @@ namespace Alrinor.Scanning.View.Model
             CallAcceptance callAcceptance = AddCommand(() => command(param1, param2));
 
             // process when we don't already have a valid callAcceptance for a previously executed method
-            if (callAcceptance == CallAcceptance.CommandQueued || callAcceptance == CallAcceptance.PreviousCallOverwritten)
+            if (callAcceptance == CallAcceptance.CallQueued || callAcceptance == CallAcceptance.PreviousCallOverwritten)
             {
                 ProcessCommandQueue();
             }

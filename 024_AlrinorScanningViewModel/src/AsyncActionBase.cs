@@ -51,7 +51,7 @@ namespace Alrinor.Scanning.View.Model
         {
             lock (this)
             {
-                if (this.Policy == PendingCallPolicy.RejectPendingCalls && this.callQueue.Count > 0)
+                if (this.Policy == PendingCallPolicy.NoPendingCalls && this.callQueue.Count > 0)
                 {
                     return CallAcceptance.CallRejected;
                 }

@@ -7,20 +7,6 @@ namespace Alrinor.Scanning.View.Model
     using System.Threading;
     using System.Threading.Tasks;
 
-    public enum PendingCallPolicy
-    {
-        RejectPendingCalls,
-        QueuePendingCalls,
-        OnePendingCallWithOverwrite,
-    }
-
-    public enum CallAcceptance
-    {
-        CallRejected = 1,
-        CallQueued = 0,
-        PreviousCallOverwritten = 2
-    }
-
     public abstract class AsyncActionFuncBase
     {
         protected bool TaskIsRunning;
@@ -84,7 +70,7 @@ namespace Alrinor.Scanning.View.Model
         {
             lock (this)
             {
-                if (this.Policy == PendingCallPolicy.RejectPendingCalls && this.callQueue.Count > 0)
+                if (this.Policy == PendingCallPolicy.NoPendingCalls && this.callQueue.Count > 0)
                 {
                     return CallAcceptance.CallRejected;
                 }

@@ -6,7 +6,6 @@ using System.Text;
 using Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.View.Model.JalvonorBoxes;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -228,15 +227,15 @@ namespace Alrinor.Scanning.View.Model
 
         private void TargetPickTargetWrapper(BacksightTargetItems result = null, Direction moveTo = null)
         {
-            var tgOblimitedVm = new TargetOblimitedWrapperVM(this, this, result);
-            tgOblimitedVm.SetFromOutsideAndWait(TargetType, TargetHeight, () => TargetPickTargetWrapper_finished(tgOblimitedVm));
+            var tgOblimitedVm = new TmpNameClass(this, this, result);
+            tgOblimitedVm.TargetPickingBegin(TargetType, TargetHeight, () => TargetPickTargetWrapper_finished(tgOblimitedVm));
             if (null != moveTo)
             {
                 ScanControl.MoveCamera(moveTo, Face.Face1);
             }
         }
 
-        private void TargetPickTargetWrapper_finished(TargetOblimitedWrapperVM tpt)
+        private void TargetPickTargetWrapper_finished(TmpNameClass tpt)
         {
             switch (tpt.Return)
             {

@@ -4,7 +4,6 @@ using System.Linq;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using System.Windows;
-using Alrinor.Scanning.Properties;
 using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model

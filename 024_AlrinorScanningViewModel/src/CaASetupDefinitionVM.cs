@@ -14,14 +14,13 @@ using System.Windows.Data;
 using Alrinor.Scanning.View.Infrastructure;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Control;
-using Alrinor.Scanning.External.AutoSetupMatchingSearcherAPI;
-using Alrinor.Scanning.Scanner;
 using System.Windows.Markup;
 using System.Windows.Input;
 using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public enum SetupDefinitonVmState
     {
         Unknown,

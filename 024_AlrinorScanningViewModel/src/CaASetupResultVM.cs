@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Presentation;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.CaA.Data;
-using Alrinor.Scanning.CaA.Utilities;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -5,7 +5,6 @@ using Alrinor.Scanning.Control;
 using System.Windows.Controls;
 
 using System.Xml.Serialization;
-using tmc.cmmAlgorithms.LeastSquare;
 using AutoSetupMatchingSearcherAPI;
 
 

@@ -1,16 +1,8 @@
 namespace Alrinor.Scanning.View.Model
 {
-    using Alrinor.Scanning.Controller;
     using Alrinor.Scanning.Data;
     using static Alrinor.Scanning.Data.CaAHelper;
-    using Alrinor.Scanning.Transformation.Jobs.Common;
-    using Alrinor.Scanning.View.Controls.View;
-    using Alrinor.Scanning.View.Controls.ViewModel;
-    using Alrinor.Scanning.View.Model.Commands;
-    using Alrinor.Scanning.View.Model.Common;
-    using Alrinor.Scanning.View.Model.Resources;
     using Mathematics;
-    using Survey.BaseApp.View.Visualization.ImageTarget;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

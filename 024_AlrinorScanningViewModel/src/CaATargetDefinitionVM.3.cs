@@ -7,10 +7,8 @@ using System.Diagnostics;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Mathematics;
-using Alrinor.Scanning.Services.Contracts;
 using Alrinor.Scanning.View.Infrastructure;
 using System.Runtime.CompilerServices;
-using Alrinor.Scanning.Model.Maintenance;
 using System.Collections;
 
 

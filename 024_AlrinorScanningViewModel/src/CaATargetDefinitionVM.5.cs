@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
-using Alrinor.GeoDataDirect.Mathematics;
-using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Data;
 using static Alrinor.Scanning.Data.CaAHelper;
 using Alrinor.Scanning.Mathematics;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alrinor.Scanning.Common.ExtendedExceptions;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.View.Model.Helper;
-using Alrinor.Scanning.View.Model.Helper.GeoCalc;
 
 namespace Alrinor.Scanning.View.Model
 {

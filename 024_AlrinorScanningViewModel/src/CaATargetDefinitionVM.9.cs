@@ -4,14 +4,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.ServiceModel;
 using System.Text;
-using Alrinor.Scanning.Common;
-using Alrinor.Scanning.Common.Measurement;
-using Alrinor.Scanning.Common.NetAccessor;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Service.Controller.Contract;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.View.Infrastructure.Properties;
-using Alrinor.Scanning.View.Infrastructure.ViewModel;
 
 #pragma warning disable 612, 618
 

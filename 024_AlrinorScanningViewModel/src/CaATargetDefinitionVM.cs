@@ -9,6 +9,7 @@ using Alrinor.Scanning.View.Infrastructure;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     /// <summary>
     /// VM for managing the target measurement during C&A alignment task.
     /// </summary>

@@ -1,13 +1,13 @@
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.View.Controls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Alrinor.Scanning.View.Model
 {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   public class CamOriCalculation : IConfigEnvironmentProvider
   {
     private readonly IEnumerable<ExtCamOrientMeasurement> calculationInputs;

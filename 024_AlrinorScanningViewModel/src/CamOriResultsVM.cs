@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Control;
-using Alrinor.Scanning.Algorithms;
 using System.Collections.ObjectModel;
 using System.IO;
 

@@ -8,6 +8,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class CamOriScanTargetAndImage : IConfigEnvironmentProvider
     {
         #region Fields

@@ -10,6 +10,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     internal class CamOriTargetPicker : ICamOriTempName, INewTempName
     {
         private CamOriTargetPickingVM _camOriTargetPickingVM;

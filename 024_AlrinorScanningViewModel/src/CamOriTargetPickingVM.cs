@@ -1,5 +1,6 @@
 namespace Alrinor.Scanning.View.Model
 {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   using System;
   using System.Collections.Generic;
   using System.Collections.ObjectModel;
@@ -10,8 +11,6 @@ namespace Alrinor.Scanning.View.Model
   using System.Windows;
   using Alrinor.Scanning.Data;
   using Alrinor.Scanning.Measurement;
-  using Alrinor.Scanning.Prism.Dialog;
-  using Alrinor.Scanning.Measurement.Factories;
   using Vector = Alrinor.Scanning.Vector;
   using Point = System.Windows.Point;
   public class CamOriTargetPickingVM : LiveImageVM

@@ -3,11 +3,6 @@ using System.Linq;
 using System.Windows;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Data.Extensions;
-using Alrinor.Scanning.View.Extensions;
-using View.Infrastructure.Logging;
-using View.Infrastructure.Points;
-using MessageBox = Alrinor.Scanning.View.Tools.MessageBox;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -4,14 +4,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
-using Alrinor.Scanning.Orientation.Data;
-using Alrinor.Scanning.Orientation.MeasuredDataServices;
-using Alrinor.Scanning.Orientation.MessageFilter;
-using Alrinor.Scanning.Orientation.ScanStoreExtentions;
-using Alrinor.Scanning.SensorSupport.Extensions;
-using Alrinor.Scanning.View.Presentation;
 using System.ComponentModel.Composition;
-using Alrinor.Mathematics;
 using System.Linq;
 
 namespace Alrinor.Scanning.View.Model

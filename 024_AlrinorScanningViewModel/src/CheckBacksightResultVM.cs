@@ -1,10 +1,5 @@
 using System;
-using Alrinor.Scanning.Calculation;
-using Alrinor.Scanning.Calculation.Common;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Product.API.Events;
-using Alrinor.Scanning.Product.Common;
-using Alrinor.Scanning.Product.View.View.Infrastructure;
 
 namespace Alrinor.Scanning.View.Model {
     public class CheckBacksightResultVM : SingleBackSightResultVM {

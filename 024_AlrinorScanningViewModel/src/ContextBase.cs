@@ -7,10 +7,10 @@ using System.Diagnostics;
 using System.Windows;
 using Alrinor.Scanning.Measurement;
 using System.Linq;
-using Alrinor.Scanning.TotalWorkflow;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public abstract class ContextBase : IViewContext, IConfigEnvironmentProvider
     {
         protected static readonly TraceSource Tracer = new TraceSource("VIEW");

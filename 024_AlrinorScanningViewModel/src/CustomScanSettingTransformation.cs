@@ -14,6 +14,7 @@ using System.Diagnostics;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     
     public class CustomScanSettingTransformation : ScanSettingsTransformation
     {

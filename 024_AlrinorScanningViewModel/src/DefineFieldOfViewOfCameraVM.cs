@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	public class DefineFieldOfViewOfCameraVM : PickVectorFromLiveImageViewModel
 	{
 		public enum EState

@@ -1,4 +1,3 @@
-using Alrinor.PenBase.Geodesy;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using System;

@@ -7,12 +7,11 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.View.Model.Scan.TaskParameters;
-using Alrinor.Scanning.Dialog.Measurement.Common;
-using Alrinor.Scanning.Dialog.Measurement;
 using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class DefineScanWindowFromLiveImageVM : LiveImageVM, IDefinedScans
     {
         #region member variables

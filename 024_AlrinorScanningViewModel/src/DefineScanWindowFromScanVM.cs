@@ -1,9 +1,6 @@
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Device.Init;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.View.Controls;
 using Alrinor.Scanning.View.Model.Scan.TaskParameters;
-using Alrinor.Scanning.View.View.ScanDevice;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,6 +9,7 @@ using System.Windows;
 
 namespace Alrinor.Scanning.View.Model
 {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   public class DefineScanWindowFromScanVM : ScanViewerVM, IDefinedScans, IViewModelBase, IReturnButton
   {
     private static int instanceCount = 0;

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.PublicInterfaces;
 using Alrinor.Scanning.View.Infrastructure;
 
 namespace Alrinor.Scanning.View.Model

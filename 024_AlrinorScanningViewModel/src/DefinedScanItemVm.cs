@@ -4,6 +4,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class DefinedScanItemVm : IConfigEnvironmentProvider
     {
         public DefinedScanItemVm(IViewContext context, DefinedScan definedScan)

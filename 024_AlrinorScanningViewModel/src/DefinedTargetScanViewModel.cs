@@ -15,6 +15,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     /// <summary>
     /// The ViewModel which handles the logic of storing target scans.
     /// </summary>

@@ -9,7 +9,6 @@ using System.Runtime.Serialization.Json;
 using Alrinor.Scanning.Measurement;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
-using Alrinor.MathHelper;
 
 namespace Alrinor.Scanning.View.Model
 {

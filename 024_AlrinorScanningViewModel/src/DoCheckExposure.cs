@@ -1,13 +1,11 @@
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     using System;
     using System.Threading;
     using System.Runtime.CompilerServices;
     using Alrinor.Scanning.Control;
-    using Alrinor.Scanning.Data.Numerics;
     using Alrinor.Scanning.Measurement;
-    using Alrinor.Scanning.Common;
-    using Alrinor.Scanning.Data.Factory;
 
     public class DoCheckExposure : IDoCheckExposure, IConfigEnvironmentProvider
     {

@@ -13,6 +13,7 @@ using Face = Alrinor.Scanning.Face;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class DoScanWork : DoWorkAbs
     {
         private static readonly TraceSource TraceSource = new TraceSource("DOWORK");

@@ -14,7 +14,7 @@ namespace Alrinor.Scanning.View.Model
 
         #region constructor
 
-        public EditList(EditPermissions allow,
+        public EditList(IBacksightEditCheck allow,
             IEnumerable<BacksightTargetItem> collection,
             IEnumerable<TargetType> targetTypes,
             Action<IEditItem, BacksightTargetItem> EditItemSave)

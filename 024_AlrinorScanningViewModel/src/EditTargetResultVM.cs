@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Linq;
-using View.Infrastructure;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Alrinor.Scanning.View.Infrastructure;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.ScanControlAPI;
-using Alrinor.Scanning.Common;
 
 namespace Alrinor.Scanning.View.Model
 {

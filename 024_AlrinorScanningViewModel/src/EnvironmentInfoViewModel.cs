@@ -6,7 +6,6 @@ namespace Alrinor.Scanning.View.Model
     using System.Threading;
     using System.Windows;
 
-    using Alrinor.Scanning.AsyncRequest;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.Mathematics;
     using Alrinor.Scanning.View.Infrastructure;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.PublicInterfaces;
 using Alrinor.Scanning.Remote;
 using Alrinor.Scanning.View.Infrastructure;
 

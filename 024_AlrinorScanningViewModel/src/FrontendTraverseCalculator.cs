@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.Data.Math;
-using Alrinor.Scanning.View.Model.Properties;
 
 namespace Alrinor.Scanning.View.Model
 {

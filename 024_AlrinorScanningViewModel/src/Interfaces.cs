@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public interface ICamOriTempName
     {
         ICamOriVM GetICamOriVm { get; }

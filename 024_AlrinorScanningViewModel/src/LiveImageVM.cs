@@ -5,7 +5,6 @@ namespace Alrinor.Scanning.View.Model {
     using System.Windows;
     using Alrinor.Scanning.Data;
     using Microsoft.Win32.SafeHandles;
-    using Alrinor.Scanning.View.Mvvm;
     using System.Runtime.CompilerServices;
     using System.Diagnostics;
     using Point = System.Windows.Point;

@@ -1,7 +1,4 @@
-using Alrinor.PenBase.Services.Logging;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.View.Controls;
-using Alrinor.Scanning.View.Model.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

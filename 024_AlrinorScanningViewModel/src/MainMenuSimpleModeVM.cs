@@ -1,27 +1,12 @@
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     using global::Measurement;
-    using Alrinor.Scanning.Calc.Algorithms;
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
-    using Alrinor.Scanning.Func;
-    using Alrinor.Scanning.Func.DoScanWork;
-    using Alrinor.Scanning.Geotronics.SystemComponents;
-    using Alrinor.Scanning.Job;
     using Alrinor.Scanning.Measurement;
-    using Alrinor.Scanning.Type;
-    using Alrinor.Scanning.View.Model.Combine;
-    using Alrinor.Scanning.View.Model.CommonVM.LiveImage;
-    using Alrinor.Scanning.View.Model.Config;
-    using Alrinor.Scanning.View.Model.MyScanProject;
     using Alrinor.Scanning.View.Model.Scan;
     using Alrinor.Scanning.View.Model.Scan.CamOri;
-    using Alrinor.Scanning.View.Model.Status;
-    using Alrinor.Scanning.View.Model.Tools;
-    using Alrinor.Scanning.View.Model.Tools.cloudIO;
-    using Alrinor.Scanning.View.Model.Tools.SDDImport;
-    using Alrinor.Scanning.View.Model.UniqueScanvision;
-    using Alrinor.Scanning.View.Resources;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,4 +1,3 @@
-using Alrinor.Scanning.Model;
 using Alrinor.Scanning.View.Model;
 
 namespace Alrinor.Scanning.View.Model

@@ -3,10 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.View.Extensions;
-using View.Infrastructure;
-using View.Infrastructure.Controls;
-using View.Infrastructure.Functional;
 
 namespace Alrinor.Scanning.View.Model
 {

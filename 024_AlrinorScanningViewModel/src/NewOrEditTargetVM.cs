@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Common;
 
 namespace Alrinor.Scanning.View.Model
 {

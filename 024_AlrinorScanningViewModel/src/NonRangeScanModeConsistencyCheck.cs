@@ -1,14 +1,13 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using Alrinor.PenBase.Geodesy;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Localization;
 using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     /// <summary>
     /// Controls point consistency and changes if ncecessary
     /// to remove inconsitencies that might be caused by

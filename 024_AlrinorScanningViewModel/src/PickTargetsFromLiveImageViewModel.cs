@@ -7,20 +7,20 @@ using System.Linq;
 using System.Windows;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Model;
 using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class PickTargetsFromLiveImageViewModel : PickVectorFromLiveImageViewModel, IDefinedTargetScans
     {
-        private readonly DefinedTargetScans _definedTargetScans;
+        private readonly DefinedTargetScanViewModel _definedTargetScans;
         private bool _ignoreChanges;
 
         public PickTargetsFromLiveImageViewModel(DefinedTargetScansViewModel parentVm, ScanParameter scanParameters, Target target, ImageViewerSettings viewerSettings = null)
             : base(parentVm.Context, scanParameters, viewerSettings)
         {
-            _definedTargetScans = new DefinedTargetScans(parentVm, scanParameters, target);
+            _definedTargetScans = new DefinedTargetScanViewModel(parentVm, scanParameters, target);
             _definedTargetScans.PropertyChanged += OnDefinedTargetScansChanged;
         }
 

@@ -6,11 +6,11 @@ using System.Windows;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using System.Collections.ObjectModel;
-using Alrinor.Scanning.Common;
 using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   /// <summary>
   /// ViewModel and business logic for defining targets from a scan result.
   /// </summary>
@@ -19,7 +19,7 @@ namespace Alrinor.Scanning.View.Model
     /// <summary>
     /// Defined target scans, based on one rough scan.
     /// </summary>
-    private readonly DefinedTargetScans _definedTargetScans;
+    private readonly DefinedTargetScanViewModel _definedTargetScans;
 
     /// <summary>
     /// Constructor.
@@ -41,7 +41,7 @@ namespace Alrinor.Scanning.View.Model
       // Defines the mode for the mouse interactions of the viewer.
       this.PickTargetMode = false;
 
-      _definedTargetScans = new DefinedTargetScans(parentVm, scanParameters, target);
+      _definedTargetScans = new DefinedTargetScanViewModel(parentVm, scanParameters, target);
       _definedTargetScans.PropertyChanged += ScanParameterOnPropertyChanged;
       IsToolboxExpanded = true;
       this.PanMode = true;

@@ -1,7 +1,6 @@
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.View.Infrastructure;
 using Alrinor.Scanning.View.Infrastructure.StationsPlot;
-using Alrinor.Scanning.View.Model.Options;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,6 +10,7 @@ using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   /// <summary>
   /// Represents a view model to define a pick vector from a live image.
   /// </summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Common;
 using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model

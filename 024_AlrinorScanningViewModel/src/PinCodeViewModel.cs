@@ -1,13 +1,6 @@
 using System;
 using System.Windows;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Hardware.AcceptIt;
-using Alrinor.Scanning.Hardware.AcceptIt.Interfaces;
-using Alrinor.Scanning.Model;
-using Alrinor.Scanning.Model.Swath;
-using Alrinor.Scanning.Server.Data;
-using View.Model.ViewModels.ConfigurationPanelsViewModels;
-using Accept_It_Hardware;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Media;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Task.TargetSearch;
 using Point = System.Windows.Point;
 
 namespace Alrinor.Scanning.View.Model

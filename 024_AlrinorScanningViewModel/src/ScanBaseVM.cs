@@ -5,9 +5,6 @@ using System.Windows;
 using System.Windows.Threading;
 
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Common;
-using Alrinor.Measurement.Mathematics;
-using Alrinor.Scanning.Types;
 using Point = Alrinor.Scanning.Data.Point;
 
 namespace Alrinor.Scanning.View.Model

@@ -3,7 +3,6 @@ namespace Alrinor.Scanning.View.Model
     using System;
 
     using Alrinor.Scanning.Measurement;
-    using Alrinor.Scanning.TraceCategories;
 
     public class ScanMenuVM : ScanBaseVM
     {

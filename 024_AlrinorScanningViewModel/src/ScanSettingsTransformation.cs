@@ -1,5 +1,6 @@
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     using System;
     using System.ComponentModel;
     using System.Diagnostics;

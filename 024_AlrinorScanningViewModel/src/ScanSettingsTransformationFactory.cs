@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Alrinor.Scanning.Measurement;
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	public class ScanSettingsTransformationFactory
 	{
 		public static ScanSettingsTransformation Create(ScanParameter scanParameter, ScanSettingType scanSettingType, IQualityCalulations calculations, DistanceUnit distanceUnit)

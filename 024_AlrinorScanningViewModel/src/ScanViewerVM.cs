@@ -5,15 +5,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Threading;
-using Alrinor.Messaging;
-using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.PlateFitting;
-using Alrinor.Scanning.RemoteOperator;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.View.Infrastructure.MessageEvents;
-using Alrinor.Scanning.View.Model.DraftViews;
 using Direction = Alrinor.Scanning.Data.Direction;
 using Point = System.Windows.Point;
 

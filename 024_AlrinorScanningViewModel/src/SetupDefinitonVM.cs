@@ -1,7 +1,7 @@
-using Alrinor.Scanning.View.Global;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
@@ -17,7 +17,6 @@ namespace Alrinor.Scanning.View.Model
 	using Point = Alrinor.Scanning.Data.Point;
 	using Vector = Alrinor.Scanning.Vector;
 
-	using Alrinor.Scanning.ResourceAccess;
 
 	public abstract class SetupDefinitonVM : ViewModelBase, ISetupDefinitonVM, IReturnButton
 	{

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Windows;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Math;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Util;
 using System.Runtime.CompilerServices;
 using Point = Alrinor.Scanning.Data.Point;
 

@@ -2,6 +2,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   public class SimpleModeConsistencyCheck : IViewConfigurationChecker
   {
     public bool CheckViewConfiguration(ViewConfiguration viewConfiguration)

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Media;
 using System.IO;
-using Alrinor.Scanning.Common;
 
 namespace Alrinor.Scanning.View.Model
 {

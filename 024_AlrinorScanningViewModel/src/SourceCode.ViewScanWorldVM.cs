@@ -4,18 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Data;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Data.Projects;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Model.Data;
-using Alrinor.Scanning.Model.ScanSettings;
-using Alrinor.Scanning.Model.TransformationProviders;
-using Alrinor.Scanning.View.Model.MessageLibrary;
-using Alrinor.Scanning.View.Model.Mocks;
-using Alrinor.Scanning.View.Model.Serialization;
-using Alrinor.Scanning.View.Model.TransformationProvider;
-using Alrinor.Scanning.View.Model.ViewModels.Main.Results;
-using Alrinor.Scanning.View.Model.ViewModels.QualityCalculation;
-using Alrinor.TotalStation.Model.TypeExtensions;
 
 namespace Alrinor.Scanning.View.Model
 {

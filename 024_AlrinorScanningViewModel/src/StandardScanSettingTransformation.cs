@@ -2,6 +2,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class StandardScanSettingTransformation : ScanSettingsTransformation
     {
         public StandardScanSettingTransformation(ScanParameter scanParameter, IQualityCalulations calculations, DistanceUnit distanceUnit)

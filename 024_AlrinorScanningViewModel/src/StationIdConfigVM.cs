@@ -1,6 +1,4 @@
 using System;
-using Alrinor.Scanning.Common;
-using Alrinor.SmartSystems.TachyConfigEngine;
 
 using System.Runtime.CompilerServices;
 

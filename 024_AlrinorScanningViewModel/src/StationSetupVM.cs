@@ -5,19 +5,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Alrinor.Scanning.Common.ExceptionHandling;
 using Alrinor.Scanning.Control;
-using Alrinor.Scanning.Core;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Users;
-using Alrinor.Scanning.Measurement.Beacon.Tps;
 using Point = Alrinor.Scanning.Data.Point;
 
 #endregion
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class StationSetupVM : ViewModelBase
     {
         private bool _isInTraverse;

@@ -4,7 +4,6 @@ namespace Alrinor.Scanning.View.Model
     using System.Threading.Tasks;
 
     using Alrinor.Scanning.Control;
-    using Alrinor.Scanning.TraceCategories;
 
     public class SystemOverheatedVM : TransferLogVM
     {

@@ -7,11 +7,10 @@ using System.Windows;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.View.Model.CommandAction;
-using Alrinor.Scanning.Resources;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	public class TargetDefinitionVM : TargetDefinitionVMBase
 	{
 		#region Variables

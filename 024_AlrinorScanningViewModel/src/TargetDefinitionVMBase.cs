@@ -1,9 +1,7 @@
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Extensions;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.View.Model;
-using Math = Alrinor.Scanning.Basic.Math;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,6 +12,7 @@ using Point = Alrinor.Scanning.Data.Point;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public abstract class TargetDefinitionVMBase : DefinedTargetScansViewModel
     {
         protected const string FaceIIString = "2Face";

@@ -1,5 +1,4 @@
 using System;
-using Alrinor.Scanning.View.Model.Commands;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -8,10 +8,10 @@ using System.Windows.Data;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 
-using Measurement.Algorithms;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class TargetResultsVM : ViewModelBase
     {
         #region Private Member

@@ -1,5 +1,4 @@
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Model;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -11,7 +11,6 @@ namespace Alrinor.Scanning.View.Model
     using Alrinor.Scanning.Measurement;
     using Alrinor.Scanning.View.Model.Scan.CamOri;
     using Alrinor.Scanning.View.Model.Scan.TaskParameters;
-    using Alrinor.Scanning.View.Model.Scan.ServiceTasks;
 
     public abstract class TaskParameterBaseVM : ImageParametersVM, ICamOriVM, IChangeSettingsVM
     {

@@ -1,11 +1,11 @@
 using System;
 using System.Windows;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Device;
 using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class TaskParameterSimpleModeVM : TaskParameterBaseVM
     {
         IQualityCalulations QualCalc;

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Alrinor.Scanning.Backend.Client;
-using Alrinor.Scanning.Calculation.Common;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Product.API.Events;
-using Alrinor.Scanning.Product.View.View.Infrastructure;
-using Alrinor.Scanning.View.Model.Helpers;
 
 namespace Alrinor.Scanning.View.Model {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class TaskParameterTraverseModeViewModel : TaskParameterVM {
         #region constructor
 

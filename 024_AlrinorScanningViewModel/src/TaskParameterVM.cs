@@ -3,20 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Logging;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Measurement.Integration;
 using Alrinor.Scanning.View.Model.Scan.CamOri;
-using Alrinor.Scanning.View.Model.Scan.VelTildaRun;
-using Alrinor.Scanning.View.ModelInterface;
-using Alrinor.Scanning.View.UI.UtilityObjects.EditExposure;
-using Alrinor.Scanning.View.UI.UtilityObjects.RangeCheck;
 using System.Diagnostics;
-using Alrinor.Scanning.View.UI.UtilityObjects.RangeCheck.BacksightCheckV2;
 using System.ComponentModel;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class TaskParameterVM : TaskParameterBaseVM
     {
         #region attribute - fields

@@ -1,5 +1,6 @@
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     using System.Runtime.CompilerServices;
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Measurement;

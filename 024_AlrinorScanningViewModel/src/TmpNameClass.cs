@@ -136,6 +136,12 @@ namespace Alrinor.Scanning.View.Model
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetNewTempName()
+		{
+			return this.master.GetINewTempName.GetNewTempName();
+		}
+
 		public INewTempName GetINewTempName
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using ViewInfrastructure.Application;
 using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.View.Model

@@ -1,7 +1,6 @@
 namespace Alrinor.Scanning.View.Model
 {
     using System.Runtime.CompilerServices;
-    using Alrinor.Scanning.CommonGUI.Model;
 
     public class ToolsMenuVM : ToolsMenuBaseVM
     {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 
-using Alrinor.Scanning.Config;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.View;
 

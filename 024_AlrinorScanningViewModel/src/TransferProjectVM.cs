@@ -5,11 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Misc;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.View.Infrastructure.ViewEvents;
-using Alrinor.Scanning.View.Model.Infrastructure;
-using Alrinor.Scanning.Model;
 
 namespace Alrinor.Scanning.View.Model
 {

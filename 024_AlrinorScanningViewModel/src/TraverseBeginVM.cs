@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using Alrinor.Scanning.Common.Diagnostics;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Common.ConfigurationManagement;
-using Alrinor.Scanning.BusinessRules.ConfigurationManager;
 using System.Runtime.CompilerServices;
 
 namespace Alrinor.Scanning.View.Model

@@ -5,10 +5,6 @@ using System.Windows;
 using System.Runtime.CompilerServices;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.Pointfield.PointCalculatorAPI;
-using Alrinor.Scanning.Common;
-using Alrinor.Scanning.Pointfield.Levelling;
-using Alrinor.SmartSystems.TachyConfigEngine;
 
 namespace Alrinor.Scanning.View.Model
 {

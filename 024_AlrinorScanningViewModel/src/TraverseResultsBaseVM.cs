@@ -3,9 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Infrastructure;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.Previewing;
 
 namespace Alrinor.Scanning.View.Model
 {

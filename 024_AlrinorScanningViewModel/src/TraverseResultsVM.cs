@@ -1,5 +1,4 @@
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Localization;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;

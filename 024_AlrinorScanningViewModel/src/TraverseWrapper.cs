@@ -9,8 +9,6 @@ using Alrinor.Scanning;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Measurement.Data;
-using Alrinor.Scanning.Measurement.Validation;
-using Alrinor.Scanning.Util;
 
 namespace Alrinor.Scanning.View.Model
 {

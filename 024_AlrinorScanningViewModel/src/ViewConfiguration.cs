@@ -7,28 +7,13 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using Alrinor.Common.BinaryFile;
-using Alrinor.Scanning.Calculate;
-using Alrinor.Scanning.Common.Diagnostics;
-using Alrinor.Scanning.Common.ExtensionMethods;
-using Alrinor.Scanning.Common.Licensing;
-using Alrinor.Scanning.Common.Logging;
-using Alrinor.Scanning.Common.PersistenceManager;
-using Alrinor.Scanning.Common.RequData;
-using Alrinor.Scanning.Common.WorkFlow;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Data.DataAccess;
-using Alrinor.Scanning.Data.RequData;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.Measurement.Haf;
-using Alrinor.Scanning.Measurement.RequData;
-using Alrinor.Scanning.View.Common.EventAggregation;
-using Alrinor.Scanning.View.Common.Resources;
-using Alrinor.Scanning.View.Infrastructure.Prism.Events;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     [SuppressMessage("Microsoft.Performance", "CA1812:AvoidUninstantiatedInternalClasses")]
     public class ViewConfiguration : ViewConfigurationBase
     {

@@ -3,11 +3,7 @@ using System;
 using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model {
-    public interface IViewConfigurationChecker {
-        bool CheckViewConfiguration(ViewConfiguration viewConfiguration);
-        ViewConfiguration CorrectViewConfiguration(ViewConfiguration viewConfiguration);
-    }
-
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     class ViewConfigurationChecker : IViewConfigurationChecker {
         private readonly IViewContext _viewContext;
         private IQualityCalulations qualityCalculations;

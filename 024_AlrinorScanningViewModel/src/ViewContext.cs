@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.ScanControlAPI;
 using Alrinor.Scanning.View.Infrastructure;
 using System.ComponentModel.Composition;
 using System.IO;
@@ -17,6 +15,7 @@ using System.Xml.Serialization;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public sealed class ViewContext : ContextBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

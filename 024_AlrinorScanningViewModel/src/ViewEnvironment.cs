@@ -1,5 +1,6 @@
 namespace Alrinor.Scanning.View.Model
 {
+  using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
   using Traverse = Alrinor.Scanning.Data.Traverse;
   using System;
   using System.Collections.Generic;
@@ -15,7 +16,6 @@ namespace Alrinor.Scanning.View.Model
   using Alrinor.Scanning.Control;
   using Alrinor.Scanning.Data;
   using Alrinor.Scanning.Measurement;
-  using Alrinor.Scanning.Mmi.Model;
 
   /// <summary>
   /// The environment the Scanning View is currently running in.

@@ -12,6 +12,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	using Traverse = Alrinor.Scanning.Data.Traverse;
 	#region ViewModelBase
 

@@ -1,6 +1,5 @@
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.View;
-using Alrinor.Scanning.Model;
 
 namespace Alrinor.Scanning.View.Model
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using System.Diagnostics.CodeAnalysis;

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
-using Alrinor.Scanning.View.Model.Resources;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.Transfer.ScanHandling;
-using Alrinor.Scanning.DataFormats;
 
 namespace Alrinor.Scanning.View.Model
 {

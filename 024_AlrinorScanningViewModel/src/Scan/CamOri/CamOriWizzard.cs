@@ -1,5 +1,6 @@
 namespace Alrinor.Scanning.View.Model.Scan.CamOri
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -7,9 +8,6 @@ namespace Alrinor.Scanning.View.Model.Scan.CamOri
     using Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher;
     using Alrinor.Scanning.Control;
     using Alrinor.Scanning.Data;
-    using Alrinor.Scanning.Logging.Logger;
-    using Alrinor.Scanning.View.Model.Dialog;
-    using Alrinor.Scanning.View.Model.Scan.Factory;
 
     public class CamOriWizzard : IConfigEnvironmentProvider, ICamOriTempName
     {
@@ -115,8 +113,8 @@ namespace Alrinor.Scanning.View.Model.Scan.CamOri
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DefineTargets()
         {
-            defineTargetsStep = new DefineTargetsStep(this, CurrentSetup, null, null);
-            defineTargetsStep.Run(OnTargetsDefined);
+            defineTargetsStep = new CamOriTargetPicker(this, CurrentSetup, null, null);
+            defineTargetsStep.StartPicking(OnTargetsDefined);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -192,7 +190,7 @@ namespace Alrinor.Scanning.View.Model.Scan.CamOri
 
         private Action onPopped;
 
-        private DefineTargetsStep defineTargetsStep;
+        private CamOriTargetPicker defineTargetsStep;
 
         private CamOriScanTargetAndImage scanTargetAndImage;
 

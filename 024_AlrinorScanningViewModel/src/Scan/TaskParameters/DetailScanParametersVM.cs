@@ -4,6 +4,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public class DetailScanParametersVM : ImageParametersVM, IChangeSettingsVM
     {
         protected IQualityCalulations QualityCalculations;

@@ -1,4 +1,3 @@
-using Alrinor.Management.Common;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
@@ -9,6 +8,7 @@ using System.Windows;
 
 namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     #region Class ImageParametersVM
 
 
