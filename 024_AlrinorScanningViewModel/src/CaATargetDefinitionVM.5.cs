@@ -83,6 +83,14 @@ namespace Alrinor.Scanning.View.Model
 
   #endregion
 
+ /// <summary>
+ /// The same direction as a signed angle in [-π, π), so that small deviations on either side stay small.
+ /// </summary>
+ private static double ConvertAngleValue(double radian)
+ {
+  return AngleFunctions.ConvertToSignedRadian(radian);
+ }
+
  #region Methods for Designated Scan/Batch Calculation State
 
  [MethodImpl(MethodImplOptions.NoInlining)]

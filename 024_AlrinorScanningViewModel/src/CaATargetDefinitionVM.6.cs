@@ -128,9 +128,9 @@ namespace Alrinor.Scanning.View.Model
 
                 var separator1 = string.Format("{0}\n", string.Join(string.Empty, Enumerable.Repeat('-', 120).ToArray()));
 
-                Directory.CreateDirectory(Alrinor.Scanning.Control.Environment.LogFolder);
+                Directory.CreateDirectory(Environment.LogFolder);
                 var fileNameCheckAndAdjust = "check_n_adjust_report_" + DateTime.Now.ToString("yyyyMMdd_HHmm") + ".txt";
-                var pathCheckAndAdjust = Path.Combine(Alrinor.Scanning.Control.Environment.LogFolder, fileNameCheckAndAdjust);
+                var pathCheckAndAdjust = Path.Combine(Environment.LogFolder, fileNameCheckAndAdjust);
 
                 // Write txt report
                 if (!File.Exists(pathCheckAndAdjust))
@@ -239,8 +239,8 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriteCaaReportToBridge(IList<IList<CaATargetScanResult>> stationTargetLists, bool calculatedParametersSaved)
         {
-            Directory.CreateDirectory(Alrinor.Scanning.Control.Environment.UserConfigFolder);
-            var fileName = Path.Combine(Alrinor.Scanning.Control.Environment.UserConfigFolder, "CnA.report.xml");
+            Directory.CreateDirectory(Environment.UserConfigFolder);
+            var fileName = Path.Combine(Environment.UserConfigFolder, "CnA.report.xml");
 
             // Create example object
             var example = new CaACollection(
@@ -268,14 +268,14 @@ namespace Alrinor.Scanning.View.Model
 
             var encrypted = encryptor.Encrypt(data);
 
-            var encryptedFileName = Path.Combine(Alrinor.Scanning.Control.Environment.UserConfigFolder, "CnA.report.aes");
+            var encryptedFileName = Path.Combine(Environment.UserConfigFolder, "CnA.report.aes");
             
             // Write the byte array into a file
             File.WriteAllBytes(encryptedFileName, encrypted);
 
             File.Delete(fileName);
 
-            if (!Alrinor.Scanning.Control.Environment.RunsOnScanner)
+            if (!Environment.RunsOnScanner)
             {
                 this.UploadReportFile(encryptedFileName);
             }

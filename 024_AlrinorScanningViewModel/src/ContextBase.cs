@@ -72,7 +72,7 @@ namespace Alrinor.Scanning.View.Model
             if(Environment.ScannerType != ScannerType.GenericScannerType)
             {
                 // specific scanner
-                ViewConfiguration.ScannerSpecificConsistencyChecker specificConsistencyChecker = new ViewConfiguration.ScannerSpecificConsistencyChecker(this);
+                ViewConfigurationChecker specificConsistencyChecker = new ViewConfigurationChecker(this);
                 if(!specificConsistencyChecker.CheckScanParameters(localScanParameters))
                 {
                     localScanParameters = specificConsistencyChecker.CorrectScanParameters(localScanParameters);
@@ -131,7 +131,7 @@ namespace Alrinor.Scanning.View.Model
             if(Environment.ScannerType != ScannerType.GenericScannerType)
             {
                 // specific scanner
-                ViewConfiguration.ScannerSpecificConsistencyChecker specificConsistencyChecker = new ViewConfiguration.ScannerSpecificConsistencyChecker(this);
+                ViewConfigurationChecker specificConsistencyChecker = new ViewConfigurationChecker(this);
                 if(!specificConsistencyChecker.CheckViewConfiguration(locInstance))
                 {
                     locInstance = specificConsistencyChecker.CorrectViewConfiguration(locInstance);

@@ -5,5 +5,6 @@ namespace Alrinor.Scanning.View.Model
     /// </summary>
     public interface IViewEnvironment
     {
+        string UsbTransfereFolder { get; }
     }
 }

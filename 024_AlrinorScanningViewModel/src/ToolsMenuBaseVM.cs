@@ -93,7 +93,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnFormat()
         {
             Action formatAction;
-            if (Data.Environment.GetLookupTableFileInfos(StorageLocation.InternalMemory).Any())
+            if (Environment.GetLookupTableFileInfos(StorageLocation.InternalMemory).Any())
             {
                 formatAction = FormatWithLUTBackupQuestion;
             }

@@ -19,11 +19,11 @@ namespace Alrinor.Scanning.View.Model
             switch (targetLocation)
             {
                 case StorageLocation.InternalMemory:
-                    target = Data.Environment.LookupTablesFolder;
+                    target = Environment.LookupTablesFolder;
                     sourceLocation = StorageLocation.ExternalUsb;
                     break;
                 case StorageLocation.ExternalUsb:
-                    target = Data.Environment.UsbLookupTablesFolder;
+                    target = Environment.UsbLookupTablesFolder;
                     sourceLocation = StorageLocation.InternalMemory;
                     break;
                 default:
@@ -37,7 +37,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 TotalBytes = 0;
 
-                var files = Data.Environment.GetLookupTableFileInfos(sourceLocation);
+                var files = Environment.GetLookupTableFileInfos(sourceLocation);
 
                 foreach (var info in files)
                 {
