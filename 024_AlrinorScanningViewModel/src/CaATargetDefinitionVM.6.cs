@@ -263,8 +263,8 @@ namespace Alrinor.Scanning.View.Model
             var data = File.ReadAllText(fileName);
 
             // Convert the plain text data into an array of bytes
-            var encryptor = new GetObjectToEncrypt();
-            encryptor.InitializeAes();
+            var encryptor = new StringCrypt();
+            encryptor.InitializeKey();
 
             var encrypted = encryptor.Encrypt(data);
 

@@ -39,7 +39,7 @@ namespace Alrinor.Scanning.View.Model
         public ForesightResultVmState State { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
         public bool CanMoveTraverse { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
 
-        public string TargetTypeName { [MethodImpl(MethodImplOptions.NoInlining)] get { return Configuration.GetTargetTypeName(Result.Target); } }
+        public string TargetTypeName { [MethodImpl(MethodImplOptions.NoInlining)] get { return Configuration.GetTranslatedTargetTypeName(Result.Target); } }
 
         public double TargetHeight
         {

@@ -186,7 +186,7 @@ namespace Alrinor.Scanning.View.Model
       else
       {
         _targetType = new TargetType(Name, TargetHeight, TargetOffset, TargetFitType, Diameter);
-        Configuration.AdTargetTypes(_targetType);
+        Configuration.ShowTargetType(_targetType);
       }
 
       Context.SaveConfiguration();

@@ -23,7 +23,7 @@ namespace Alrinor.Scanning.View.Model
 
         public string TargetTypeName
         {
-            get { return Configuration.GetTargetTypeName(Result.Backsights[0].Target); }
+            get { return Configuration.GetTranslatedTargetTypeName(Result.Backsights[0].Target); }
         }
 
 

@@ -35,7 +35,7 @@ namespace Alrinor.Scanning.View.Model
     {
       get
       {
-        return _configuration == null ? Target.TypeName : _configuration.GetTargetName(Target);
+        return _configuration == null ? Target.TypeName : _configuration.GetTranslatedTargetTypeName(Target);
       }
     }
 

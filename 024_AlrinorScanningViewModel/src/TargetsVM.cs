@@ -41,7 +41,7 @@ namespace Alrinor.Scanning.View.Model
       : base( context )
     {
     //-------------------------------------------------------------------------
-      _guiConfig = Configuration.MakeCopy( true );
+      _guiConfig = Configuration.Clone( true );
       CreateTypeList();
     }
 
@@ -127,7 +127,7 @@ namespace Alrinor.Scanning.View.Model
       }
 
       Action yes = delegate() {
-        _guiConfig.DeleteUserType( SelectedTarget );
+        _guiConfig.HideTargetType( SelectedTarget );
         SelectedTarget = null;
         CreateTypeList();
       };
@@ -155,7 +155,7 @@ namespace Alrinor.Scanning.View.Model
     public void OnDefault()
     {
     //-------------------------------------------------------------------------
-      bool yes = _guiConfig.LoadDefaultTable();
+      bool yes = _guiConfig.ShowEnabledSystemTargetTypes();
       if( yes )
       {
         CreateTypeList();

@@ -108,7 +108,7 @@ namespace Alrinor.Scanning.View.Model
                 {
                     using (xmlReader = XmlReader.Create(path))
                     {
-                        viewConfiguration = (ViewConfiguration)ViewConfiguration.NAqniPYE3e.ReadObject(xmlReader, false);
+                        viewConfiguration = (ViewConfiguration)ViewConfiguration.DataContractSerializer.ReadObject(xmlReader, false);
                         viewConfiguration = ReplaceNoConsistentEnvironment(viewConfiguration);
                     }
                 }
@@ -135,7 +135,7 @@ namespace Alrinor.Scanning.View.Model
             try
             {
                 MemoryStream memoryStream = new MemoryStream();
-                ViewConfiguration.NAqniPYE3e.WriteObject((Stream)memoryStream, (object)this.Configuration);
+                ViewConfiguration.DataContractSerializer.WriteObject((Stream)memoryStream, (object)this.Configuration);
                 File.WriteAllBytes(Path.GetFullPath(this.Configuration.ConfigFilePath), memoryStream.ToArray());
             }
             catch
@@ -160,7 +160,7 @@ namespace Alrinor.Scanning.View.Model
                 if (value.Equals(this.defaultScanParameters))
                     return;
                 if (this.defaultScanParameters != null)
-                    this.defaultScanParameters.PropertyChanged -= new PropertyChangedEventHandler(this.Configuration.z6m7gMUZHl);
+                    this.defaultScanParameters.PropertyChanged -= new PropertyChangedEventHandler(this.Configuration.ScanParameter_OnPropertyChanged);
                 this.defaultScanParameters = value;
                 this.SaveDefaultScanParameters();                       
             }
@@ -173,7 +173,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 if (Environment.IsConnected)
                     Environment.ScanControl.SetScanParameters(this.defaultScanParameters);
-                defaultScanParameters.PropertyChanged += new PropertyChangedEventHandler(this.Configuration.z6m7gMUZHl);
+                defaultScanParameters.PropertyChanged += new PropertyChangedEventHandler(this.Configuration.ScanParameter_OnPropertyChanged);
             }
             else
             {
