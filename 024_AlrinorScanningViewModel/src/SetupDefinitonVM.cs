@@ -686,7 +686,7 @@ namespace Alrinor.Scanning.View.Model
 
 			var existingScan = DefinedTargetScans.Select(e => e.Value).FirstOrDefault(e => e.Target.Id == targetId);
 			if (existingScan != null)
-				DefinedTargetScans.RemoveScan(existingScan);
+				DefinedTargetScans.UnScan(existingScan);
 
 			var targetItem = new BacksightTargetItem(Configuration, targetScan, point, false);
 			DefinedTargetScans.Add(targetItem);
@@ -848,7 +848,7 @@ namespace Alrinor.Scanning.View.Model
 						foreach (var backsightTarget in targetScansToMeasure)
 						{
 							Result result;
-							if (lastResult.TryGetValue(backsightTarget.ActivityId, out result))
+							if (lastResult.TryGetValue(backsightTarget.PickId, out result))
 							{
 								var newScan = result as TargetScanResult;
 								if (newScan == null)

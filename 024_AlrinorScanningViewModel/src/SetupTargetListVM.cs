@@ -105,7 +105,7 @@ namespace Alrinor.Scanning.View.Model
     private void DeleteSelectedTarget()
     {
       var selected = selectedTarget;
-      selected.Y26tuaasLX(Environment.ScanStore);
+      selected.UnScan(Environment.ScanStore);
       DefinedTargetScans.Remove(selected);
       SelectedTarget = null;
     }

@@ -26,7 +26,7 @@ namespace Alrinor.Scanning.Data
         }
 
         [DataMember]
-        public string Id { get; private set; }
+        public string Id { get; set; }
 
         [DataMember]
         public string TypeName { get; private set; }
