@@ -170,7 +170,7 @@ namespace Alrinor.Scanning.View.Model
                 return false;
 
             // wait for scanner has data (dot detect state) ...
-            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.SensorReady);
+            return TargetPickSource != TargetPickSource.VideoImage || ScannerState.CheckFlag(ScanControlState.SensorReady);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Alrinor.Scanning.View.Model
                 // check the sanity and wait for a valid state ...
                 if (!OnCanPickTarget()) return;
 
-                if (TargetPickSource == TargetPickSource.Scanner)
+                if (TargetPickSource == TargetPickSource.VideoImage)
                 {
                     // open a live view instance ...
                     var pickVectorFromLiveImageViewModel = new PickVectorFromLiveImageViewModel(Context, _scanParameters, null);

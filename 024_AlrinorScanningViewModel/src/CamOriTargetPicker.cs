@@ -71,7 +71,7 @@ namespace Alrinor.Scanning.View.Model
                     return false; // return if no pickable scan target is available
             }
 
-            return TargetPickSource != TargetPickSource.LiveImage ||
+            return TargetPickSource != TargetPickSource.VideoImage ||
                    _iCamOriVm.ScannerState.CheckFlag(ScanControlState.SensorReady);
         }
 
@@ -87,7 +87,7 @@ namespace Alrinor.Scanning.View.Model
 
             switch (TargetPickSource)
             {
-                case TargetPickSource.LiveImage:
+                case TargetPickSource.VideoImage:
                     _iCamOriVm.PanelStack.Push(_camOriTargetPickingVM, PickTargetListCompletedFromLiveImage);
                     break;
                 default:

@@ -76,7 +76,7 @@ namespace Alrinor.Scanning.View.Model
             // Check returned result
             if (valid)
             {
-                MessageBoxOk("The unlocking key is valid.", "", System.Windows.MessageBoxImage.None,
+                MessageBoxOk("The unlocking key is valid.", "", MessageBoxImage.Information,
                      () => PanelStack.Pop());
                 Environment.PinCodeController.ResetPinCode();
             }
@@ -84,7 +84,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 MessageBoxOk(
                     "The unlocking key is invalid.", "",
-                    System.Windows.MessageBoxImage.Error);
+                    MessageBoxImage.Error);
             }
         }
         #endregion Test

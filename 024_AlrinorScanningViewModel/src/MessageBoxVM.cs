@@ -52,7 +52,7 @@ namespace Alrinor.Scanning.View.Model
         /// </summary>
         public void OnOk()
         {
-            this.Result = MessageBoxResult.OK;
+            this.Result = MessageBoxResult.Ok;
             this.PanelStack.Pop();
         }
 

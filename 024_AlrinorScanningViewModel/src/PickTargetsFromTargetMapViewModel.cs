@@ -194,7 +194,7 @@ namespace Alrinor.Scanning.View.Model
 				}
 				else
 				{
-					base.MessageBoxOk("Warning", "Target {0} will not be added. It lays beyond the elevation cut-off angle.", MessageBoxImage.Exclamation, null, new object[]
+					base.MessageBoxOk("Warning", "Target {0} will not be added. It lays beyond the elevation cut-off angle.", MessageBoxImage.Warning, null, new object[]
 					{
 						activeTarget.Name
 					});

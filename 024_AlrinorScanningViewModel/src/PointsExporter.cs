@@ -81,7 +81,7 @@ namespace Alrinor.Scanning.View.Model
                         context,
                         PanelStack,
                         null,
-                        MessageBoxImage.Exclamation,
+                        MessageBoxImage.Warning,
                         () =>
                         {
                             File.WriteAllText(filePath, text, Encoding.ASCII);
@@ -111,7 +111,7 @@ namespace Alrinor.Scanning.View.Model
                                     context,
                                     PanelStack,
                                     null,
-                                    MessageBoxImage.Stop,
+                                    MessageBoxImage.Error,
                                     null,
                                     new object[] { Math.Round(textBytes / 1024.0, 3), Math.Round(freeSpace / 1024.0, 3) });
                 return false;

@@ -38,7 +38,7 @@ namespace Alrinor.Scanning.View.Model
             this.local = this.CurrentEnvironmentalCorrection.CloneT();
             this.UpdateAtmosphericCorrectionInPpm();
             this.UpdateHeightCorrectionInPpm();
-            this.GeometricPpmApplication = this.local.ApplyToScans ? GeometricPpmApplication.ScansAndTargets : GeometricPpmApplication.ScansOnly;
+            this.GeometricPpmApplication = this.local.ApplyToScans ? GeometricPpmApplication.ScansAndTargets : GeometricPpmApplication.Targets;
         }
 
         #region IAtmosphericCorrection

@@ -158,7 +158,7 @@ namespace Alrinor.Scanning.View.Model
                 if (RangeScanResults == null || !RangeScanResults.Any()) return false;
 			}
 
-            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.CameraInitialized);
+            return TargetPickSource != TargetPickSource.VideoImage || ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.CameraInitialized);
 		}
 
         public void OnConfig()

@@ -256,18 +256,18 @@ namespace Alrinor.Scanning.View.Model
                             }
                             if (newDistance <= 0.01)
                             {
-                                this.MessageBoxOk("Information", "Distance measurement not valid.", System.Windows.MessageBoxImage.Information);
+                                this.MessageBoxOk("Information", "Distance measurement not valid.", MessageBoxImage.Information);
                                 break;
                             }
 
                             string measure = string.Format("{0} {1}", distanceNumber, unit);
-                            this.MessageBoxOk("Information", "Measured Distance: " + measure, System.Windows.MessageBoxImage.Information);
+                            this.MessageBoxOk("Information", "Measured Distance: " + measure, MessageBoxImage.Information);
                         }
                         else if (this.Configuration.SelectedResTab == ScanSettingType.Custom)
                         {
                             if (newDistance <= 0.01)
                             {
-                                this.MessageBoxOk("Information", "Distance measurement not valid.", System.Windows.MessageBoxImage.Information);
+                                this.MessageBoxOk("Information", "Distance measurement not valid.", MessageBoxImage.Information);
                                 break;
                             }
 
@@ -1307,7 +1307,7 @@ namespace Alrinor.Scanning.View.Model
                     this.MessageBoxOk(
                         "Unable to store data!",
                         "Please check the connection of the storage device and check if the write-protection is disabled!",
-                        System.Windows.MessageBoxImage.Warning);
+                        MessageBoxImage.Warning);
 
                     return true;
                 }
