@@ -168,6 +168,20 @@ namespace Alrinor.Scanning.View.Model
 		#region Constructors
 
 		/// <summary>
+		/// Initializes a new instance of <see cref="TargetViewerVM"/> that pages through <paramref name="results"/>.
+		/// </summary>
+		/// <param name="context"> The view context. </param>
+		/// <param name="results"> The target scan results to show. </param>
+		/// <param name="selectedResult"> The result shown first. </param>
+		public TargetViewerVM(IViewContext context, IEnumerable<TargetScanResult> results, TargetScanResult selectedResult)
+			: base(context)
+		{
+			_inflightQuery = new AsyncFunc<PreviewRequest, Preview>(ScanStore.GetPreview, OnSuccess, OnError);
+			Results = results.Where(e => e != null).ToList();
+			SelectedResult = selectedResult ?? Results.FirstOrDefault();
+		}
+
+		/// <summary>
 		/// Initializes a new instance of <see cref="TargetViewerVM"/>.
 		/// </summary>
 		/// <param name="context"> The view context. </param>

@@ -480,6 +480,14 @@ namespace Alrinor.Scanning.View.Model
 				Tracer.TraceEvent(TraceEventType.Verbose, 0, "Property {0}.{1} changed", GetType().Name, propName);
 		}
 
+		/// <summary>
+		/// Raises PropertyChanged for the property that the expression reads, e.g. OnPropertyChanged(() => Title).
+		/// </summary>
+		protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+		{
+			OnPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+		}
+
 		private HashSet<string> _invalidPropertyNames;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

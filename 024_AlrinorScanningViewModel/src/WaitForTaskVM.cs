@@ -29,6 +29,31 @@ namespace Alrinor.Scanning.View.Model
         private Activity currentActivity;
         private string imageNofM;
 
+        /// <summary>
+        /// Shows the progress of the activity group that the scanner runs, from push events when an event session
+        /// is open, else by polling every 500 ms, and pops itself once the scanner no longer executes it.
+        /// </summary>
+        public WaitForTaskVM(IViewContext context, string title, ActivityGroup activityGroup)
+            : base(context)
+        {
+            tracer = ViewModelBase.Tracer;
+            Title = title;
+            ActivityGroup = activityGroup;
+            CurrentSetup = ScanControl.GetCurrentSetup();
+            getCurrentProgress = new AsyncFunc<ScanControlProgress>(ScanControl.GetProgress, UpdateProgress) { Policy = PendingCallPolicy.OnePendingCallWithOverwrite };
+            resetScannerAndReturnAction = new AsyncAction(() => Value = End, () => PanelStack.Pop()) { Policy = PendingCallPolicy.NoPendingCalls };
+            UpdateProgress(ScanControl.GetProgress());
+            if (EventManager.SessionAvailable)
+            {
+                scannerStateChangeSubscriptionId = EventManager.SubscribeProgressChanged(OnProgressChanged);
+                scannerNotificationChangeSubscriptionId = EventManager.SubscribeNotification(OnNotification);
+            }
+            else
+            {
+                timer = new System.Threading.Timer(OnTimer, null, TimeSpan.Zero, TimeSpan.FromMilliseconds(500));
+            }
+        }
+
         public Setup CurrentSetup
         {
             get { return currentSetup; }
