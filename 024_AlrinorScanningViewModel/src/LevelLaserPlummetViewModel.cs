@@ -22,6 +22,20 @@ namespace Alrinor.Scanning.View.Model {
 
 		#endregion Fields
 
+		/// <summary>
+		/// Starts from the scanner's configuration; the tilt is read on every view update.
+		/// </summary>
+		public LevelLaserPlummetViewModel(IViewContext context)
+			: base(context)
+		{
+			this.origConf = ScanControl.GetConfiguration();
+			this.tiltCompensation = ScanControl.GetTiltCompensation();
+			this.outOfRangeHandling = ScanControl.GetTiltOutOfRangeHandling();
+			this.laserPlummetOn = this.origConf.LaserPlummetOn ? LaserPlummet.On : LaserPlummet.Off;
+			this.laserPlummetIntensity = this.origConf.LaserPlummetIntensity;
+			this.tiltGetter = new AsyncFunc<Tilt>(ScanControl.GetTilt, OnGetTilt) { Policy = PendingCallPolicy.OnePendingCallWithOverwrite };
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void OnPopPanel(ref bool refusePopping)
 		{
