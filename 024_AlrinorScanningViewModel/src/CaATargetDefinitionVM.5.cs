@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
-using Alrinor.GeoDataDirect.Mathematics;
-using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Data;
 using static Alrinor.Scanning.Data.CaAHelper;
 using Alrinor.Scanning.Mathematics;
@@ -84,6 +82,14 @@ namespace Alrinor.Scanning.View.Model
   }
 
   #endregion
+
+ /// <summary>
+ /// The same direction as a signed angle in [-π, π), so that small deviations on either side stay small.
+ /// </summary>
+ private static double ConvertAngleValue(double radian)
+ {
+  return AngleFunctions.ConvertToSignedRadian(radian);
+ }
 
  #region Methods for Designated Scan/Batch Calculation State
 

@@ -10,6 +10,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     internal class CamOriTargetPicker : ICamOriTempName, INewTempName
     {
         private CamOriTargetPickingVM _camOriTargetPickingVM;
@@ -70,7 +71,7 @@ namespace Alrinor.Scanning.View.Model
                     return false; // return if no pickable scan target is available
             }
 
-            return TargetPickSource != TargetPickSource.LiveImage ||
+            return TargetPickSource != TargetPickSource.VideoImage ||
                    _iCamOriVm.ScannerState.CheckFlag(ScanControlState.SensorReady);
         }
 
@@ -86,7 +87,7 @@ namespace Alrinor.Scanning.View.Model
 
             switch (TargetPickSource)
             {
-                case TargetPickSource.LiveImage:
+                case TargetPickSource.VideoImage:
                     _iCamOriVm.PanelStack.Push(_camOriTargetPickingVM, PickTargetListCompletedFromLiveImage);
                     break;
                 default:

@@ -1,7 +1,4 @@
-using Alrinor.PenBase.Services.Logging;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.View.Controls;
-using Alrinor.Scanning.View.Model.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,7 +76,7 @@ namespace Alrinor.Scanning.View.Model
             // Check returned result
             if (valid)
             {
-                MessageBoxOk("The unlocking key is valid.", "", System.Windows.MessageBoxImage.None,
+                MessageBoxOk("The unlocking key is valid.", "", MessageBoxImage.Information,
                      () => PanelStack.Pop());
                 Environment.PinCodeController.ResetPinCode();
             }
@@ -87,7 +84,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 MessageBoxOk(
                     "The unlocking key is invalid.", "",
-                    System.Windows.MessageBoxImage.Error);
+                    MessageBoxImage.Error);
             }
         }
         #endregion Test

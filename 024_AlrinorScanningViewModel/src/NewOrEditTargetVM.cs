@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Common;
 
 namespace Alrinor.Scanning.View.Model
 {
@@ -187,7 +186,7 @@ namespace Alrinor.Scanning.View.Model
       else
       {
         _targetType = new TargetType(Name, TargetHeight, TargetOffset, TargetFitType, Diameter);
-        Configuration.AdTargetTypes(_targetType);
+        Configuration.ShowTargetType(_targetType);
       }
 
       Context.SaveConfiguration();

@@ -1,7 +1,7 @@
-using Alrinor.Scanning.View.Global;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
@@ -17,7 +17,6 @@ namespace Alrinor.Scanning.View.Model
 	using Point = Alrinor.Scanning.Data.Point;
 	using Vector = Alrinor.Scanning.Vector;
 
-	using Alrinor.Scanning.ResourceAccess;
 
 	public abstract class SetupDefinitonVM : ViewModelBase, ISetupDefinitonVM, IReturnButton
 	{
@@ -687,7 +686,7 @@ namespace Alrinor.Scanning.View.Model
 
 			var existingScan = DefinedTargetScans.Select(e => e.Value).FirstOrDefault(e => e.Target.Id == targetId);
 			if (existingScan != null)
-				DefinedTargetScans.RemoveScan(existingScan);
+				DefinedTargetScans.UnScan(existingScan);
 
 			var targetItem = new BacksightTargetItem(Configuration, targetScan, point, false);
 			DefinedTargetScans.Add(targetItem);
@@ -849,7 +848,7 @@ namespace Alrinor.Scanning.View.Model
 						foreach (var backsightTarget in targetScansToMeasure)
 						{
 							Result result;
-							if (lastResult.TryGetValue(backsightTarget.ActivityId, out result))
+							if (lastResult.TryGetValue(backsightTarget.PickId, out result))
 							{
 								var newScan = result as TargetScanResult;
 								if (newScan == null)

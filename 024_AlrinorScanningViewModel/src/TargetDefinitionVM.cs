@@ -7,11 +7,10 @@ using System.Windows;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.View.Model.CommandAction;
-using Alrinor.Scanning.Resources;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	public class TargetDefinitionVM : TargetDefinitionVMBase
 	{
 		#region Variables
@@ -159,7 +158,7 @@ namespace Alrinor.Scanning.View.Model
                 if (RangeScanResults == null || !RangeScanResults.Any()) return false;
 			}
 
-            return TargetPickSource != TargetPickSource.Scanner || ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.CameraInitialized);
+            return TargetPickSource != TargetPickSource.VideoImage || ScannerState.CheckFlag(ScanControlState.SensorConnected | ScanControlState.CameraInitialized);
 		}
 
         public void OnConfig()

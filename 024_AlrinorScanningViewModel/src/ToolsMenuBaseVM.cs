@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using ViewInfrastructure.Application;
 using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.View.Model
@@ -94,7 +93,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnFormat()
         {
             Action formatAction;
-            if (Data.Environment.GetLookupTableFileInfos(StorageLocation.InternalMemory).Any())
+            if (Environment.GetLookupTableFileInfos(StorageLocation.InternalMemory).Any())
             {
                 formatAction = FormatWithLUTBackupQuestion;
             }

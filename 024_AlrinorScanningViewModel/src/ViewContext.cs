@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Alrinor.Scanning.Common;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
-using Alrinor.Scanning.ScanControlAPI;
 using Alrinor.Scanning.View.Infrastructure;
 using System.ComponentModel.Composition;
 using System.IO;
@@ -17,6 +15,7 @@ using System.Xml.Serialization;
 
 namespace Alrinor.Scanning.View.Model
 {
+    using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
     public sealed class ViewContext : ContextBase
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,7 +108,7 @@ namespace Alrinor.Scanning.View.Model
                 {
                     using (xmlReader = XmlReader.Create(path))
                     {
-                        viewConfiguration = (ViewConfiguration)ViewConfiguration.NAqniPYE3e.ReadObject(xmlReader, false);
+                        viewConfiguration = (ViewConfiguration)ViewConfiguration.DataContractSerializer.ReadObject(xmlReader, false);
                         viewConfiguration = ReplaceNoConsistentEnvironment(viewConfiguration);
                     }
                 }
@@ -136,7 +135,7 @@ namespace Alrinor.Scanning.View.Model
             try
             {
                 MemoryStream memoryStream = new MemoryStream();
-                ViewConfiguration.NAqniPYE3e.WriteObject((Stream)memoryStream, (object)this.Configuration);
+                ViewConfiguration.DataContractSerializer.WriteObject((Stream)memoryStream, (object)this.Configuration);
                 File.WriteAllBytes(Path.GetFullPath(this.Configuration.ConfigFilePath), memoryStream.ToArray());
             }
             catch
@@ -161,7 +160,7 @@ namespace Alrinor.Scanning.View.Model
                 if (value.Equals(this.defaultScanParameters))
                     return;
                 if (this.defaultScanParameters != null)
-                    this.defaultScanParameters.PropertyChanged -= new PropertyChangedEventHandler(this.Configuration.z6m7gMUZHl);
+                    this.defaultScanParameters.PropertyChanged -= new PropertyChangedEventHandler(this.Configuration.ScanParameter_OnPropertyChanged);
                 this.defaultScanParameters = value;
                 this.SaveDefaultScanParameters();                       
             }
@@ -174,7 +173,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 if (Environment.IsConnected)
                     Environment.ScanControl.SetScanParameters(this.defaultScanParameters);
-                defaultScanParameters.PropertyChanged += new PropertyChangedEventHandler(this.Configuration.z6m7gMUZHl);
+                defaultScanParameters.PropertyChanged += new PropertyChangedEventHandler(this.Configuration.ScanParameter_OnPropertyChanged);
             }
             else
             {

@@ -12,6 +12,7 @@ using Alrinor.Scanning.Measurement;
 
 namespace Alrinor.Scanning.View.Model
 {
+	using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 	using Traverse = Alrinor.Scanning.Data.Traverse;
 	#region ViewModelBase
 
@@ -477,6 +478,14 @@ namespace Alrinor.Scanning.View.Model
 				PropertyChanged(this, new PropertyChangedEventArgs(propName));
 			if (TracePropertyChanged)
 				Tracer.TraceEvent(TraceEventType.Verbose, 0, "Property {0}.{1} changed", GetType().Name, propName);
+		}
+
+		/// <summary>
+		/// Raises PropertyChanged for the property that the expression reads, e.g. OnPropertyChanged(() => Title).
+		/// </summary>
+		protected void OnPropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+		{
+			OnPropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
 		}
 
 		private HashSet<string> _invalidPropertyNames;
