@@ -7,6 +7,9 @@ namespace Alrinor.Scanning
     {
         TILT_MODE_RAW       = 0,
         TILT_MODE_CORRECTED = 1,
-        TILT_MODE_PLANE     = 2
+        TILT_MODE_PLANE     = 2,
+        V2PlusAz,
+        Bubble,
+        V2PlusGyro
     }
 }

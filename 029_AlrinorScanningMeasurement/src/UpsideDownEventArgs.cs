@@ -9,6 +9,11 @@ namespace Alrinor.Scanning.Measurement
   [DataContract]
   public class UpsideDownEventArgs : EventArgs
   {
+    public UpsideDownEventArgs(bool upsideDown)
+    {
+      UpsideDown = upsideDown;
+    }
+
     [DataMember]
     public bool UpsideDown { get; private set; }
   }

@@ -28,6 +28,11 @@ namespace Alrinor.Scanning.Control
         /// <summary>
         /// Turntable temp - taken from turntable LDC
         /// </summary>
-        TempSensTurret
+        TempSensTurret,
+        LaserUnit,
+        TriggerBoard,
+        SensorBoard,
+        Auxiliary,
+        Diode
     }
 }
