@@ -34,11 +34,13 @@ namespace Alrinor.Scanning.P20.Simulation
     {
       var binding = new NetTcpBinding();
       binding.MaxReceivedMessageSize = Int32.MaxValue;        // ~2GB
+      binding.MaxBufferSize = Int32.MaxValue;
       binding.ReaderQuotas.MaxArrayLength = Int32.MaxValue;
-      binding.TransferMode = TransferMode.StreamedResponse;
-      binding.ReceiveTimeout = TimeSpan.MaxValue;
-      binding.OpenTimeout = TimeSpan.MaxValue;
-      binding.SendTimeout = TimeSpan.MaxValue;
+      // buffered: Mono's streamed net.tcp channel serves one call a connection; and Mono takes no TimeSpan.MaxValue timeout
+      binding.TransferMode = TransferMode.Buffered;
+      binding.ReceiveTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+      binding.OpenTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
+      binding.SendTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
       binding.Security.Mode = SecurityMode.None;
       return binding;
     }

@@ -1,26 +1,22 @@
 using System;
 using System.Diagnostics;
-using System.ServiceModel;
+using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.P20.Simulation
 {
     /// <summary>
-    /// Opens the simulator control service at net.tcp://localhost:10000/SimulatorControl, the address
-    /// and binding that SimulatorControlFactory's clients use.
+    /// Serves the simulator control service at the address SimulatorControlFactory's clients use,
+    /// net.tcp://localhost:10000/SimulatorControl; the port is shared with the scan store.
     /// </summary>
     public class SimulatorControlServiceHost : IDisposable
     {
         private static readonly TraceSource Tracer = new TraceSource("SIMULATORCONTROL");
-        private ServiceHost _serviceHost;
+        private SharedPortServiceHost _serviceHost;
 
         public SimulatorControlServiceHost(ISimulatorControl simulatorControl)
         {
-            _serviceHost = new ServiceHost(simulatorControl);
-            var binding = SimulatorControlFactory.GetNetTcpBinding();
-            string url = SimulatorControlFactory.GetServiceURL("localhost", binding);
-            _serviceHost.AddServiceEndpoint(typeof(ISimulatorControl), binding, url);
-            _serviceHost.Faulted += (sender, args) => Tracer.TraceEvent(TraceEventType.Warning, 0, "SimulatorControl WCF Service faulted");
-            _serviceHost.Open();
+            var url = new Uri(SimulatorControlFactory.GetServiceURL("localhost", SimulatorControlFactory.GetNetTcpBinding()));
+            _serviceHost = new SharedPortServiceHost(url.Port, typeof(ISimulatorControl), url.AbsolutePath.TrimStart('/'), simulatorControl);
             Tracer.TraceInformation("SimulatorControl WCF Service is listening at {0}", url);
         }
 
@@ -28,7 +24,7 @@ namespace Alrinor.Scanning.P20.Simulation
         {
             if (_serviceHost != null)
             {
-                _serviceHost.Close();
+                _serviceHost.Dispose();
                 _serviceHost = null;
             }
         }

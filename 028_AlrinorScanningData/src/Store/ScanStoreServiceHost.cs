@@ -1,8 +1,5 @@
 using System;
 using System.ServiceModel;
-using System.ServiceModel.Channels;
-using System.ServiceModel.Description;
-using System.ServiceModel.Dispatcher;
 
 namespace Alrinor.Scanning.Data
 {
@@ -16,7 +13,8 @@ namespace Alrinor.Scanning.Data
         public const string ScanStorePath = "ScanStore";
         public const string ControlScanStorePath = "ControlScanStore";
 
-        private readonly ServiceHost _scanStoreHost;
+        private readonly SharedPortServiceHost _scanStoreHost;
+        private readonly SharedPortServiceHost _controlScanStoreHost;
         private bool _disposed;
 
         public ScanStoreServiceHost(IScanStore scanStore, IControlScanStore controlScanStore)
@@ -26,18 +24,11 @@ namespace Alrinor.Scanning.Data
 
         public ScanStoreServiceHost(IScanStore scanStore, int port, IControlScanStore controlScanStore)
         {
-            // one host and one binding for both paths: Mono shares a net.tcp port only among the endpoints of one host
-            _scanStoreHost = new ServiceHost(scanStore, new Uri(string.Format("net.tcp://localhost:{0}/", port)));
-            NetTcpBinding binding = CreateBinding();
-            _scanStoreHost.AddServiceEndpoint(typeof(IScanStore), binding, ScanStorePath);
+            _scanStoreHost = new SharedPortServiceHost(port, typeof(IScanStore), ScanStorePath, scanStore);
             if (controlScanStore != null)
             {
-                var endpoint = new ServiceEndpoint(ContractDescription.GetContract(typeof(IControlScanStore)), binding,
-                    new EndpointAddress(new Uri(_scanStoreHost.BaseAddresses[0], ControlScanStorePath)));
-                endpoint.Behaviors.Add(new SingletonBehavior(_scanStoreHost, controlScanStore));
-                _scanStoreHost.Description.Endpoints.Add(endpoint);
+                _controlScanStoreHost = new SharedPortServiceHost(port, typeof(IControlScanStore), ControlScanStorePath, controlScanStore);
             }
-            _scanStoreHost.Open();
         }
 
         /// <summary>
@@ -70,70 +61,11 @@ namespace Alrinor.Scanning.Data
                 return;
             }
             _disposed = true;
-            Close(_scanStoreHost);
-        }
-
-        private static void Close(ServiceHost host)
-        {
-            try
+            if (_controlScanStoreHost != null)
             {
-                host.Close();
+                _controlScanStoreHost.Dispose();
             }
-            catch (CommunicationException)
-            {
-                host.Abort();
-            }
-            catch (TimeoutException)
-            {
-                host.Abort();
-            }
-        }
-
-        /// <summary>Serves an endpoint of the host from another service instance.</summary>
-        private class SingletonBehavior : IEndpointBehavior, IInstanceContextProvider
-        {
-            private readonly InstanceContext _context;
-
-            public SingletonBehavior(ServiceHostBase host, object service)
-            {
-                _context = new InstanceContext(host, service);
-            }
-
-            public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
-            {
-                endpointDispatcher.DispatchRuntime.SingletonInstanceContext = _context;
-                endpointDispatcher.DispatchRuntime.InstanceContextProvider = this;
-            }
-
-            public InstanceContext GetExistingInstanceContext(Message message, IContextChannel channel)
-            {
-                return _context;
-            }
-
-            public void InitializeInstanceContext(InstanceContext instanceContext, Message message, IContextChannel channel)
-            {
-            }
-
-            public bool IsIdle(InstanceContext instanceContext)
-            {
-                return false;
-            }
-
-            public void NotifyIdle(InstanceContextIdleCallback callback, InstanceContext instanceContext)
-            {
-            }
-
-            public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
-            {
-            }
-
-            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
-            {
-            }
-
-            public void Validate(ServiceEndpoint endpoint)
-            {
-            }
+            _scanStoreHost.Dispose();
         }
     }
 }
