@@ -49,7 +49,8 @@ namespace Alrinor.Scanning.Control
             netTcpBinding.ReceiveTimeout = timeSpan;
             netTcpBinding.SendTimeout = timeSpan;
             netTcpBinding.CloseTimeout = timeSpan;
-            netTcpBinding.TransferMode = TransferMode.Streamed;
+            // buffered: Mono's streamed net.tcp channel serves one call a connection
+            netTcpBinding.TransferMode = TransferMode.Buffered;
             netTcpBinding.Security.Mode = SecurityMode.None;
             return netTcpBinding;
         }

@@ -17,7 +17,6 @@ using Alrinor.Scanning.P20.LicenseManagement;
 using Alrinor.Scanning.P20.Lancero;
 using Alrinor.Scanning.P20.Display;
 using Alrinor.Scanning.P20.Sensor;
-using Alrinor.Scanning.Settings;
 using Alrinor.Scanning.ScanControl;
 using Thrift.Rpc;
 using Alrinor.Scanning.Algorithm;
@@ -282,7 +281,7 @@ namespace Alrinor.Scanning.P20
             IP20BaseBoard baseBoard = SystemModuleContainer.Resolve<IP20BaseBoard>();
             IProcMan procMan = SystemModuleContainer.Resolve<IProcMan>();
 
-            SystemModuleContainer.Add(new LicenseManagementThreadSafe(new LicenseManagement(baseBoard, procMan)));
+            SystemModuleContainer.Add(new LicenseManagementThreadSafe(new LicenseManagement.LicenseManagement(baseBoard, procMan)));
         }
 
         protected virtual void CreateLaserPlumet()
@@ -391,7 +390,7 @@ namespace Alrinor.Scanning.P20
             //EventService
             SystemModuleContainer.Add(typeof (EventService));
             //AssemblyControl service
-            SystemModuleContainer.Add(typeof (AssemblySensorControl));
+            SystemModuleContainer.Add(typeof (P20AssemblySensorControl));
             SystemModuleContainer.Add(typeof (AssemblyControlService));
         }
 
@@ -635,7 +634,7 @@ namespace Alrinor.Scanning.P20
         protected virtual void CreateWarmUpModules()
         {
             P20System._tracer.TraceInformation("Creating WarmUp modules");
-            this.SystemModuleContainer.Add(typeof(WarmUp));
+            this.SystemModuleContainer.Add(typeof(ScanControl.WarmUp));
             this.SystemModuleContainer.Add(typeof(WarmUpControl));
         }
 

@@ -163,7 +163,7 @@ namespace Alrinor.Scanning.P20.Simulation
             }
 
             _tracer.TraceInformation("Creating Simulated WarmUp Modules");
-            this.SystemModuleContainer.Add(typeof(WarmUpControl));
+            this.SystemModuleContainer.Add(typeof(WarmUp.WarmUpControl));
         }
 
         /// <summary>
