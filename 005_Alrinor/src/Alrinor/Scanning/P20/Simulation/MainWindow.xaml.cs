@@ -5,17 +5,13 @@
  * works with that view model type.
  */
 using System.Windows;
-using Alrinor.Scanning.Simulation.Client;
 using System.Reflection;
 using Alrinor.Scanning.Data;
-using Alrinor.Scanning.Kinematics;
-using Alrinor.Scanning.Simulators;
 using Alrinor.Scanning.ScanControl;
 using Alrinor.Scanning.Mathematics;
 
 namespace Alrinor.Scanning.P20.Simulation
 {
-    using Common;
     public partial class MainWindow : Window
     {
         public MainWindow(object dataContext)

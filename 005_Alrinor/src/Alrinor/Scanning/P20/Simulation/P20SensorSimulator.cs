@@ -1117,7 +1117,7 @@ namespace Alrinor.Scanning.P20.Simulation
 
             // Stops streaming but keeps currentSimPointCloud, unlike ScanLeave, so ResumeInit can
             // restart the same stream later.
-            this.currentSimPointCloud.StopStreaming();
+            this.currentSimPointCloud.Stop();
             SetLaserSafetyAndDesign(false);
             this.LookDown();
         }
@@ -1156,21 +1156,21 @@ namespace Alrinor.Scanning.P20.Simulation
         }
 
         /// <summary>
-        /// Always Idle, even while a simulated scan is streaming.
+        /// Always Ready (the sensor board's idle state), even while a simulated scan is streaming.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SensorState GetStatus()
         {
-            return SensorState.Idle;
+            return SensorState.Ready;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SensorState WaitForState(TimeSpan timeout, params SensorState[] states)
         {
-            // Returns at once without waiting: Idle when it is among the requested states,
+            // Returns at once without waiting: Ready when it is among the requested states,
             // otherwise the first requested state; an empty array makes First throw
             // InvalidOperationException.
-            if (states.Contains(SensorState.Idle)) return SensorState.Idle;
+            if (states.Contains(SensorState.Ready)) return SensorState.Ready;
             return states.First();
         }
 

@@ -16,7 +16,6 @@ using WarmUp;
 using Alrinor.Scanning;
 using Alrinor.Scanning.BackendAdapter;
 using Alrinor.Scanning.Control;
-using Alrinor.Scanning.Control.Systems;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Hardware;
 using Alrinor.Scanning.Mathematics;
