@@ -100,18 +100,9 @@ namespace Alrinor.Scanning.Data
 
         private static void Close(ServiceHost host)
         {
-            try
-            {
-                host.Close();
-            }
-            catch (CommunicationException)
-            {
-                host.Abort();
-            }
-            catch (TimeoutException)
-            {
-                host.Abort();
-            }
+            // Abort: Mono's Close of a host with several endpoints waits out the close timeout for
+            // each idle listener loop
+            host.Abort();
         }
 
         /// <summary>Serves an endpoint of the host from its own service instance.</summary>
