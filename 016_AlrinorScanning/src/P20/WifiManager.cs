@@ -133,10 +133,19 @@ namespace Alrinor.Scanning.P20
                 case WifiState.Connected:
                     return WifiConnectionState.EnabledAndConnected;
                 case WifiState.On:
-                    return WifiConnectionState.EnabledAndNotConnected;
+                    return DeviceConnected ? WifiConnectionState.EnabledAndConnected : WifiConnectionState.EnabledAndNotConnected;
                 default:
                     return WifiConnectionState.DisabledAndOffline;
             }
+        }
+
+        /// <summary>
+        /// Whether a device is connected to the enabled access point; the scanner's system image
+        /// tracks its clients, so here none is known.
+        /// </summary>
+        protected virtual bool DeviceConnected
+        {
+            get { return false; }
         }
 
         protected virtual void StartAccessPoint(WifiConfiguration configuration)

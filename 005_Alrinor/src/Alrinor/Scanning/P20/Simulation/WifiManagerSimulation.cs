@@ -1,6 +1,7 @@
 /*
  * The WLAN in the simulator: the configuration, switch and states work as on the scanner, but no
- * access point is started; the simulated module is on whenever the switch enables it.
+ * access point is started. Once the switch enables it, the simulated access point counts this
+ * computer as its connected device, so the UDP GPS server listens.
  */
 using Alrinor.Scanning.Control;
 
@@ -11,6 +12,11 @@ namespace Alrinor.Scanning.P20.Simulation
         public WifiManagerSimulation(IPowerManagement powerManagement)
             : base(powerManagement)
         {
+        }
+
+        protected override bool DeviceConnected
+        {
+            get { return true; }
         }
 
         protected override void StartAccessPoint(WifiConfiguration configuration)
