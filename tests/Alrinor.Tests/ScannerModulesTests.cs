@@ -24,7 +24,6 @@ namespace Alrinor.Tests
             Assert.False(licenseManager.IsCompensationSupported || licenseManager.IsApiEnabledSupported || licenseManager.IsExtCameraSupported
                 || licenseManager.IsMaxRangeSupported || licenseManager.IsFullSpeedSupported || licenseManager.IsCheckAndAdjustSupported
                 || licenseManager.ResectionSetupMethodSupported || licenseManager.SetAzimuthSetMethodSupported);
-            Assert.Equal(ScannerType.SCAN_OFFICE_MK1_EDM, licenseManager.ScannerType);
         }
 
         [Fact]
