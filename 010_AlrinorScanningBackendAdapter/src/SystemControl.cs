@@ -153,12 +153,12 @@ namespace Alrinor.Scanning.BackendAdapter
         /// Gets the tilt compensation parameters.
         /// </summary>
         /// <returns>The tilt compensation parameters.</returns>
-        public TiltCompensation GetTiltCompensation()
+        public Alrinor.Scanning.Control.TiltCompensation GetTiltCompensation()
         {
             return _scanControl.GetTiltCompensation();
         }
 
-        public void SetTiltCompensation(TiltCompensation tiltCompensation)
+        public void SetTiltCompensation(Alrinor.Scanning.Control.TiltCompensation tiltCompensation)
         {
             _scanControl.SetTiltCompensation(tiltCompensation);
             return;
@@ -178,8 +178,10 @@ namespace Alrinor.Scanning.BackendAdapter
         public Stream GetLookupTableStream(ScanResolution resolution, LookupTableTemperature temperature,
             int lwpoResolution, int azStep)
         {
-            ScanControlState scanState = _scanControl.GetState();
-            if (scanState.CheckFlag(ScanControlState.Connecting) || scanState.CheckFlag(ScanControlState.Initializing))
+            long timeStamp;
+            ScanControlState scanState = _scanControl.GetState(out timeStamp);
+            // Still connecting (sensor not connected yet) or initializing (cold start).
+            if (!scanState.CheckFlag(ScanControlState.SensorConnected) || scanState.CheckFlag(ScanControlState.ColdStartInProgress))
             {
                 throw new InvalidOperationException();
             }

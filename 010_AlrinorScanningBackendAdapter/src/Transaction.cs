@@ -857,12 +857,21 @@ namespace Alrinor.Scanning.BackendAdapter
         }
 
         /// <summary>
+        /// Gets the MIME type set with the blob.
+        /// </summary>
+        public string GetTagMimeType(Guid projectId, Guid tagId)
+        {
+            Tag tag = this.GetTag(projectId, tagId);
+            return tag.MimeType;
+        }
+
+        /// <summary>
         /// Gets the modification index.
         /// </summary>
         public uint GetTagModificationIndex(Guid projectGuid, Guid tagId)
         {
             Tag tag = this.GetTag(projectGuid, tagId);
-            return tag.ModificationIndex;
+            return (uint)tag.ModificationIndex;
         }
         #endregion
 
@@ -1279,7 +1288,7 @@ namespace Alrinor.Scanning.BackendAdapter
             Project project = this.LoadProject(projectId);
 
             //Get thumbnail
-            Thumbnail thumbnail = this.transaction.LoadThumbnails(project.Id).Where(a => a.ThumbnailType == ThumbnailType.Project).FirstOrDefault();
+            Thumbnail thumbnail = this.transaction.LoadThumbnails(project.Id).Where(a => a.Type == ThumbnailType.Project).FirstOrDefault();
 
             //If no thumbnail existed - Throw exception
             if (thumbnail == null)

@@ -9,11 +9,11 @@ namespace Thrift.Rpc
         {
             switch (tiltCompensation)
             {
-                case Alrinor.Scanning.Control.TiltCompensation.On:
+                case Alrinor.Scanning.Control.TiltCompensation.Dynamic:
                     return TiltCompensation.On;
                 case Alrinor.Scanning.Control.TiltCompensation.Off:
                     return TiltCompensation.Off;
-                case Alrinor.Scanning.Control.TiltCompensation.AlwaysOff:
+                case Alrinor.Scanning.Control.TiltCompensation.Unsupported:
                     return TiltCompensation.AlwaysOff;
                 default:
                     throw new System.ArgumentOutOfRangeException("tiltCompensation", tiltCompensation, null);
@@ -26,11 +26,11 @@ namespace Thrift.Rpc
             switch (tiltCompensation)
             {
                 case TiltCompensation.On:
-                    return Alrinor.Scanning.Control.TiltCompensation.On;
+                    return Alrinor.Scanning.Control.TiltCompensation.Dynamic;
                 case TiltCompensation.Off:
                     return Alrinor.Scanning.Control.TiltCompensation.Off;
                 case TiltCompensation.AlwaysOff:
-                    return Alrinor.Scanning.Control.TiltCompensation.AlwaysOff;
+                    return Alrinor.Scanning.Control.TiltCompensation.Unsupported;
                 default:
                     throw new System.ArgumentOutOfRangeException("tiltCompensation", tiltCompensation, null);
             }

@@ -115,7 +115,7 @@ namespace Thrift.Rpc
             {
                 case Alrinor.Scanning.Control.OutOfRangeHandling.CancelScan:
                     return TiltOutOfRangeHandling.CancelScan;
-                case Alrinor.Scanning.Control.OutOfRangeHandling.FlagData:
+                case Alrinor.Scanning.Control.OutOfRangeHandling.Continue:
                     return TiltOutOfRangeHandling.FlagData;
                 default:
                     throw new System.ArgumentOutOfRangeException("outOfRangeHandling", outOfRangeHandling, null);
@@ -130,7 +130,7 @@ namespace Thrift.Rpc
                 case TiltOutOfRangeHandling.CancelScan:
                     return Alrinor.Scanning.Control.OutOfRangeHandling.CancelScan;
                 case TiltOutOfRangeHandling.FlagData:
-                    return Alrinor.Scanning.Control.OutOfRangeHandling.FlagData;
+                    return Alrinor.Scanning.Control.OutOfRangeHandling.Continue;
                 default:
                     throw new System.ArgumentOutOfRangeException("outOfRangeHandling", outOfRangeHandling, null);
             }

@@ -10,7 +10,7 @@ namespace Thrift.Rpc {
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using BackendAdapter;
+    using Alrinor.Scanning.BackendAdapter;
     using ms706;
 
     /// <summary>

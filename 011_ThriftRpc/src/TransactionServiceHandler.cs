@@ -329,6 +329,26 @@ namespace Thrift.Rpc
 
 		/// <inheritdoc />
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string Transaction_GetTagMimeType(long sessionHandle, long instanceHandle, string projectId, string tagId)
+		{
+			LogEntry();
+			var session = this.GetSession(sessionHandle);
+			var transaction = this.GetTransaction(session, instanceHandle);
+			try
+			{
+				return transaction.GetTagMimeType(Guid.Parse(projectId), Guid.Parse(tagId));
+			}
+			catch (InvalidGuidException e)
+			{
+				this.Tracer.TraceEvent(TraceEventType.Verbose, 0, "{0}: {1}. Session {2}", this.MethodName(), e.Message, sessionHandle);
+				var error = new InvalidParameterException();
+				error.InvalidParameterDescription = e.Message;
+				throw error;
+			}
+		}
+
+		/// <inheritdoc />
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string Transaction_GetTagName(long sessionHandle, long instanceHandle, string projectId, string tagId)
 		{
 			LogEntry();

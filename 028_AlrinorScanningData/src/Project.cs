@@ -101,6 +101,17 @@ namespace Alrinor.Scanning.Data
         }
 
         /// <summary>
+        /// Adds a standard setup on a new station point named <paramref name="setupName"/>, or the next free station name when it is empty.
+        /// </summary>
+        public Setup AddNamedStdSetup(string setupName, string instrumentSerialNr, string instrumentType, string instrumentFirmware,
+            GpsPosition lastGpsPosition, double heightOverPoint, double orientation, double omega, double phi)
+        {
+            var name = string.IsNullOrEmpty(setupName) ? this.GetNextStationName() : setupName;
+            var stationPoint = new Point(name, this.Id, CoordinateType.Unknown, 0, 0, 0);
+            return this.AddStdSetup(stationPoint, instrumentSerialNr, instrumentType, instrumentFirmware, lastGpsPosition, heightOverPoint, orientation, omega, phi);
+        }
+
+        /// <summary>
         /// Adds a setup on a known station whose orientation was entered directly.
         /// </summary>
         public Setup AddQuickOrientationSetup(string instrumentSerialNr, string instrumentType, string instrumentFirmware, Point stationPoint,

@@ -41,5 +41,28 @@ namespace Alrinor.Scanning.Measurement
         System.Threading.Monitor.PulseAll(syncRoot);
       }
     }
+
+    /// <summary>
+    /// Takes the oldest event off, waiting at most the wait timeout for one; false when none came.
+    /// </summary>
+    public bool TryPop(out T item)
+    {
+      lock (syncRoot)
+      {
+        var end = DateTime.UtcNow + waitTimeout;
+        while (queue.Count == 0)
+        {
+          var left = end - DateTime.UtcNow;
+          if (left <= TimeSpan.Zero)
+          {
+            item = default(T);
+            return false;
+          }
+          System.Threading.Monitor.Wait(syncRoot, left);
+        }
+        item = queue.Dequeue();
+        return true;
+      }
+    }
   }
 }

@@ -33,11 +33,14 @@ namespace Alrinor.Scanning.Measurement
       }
     }
 
-    public void Unregister(long handle)
+    /// <summary>
+    /// Drops the object of <paramref name="handle"/>; false for an unknown handle.
+    /// </summary>
+    public bool Unregister(long handle)
     {
       lock (syncRoot)
       {
-        objects.Remove(handle);
+        return objects.Remove(handle);
       }
     }
 

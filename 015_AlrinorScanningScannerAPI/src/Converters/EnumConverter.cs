@@ -48,6 +48,8 @@ namespace Alrinor.Scanning.ScannerAPI.Converters
                     return RangeScanMode.MediumRange;
                 case Data.ScanMode.LongRange:
                     return RangeScanMode.LongRange;
+                case Data.ScanMode.FixRange:
+                    return RangeScanMode.Standard;
                 default:
                     throw new InvalidEnumArgumentException("scanMode", (int)scanMode, typeof(Data.ScanMode));
             }

@@ -8,6 +8,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
         Speed,
         Range,
         MediumRange,
-        LongRange
+        LongRange,
+        /// <summary>The one range of scanners that offer scan qualities instead of modes.</summary>
+        FixRange
     }
 }

@@ -27,5 +27,27 @@ namespace Alrinor.Scanning.Measurement.Decoders
             result.Position = 0;
             return result;
         }
+
+        /// <summary>
+        /// Reads a cube map written by <see cref="Encode"/>.
+        /// </summary>
+        public static CubeMap Decode(Stream stream)
+        {
+            var reader = new BinaryReader(stream);
+            var cubeMap = new CubeMap((uint)reader.ReadInt32(), (PixelFormat)reader.ReadInt32());
+            using (var deflate = new DeflateStream(stream, CompressionMode.Decompress, true))
+            {
+                for (int i = 0; i < CubeMap.NumFaces; ++i)
+                {
+                    byte[] data = cubeMap.Face(i).Data;
+                    int read = 0, n;
+                    while (read < data.Length && (n = deflate.Read(data, read, data.Length - read)) > 0)
+                    {
+                        read += n;
+                    }
+                }
+            }
+            return cubeMap;
+        }
     }
 }

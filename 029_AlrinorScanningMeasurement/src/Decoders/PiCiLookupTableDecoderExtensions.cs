@@ -63,6 +63,14 @@ namespace Alrinor.Scanning.Measurement.Decoders
         }
 
         /// <summary>
+        /// File name of the lookup table for a point spacing, an LWPO resolution and an azimuth step.
+        /// </summary>
+        public static string GetLookupTableName(double pointSpacing, int lwpoResolution, int azStep, LookupTableTemperature temperature)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "PiCi_{0:0.###}_{1}_{2}_{3}.lut", pointSpacing, lwpoResolution, azStep, temperature);
+        }
+
+        /// <summary>
         /// True when <paramref name="folder"/> holds a valid lookup table for the point spacing and temperature range.
         /// </summary>
         public static bool IsLookupTableAvailable(string folder, double pointSpacing, LookupTableTemperature temperature)
