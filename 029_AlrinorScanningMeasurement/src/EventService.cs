@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using Alrinor.Scanning.BackendAdapter;
 using Alrinor.Scanning.Control;
 
 namespace Alrinor.Scanning.Measurement
 {
     /// <summary>
-    /// Forwards the scan control's events to the sessions of remote clients: each session queues the events raised since
+    /// Forwards the scan control's and the measurement control's events to the sessions of remote clients: each session queues the events raised since
     /// its client last fetched them. <see cref="EventServiceHost"/> serves it.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
@@ -23,10 +24,14 @@ namespace Alrinor.Scanning.Measurement
         private readonly object syncRoot = new object();
         private readonly Dictionary<Guid, Session> sessions = new Dictionary<Guid, Session>();
         private readonly IScanControlEvents scanControlEvents;
+        private readonly IMeasurementControlEvents measurementControlEvents;
 
-        public EventService(IScanControlEvents scanControlEvents)
+        public EventService(IScanControlEvents scanControlEvents, IMeasurementControlEvents measurementControlEvents)
         {
             this.scanControlEvents = scanControlEvents;
+            this.measurementControlEvents = measurementControlEvents;
+            measurementControlEvents.InitMeasurementEvent += OnEvent;
+            measurementControlEvents.SetMeasurementParametersEvent += OnEvent;
             scanControlEvents.ProgressChangedEvent += OnEvent;
             scanControlEvents.NotificationEvent += OnEvent;
             scanControlEvents.ActivePowerSourceChanged += OnEvent;
@@ -106,6 +111,8 @@ namespace Alrinor.Scanning.Measurement
 
         public void Dispose()
         {
+            measurementControlEvents.InitMeasurementEvent -= OnEvent;
+            measurementControlEvents.SetMeasurementParametersEvent -= OnEvent;
             scanControlEvents.ProgressChangedEvent -= OnEvent;
             scanControlEvents.NotificationEvent -= OnEvent;
             scanControlEvents.ActivePowerSourceChanged -= OnEvent;

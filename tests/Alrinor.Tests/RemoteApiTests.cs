@@ -1,0 +1,154 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Alrinor.Scanning.BackendAdapter;
+using Alrinor.Scanning.Data;
+using Thrift.Protocol;
+using Thrift.Rpc;
+using Thrift.Transport;
+using Xunit;
+using StorageLocation = Thrift.Rpc.StorageLocation;
+
+namespace Alrinor.Tests
+{
+    /// <summary>
+    /// The Thrift remote API on 19090, started through <see cref="ThriftServerRPC.StartServer"/> as P20System starts it,
+    /// over the store P20System builds (a temp data folder). The measurement and system controls need the scan engine
+    /// with its sensors (the simulated scanner) and are left out here.
+    /// </summary>
+    public class RemoteApiServer : IDisposable
+    {
+        public const int Port = 19090;
+
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "remoteapi-" + Guid.NewGuid().ToString("N"));
+        private readonly ThriftServerRPC server;
+
+        public RemoteApiServer()
+        {
+            var impl = new ScanStoreImplThreadSafe(new ScanStoreImpl(new FileSystemManager()));
+            impl.InitDataPath(Alrinor.Scanning.Data.StorageLocation.InternalMemory, dir, true);
+            server = new ThriftServerRPC(null, new StoreControl(new TransactionalStore(impl)), null);
+            Assert.True(server.StartServer(Port));
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            Directory.Delete(dir, true);
+        }
+    }
+
+    public class RemoteApiTests : IClassFixture<RemoteApiServer>, IDisposable
+    {
+        private readonly TTransport transport;
+        private readonly TBinaryProtocol protocol;
+        private readonly SessionService.Client sessions;
+        private readonly StoreControlService.Client store;
+        private readonly TransactionService.Client transactions;
+
+        public RemoteApiTests(RemoteApiServer server)
+        {
+            transport = Connect();
+            protocol = new TBinaryProtocol(transport);
+            sessions = new SessionService.Client(new TMultiplexedProtocol(protocol, "SessionService"));
+            store = new StoreControlService.Client(new TMultiplexedProtocol(protocol, "StoreControlService"));
+            transactions = new TransactionService.Client(new TMultiplexedProtocol(protocol, "TransactionService"));
+        }
+
+        public void Dispose()
+        {
+            transport.Close();
+        }
+
+        private static TTransport Connect()
+        {
+            var watch = Stopwatch.StartNew();
+            while (true)
+            {
+                var socket = new TSocket("localhost", RemoteApiServer.Port);
+                try
+                {
+                    socket.Open();
+                    return socket;
+                }
+                catch (TTransportException) when (watch.Elapsed < TimeSpan.FromSeconds(5))
+                {
+                    Task.Delay(20).Wait();
+                }
+            }
+        }
+
+        private string CreateProject(long session, string name)
+        {
+            long transaction = store.StoreControl_BeginTransaction(session, sessions.Session_RetrieveStoreControl(session));
+            string projectId = transactions.Transaction_CreateNewProject(session, transaction, StorageLocation.Scanner, "BLK360", name);
+            transactions.Transaction_SetProjectDescription(session, transaction, projectId, "north wing");
+            Assert.True(transactions.Transaction_Commit(session, transaction));
+            transactions.Transaction_Release(session, transaction);
+            return projectId;
+        }
+
+        [Fact]
+        public void SessionOpensAndAfterReleaseIsRefused()
+        {
+            long session = sessions.Session_New();
+            Assert.NotEqual(HandleConstants.InvalidHandle, sessions.Session_RetrieveStoreControl(session));
+
+            sessions.Session_Release(session);
+
+            Assert.Equal(session, Assert.Throws<InvalidHandleException>(() => sessions.Session_RetrieveStoreControl(session)).Handle);
+        }
+
+        [Fact]
+        public void ProjectCreatedInOneTransactionIsReadBackInAnother()
+        {
+            long session = sessions.Session_New();
+            string projectId = CreateProject(session, "Hall");
+
+            long transaction = store.StoreControl_BeginTransaction(session, sessions.Session_RetrieveStoreControl(session));
+            Assert.Equal("Hall", transactions.Transaction_GetProjectName(session, transaction, projectId));
+            Assert.Equal("north wing", transactions.Transaction_GetProjectDescription(session, transaction, projectId));
+            transactions.Transaction_Release(session, transaction);
+
+            var enumerators = new EnumeratorService.Client(new TMultiplexedProtocol(protocol, "EnumeratorService"));
+            long projects = store.StoreControl_GetAllProjects(session, sessions.Session_RetrieveStoreControl(session));
+            Assert.True(enumerators.StringEnumerator_MoveNext(session, projects));
+            Assert.Equal(projectId, enumerators.StringEnumerator_Current(session, projects));
+            enumerators.StringEnumerator_Release(session, projects);
+            sessions.Session_Release(session);
+        }
+
+        [Fact]
+        public void CommittedChangeReachesTheSubscriberAsEvent()
+        {
+            var events = new EventService.Client(new TMultiplexedProtocol(protocol, "EventService"));
+            long session = sessions.Session_New();
+            long subscription = store.StoreControl_OnDataChanged(session, sessions.Session_RetrieveStoreControl(session));
+
+            string projectId = CreateProject(session, "Yard");
+
+            Event next = events.Event_GetNext(session);
+            for (var watch = Stopwatch.StartNew(); next.Sender == HandleConstants.InvalidHandle && watch.Elapsed < TimeSpan.FromSeconds(5);)
+                next = events.Event_GetNext(session);
+            Assert.Equal(subscription, next.Sender);
+            Assert.Equal(Guid.Parse(projectId), new Guid(next.Payload.Take(16).ToArray()));
+            sessions.Session_Release(session);
+        }
+
+        [Fact]
+        public void UnknownOrReleasedHandlesAreAnsweredWithInvalidHandle()
+        {
+            Assert.Equal(987654, Assert.Throws<InvalidHandleException>(() => sessions.Session_RetrieveStoreControl(987654)).Handle);
+
+            long session = sessions.Session_New();
+            long storeControl = sessions.Session_RetrieveStoreControl(session);
+            Assert.Equal(storeControl + 99, Assert.Throws<InvalidHandleException>(() => store.StoreControl_BeginTransaction(session, storeControl + 99)).Handle);
+            long transaction = store.StoreControl_BeginTransaction(session, storeControl);
+            transactions.Transaction_Release(session, transaction);
+            Assert.Equal(transaction, Assert.Throws<InvalidHandleException>(() => transactions.Transaction_Commit(session, transaction)).Handle);
+            sessions.Session_Release(session);
+        }
+    }
+}
