@@ -21,6 +21,9 @@ using Alrinor.Scanning.ScanControl;
 using Thrift.Rpc;
 using Alrinor.Scanning.Algorithm;
 using Alrinor.Scanning.ScanControl.Executors;
+using EventService = Alrinor.Scanning.Measurement.EventService;
+using InvalidOperationException = System.InvalidOperationException;
+using StorageLocation = Alrinor.Scanning.Data.StorageLocation;
 
 namespace Alrinor.Scanning.P20
 {

@@ -101,6 +101,12 @@ namespace Alrinor.Scanning.Data
                 }
                 result.Name = kind + (count + 1);
             }
+            var scanResult = result as ScanResult;
+            if (scanResult != null && binaryType.Length > 0)
+            {
+                // the format its lines are written in, which the decoders read back by
+                scanResult.BinaryType = binaryType[0];
+            }
             _impl.Save(result.ProjectId, result.Id.ToString(), result);
             lock (_sync)
             {

@@ -1,0 +1,229 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using Alrinor.Scanning;
+using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Data;
+using Alrinor.Scanning.Measurement;
+using Alrinor.Scanning.P20.Simulation;
+using Alrinor.Scanning.Remote;
+using Xunit;
+
+namespace Alrinor.Tests
+{
+    /// <summary>
+    /// The simulated scanner as ServiceHostSimulator runs it (-hidewindow -nousb -datapath=DIR): 005's
+    /// P20SystemSimulator on 016's P20System, started once for the class.
+    /// </summary>
+    public sealed class SimulatedScannerFixture : IDisposable
+    {
+        private readonly Thread _runner;
+
+        public SimulatedScannerFixture()
+        {
+            DataPath = Path.Combine(Path.GetTempPath(), "sim-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataPath);
+            Simulator = NewSimulator(DataPath);
+            Simulator.Create();
+            _runner = new Thread(Simulator.Run) { IsBackground = true };
+            _runner.Start();
+            ScanControl = ScanControlFactory.Create("localhost");
+            WaitUntil(() => ScanControl.GetSystemInfo() != null, 30);
+        }
+
+        public string DataPath { get; private set; }
+
+        public P20SystemSimulator Simulator { get; private set; }
+
+        public IScanControl ScanControl { get; private set; }
+
+        /// <summary>A simulator set up as HostProgram sets it up with the settings' defaults (all simulated but the external camera).</summary>
+        public static P20SystemSimulator NewSimulator(string dataPath)
+        {
+            return new P20SystemSimulator(false, false, dataPath)
+            {
+                SimulateBaseBoard = true,
+                SimulateSensorBoard = true,
+                SimulateInternalCamera = true,
+                SimulateExternalCamera = false,
+                SimulateWifi = true,
+                SimulateBluetooth = true,
+                SimulateUpsideDownDetector = true,
+                SimulateWarmupModules = true,
+                RemoteApi = false
+            };
+        }
+
+        public static void WaitUntil(Func<bool> condition, int seconds)
+        {
+            var watch = Stopwatch.StartNew();
+            while (true)
+            {
+                try
+                {
+                    if (condition())
+                    {
+                        return;
+                    }
+                }
+                catch (Exception)
+                {
+                    if (watch.Elapsed.TotalSeconds > seconds)
+                    {
+                        throw;
+                    }
+                }
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "condition not met in time");
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Runs a small range scan (about 8 x 8 points, 2 cm at 10 m, straight ahead) and returns its result once the
+        /// group has finished.
+        /// </summary>
+        public RangeScanResult Scan()
+        {
+            var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.01, 0.01), FieldOfViewType.Window, default(ResolutionType),
+                RangeScanMode.Standard, 10, 0.02, 0.02);
+            rangeScan.SetScanModeParameters(null, QualityType.Normal, null, null);
+            var group = new ActivityGroup("scan", rangeScan);
+            Assert.True(ScanControl.Run(group, new ScanStoreConnection("localhost")));
+            long timeStamp;
+            WaitUntil(() => !ScanControl.GetState(out timeStamp).CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
+            return ScanControl.GetResult<RangeScanResult>(rangeScan);
+        }
+
+        /// <summary>The median of the valid ranges of a result's lines, read from the store under DIR.</summary>
+        public double MedianRange(RangeScanResult result)
+        {
+            var ranges = ScanStoreFactory.Create(DataPath).GetLines(result, null, null, false, false)
+                .SelectMany(line => line.Range.Where((r, i) => line.Intensity[i] >= 0)).OrderBy(r => r).ToArray();
+            Assert.NotEmpty(ranges);
+            return ranges[ranges.Length / 2];
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                ScanControl.ShutDown();
+            }
+            catch (Exception)
+            {
+            }
+            _runner.Join(TimeSpan.FromSeconds(30));
+            try
+            {
+                Directory.Delete(DataPath, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+
+    public class SimulatorTests : IClassFixture<SimulatedScannerFixture>
+    {
+        private readonly SimulatedScannerFixture _scanner;
+
+        public SimulatorTests(SimulatedScannerFixture scanner)
+        {
+            _scanner = scanner;
+            _scanner.ScanControl.InitProject("SimulatorTests", "test");
+        }
+
+        [Fact]
+        public void TheSystemAnswersDiscoveryWithItsSystemInfo()
+        {
+            SystemInfo info = _scanner.ScanControl.GetSystemInfo();
+            IPAddress target = UDPDiscovery.TargetAddress;
+            UDPDiscovery.TargetAddress = IPAddress.Loopback;
+            try
+            {
+                var found = UDPDiscovery.GetDevices().Keys.SingleOrDefault(d => d.SerialNr == info.SerialNr);
+
+                Assert.NotNull(found);
+                Assert.Equal(info.InstrumentType, found.InstrumentType);
+                Assert.Equal(info.MachineName, found.MachineName);
+            }
+            finally
+            {
+                UDPDiscovery.TargetAddress = target;
+            }
+        }
+
+        [Fact]
+        public void ScanControlReadsTheStateAndItsEventsReachTheClient()
+        {
+            long timeStamp;
+            Assert.True(_scanner.ScanControl.GetState(out timeStamp).CheckFlag(ScanControlState.SensorReady));
+
+            var events = new ClientEventManager(EventServiceFactory.Create("localhost"));
+            events.OpenSession();
+            try
+            {
+                bool executing = false;
+                events.SubscribeScanControlStateChanged((sender, e) => executing |= e.State.CheckFlag(ScanControlState.ExecutingActivityGroup));
+                _scanner.Scan();
+                SimulatedScannerFixture.WaitUntil(() => executing, 10);
+            }
+            finally
+            {
+                events.CloseSession();
+            }
+        }
+
+        [Fact]
+        public void ARangeScanEndsWithItsResultAndLinesInTheStore()
+        {
+            RangeScanResult result = _scanner.Scan();
+
+            Assert.NotNull(result);
+            Assert.Equal(ResultState.Success, result.State);
+            Assert.True(result.NumAz > 1 && result.NumEl > 1);
+            Assert.Equal(result.NumAz, result.NumScannedLines);
+            var lines = ScanStoreFactory.Create(_scanner.DataPath).GetLines(result, null, null, false, false).ToList();
+            Assert.Equal(result.NumAz, lines.Count);
+            Assert.All(lines, line => Assert.Equal(result.NumEl, line.NumElevations));
+        }
+
+        [Fact]
+        public void PushedWallAndTargetChangeTheNextScanUntilPopped()
+        {
+            ISimulatorControl simulator = SimulatorControlFactory.CreateTcp("localhost");
+            double before = _scanner.MedianRange(_scanner.Scan());
+
+            // a wall 3 m ahead, where the scan looks, and a 6-inch target on it
+            IPointKinModule kin = _scanner.Simulator.SystemModuleContainer.Resolve<IPointKinModule>();
+            var ahead = kin.LaserAndTiltBackward(new SensorDirection(0, 0), Face.Face1);
+            var center = OriVector.FromDirectionAndRange(ahead, Distance.FromMeters(3));
+            Assert.True(simulator.PushWall(center, Distance.FromMeters(4), Distance.FromMeters(4)));
+            Assert.True(simulator.PushBlackAndWhite6InchTarget(OriVector.FromDirectionAndRange(ahead, Distance.FromMeters(2.9))));
+            double onWall = _scanner.MedianRange(_scanner.Scan());
+
+            simulator.PopOneSimPointCloud();
+            simulator.PopOneSimPointCloud();
+            double after = _scanner.MedianRange(_scanner.Scan());
+
+            Assert.InRange(onWall, 2.5, 3.5);
+            Assert.True(Math.Abs(before - onWall) > 1);
+            Assert.Equal(before, after, 3);
+        }
+
+        [Fact]
+        public void ALicenceKeySetThroughScanControlIsRefused()
+        {
+            Features before = _scanner.ScanControl.GetFeatures();
+
+            Assert.ThrowsAny<Exception>(() => _scanner.ScanControl.SetLicenseKey("LICENSE-KEY-P20-1"));
+
+            Assert.False(_scanner.ScanControl.ValidateLicenseKey("LICENSE-KEY-P20-1"));
+            Features after = _scanner.ScanControl.GetFeatures();
+            Assert.Equal(before.IsCompensationSupported, after.IsCompensationSupported);
+        }
+    }
+}
