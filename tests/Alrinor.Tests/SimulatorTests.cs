@@ -92,9 +92,29 @@ namespace Alrinor.Tests
             rangeScan.SetScanModeParameters(null, QualityType.Normal, null, null);
             var group = new ActivityGroup("scan", rangeScan);
             Assert.True(ScanControl.Run(group, new ScanStoreConnection("localhost")));
-            long timeStamp;
-            WaitUntil(() => !ScanControl.GetState(out timeStamp).CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
+            WaitUntil(() => !State().CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
             return ScanControl.GetResult<RangeScanResult>(rangeScan);
+        }
+
+        /// <summary>
+        /// The scanner's state through a proxy of its own: under Mono a reply on a net.tcp channel is now and then never
+        /// read, so a call that gets no answer within two seconds is given up.
+        /// </summary>
+        public static ScanControlState State()
+        {
+            var call = System.Threading.Tasks.Task.Run(() =>
+            {
+                long timeStamp;
+                IScanControl proxy = ScanControlFactory.Create("localhost");
+                ScanControlState state = proxy.GetState(out timeStamp);
+                ((System.ServiceModel.ICommunicationObject)proxy).Abort();
+                return state;
+            });
+            if (!call.Wait(TimeSpan.FromSeconds(2)))
+            {
+                throw new TimeoutException("no answer from the scan control");
+            }
+            return call.Result;
         }
 
         /// <summary>The median of the valid ranges of a result's lines, read from the store under DIR.</summary>
@@ -224,6 +244,70 @@ namespace Alrinor.Tests
             Assert.False(_scanner.ScanControl.ValidateLicenseKey("LICENSE-KEY-P20-1"));
             Features after = _scanner.ScanControl.GetFeatures();
             Assert.Equal(before.IsCompensationSupported, after.IsCompensationSupported);
+        }
+    }
+}
+
+namespace Alrinor.Tests
+{
+    public class ServiceHostSimulatorProgramTests
+    {
+        /// <summary>
+        /// The program as the README starts it: it answers discovery, a restart requested through the scan control starts
+        /// a new system in the same process, and ShutDown ends the program.
+        /// </summary>
+        [Fact]
+        public void TheProgramAnswersDiscoveryRestartsAndEndsOnShutDown()
+        {
+            string exe = FindProgram();
+            string dataPath = Path.Combine(Path.GetTempPath(), "simexe-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dataPath);
+            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" -hidewindow -nousb -datapath={1}", exe, dataPath))
+            {
+                UseShellExecute = false,
+                WorkingDirectory = Path.GetDirectoryName(exe)
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            IPAddress target = UDPDiscovery.TargetAddress;
+            UDPDiscovery.TargetAddress = IPAddress.Loopback;
+            using (Process program = Process.Start(start))
+            {
+                try
+                {
+                    SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count > 0, 60);
+                    SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
+
+                    ScanControlFactory.Create("localhost").Restart();
+                    SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count == 0, 30);
+                    SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count > 0, 60);
+                    Assert.False(program.HasExited);
+
+                    SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
+                    ScanControlFactory.Create("localhost").ShutDown();
+                    Assert.True(program.WaitForExit(30000));
+                }
+                finally
+                {
+                    UDPDiscovery.TargetAddress = target;
+                    if (!program.HasExited)
+                    {
+                        program.Kill();
+                    }
+                }
+            }
+        }
+
+        private static string FindProgram()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string exe = Path.Combine(dir.FullName, "projects", "ServiceHostSimulator", "bin", "Release", "net48", "ServiceHostSimulator.exe");
+                if (File.Exists(exe))
+                {
+                    return exe;
+                }
+            }
+            throw new FileNotFoundException("ServiceHostSimulator.exe");
         }
     }
 }
