@@ -164,9 +164,9 @@ namespace Alrinor.Tests
             UDPDiscovery.TargetAddress = IPAddress.Loopback;
             try
             {
-                var found = UDPDiscovery.GetDevices().Keys.SingleOrDefault(d => d.SerialNr == info.SerialNr);
+                SystemInfo found = null;
+                SimulatedScannerFixture.WaitUntil(() => (found = UDPDiscovery.GetDevices().Keys.SingleOrDefault(d => d.SerialNr == info.SerialNr)) != null, 10);
 
-                Assert.NotNull(found);
                 Assert.Equal(info.InstrumentType, found.InstrumentType);
                 Assert.Equal(info.MachineName, found.MachineName);
             }
