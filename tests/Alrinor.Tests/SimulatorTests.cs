@@ -82,16 +82,20 @@ namespace Alrinor.Tests
         }
 
         /// <summary>
-        /// Runs a small range scan (about 8 x 8 points, 2 cm at 10 m, straight ahead) and returns its result once the
-        /// group has finished.
+        /// Runs a small range scan straight ahead (2 cm at 10 m; about 8 x 8 points, or <paramref name="deltaAz"/> wide) and
+        /// returns its result once the group has finished; <paramref name="whileRunning"/> is called after the start.
         /// </summary>
-        public RangeScanResult Scan()
+        public RangeScanResult Scan(double deltaAz = 0.01, Action whileRunning = null)
         {
-            var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.01, 0.01), FieldOfViewType.Window, default(ResolutionType),
+            var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), deltaAz, 0.01), FieldOfViewType.Window, default(ResolutionType),
                 RangeScanMode.Standard, 10, 0.02, 0.02);
             rangeScan.SetScanModeParameters(null, QualityType.Normal, null, null);
             var group = new ActivityGroup("scan", rangeScan);
             Assert.True(ScanControl.Run(group, new ScanStoreConnection("localhost")));
+            if (whileRunning != null)
+            {
+                whileRunning();
+            }
             WaitUntil(() => !State().CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
             return ScanControl.GetResult<RangeScanResult>(rangeScan);
         }
@@ -234,16 +238,76 @@ namespace Alrinor.Tests
             Assert.Equal(before, after, 3);
         }
 
+        /// <summary>
+        /// A scan suspended in the middle stops delivering lines and, resumed, ends with every line once (the sensor
+        /// control restarts the stream at the first line not delivered and drops the repeats).
+        /// </summary>
+        [Fact]
+        public void ASuspendedScanResumesAndEndsWithEveryLine()
+        {
+            ISimulatorControl simulator = SimulatorControlFactory.CreateTcp("localhost");
+            simulator.RealTime = true;
+            try
+            {
+                RangeScanResult result = _scanner.Scan(0.3, () =>
+                {
+                    SimulatedScannerFixture.WaitUntil(() => _scanner.ScanControl.GetProgress().TaskProgress > 2, 30);
+                    _scanner.ScanControl.Suspend();
+                    Thread.Sleep(300);
+                    long progress = _scanner.ScanControl.GetProgress().TaskProgress;
+                    Thread.Sleep(500);
+                    Assert.Equal(progress, _scanner.ScanControl.GetProgress().TaskProgress);
+                    _scanner.ScanControl.Resume();
+                    simulator.RealTime = false;
+                });
+
+                Assert.Equal(ResultState.Success, result.State);
+                Assert.Equal(result.NumAz, result.NumScannedLines);
+                var lines = ScanStoreFactory.Create(_scanner.DataPath).GetLines(result, null, null, false, false).ToList();
+                Assert.Equal(result.NumAz, lines.Count);
+            }
+            finally
+            {
+                simulator.RealTime = false;
+            }
+        }
+
+        /// <summary>A scan cancelled in the middle ends as cancelled with the lines so far, and the sensor is ready again.</summary>
+        [Fact]
+        public void ACancelledScanEndsCancelledAndTheSensorIsReadyAgain()
+        {
+            ISimulatorControl simulator = SimulatorControlFactory.CreateTcp("localhost");
+            simulator.RealTime = true;
+            try
+            {
+                RangeScanResult result = _scanner.Scan(0.3, () =>
+                {
+                    SimulatedScannerFixture.WaitUntil(() => _scanner.ScanControl.GetProgress().TaskProgress > 2, 30);
+                    _scanner.ScanControl.Cancel();
+                    simulator.RealTime = false;
+                });
+
+                Assert.Equal(ResultState.Cancelled, result.State);
+                Assert.InRange(result.NumScannedLines, 1, result.NumAz - 1);
+                SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady)
+                    && !SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorBusy), 10);
+            }
+            finally
+            {
+                simulator.RealTime = false;
+            }
+        }
+
         [Fact]
         public void ALicenceKeySetThroughScanControlIsRefused()
         {
-            Features before = _scanner.ScanControl.GetFeatures();
-
             Assert.ThrowsAny<Exception>(() => _scanner.ScanControl.SetLicenseKey("LICENSE-KEY-P20-1"));
 
             Assert.False(_scanner.ScanControl.ValidateLicenseKey("LICENSE-KEY-P20-1"));
-            Features after = _scanner.ScanControl.GetFeatures();
-            Assert.Equal(before.IsCompensationSupported, after.IsCompensationSupported);
+            Features features = _scanner.ScanControl.GetFeatures();
+            Assert.False(features.IsCompensationSupported || features.IsMaxRangeSupported || features.IsFullSpeedSupported
+                || features.ResectionSetupMethodSupported || features.SetAzimuthSetMethodSupported
+                || features.IsCheckAndAdjustSupported || features.IsApiEnabledSupported || features.IsExtCameraSupported);
         }
     }
 }
