@@ -2255,7 +2255,12 @@ namespace Alrinor.Scanning.ScanControl
 
         internal ExtCameraProperties GetConnectedExtCameraParams()
         {
-            return _extCamera.ExtCameraParams();
+            ExtCameraProperties properties = _extCamera.ExtCameraParams();
+            if (properties != null)
+            {
+                properties.Calibrated = _pointKinModule.ExtCamParams.Any(p => p.SerialNumber == properties.SerialNumber);
+            }
+            return properties;
         }
 
         internal FisheyeImage TakeCamExtPicture(CameraSetting camSettings)

@@ -10,7 +10,7 @@ namespace Alrinor.Scanning.View.Model
         private readonly Action<TParam1> command;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AsyncAction(Action<TParam1> command, Action onReturn, Action<Exception> onException = null)
+        public AsyncAction(Action<TParam1> command, Action onReturn = null, Action<Exception> onException = null)
             : base(onReturn, onException)
         {
             this.command = command;

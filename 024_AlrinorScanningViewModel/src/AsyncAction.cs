@@ -9,7 +9,7 @@ namespace Alrinor.Scanning.View.Model
         private readonly Action command;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static AsyncAction Create(Action command, Action onReturn, Action <Exception> onException = null)
+        public static AsyncAction Create(Action command, Action onReturn = null, Action <Exception> onException = null)
         {
             return new AsyncAction(command, onReturn, onException);
         }
@@ -39,7 +39,7 @@ namespace Alrinor.Scanning.View.Model
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AsyncAction(Action command, Action onReturn, Action<Exception> onException = null)
+        public AsyncAction(Action command, Action onReturn = null, Action<Exception> onException = null)
             : base(onReturn, onException)
         {
             this.command = command;

@@ -9,7 +9,7 @@ using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.View.Model
 {
-    public class AutoResectionVM : ResectionDefinitionVM, ICamOriTempName
+    public class AutoResectionVM : ResectionDefinitionVM, ICamOriTempName, ICamOriVM, SetupTargetListVM.IOnWork
     {
         private static readonly TraceSource Tracer = new TraceSource("AUTORESECTION");
         private readonly ITargetSearcher _targetSearcher;

@@ -1,6 +1,7 @@
 namespace Alrinor.Scanning.View.Model
 {
   using System;
+  using System.Linq;
   using Alrinor.Scanning.Data;
 
   /// <summary>
@@ -122,6 +123,21 @@ namespace Alrinor.Scanning.View.Model
         }
 
         Result = null;
+      }
+    }
+
+    /// <summary>Reloads the scan result of this target from the store, as stored now.</summary>
+    internal void LoadScan(IScanStore scanStore)
+    {
+      if (Result == null)
+      {
+        return;
+      }
+
+      var stored = scanStore.GetResults(Result.ProjectId, Result.SetupId).FirstOrDefault(e => e.Id == Result.Id) as TargetScanResult;
+      if (stored != null)
+      {
+        Result = stored;
       }
     }
 

@@ -80,7 +80,7 @@ namespace Alrinor.Scanning.View.Model
         var extCamFieldOrientCalculation = new ExtCamFieldOrientCalculation(calculationInputs.ToList());
         var g = new ActivityGroup("Field Orient Calculation", extCamFieldOrientCalculation);
         viewModel.ScanControl.Run(g, viewModel.Environment.ScanStoreConnection);
-        viewModel.PanelStack.Push(new WaitForTaskVM(Context, Resource.Translate("External Camera Image Calculation", "TitleBar"), g), () =>
+        viewModel.PanelStack.Push(new WaitForTaskVM(Context, StringTable.Translate("External Camera Image Calculation@TitleBar"), g), () =>
         {
           try
           {

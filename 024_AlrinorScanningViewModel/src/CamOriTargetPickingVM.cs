@@ -251,7 +251,7 @@ namespace Alrinor.Scanning.View.Model
             }
             else
             {
-              new AsyncAction(() => this.ScanControl.MoveCamera(0, Face.F1)).Call();
+              new AsyncAction(() => this.ScanControl.MoveCamera(0, Face.Face1)).Call();
             }
           }
         }

@@ -112,11 +112,11 @@ namespace Alrinor.Scanning.View.Model
                     double distance = setting.Distance;
                     int noOfHorLines = RangeScan.GetLineCount(distance, hRes, window.DeltaAz);
                     int noOfVerLines = RangeScan.GetLineCount(distance, vRes, window.DeltaEl);
-                    DefinedScans.Add(new DefinedScan(window, noOfHorLines, noOfVerLines, setting, required:true));
+                    DefinedScans.Add(new DefinedScan(window, noOfHorLines, noOfVerLines, setting, knownDistance: true));
                     break;
                 case ResolutionReferenceDistance.DistanceGood:
                     setting.Distance = -10.0;
-                    DefinedScans.Add(new DefinedScan(window, 0, 0, setting, required: false));
+                    DefinedScans.Add(new DefinedScan(window, 0, 0, setting, knownDistance: false));
                     break;
             }
             OnPropertyChanged("ShowNoOfScans");

@@ -174,8 +174,8 @@ namespace Alrinor.Scanning.View.Model
             var idx = AdjustResolutionIndex(activeScanSettings);
             activeScanSettings.VerticalResolution = AtObjectQualityCalculations.GetResolution(idx);
             activeScanSettings.HorizontalResolution = AtObjectQualityCalculations.GetResolution(idx);
-            var resolution = new AngularResolution(Distance.FromMeters(AtObjectQualityCalculations.GetResolution(idx)), Distance.FromMeters(activeScanSettings.Distance));
-            var res10m = resolution.ReprojectDistance(Distance.FromMeters(10));
+            var resolution = new AngularResolution(Alrinor.Scanning.Distance.FromMeters(AtObjectQualityCalculations.GetResolution(idx)), Alrinor.Scanning.Distance.FromMeters(activeScanSettings.Distance));
+            var res10m = resolution.ReprojectDistance(Alrinor.Scanning.Distance.FromMeters(10));
             var rangeScanMode = activeScanSettings.RangeScanMode;
             if (reqQualityIdx < 0)
             {

@@ -542,7 +542,7 @@ namespace Alrinor.Scanning.View.Model
                 checkAndAdjustPi.Add(new CaAKinematicParameter(result.Type, result.Value - previous.Value));
             }
 
-            if (checkAndAdjustPi.Any(e => AngleHelper.Rad2ArcSec(Math.Abs(e.Value)) > 25))
+            if (checkAndAdjustPi.Any(e => Mathematics.AngleHelper.Rad2ArcSec(Math.Abs(e.Value)) > 25))
             {
                 MessageBoxVM.ShowYesNo(
                     "Confirmation",

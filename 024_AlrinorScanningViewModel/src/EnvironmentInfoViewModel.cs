@@ -108,6 +108,19 @@ namespace Alrinor.Scanning.View.Model
 
         #endregion Fields
 
+        /// <summary>
+        /// Requests the current diagram and refreshes it in the background until the panel is popped.
+        /// </summary>
+        public EnvironmentInfoViewModel(IViewContext context)
+            : base(context)
+        {
+            this.zoomFactor = 1.0;
+            this.memoryRequest = new AsyncFunc<MemoryHistoryRequest, MemoryHistory>(r => this.ScanControl.GetMemoryHistory(r), this.ApplyMemoryResult);
+            this.memoryRefreshWorker = new BackgroundWorker { WorkerSupportsCancellation = true };
+            this.memoryRefreshWorker.DoWork += this.RefreshWorkerProc;
+            this.memoryRefreshWorker.RunWorkerAsync();
+        }
+
         #region Properties
 
         /// <summary>

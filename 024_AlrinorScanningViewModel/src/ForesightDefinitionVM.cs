@@ -497,7 +497,7 @@ namespace Alrinor.Scanning.View.Model
                     break;
 
                 case ForesightResultVmState.Redo:
-                    foresightResult.doSomething(this);
+                    OnTargetScan();
                     break;
     
                 case ForesightResultVmState.Save:

@@ -213,8 +213,8 @@ namespace Alrinor.Scanning.View.Model
                     this.Result.Backsights.Select(d => d.OrgCoordinates).ToArray());
 
                 // Necessary for Table View
-                this.OnPropertyChanged(nameof(this.Points));
-                this.OnPropertyChanged(nameof(this.PointNames));
+                this.OnPropertyChanged("Points");
+                this.OnPropertyChanged("PointNames");
                 this.OnPropertyChanged(nameof(this.Result));
             }
             catch (Exception ex)

@@ -961,7 +961,7 @@ namespace Alrinor.Scanning.View.Model {
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public bool OnCanCheckExposure() {
-            return (ScannerState.CheckFlagAndNoError(ScanControlState.Idle | ScanControlState.CheckExposure));
+            return (ScannerState.CheckFlagAndNoError(ScanControlState.Idle | ScanControlState.CameraInitialized));
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void OnCheckExposure() {

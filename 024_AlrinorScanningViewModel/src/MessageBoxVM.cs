@@ -183,5 +183,25 @@ namespace Alrinor.Scanning.View.Model
             Tracer.TraceInformation("MesageBox: {0}, {1}, {2}", invariantTitle, invariantMessage, content);
             return messageBoxViewModel;
         }
+
+        /// <summary>Shows a message box with yes and no buttons and no extra content.</summary>
+        public static void ShowYesNo(string invariantTitle, string invariantMessage, IViewContext context, IPanelStack panelStack,
+            MessageBoxImage type, Action yesAction, Action noAction = null)
+        {
+            ShowYesNo(invariantTitle, invariantMessage, context, panelStack, null, type, yesAction, noAction);
+        }
+
+        /// <summary>Shows a message box with an ok button and no extra content.</summary>
+        public static void ShowOk(string invariantTitle, string invariantMessage, IViewContext context, IPanelStack panelStack,
+            MessageBoxImage type, Action action = null)
+        {
+            ShowOk(invariantTitle, invariantMessage, context, panelStack, null, type, action);
+        }
+
+        /// <summary>Creates a message box with an ok button and no extra content.</summary>
+        public static MessageBoxVM CreateOk(string invariantTitle, string invariantMessage, IViewContext context, MessageBoxImage type = MessageBoxImage.Information)
+        {
+            return CreateOk(invariantTitle, invariantMessage, context, null, type);
+        }
     }
 }

@@ -71,15 +71,15 @@ namespace Alrinor.Scanning.View.Model
 		{
 			if (string.IsNullOrEmpty(Name))
 			{
-				StatusText = Alrinor.Scanning.View.Infrastructure.StringTable.Translate("Please enter a point ID!@StatusBar");
+				StatusText = StringTable.Translate("Please enter a point ID!@StatusBar");
 			}
 			else if (!IsValidName(Name))
 			{
-				StatusText = Alrinor.Scanning.View.Infrastructure.StringTable.Translate("Invalid point ID!@StatusBar");
+				StatusText = StringTable.Translate("Invalid point ID!@StatusBar");
 			}
 			else if (!IsNameUnique())
 			{
-				StatusText = Alrinor.Scanning.View.Infrastructure.StringTable.Translate("This point ID is already in use!@StatusBar");
+				StatusText = StringTable.Translate("This point ID is already in use!@StatusBar");
 			}
 			else
 			{

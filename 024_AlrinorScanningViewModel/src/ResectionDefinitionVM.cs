@@ -13,7 +13,7 @@ namespace Alrinor.Scanning.View.Model
     /// <summary>
     /// Class for Resection
     /// </summary>
-    public class ResectionDefinitionVM : SetupDefinitonVM, IBackSightProject
+    public class ResectionDefinitionVM : SetupDefinitonVM, IBackSightProject, IBacksightEditCheck
     {
         #region Nested Types
 
@@ -386,7 +386,7 @@ namespace Alrinor.Scanning.View.Model
 
         public override void OnPopPanel(ref bool refusePopping)
         {
-            if (State != BackgroundActivityRunState.Ready)
+            if (State != SetupDefinitonVmState.Unknown)
             {
                 base.OnPopPanel(ref refusePopping);
                 return;
@@ -464,8 +464,8 @@ namespace Alrinor.Scanning.View.Model
             var definitions = editedTargetScanDefinitions as BacksightTargetItem[] ?? editedTargetScanDefinitions.ToArray();
             IEnumerable<string> usedNames = definitions.Select(item => item.Name);
             IEnumerable<string> givenNames = PointNames.Except(usedNames, StringComparer.InvariantCultureIgnoreCase);
-            var editItems = new TargetEditHelper.EditItemList(this, definitions, availableTargetTypes, OnSaveItem);
-            EditTargetDefinitionAdvancedVM vm = new EditTargetDefinitionAdvancedVM(Context, editItems, editItems.FindItem(selectedTarget), givenNames);
+            var editItems = new EditList(this, definitions, availableTargetTypes, OnSaveItem);
+            EditTargetDefinitionAdvancedVM vm = new EditTargetDefinitionAdvancedVM(Context, editItems, editItems.GetItem(selectedTarget), givenNames);
             PanelStack.Push(vm, null);
         }
 
@@ -490,7 +490,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 if (oldResult.MeasuredCenter == null && oldResult.Target.TypeName != TargetType.Name)
                 {
-                    targetSelected.UpdateControl(ScanStore);
+                    targetSelected.UnScan(ScanStore);
                     return;
                 }
                 oldResult.ChangeTargetHeight(ScanControl.GetCurrentSetup(), target.TotalHeight);

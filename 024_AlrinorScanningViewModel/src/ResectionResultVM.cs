@@ -221,7 +221,7 @@ namespace Alrinor.Scanning.View.Model
                 target.Value.GuessCenter = Vector.FromDirDist(dir, dist);
             }
 
-            setupDefinitonVm.DoRedoBacksight(target);
+            setupDefinitonVm.ScanTargetAndExecuteSetup(target);
         }
     }
 }

@@ -34,6 +34,18 @@ namespace Alrinor.Scanning.View.Model
 
     #endregion
 
+    /// <summary>
+    /// Polls the scanner's live preview and progress while <paramref name="activityGroup"/> runs.
+    /// </summary>
+    public ScanPreviewProgressVM(IViewContext context, ActivityGroup activityGroup)
+      : base(context)
+    {
+      _activityGroup = activityGroup;
+      _previewUpdateFunc = new AsyncFunc<LivePreview>(ScanControl.GetLivePreview, OnPreviewUpdate);
+      _progressUpdateFunc = new AsyncFunc<ScanControlProgress>(ScanControl.GetProgress, OnProgressUpdate);
+      _timer = new Timer(OnTimer, null, TimeSpan.FromMilliseconds(500), TimeSpan.FromMilliseconds(500));
+    }
+
     #region -|- properties
 
     public LivePreview Preview
@@ -83,7 +95,7 @@ namespace Alrinor.Scanning.View.Model
             if (!_monoDone && Configuration.MonochromePreview && data != null && data.Length > 10)
             {
               _monoDone = true;
-              ImageUtils.PseudoColorsToScaleLookup(data, IntensityColorMap.BlackToWhite);
+              ImageUtils.PseudoColorsToScaleLookup(data, IntensityColorMap.Grey);
             }
             return data;
           }

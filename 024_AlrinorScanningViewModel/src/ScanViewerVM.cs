@@ -37,6 +37,20 @@ namespace Alrinor.Scanning.View.Model
         private Direction viewDirection;
         private bool traverseMoved;
 
+        /// <summary>
+        /// Shows the previews of <paramref name="results"/>, starting with <paramref name="selectedResult"/> (else the last one).
+        /// </summary>
+        public ScanViewerVM(IViewContext context, IEnumerable<RangeScanResult> results, RangeScanResult selectedResult = null, ViewerSettings settings = null)
+            : base(context)
+        {
+            viewerSettings = settings ?? new ViewerSettings();
+            m_Results = results == null ? new List<RangeScanResult>() : results.ToList();
+            zoom3D = 1.0;
+            asyncPreviewCreator = new AsyncFunc<PreviewRequest, Preview>(ScanStore.GetPreview, OnAsyncPreviewFinished, OnAsyncPreviewFailed);
+            PropertyChanged += OnPropertyChanged;
+            SelectedResult = selectedResult ?? m_Results.LastOrDefault();
+        }
+
         private double MaxAllowedWidth
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -855,7 +855,7 @@ namespace Alrinor.Scanning.View.Model
 									tracer();
 								else
 								{
-									backsightTarget.InitLastUsedNames(ScanStore);
+									backsightTarget.UnScan(ScanStore);
 									backsightTarget.SetScaned = newScan;
 								}
 							}

@@ -178,12 +178,12 @@ namespace Alrinor.Scanning.View.Model
 
             var thresholdReached = false;
 
-            if (Result.Setup.Method == SetupType.KnownPosition)
+            if (Result.Setup.Method == SetupMethod.KnownBacksight)
             {
                 thresholdReached = this.TestKnownvalidation();
             }
 
-            if (Result.Setup.Method == SetupType.Resection || Result.Setup.Method == SetupType.TraverseResection)
+            if (Result.Setup.Method == SetupMethod.Resection || Result.Setup.Method == SetupMethod.Resection6Parameter)
             {
                 Result.Setup.ThresholdPosition = this.Configuration.ResectionXYLimit;
                 Result.Setup.ThresholdHeight = this.Configuration.ResectionZLimit;

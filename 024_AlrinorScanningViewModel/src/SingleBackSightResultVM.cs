@@ -39,7 +39,7 @@ namespace Alrinor.Scanning.View.Model
         {
             var tbackSight = setupDefinitonVm.DefinedTargetScans.Single();
 
-            tbackSight.UpdateValue(ScanStore);
+            tbackSight.UnScan(ScanStore);
 
             if (this.PickedSensorDirection != null)
             {

@@ -28,7 +28,7 @@ namespace Alrinor.Scanning.View.Model
 
         private void SetupData(Setup setup)
         {
-            IEnumerable<Result> queryResult = ScanStore.GetWritableResults(setup);
+            IEnumerable<Result> queryResult = ScanStore.GetResults(setup);
             if (queryResult == null)
             {
                 return;
@@ -388,7 +388,7 @@ namespace Alrinor.Scanning.View.Model
 
         public bool OnCanViewTargetDistances()
         {
-            return this.Targets.Count((x) => (x.Value.State == TransferState.TransferSuccess && x.Value.TargetScanResultState == 0)) > 1;
+            return this.Targets.Count((x) => (x.Value.State == ResultState.Success && x.Value.TargetScanResultState == 0)) > 1;
         }
 
         public class AllData_Type

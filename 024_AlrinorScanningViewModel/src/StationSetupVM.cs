@@ -15,7 +15,7 @@ using Point = Alrinor.Scanning.Data.Point;
 namespace Alrinor.Scanning.View.Model
 {
     using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
-    public class StationSetupVM : ViewModelBase
+    public class StationSetupVM : ViewModelBase, ISetupDefinitonVM
     {
         private bool _isInTraverse;
 
@@ -48,6 +48,7 @@ namespace Alrinor.Scanning.View.Model
             try
             {
                 _isInTraverse = inTraverse;
+                OldSetup = ScanControl.GetCurrentSetup();
 
                 _defaultScanParameter = DefaultScanParameters;
                 SetupSaved = false;
@@ -263,6 +264,11 @@ namespace Alrinor.Scanning.View.Model
                 }
             }
         }
+
+        /// <summary>
+        /// Gets the setup that was current when the station setup began.
+        /// </summary>
+        public Setup OldSetup { get; private set; }
 
         public bool SetupSaved
         {

@@ -274,7 +274,7 @@ namespace Alrinor.Scanning.View.Model
                 case TargetPickSource.Scan:
                   if (RangeScanResults == null)
                     break;
-                  var lastRangeScanResult = RangeScanResults.Where(e => e.State == ActivityState.Completed).OrderBy(e => e.Begin).LastOrDefault();
+                  var lastRangeScanResult = RangeScanResults.Where(e => e.State == ResultState.Success).OrderBy(e => e.Begin).LastOrDefault();
                   lastRangeScanResult = lastRangeScanResult ?? RangeScanResults.FirstOrDefault();
 
                   var viz = new PickTargetsFromScanViewModel(this, _scanParameter, RangeScanResults, target, lastRangeScanResult, null);

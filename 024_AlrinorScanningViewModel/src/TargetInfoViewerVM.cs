@@ -74,6 +74,24 @@ namespace Alrinor.Scanning.View.Model
         }
 
         /// <summary>
+        /// Gets the target center of the selected item in project coordinates (both faces, face I, face II).
+        /// </summary>
+        public Coordinate Center
+        {
+            get { return SelectedItem == null ? null : SelectedItem.Value.Center; }
+        }
+
+        public Coordinate CenterFaceI
+        {
+            get { return SelectedItem == null ? null : SelectedItem.Value.CenterFaceI; }
+        }
+
+        public Coordinate CenterFaceII
+        {
+            get { return SelectedItem == null ? null : SelectedItem.Value.CenterFaceII; }
+        }
+
+        /// <summary>
         /// Gets the distance.
         /// </summary>
         public double Distance

@@ -45,6 +45,38 @@ namespace Alrinor.Scanning.View.Model
         #endregion
 
         #region Initialisation
+        protected TaskParameterBaseVM(IViewContext context, ScanParameter scanParameter)
+            : base(context, scanParameter)
+        {
+            this.qualityCalc = QualityCalulationsFactory.Create(this.Environment.ScannerType);
+            this.calcOrientationAz = new AsyncFunc<double>(this.RecalcAzimuthDirectionFromDevice, this.OnOrientationAzValueResults);
+            this.calculateEstimatedTimeForScanActivity = new AsyncFunc<Activity, TimeSpan?>(this.ScanControl.GetEstimatedTime, this.OnCalculatedEstimatedTimeForScanActivityResult);
+            this.calculateEstimatedTimeForImagingActivity = new AsyncFunc<Activity, TimeSpan?>(this.ScanControl.GetEstimatedTime, this.OnCalculatedEstimatedTimeForImagingActivityResult);
+            this.ReloadCurrentSetup();
+            this.CurrentResults = this.ScanStore.GetResults(this.CurrentSetup).ToList();
+            this.overviewRangeScanMode = this.LocalScanParameter.OverviewRangeScanMode;
+            this.ConfigureSettingsTransformationWindows();
+
+            this.Environment.ConnectedExternalCameraEvent += this.CamConnectEvt;
+            this.Environment.PowerInfoChanged += this.OnPowerStateChanged;
+            this.Configuration.CameraSettingsChanged += this.OnConfigurationCameraSettingChanged;
+            this.LocalScanParameter.PropertyChanged += this.OnScanParametersChanged;
+
+            // the azimuth follows the scanner's current direction
+            this.delayedRecalculation = new Timer(this.OnCalcOrientationAzValueResult, null, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1));
+            this.RecalculateRangeScanActivity();
+        }
+
+        /// <summary>
+        /// Applies the resolution tab now shown (<see cref="ViewConfiguration.SelectedResTab"/>) and renews what depends on it.
+        /// </summary>
+        protected void LoadStoredTabPos()
+        {
+            this.LocalScanParameter.ActiveScanSetting = this.Configuration.SelectedResTab;
+            this.RecalculateRangeScanActivity();
+            this.RefreshResolution();
+        }
+
         private void ConfigureSettingsTransformationWindows()
         {
             var ut = this.Configuration.DistanceUnit;
@@ -149,7 +181,7 @@ namespace Alrinor.Scanning.View.Model
 
         protected virtual void ShowLiveCameraPanel()
         {
-            var scanner = new ScanWork.DoScanWork(this);
+            var scanner = new DoScanWork(this);
 
             scanner.ShowCameraWindows(
                 this.CameraSettingInternal,

@@ -41,6 +41,14 @@ namespace Alrinor.Scanning.View.Model
             }
         }
 
+        /// <summary>
+        /// Lets the commands of the panel check again whether they can run (the resolution tab changed).
+        /// </summary>
+        private void UpdateCanExecuteDetail()
+        {
+            this.PanelStack.CommandConditionsChanged();
+        }
+
         public bool CanSwitchResTab
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

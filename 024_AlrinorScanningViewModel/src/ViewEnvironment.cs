@@ -1439,6 +1439,23 @@ namespace Alrinor.Scanning.View.Model
       return true;
     }
 
+    /// <summary>
+    /// Fits the external camera setting of <paramref name="scanParam"/> to the connected camera: manual exposure
+    /// when the camera is set to it, else the automatic method chosen before.
+    /// </summary>
+    internal void SetExternalCameraSettingForCurrentScanParameters(ScanParameter scanParam, bool manualExposure)
+    {
+      CameraSetting setting = scanParam.CameraSettingExternal;
+      if (manualExposure)
+      {
+        scanParam.CameraSettingExternal = setting.SetType(ImageExposureType.Manual);
+      }
+      else if (setting.ExposureType == ImageExposureType.Manual)
+      {
+        scanParam.CameraSettingExternal = setting.SetType(ImageExposureType.Automatic);
+      }
+    }
+
     internal void SetUseAdvancedExposureMethode(ScanParameter scanParam, bool newValue)
     {
       scanParam.CameraSettingExternal = new CameraSetting(

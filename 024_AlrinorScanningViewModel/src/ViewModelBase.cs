@@ -282,13 +282,13 @@ namespace Alrinor.Scanning.View.Model
 				return false;
 			}
 
-			Result[] onlyErrorItems = allResults.Where(e => e.State == ScanResultState.MeasurementError ||
-																e.State == ScanResultState.MeasurementErrorCompensatorOutOfRange ||
-																e.State == ScanResultState.MeasurementErrMergeErrorExceeded ||
-																e.State == ScanResultState.MeasurementErrorTargetOutOfViewOrElev).ToArray();
+			Result[] onlyErrorItems = allResults.Where(e => e.State == ResultState.Error ||
+																e.State == ResultState.WarningTiltOutOfRange ||
+																e.State == ResultState.WarningPrismDetectionTriggered ||
+																e.State == ResultState.WarningTargetAtElevationCutoff).ToArray();
 
 
-			if (onlyErrorItems.Any(e => e.State == ScanResultState.MeasurementErrMergeErrorExceeded))
+			if (onlyErrorItems.Any(e => e.State == ResultState.WarningPrismDetectionTriggered))
 			{
 				MessageBoxOk("Warning", "Prism detected in scan window!\n Remove / exclude prism from scan window and restart scan.", MessageBoxImage.Warning, onContinue);
 				return true;
@@ -298,8 +298,8 @@ namespace Alrinor.Scanning.View.Model
 			{
 				result = e,
 				jalvonor =
-					e.State == ScanResultState.MeasurementError ? e.Error :
-					e.State == ScanResultState.MeasurementErrorTargetOutOfViewOrElev ? StringTable.Translate("Picked Target too close to elevation cutoff angle. TargetScan cancelled") :
+					e.State == ResultState.Error ? e.Error :
+					e.State == ResultState.WarningTargetAtElevationCutoff ? StringTable.Translate("Picked Target too close to elevation cutoff angle. TargetScan cancelled") :
 					StringTable.Translate("Compensator is out of range! Scan canceled.")
 			}).Select(e => e.jalvonor).ToArray();
 
@@ -311,7 +311,7 @@ namespace Alrinor.Scanning.View.Model
 						((Result)e).Name, e.NumInvalidTiltLines, e.NumScannedLines),
 				}).Select(e => e.jalvonor).ToArray();
 
-			Result[] outOfElevationOrView = allResults.OfType<TargetScanResult>().Where(e => e.State == ScanResultState.MeasurementErrorTargetOutOfViewOrElev).ToArray();
+			Result[] outOfElevationOrView = allResults.OfType<TargetScanResult>().Where(e => e.State == ResultState.WarningTargetAtElevationCutoff).ToArray();
 			string[] outOfElevationOrViewTargets = outOfElevationOrView.Select(e => string.Format(StringTable.Translate("Picked Target {0} too close to elevation cutoff angle."), ((TargetScanResult)e).Target.Id)).ToArray();
 
 			string strErrors = errors.Length > 0 ? String.Join("\n", errors) : null;
@@ -614,7 +614,7 @@ namespace Alrinor.Scanning.View.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				if (MmiMode.Minimal == Environment.CurrentMmiMode
+				if (MmiMode.Simple == Environment.CurrentMmiMode
 					|| MmiMode.Profiler == Environment.CurrentMmiMode)
 					return false;
 

@@ -24,5 +24,11 @@ namespace Alrinor.Scanning.Data
 
         [DataMember]
         public string Path { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the size of the blob in bytes, set when its result is finalized.
+        /// </summary>
+        [DataMember]
+        public long Length { get; set; }
     }
 }

@@ -73,7 +73,7 @@ namespace Alrinor.Scanning.Data
         public Guid Id { get; private set; }
 
         [DataMember]
-        public string Name { get; private set; }
+        public string Name { get; set; }
 
         [DataMember]
         public Guid ProjectId { get; private set; }

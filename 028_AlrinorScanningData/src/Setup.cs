@@ -116,13 +116,13 @@ namespace Alrinor.Scanning.Data
         public int CheckBackSightIndex { get; private set; }
 
         [DataMember]
-        public double ThresholdPosition { get; private set; }
+        public double ThresholdPosition { get; set; }
 
         [DataMember]
-        public double ThresholdHeight { get; private set; }
+        public double ThresholdHeight { get; set; }
 
         [DataMember]
-        public double ThresholdOrientation { get; private set; }
+        public double ThresholdOrientation { get; set; }
 
         [DataMember]
         public GpsPosition LastGpsPosition { get; private set; }

@@ -115,17 +115,9 @@ namespace Alrinor.Scanning.Measurement
     /// </summary>
     public static byte[] RotateBitmap(byte[] bitmap, int width, int height, double angle, double zoom)
     {
-      int offset = BitConverter.ToInt32(bitmap, 10);
       int bitsPerPixel = BitConverter.ToInt16(bitmap, 28);
       int sourceWidth = GetImageWidth(bitmap), sourceHeight = Math.Abs(GetImageHeigth(bitmap));
-      int imageSize = Stride(width, bitsPerPixel) * height;
-
-      byte[] result = new byte[offset + imageSize];
-      Array.Copy(bitmap, result, offset);
-      BitConverter.GetBytes(result.Length).CopyTo(result, 2);
-      BitConverter.GetBytes(width).CopyTo(result, 18);
-      BitConverter.GetBytes(GetImageHeigth(bitmap) < 0 ? -height : height).CopyTo(result, 22);
-      BitConverter.GetBytes(imageSize).CopyTo(result, 34);
+      byte[] result = NewBitmap(bitmap, width, height);
 
       double cos = Math.Cos(angle) / zoom, sin = Math.Sin(angle) / zoom;
       for (int y = 0; y < height; y++)
@@ -139,6 +131,50 @@ namespace Alrinor.Scanning.Measurement
             Array.Copy(bitmap, PixelIndex(bitmap, sx, sy), result, PixelIndex(result, x, y), bitsPerPixel / 8);
         }
       }
+      return result;
+    }
+
+    /// <summary>
+    /// A new black bitmap of <paramref name="canvasWidth"/> x <paramref name="canvasHeight"/> pixels with the image drawn
+    /// with its top left pixel at (<paramref name="x"/>, <paramref name="y"/>). With <paramref name="wrapAround"/> the columns
+    /// that leave the canvas on one side come in on the other (a full turn of azimuth across the canvas). The top
+    /// <paramref name="topMargin"/> and bottom <paramref name="bottomMargin"/> rows stay black.
+    /// </summary>
+    public static byte[] MergeImageInCanvas(byte[] bitmap, int x, int y, int canvasWidth, int canvasHeight, bool wrapAround, int topMargin, int bottomMargin)
+    {
+      int bytesPerPixel = BitConverter.ToInt16(bitmap, 28) / 8;
+      int width = GetImageWidth(bitmap), height = Math.Abs(GetImageHeigth(bitmap));
+      byte[] result = NewBitmap(bitmap, canvasWidth, canvasHeight);
+      for (int sy = 0; sy < height; sy++)
+      {
+        int cy = y + sy;
+        if (cy < topMargin || cy >= canvasHeight - bottomMargin)
+          continue;
+        for (int sx = 0; sx < width; sx++)
+        {
+          int cx = x + sx;
+          if (wrapAround)
+            cx = ((cx % canvasWidth) + canvasWidth) % canvasWidth;
+          if (cx >= 0 && cx < canvasWidth)
+            Array.Copy(bitmap, PixelIndex(bitmap, sx, sy), result, PixelIndex(result, cx, cy), bytesPerPixel);
+        }
+      }
+      return result;
+    }
+
+    /// <summary>
+    /// A black bitmap of the given size in the format (header, bits a pixel, row order) of <paramref name="like"/>.
+    /// </summary>
+    private static byte[] NewBitmap(byte[] like, int width, int height)
+    {
+      int offset = BitConverter.ToInt32(like, 10);
+      int imageSize = Stride(width, BitConverter.ToInt16(like, 28)) * height;
+      byte[] result = new byte[offset + imageSize];
+      Array.Copy(like, result, offset);
+      BitConverter.GetBytes(result.Length).CopyTo(result, 2);
+      BitConverter.GetBytes(width).CopyTo(result, 18);
+      BitConverter.GetBytes(GetImageHeigth(like) < 0 ? -height : height).CopyTo(result, 22);
+      BitConverter.GetBytes(imageSize).CopyTo(result, 34);
       return result;
     }
 

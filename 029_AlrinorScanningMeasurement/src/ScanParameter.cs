@@ -252,6 +252,14 @@ namespace Alrinor.Scanning.Measurement
     }
 
     /// <summary>
+    /// Sets the custom field of view to <paramref name="window"/> and makes it the one scanned.
+    /// </summary>
+    public void SetCustomWindow(HxWindow window)
+    {
+      SetCustomFieldOfView(window.Left, window.Right, window.Top, window.Bottom);
+    }
+
+    /// <summary>
     /// The window scanned for <see cref="FieldOfViewType"/>: the custom window, half a turn around the laser azimuth,
     /// or the full turn starting at the laser azimuth, between <see cref="TargetAllBottom"/> and <see cref="TargetAllTop"/>.
     /// </summary>
@@ -279,11 +287,11 @@ namespace Alrinor.Scanning.Measurement
 
     /// <summary>
     /// Widens the custom window around its center so that it holds at least two points of the given spacings
-    /// (meters at <paramref name="distance"/> meters) in each direction.
+    /// (meters at <paramref name="distance"/> meters) in each direction; <paramref name="laserAzimuth"/> as for <see cref="GetWindow"/>.
     /// </summary>
-    public void StretchWindow(double distance, double horizontalResolution, double verticalResolution)
+    public void StretchWindow(double distance, double horizontalResolution, double verticalResolution, double laserAzimuth = 0.0)
     {
-      var window = GetWindow(0.0);
+      var window = GetWindow(laserAzimuth);
       double minDeltaAz = 2 * Math.Atan(horizontalResolution / distance);
       double minDeltaEl = 2 * Math.Atan(verticalResolution / distance);
       double deltaAz = Math.Max(window.DeltaAz, minDeltaAz);

@@ -92,7 +92,7 @@ namespace Alrinor.Scanning.Measurement
     }
 
     public void Change(double distance, double horizontalResolution, double verticalResolution, ResolutionType resolutionType,
-      QualityType qualityType, ResolutionReferenceDistance resolutionReferenceDistance, RangeScanMode rangeScanMode, bool notify)
+      QualityType qualityType, ResolutionReferenceDistance resolutionReferenceDistance, RangeScanMode rangeScanMode, bool notify = true)
     {
       Distance = distance;
       HorizontalResolution = horizontalResolution;

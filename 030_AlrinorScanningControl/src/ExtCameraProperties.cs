@@ -23,6 +23,12 @@ namespace Alrinor.Scanning.Control
         [DataMember]
         public bool ManualExposure { get; set; }
 
+        /// <summary>
+        /// Whether calibration parameters of this camera are stored on the instrument (set by the scan control).
+        /// </summary>
+        [DataMember]
+        public bool Calibrated { get; set; }
+
         public override bool Equals(object obj)
         {
             var other = obj as ExtCameraProperties;

@@ -267,6 +267,8 @@ namespace Alrinor.Scanning.Data
             var targetResult = result as TargetScanResult;
             foreach (SliceWriter writer in pending.Writers.Values)
             {
+                writer.Slice.Length = writer.Length;
+                _impl.Save(pending.ProjectId, writer.Slice.BlobSliceId.ToString(), writer.Slice);
                 if (writer.IsPicture)
                 {
                     if (imageResult != null)

@@ -101,8 +101,44 @@ namespace Alrinor.Scanning.Data
         [OperationContract(Name = "UpdateEnvironmentalCorrection")]
         void Update(Guid projectId, EnvironmentalCorrection environmentalCorrection);
 
+        [OperationContract(Name = "UpdateUserIntensityMap")]
+        void Update(Guid projectId, UserIntensityMap userIntensityMap);
+
+        /// <summary>Stores the calculated setup with the backsight scans and the points they measured.</summary>
         [OperationContract]
-        void SaveSetup(Setup setup, Tuple<TargetScanResult, Point>[] backsights);
+        void SaveSetup(CalculateSetupResult setupResult, Tuple<TargetScanResult, Point>[] backsights);
+
+        /// <summary>The backsights of the setup's last successful setup calculation; empty when it has none.</summary>
+        [OperationContract]
+        Backsight[] GetBacksights(Guid projectId, Guid setupId);
+
+        [OperationContract]
+        void ChangePointName(Guid projectId, Guid pointId, string name);
+
+        /// <summary>Adds the traverse to its project or replaces the stored one of the same id.</summary>
+        [OperationContract(Name = "UpdateTraverse")]
+        void Update(Traverse traverse);
+
+        [OperationContract]
+        void DeleteTraverse(Guid projectId, Guid traverseId);
+
+        /// <summary>The stations of the traverse in order, each with the last setup made on it.</summary>
+        [OperationContract]
+        TraverseStation[] GetTraverseStations(Traverse traverse);
+
+        /// <summary>
+        /// Changes the instrument height of a traverse setup and renews the target centers measured from it;
+        /// false when the setup does not exist or already has that height.
+        /// </summary>
+        [OperationContract]
+        bool ChangeTraverseInstrumentHeight(Guid projectId, Guid setupId, double instrumentHeight);
+
+        /// <summary>
+        /// Changes the target height of a target scan of a traverse and renews its center; false when the scan does
+        /// not exist or already has that height.
+        /// </summary>
+        [OperationContract]
+        bool ChangeTraverseTargetHeight(Guid projectId, Guid targetScanResultId, double targetHeight);
 
         [OperationContract]
         void DeleteProject(Guid projectId);

@@ -9,7 +9,7 @@ namespace Alrinor.Scanning.Data
 {
     /// <summary>
     /// The scan store on disk. Layout under the data folder of each <see cref="StorageLocation"/>:
-    /// <c>Projects/{projectId}/Project.xml</c> (the project with its setups),
+    /// <c>Projects/{projectId}/Project.xml</c> (the project with its setups; its traverses are entities of their own),
     /// <c>Projects/{projectId}/{Kind}/{id}.xml</c> for the other entities (DataContract XML),
     /// and the blobs at the relative path their <see cref="BlobSliceData"/> names inside the project folder.
     /// </summary>
@@ -136,6 +136,10 @@ namespace Alrinor.Scanning.Data
             if (project != null)
             {
                 project.Location = this.LocationOf(folder);
+
+                // traverses are stored as entities of their own, so that an update of the project leaves them as they are
+                project.Traverses.Clear();
+                project.Traverses.AddRange(this.LoadAll<Traverse>(projectId).OrderBy(t => t.Date));
             }
             return project;
         }
@@ -298,6 +302,10 @@ namespace Alrinor.Scanning.Data
             }
             project.Location = location;
             this.SaveProject(project);
+            foreach (Traverse traverse in project.Traverses)
+            {
+                this.Save(projectId, traverse.Id.ToString(), traverse);
+            }
 
             var environmentalCorrection = source.GetCurrentEnvironmentalCorrection(projectId);
             if (environmentalCorrection != null)

@@ -367,14 +367,170 @@ namespace Alrinor.Scanning.Data
             _impl.Save(projectId, EnvironmentalCorrectionId, environmentalCorrection);
         }
 
-        public void SaveSetup(Setup setup, Tuple<TargetScanResult, Point>[] backsights)
+        public void Update(Guid projectId, UserIntensityMap userIntensityMap)
+        {
+            _impl.Save(projectId, userIntensityMap.ResultId.ToString(), userIntensityMap);
+        }
+
+        public void SaveSetup(CalculateSetupResult setupResult, Tuple<TargetScanResult, Point>[] backsights)
         {
             foreach (var backsight in backsights)
             {
                 this.Update(backsight.Item1);
                 this.Update(backsight.Item2);
             }
+            this.Update((Result)setupResult);
+        }
+
+        public Backsight[] GetBacksights(Guid projectId, Guid setupId)
+        {
+            CalculateSetupResult calculation = this.GetResults(projectId, setupId).OfType<CalculateSetupResult>()
+                .LastOrDefault(r => r.State == ResultState.Success && r.Backsights != null);
+            return calculation == null ? new Backsight[0] : calculation.Backsights;
+        }
+
+        /// <summary>
+        /// Renames the point and the copies of it that the project's setups hold as their station point.
+        /// </summary>
+        public void ChangePointName(Guid projectId, Guid pointId, string name)
+        {
+            Point point = this.GetPoint(projectId, pointId);
+            if (point == null)
+            {
+                throw new ArgumentException(string.Format("Point {0} does not exist", pointId), "pointId");
+            }
+            point.Name = name;
+            this.Update(point);
+            Project project = this.GetExistingProject(projectId);
+            var stations = project.Setups.Where(s => s.StationPoint != null && s.StationPoint.Id == pointId).ToList();
+            if (stations.Count > 0)
+            {
+                stations.ForEach(s => s.StationPoint.Name = name);
+                this.Update(project);
+            }
+        }
+
+        public void Update(Traverse traverse)
+        {
+            this.GetExistingProject(traverse.ProjectId);
+            _impl.Save(traverse.ProjectId, traverse.Id.ToString(), traverse);
+        }
+
+        public void DeleteTraverse(Guid projectId, Guid traverseId)
+        {
+            _impl.Delete<Traverse>(projectId, traverseId.ToString());
+        }
+
+        /// <summary>
+        /// A station stands on a known point when the foresight of the station before was measured to one
+        /// (see <see cref="Traverse.IsCurrentStationControlPoint"/>). Its foresight and sideshots are the points
+        /// named as the targets of its target scans that are not backsights.
+        /// </summary>
+        public TraverseStation[] GetTraverseStations(Traverse traverse)
+        {
+            Guid projectId = traverse.ProjectId;
+            Point[] points = this.GetPoints(projectId).Where(p => !p.IsDeleted).ToArray();
+            Func<string, Point> pointNamed = name => points.LastOrDefault(p => p.Name == name);
+            TraverseSetup[] lastSetups = traverse.TraverseSetups.GroupBy(e => e.StationIdx).OrderBy(g => g.Key).Select(g => g.Last()).ToArray();
+
+            var stations = new List<TraverseStation>();
+            for (int i = 0; i < lastSetups.Length; i++)
+            {
+                TraverseSetup traverseSetup = lastSetups[i];
+                Setup setup = this.GetSetup(projectId, traverseSetup.SetupId);
+                if (setup == null)
+                {
+                    continue;
+                }
+                Point stationPoint = setup.StationPoint == null ? null : points.FirstOrDefault(p => p.Id == setup.StationPoint.Id) ?? setup.StationPoint;
+                Backsight[] backsights = this.GetBacksights(projectId, setup.Id);
+                var foresightScan = traverseSetup.ForesightResultId == Guid.Empty
+                    ? null
+                    : _impl.Load<Result>(projectId, traverseSetup.ForesightResultId.ToString()) as TargetScanResult;
+                var backsightScanIds = new HashSet<Guid>(backsights.Where(b => b.Scan != null).Select(b => b.Scan.Id));
+                IEnumerable<Point> sideshots = this.GetResults(projectId, setup.Id).OfType<TargetScanResult>()
+                    .Where(r => r.Target != null && r.Center != null && !backsightScanIds.Contains(r.Id) && (foresightScan == null || r.Id != foresightScan.Id))
+                    .Select(r => pointNamed(r.Target.Id))
+                    .Where(p => p != null)
+                    .GroupBy(p => p.Id).Select(g => g.First());
+                bool onKnownPoint = i > 0 && lastSetups[i - 1].StationIdx == traverseSetup.StationIdx - 1 && lastSetups[i - 1].ForesightSentMeasurements;
+                stations.Add(new TraverseStation(
+                    traverseSetup.StationIdx,
+                    i == lastSetups.Length - 1,
+                    onKnownPoint,
+                    setup,
+                    stationPoint,
+                    backsights,
+                    backsights.Where(b => b.Target != null).Select(b => pointNamed(b.Target.Id)).Where(p => p != null),
+                    foresightScan,
+                    foresightScan == null || foresightScan.Target == null ? null : pointNamed(foresightScan.Target.Id),
+                    sideshots));
+            }
+            return stations.ToArray();
+        }
+
+        public bool ChangeTraverseInstrumentHeight(Guid projectId, Guid setupId, double instrumentHeight)
+        {
+            Setup setup = this.GetSetup(projectId, setupId);
+            if (setup == null || setup.HeightOverPoint == instrumentHeight)
+            {
+                return false;
+            }
+            setup.HeightOverPoint = instrumentHeight;
             this.Update(setup);
+            Result[] results = this.GetResults(projectId, setupId);
+            foreach (CalculateSetupResult calculation in results.OfType<CalculateSetupResult>().Where(r => r.Setup != null && r.Backsights != null))
+            {
+                calculation.ChangeInstrumentHeight(instrumentHeight);
+                this.Update(calculation);
+            }
+            var backsightScanIds = new HashSet<Guid>(this.GetBacksights(projectId, setupId).Where(b => b.Scan != null).Select(b => b.Scan.Id));
+            foreach (TargetScanResult scan in results.OfType<TargetScanResult>())
+            {
+                this.RenewTargetCenter(setup, scan, !backsightScanIds.Contains(scan.Id));
+            }
+            return true;
+        }
+
+        public bool ChangeTraverseTargetHeight(Guid projectId, Guid targetScanResultId, double targetHeight)
+        {
+            var scan = _impl.Load<Result>(projectId, targetScanResultId.ToString()) as TargetScanResult;
+            Setup setup = scan == null ? null : this.GetSetup(projectId, scan.SetupId);
+            if (setup == null || scan.Target == null || scan.Target.Height == targetHeight)
+            {
+                return false;
+            }
+            scan.Target.Height = targetHeight;
+            bool isBacksight = false;
+            foreach (CalculateSetupResult calculation in this.GetResults(projectId, scan.SetupId).OfType<CalculateSetupResult>()
+                .Where(r => r.Setup != null && r.Backsights != null && r.Backsights.Any(b => b.Scan != null && b.Scan.Id == scan.Id)))
+            {
+                calculation.ChangeTargetHeight(scan.Target.Id, targetHeight);
+                this.Update(calculation);
+                isBacksight = true;
+            }
+            this.RenewTargetCenter(setup, scan, !isBacksight);
+            return true;
+        }
+
+        /// <summary>
+        /// Renews the center of the target scan from the setup; the point a foresight or sideshot measured
+        /// gets the new center as its last measured coordinate.
+        /// </summary>
+        private void RenewTargetCenter(Setup setup, TargetScanResult scan, bool measuresPoint)
+        {
+            scan.UpdateCenterCoordinates(setup);
+            this.Update(scan);
+            if (!measuresPoint || scan.Center == null || scan.Target == null)
+            {
+                return;
+            }
+            Point point = this.GetPoints(scan.ProjectId).LastOrDefault(p => !p.IsDeleted && p.Name == scan.Target.Id);
+            if (point != null && point.IsMeasuredPoint)
+            {
+                point.AddCoordinate(scan.Center);
+                this.Update(point);
+            }
         }
 
         public void DeleteProject(Guid projectId)
