@@ -18,6 +18,12 @@ namespace Alrinor.Scanning.Data
         private List<Coordinate> measuredCoordinates = new List<Coordinate>();
 
         /// <summary>
+        /// The coordinate a traverse adjustment gave the point; null while it is not adjusted.
+        /// </summary>
+        [DataMember]
+        private Coordinate adjustedCoordinate;
+
+        /// <summary>
         /// Creates a point from a measured coordinate.
         /// </summary>
         public Point(string name, Guid projectId, Coordinate measuredCoordinate)
@@ -100,7 +106,8 @@ namespace Alrinor.Scanning.Data
         public Target LastTarget { get; set; }
 
         /// <summary>
-        /// Gets the coordinate in use: the known coordinate of a control point, else the last measured one.
+        /// Gets the coordinate in use: the known coordinate of a control point, else the adjusted one of a traverse
+        /// point, else the last measured one.
         /// </summary>
         public Coordinate CurrentCoordinate
         {
@@ -109,6 +116,11 @@ namespace Alrinor.Scanning.Data
                 if (this.IsControlPoint && this.knownCoordinate != null)
                 {
                     return this.knownCoordinate;
+                }
+
+                if (this.adjustedCoordinate != null)
+                {
+                    return this.adjustedCoordinate;
                 }
 
                 return this.LastMeasuredCoordinates ?? this.knownCoordinate;
@@ -178,6 +190,14 @@ namespace Alrinor.Scanning.Data
 
             this.measuredCoordinates.Add(coordinate);
             this.TimeStamp = DateTime.Now;
+        }
+
+        /// <summary>
+        /// Sets the coordinate that a traverse adjustment gives the point; null undoes the adjustment.
+        /// </summary>
+        public void SetAdjustedCoordinate(Coordinate coordinate)
+        {
+            this.adjustedCoordinate = coordinate;
         }
 
         /// <summary>
