@@ -516,6 +516,33 @@ namespace Alrinor.Scanning.View.Model
             }
         }
 
+        /// <summary>
+        /// Shows the setup calculated in the last run; the end of its page decides how the setup goes on.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowSetupResults(Dictionary<Guid, Result> results)
+        {
+            try
+            {
+                this.SetupResult = results.Values.OfType<CaACalculateSetupResult>().FirstOrDefault();
+                this.TargetScanResults = results.Values.OfType<CaATargetScanResult>().ToList();
+                if (this.SetupResult == null)
+                {
+                    this.MessageBoxOk("Error", "The setup calculation failed.", MessageBoxImage.Error);
+                    return;
+                }
+
+                var resultViewModel = (TResultVM)Activator.CreateInstance(typeof(TResultVM), this.Context);
+                var setupActivity = (CalculateSetup)this.ActivityGroup.Members.First(m => m.Activity is CalculateSetup).Activity;
+                resultViewModel.Init(this.ActivityGroup, setupActivity, this.SetupResult);
+                this.PanelStack.Push(resultViewModel, () => this.OnViewResultCompleted(resultViewModel));
+            }
+            catch (Exception e)
+            {
+                TraceException(e);
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnViewResultCompleted(CaASetupResultVM resultViewModel)
         {

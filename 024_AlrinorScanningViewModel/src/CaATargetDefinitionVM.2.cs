@@ -51,7 +51,7 @@ namespace Alrinor.Scanning.View.Model
 
                 Context.SaveConfiguration();
 
-                this.CheckPickVectorFromSetup();
+                this.RefreshTargetScanList();
                 this.CreateTargetName();
             }
             catch (Exception exception)
@@ -69,7 +69,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 i++;
                 name = $"{"T"}{i.ToString("#0")}";
-            } while (this.CurrentTargetScanDef.Any(x => x.Name == name) || this.ResultsInScanStore.Any(x => x.Name == name));
+            } while (this.CurrentTargetScanDef.Any(x => x.Target.Id == name) || this.ResultsInScanStore.Any(x => x.Name == name));
 
             this.eB4WWGr059 = i;
             TargetName = name;
@@ -81,7 +81,7 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                this.fIKWyRfmYZ = viewModel.RangeScanResults;
+                this._scanResults = viewModel.RangeScanResults;
                 if (viewModel.SelectedVector != null)
                 {
                     this.AddVectorToCurrentTargetScanDefinition(viewModel);
@@ -123,11 +123,11 @@ namespace Alrinor.Scanning.View.Model
 
                 foreach (var scanResult in scanResults)
                 {
-                    var distanceToStation = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Station1].StationPoint, ((TargetScanResult)scanResult).Center);
+                    var distanceToStation = this.GetDistanceToStation(this.StationSetups[CaAStation.Station1].StationPoint, ((TargetScanResult)scanResult).Center);
                     var tooClose = distanceToStation < 2.5;
                     if (tooClose)
                     {
-                        messages.Add(string.Format(PeWW9Cd4jY[0], 2.5, ((Result)scanResult).Name, Math.Round(distanceToStation, (int)Configuration.DistanceDecimals)));
+                        messages.Add(string.Format(cValidationMessages[0], 2.5, ((Result)scanResult).Name, Math.Round(distanceToStation, (int)Configuration.DistanceDecimals)));
                         Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
                         CaaStatistics.AddTargeScanEntry(scanResult, 5, CaaStatistics.CaaRuleType.Intermediate, CaaStatistics.CaaRuleState.Failed);
                         CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][1] = CaaStatistics.CaaRuleState.Failed;
@@ -195,14 +195,14 @@ namespace Alrinor.Scanning.View.Model
 
                 if (closeTargetCount < 1)
                 {
-                    messages.Add(string.Format(PeWW9Cd4jY[1], closeTargetCount));
+                    messages.Add(string.Format(cValidationMessages[1], closeTargetCount));
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][2] = CaaStatistics.CaaRuleState.Ok;
                 }
 
                 if (distantTargetCount < 1)
                 {
-                    var message = string.Format(PeWW9Cd4jY[2], distantTargetCount);
+                    var message = string.Format(cValidationMessages[2], distantTargetCount);
                     messages.Add(message);
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", message);
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][3] = CaaStatistics.CaaRuleState.Ok;
@@ -210,14 +210,14 @@ namespace Alrinor.Scanning.View.Model
 
                 if (highElevationTargetCount < 1)
                 {
-                    messages.Add(string.Format(PeWW9Cd4jY[3], highElevationTargetCount));
+                    messages.Add(string.Format(cValidationMessages[3], highElevationTargetCount));
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][4] = CaaStatistics.CaaRuleState.Ok;
                 }
 
                 if (centers.Count < 5)
                 {
-                    messages.Add(string.Format(PeWW9Cd4jY[4], centers.Count));
+                    messages.Add(string.Format(cValidationMessages[4], centers.Count));
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][5] = CaaStatistics.CaaRuleState.Ok;
                 }
@@ -264,24 +264,24 @@ namespace Alrinor.Scanning.View.Model
 
                 var scanResults = this.GetOverallTargetScanResults();
                 var distanceBetweenStations = this.GetDistanceToStation(
-                    this.BNAW72phMq[CaAStation.Station1].StationPoint,
-                    this.BNAW72phMq[CaAStation.Station2].StationPoint.Coordinates.First());
+                    this.StationSetups[CaAStation.Station1].StationPoint,
+                    this.StationSetups[CaAStation.Station2].StationPoint.CurrentCoordinate);
                 Func<CaATargetScanResult, string> nameOf = r => ((Result)r).Name;
 
                 Trace.TraceInformation("OverallDataCheck...Total Target Scans: {0}", string.Join(",", scanResults.Select(nameOf)));
 
                 foreach (var targetScan in scanResults)
                 {
-                    var distanceToStation1 = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Station1].StationPoint, ((TargetScanResult)targetScan).Center);
+                    var distanceToStation1 = this.GetDistanceToStation(this.StationSetups[CaAStation.Station1].StationPoint, ((TargetScanResult)targetScan).Center);
                     var anglesFromStation1 = this.GetAnglesFromStation(targetScan);
-                    var distanceToStation2 = this.GetDistanceToStation(this.BNAW72phMq[CaAStation.Station2].StationPoint, ((TargetScanResult)targetScan).Center);
+                    var distanceToStation2 = this.GetDistanceToStation(this.StationSetups[CaAStation.Station2].StationPoint, ((TargetScanResult)targetScan).Center);
                     var anglesFromStation2 = this.GetAnglesFromStation(targetScan);
 
                     var tooClose = distanceToStation1 < 2.5 || distanceToStation2 < 2.5;
                     if (tooClose)
                     {
                         messages.Add(string.Format(
-                            Ac6WEvYhwb[0],
+                            cValidationMessagesHE[0],
                             2.5,
                             ((Result)targetScan).Name,
                             Math.Round(distanceToStation1, (int)Configuration.DistanceDecimals),
@@ -350,7 +350,7 @@ namespace Alrinor.Scanning.View.Model
                         string.Format("Check for rule 4/5 is {0} for target {1} with: targetScan.IsHighElevationTarget = {2}", highElevation, nameOf(targetScan), targetScan.IsHighElevationTarget));
                 }
 
-                distanceBetweenStations = this.GetDistanceBetweenStations(this.BNAW72phMq[CaAStation.Station1].StationPoint, this.BNAW72phMq[CaAStation.Station2].StationPoint);
+                distanceBetweenStations = this.GetDistance(this.StationSetups[CaAStation.Station1].StationPoint, this.StationSetups[CaAStation.Station2].StationPoint);
                 var stationsApart = distanceBetweenStations >= 20d;
                 if (stationsApart)
                 {
@@ -363,28 +363,28 @@ namespace Alrinor.Scanning.View.Model
 
                 if (closeTargetCounts[0] < 1 || closeTargetCounts[1] < 1)
                 {
-                    messages.Add(string.Format(Ac6WEvYhwb[1], closeTargetCounts.Sum()));
+                    messages.Add(string.Format(cValidationMessagesHE[1], closeTargetCounts.Sum()));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][2] = CaaStatistics.CaaRuleState.Ok;
                 }
 
                 if (distantTargetCount < 1)
                 {
-                    messages.Add(string.Format(Ac6WEvYhwb[2], distantTargetCount));
+                    messages.Add(string.Format(cValidationMessagesHE[2], distantTargetCount));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][3] = CaaStatistics.CaaRuleState.Ok;
                 }
 
                 if (highElevationTargetCount < 1)
                 {
-                    messages.Add(string.Format(Ac6WEvYhwb[3], highElevationTargetCount));
+                    messages.Add(string.Format(cValidationMessagesHE[3], highElevationTargetCount));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][4] = CaaStatistics.CaaRuleState.Ok;
                 }
 
                 if (stationsFarEnough != 1)
                 {
-                    messages.Add(string.Format(Ac6WEvYhwb[4], stationsFarEnough));
+                    messages.Add(string.Format(cValidationMessagesHE[4], stationsFarEnough));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
                     CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][5] = CaaStatistics.CaaRuleState.Ok;
                 }
@@ -397,13 +397,13 @@ namespace Alrinor.Scanning.View.Model
                 }
                 else if (!noMessageBox)
                 {
-                    var text = new StringBuilder(Sn9W66dRcD[1]);
+                    var text = new StringBuilder(cDialogMessages2[1]);
                     foreach (var message in messages)
                     {
                         text.AppendFormat("{0}\n\n", message);
                     }
-                    text.Append(Sn9W66dRcD[2]);
-                    this.MessageBoxOk(Sn9W66dRcD.First(), text.ToString(), MessageBoxImage.Information, onFailedMessageBoxYes, new object[0]);
+                    text.Append(cDialogMessages2[2]);
+                    this.MessageBoxOk(cDialogMessages2.First(), text.ToString(), MessageBoxImage.Information, onFailedMessageBoxYes, new object[0]);
                 }
                 else if (onSuccess != null)
                 {

@@ -105,7 +105,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 System.Diagnostics.Trace.TraceInformation("ShowHighElevationTargetMessage..{0} High Elevation Targets found!", highElevationTargetCount);
                 if (highElevationTargetCount > 0)
-                    MessageBoxOk("Information", string.Format(StringTable.Translate(lMEW4QUjBI), highElevationTargetCount),
+                    MessageBoxOk("Information", string.Format(StringTable.Translate(cAdditionalExpectedUnconsideredResults), highElevationTargetCount),
                                  MessageBoxImage.Information,
                                  followUpAction);
                 else
@@ -264,9 +264,9 @@ namespace Alrinor.Scanning.View.Model
             try
             {
                 var cfg = ScanControl.GetConfiguration();
-                if (Y2ZWj3UuAK.TiltCompensation != cfg.TiltCompensation)
+                if (_configuration.TiltCompensation != cfg.TiltCompensation)
                 {
-                    ScanControl.SetConfiguration(Y2ZWj3UuAK);
+                    ScanControl.SetConfiguration(_configuration);
                 }
             }
             catch (Exception ex)
@@ -280,7 +280,7 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                Y2ZWj3UuAK = ScanControl.GetConfiguration();
+                _configuration = ScanControl.GetConfiguration();
                 var cfg = ScanControl.GetConfiguration();
                 if (cfg.TiltCompensation != TiltCompensation.Dynamic)
                 {

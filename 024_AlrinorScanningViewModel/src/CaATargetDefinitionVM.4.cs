@@ -29,7 +29,7 @@ namespace Alrinor.Scanning.View.Model
                 else
                 {
                     if (batch != null) CurrentScanBatch.Import(batch);
-                    else CreateScanBatch();
+                    else UpdateCurrentTargetScanDef();
                     ResetScanAttempts(0);
                 }
                 if (CurrentScanBatch.Activities == null)
@@ -38,7 +38,7 @@ namespace Alrinor.Scanning.View.Model
                 }
                 else
                 {
-                    foreach (var activity in (from m in CurrentScanBatch.Activities.Members where m.Active select m.Activity).ToList())
+                    foreach (var activity in (from m in CurrentScanBatch.Activities.Members where !m.Active select m.Activity).ToList())
                     {
                         CurrentScanBatch.Activities.Remove(activity);
                     }
@@ -126,7 +126,7 @@ namespace Alrinor.Scanning.View.Model
                 SetCaAState(CaAState.Evaluate);
                 CurrentScanBatch.Activities = new ActivityGroup("caa calculation", new Activity[] { calculation });
                 ScanControl.Run(CurrentScanBatch.Activities, Environment.ScanStoreConnection, null);
-                PanelStack.Push(new CaAWaitForTaskVM(Context, CaACurrState, CurrentScanBatch.Activities, null), OnCalculationCompleted);
+                PanelStack.Push(new CaAWaitForTaskVM(Context, CaACurrState, CurrentScanBatch.Activities, null), PressButtonBackToMainMenu);
             }
             catch (Exception ex)
             {
@@ -155,11 +155,11 @@ namespace Alrinor.Scanning.View.Model
             try
             {
                 var stationOneResults = ScanBatches[CaAState.S1RescanningHeTargets].TargetScanResult;
-                var stationTwoResults = targetScanResultList != null ? targetScanResultList.Results.Select(j => j.Result).ToList() : ScanBatches[CaAState.S2ScanningRemainingTargets].TargetScanResult;
+                var stationTwoResults = _targetResultsVM != null ? _targetResultsVM.Results.Select(j => j.CaaTargetScanResult).ToList() : ScanBatches[CaAState.S2ScanningRemainingTargets].TargetScanResult;
                 var stationOneCandidates = stationOneResults.Where(j => j.TargetLocation == null && j.Success && j.Id != Guid.Empty);
                 var stationTwoCandidates = stationTwoResults.Where(j => j.TargetLocation == null && j.Success && j.Id != Guid.Empty);
                 var stationTwoTargets = (from r in stationTwoCandidates orderby r.NamingDigit, r.Name select r).ToList();
-                var stationOneTargets = (from r in stationOneCandidates where stationTwoTargets.Any(l => l.Id == r.Id) orderby r.NamingDigit select r).ToList();
+                var stationOneTargets = (from r in stationOneCandidates where stationTwoTargets.Any(l => l.Target.Id == r.Target.Id) orderby r.NamingDigit select r).ToList();
                 var lists = new List<IList<CaATargetScanResult>>();
                 lists.Add(stationOneTargets);
                 lists.Add(stationTwoTargets);
@@ -207,8 +207,8 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                var results = targetScanResultList != null ?
-                        targetScanResultList.Results.Select(j => j.Result).ToList() :
+                var results = _targetResultsVM != null ?
+                        _targetResultsVM.Results.Select(j => j.CaaTargetScanResult).ToList() :
                         (from r in ScanBatches[CaAState.S1RescanningHeTargets].TargetScanResult where r.TargetLocation == null orderby r.NamingDigit select r).ToList();
                 return results;
             }

@@ -38,10 +38,10 @@ namespace Alrinor.Scanning.View.Model
    try
    {
     double[] targetVariance = new double[3];
-    Setup station2 = BNAW72phMq[CaAStation.Station2];
+    Setup station2 = StationSetups[CaAStation.Station2];
     double x = station2.StationPoint.Easting;
     double y = station2.StationPoint.Northing;
-    double oStation2 = BNAW72phMq[CaAStation.Station2].Kappa;
+    double oStation2 = StationSetups[CaAStation.Station2].Kappa;
     double azStation12 = IsMeasuredOnStation1(targetScanResults) ? Math.Atan2(x, y) : Math.Atan2(-Math.Cos(oStation2) * x + Math.Sin(oStation2) * y, -Math.Sin(oStation2) * x - Math.Cos(oStation2) * y);
     double xi = targetScanResults.CenterFaceI.Easting;
     double yi = targetScanResults.CenterFaceI.Northing;
@@ -65,7 +65,7 @@ namespace Alrinor.Scanning.View.Model
     }
     else
     {
-     Vector s2NormCoordinates = RotateTargetResultCoordinate(BNAW72phMq[CaAStation.Station1].StationPoint.CurrentCoordinate, station2);
+     Vector s2NormCoordinates = RotateTargetResultCoordinate(StationSetups[CaAStation.Station1].StationPoint.CurrentCoordinate, station2);
      double azStation21 = ConvertAngleValue(Math.Atan2(s2NormCoordinates.Easting, s2NormCoordinates.Northing));
      double azStation1TargetS = ConvertAngleValue(Math.Atan2(xi - x, yi - y));
      azitContinuation = ConvertAngleValue((azStation1TargetS - azStation21 - Math.PI));
@@ -175,9 +175,9 @@ namespace Alrinor.Scanning.View.Model
 
      case CaAState.S2ScanningRemainingTargets:
      {
-      IList<CaATargetScan> scans = ScanBatches[CaAState.S1RescanningHeTargets].TargetScanDefinition.Where(o => !o.Target.CaaCheck.StateCheck).ToList();
+      IList<CaATargetScan> scans = ScanBatches[CaAState.S1RescanningHeTargets].TargetScanDefinition.Where(o => o.SuccessfulScan).ToList();
       List<CaATargetScan> keepTargetScans = ScanBatches[CaAState.S2ScanningResectionTargets].TargetScanDefinition.ToList();
-      var remainingTargetScans = scans.Where(t => !keepTargetScans.Any(r => r.Target.Name.Equals(t.Target.Name))).ToList();
+      var remainingTargetScans = scans.Where(t => !keepTargetScans.Any(r => r.Target.Id.Equals(t.Target.Id))).ToList();
       CurrentScanBatch.TargetScanDefinition.Clear();
       foreach (CaATargetScan scan in remainingTargetScans)
       {
@@ -218,8 +218,8 @@ namespace Alrinor.Scanning.View.Model
   {
    try
    {
-    Setup setup =BNAW72phMq.First(o => o.Key == CaAStation.Station1).Value;
-    bool isMeasuredOnStation1 = setup.Id == BNAW72phMq[CaAStation.Station1].Id;
+    Setup setup =StationSetups.First(o => o.Key == CaAStation.Station1).Value;
+    bool isMeasuredOnStation1 = setup.Id == StationSetups[CaAStation.Station1].Id;
     Trace.TraceInformation("IsMeasuredOnStation1...{0}", isMeasuredOnStation1);
     return isMeasuredOnStation1;
    } 
@@ -265,7 +265,7 @@ namespace Alrinor.Scanning.View.Model
      while (tsr.MoveNext())
      {
       var scanResult = tsr.Current;
-      var def = scanBatch.TargetScanDefinition.FirstOrDefault(scan => scan.Target.Name.Equals(scanResult.Target.Name));
+      var def = scanBatch.TargetScanDefinition.FirstOrDefault(scan => scan.Target.Id.Equals(scanResult.Target.Id));
       if (def != null)
       {
        report.Append(string.Format("Target Definition: {0},\t Target Result: {1}\n", def, scanResult));
@@ -300,21 +300,21 @@ namespace Alrinor.Scanning.View.Model
     report.AppendFormat(separ);
     foreach (var s1 in s1Targets)
     {
-     report.AppendLine(PackIntermediateTarget(s1));
+     report.AppendLine(SummaryForTarget(s1));
     }
     report.Append(separ);
     report.Append("Check State in Target Scans\n");
     report.Append(CaaStatistics.GetTargetCheckSummary());
     report.Append("Target Summary\n");
     report.Append(separ);
-    report.AppendFormat("Total {0} Targets ({1})\n", s1Targets.Count(t => t.Status), string.Join(", ", s1Targets.Where(t=>t.Status).Select(t => t.Target.Name).ToArray()));
-    report.AppendFormat("Total {0} High Elevation Target(s) ({1})\n", s1Targets.Count(t => t.Status), string.Join(", ", s1Targets.Where(t => t.SpecialCase).Select(t => t.Target.Name).ToArray()));
+    report.AppendFormat("Total {0} Targets ({1})\n", s1Targets.Count(t => t.Status), string.Join(", ", s1Targets.Where(t=>t.Status).Select(t => t.Target.Id).ToArray()));
+    report.AppendFormat("Total {0} High Elevation Target(s) ({1})\n", s1Targets.Count(t => t.Status), string.Join(", ", s1Targets.Where(t => t.SpecialCase).Select(t => t.Target.Id).ToArray()));
     report.AppendFormat("Total {0} Targets scans used\n", s1Targets.Count);
     report.AppendFormat("Total {0} Faces used\n", s1Targets.Count * 2);
     report.Append(separ);
     report.Append("Setup Summary\n");
     report.Append(separ);
-    report.AppendFormat("Setup {0}\n",GetSetupDescription(BNAW72phMq[CaAStation.Station1]));
+    report.AppendFormat("Setup {0}\n",GetSetupDescription(StationSetups[CaAStation.Station1]));
     report.Append(separ);
     report.Append("Data Check Summary\n");
     report.Append(CaaStatistics.GetCheckSummary(CaaStatistics.CaaRuleType.Intermediate));

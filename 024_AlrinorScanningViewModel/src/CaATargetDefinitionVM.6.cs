@@ -87,8 +87,8 @@ namespace Alrinor.Scanning.View.Model
                 report.Append("Setup Summary\n");
                 report.Append(separator1);
 
-                report.AppendFormat("Setup 1 {0}\n", this.GetStationInfo(this.StationSetups[CaAHelper.CaAStation.Station1], true));
-                report.AppendFormat("Setup 2 {0}\n", this.GetStationInfo(this.StationSetups[CaAHelper.CaAStation.Station2], true));
+                report.AppendFormat("Setup 1 {0}\n", GetSetupDescription(this.StationSetups[CaAHelper.CaAStation.Station1], true));
+                report.AppendFormat("Setup 2 {0}\n", GetSetupDescription(this.StationSetups[CaAHelper.CaAStation.Station2], true));
 
                 // Rule Summary
                 report.Append(separator1);
@@ -161,8 +161,8 @@ namespace Alrinor.Scanning.View.Model
 
                             streamWriter.WriteLine("Setup Summary");
                             streamWriter.Write(separator1);
-                            streamWriter.Write("{0}\n", this.GetStationInfo(this.StationSetups[CaAHelper.CaAStation.Station1], false));
-                            streamWriter.Write("{0}\n", this.GetStationInfo(this.StationSetups[CaAHelper.CaAStation.Station2], false));
+                            streamWriter.Write("{0}\n", GetSetupDescription(this.StationSetups[CaAHelper.CaAStation.Station1], false));
+                            streamWriter.Write("{0}\n", GetSetupDescription(this.StationSetups[CaAHelper.CaAStation.Station2], false));
                             streamWriter.Write(separator1);
 
                             streamWriter.WriteLine("Results - Deviations to current angular parameters");
@@ -173,7 +173,7 @@ namespace Alrinor.Scanning.View.Model
                             {
                                 var lastValues =
                                     from c in angularCheckResult.CalculatedAngularParameters
-                                    join p in calculatedAngularParameters on c.Key equals p.Parameter
+                                    join p in calculatedAngularParameters on c.Key equals p.Type
                                     select new { c.Key, Change = c.Value.Value - p.Value, Name = p.Name };
 
                                 foreach (var item in lastValues)
@@ -480,16 +480,16 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                this.resectionSetupResult = resection.SetupResult;
+                this.stationTwoSetup = resection.SetupResult;
 
-                this.CurrentScanBatch.TargetScanDefinition = new List<CaATargetScan>(resection.DefinedTargetScans.Select(s => s.TargetScan));
+                this.CurrentScanBatch.TargetScanDefinition = new List<CaATargetScan>(resection.DefinedTargetScans.Select(s => s.Value));
                 this.CurrentScanBatch.TargetScanResult = resection.TargetScanResults;
                 this.CurrentScanBatch.Activities = new ActivityGroup(Convert.ToString(this.CaACurrState), this.CurrentScanBatch.TargetScanDefinition);
 
                 Tracer.TraceInformation(string.Format("Resection Setup: {0}", this.GetResectionSetupInfo()));
                 Tracer.TraceInformation(string.Format("Resection Targets: {0}", this.CurrentScanBatch.TraceTatrgetResults()));
 
-                Action action = () => this.BackToTargetDefinition();
+                Action action = () => this.Activate();
 
                 if (this.CheckResults(this.CurrentScanBatch.TargetScanResult, action) == false)
                 {
@@ -517,7 +517,7 @@ namespace Alrinor.Scanning.View.Model
                 }
 
                 var angularParameters = new CaAAngParametersVM(this.Context, this.angularCheckResult, this.calculatedAngularParameters);
-                this.PanelStack.Push(angularParameters, () => this.ApplyAngularParameters(angularParameters));
+                this.PanelStack.Push(angularParameters, () => this.OnCaAAngParametersDataExchangeRequest(angularParameters));
             }
             catch (Exception exception)
             {

@@ -29,7 +29,7 @@ namespace Alrinor.Scanning.View.Model
             if (saveParams)
             {
                 //Store the parameters within the Calibration page. Only checked and adjusted parameters shown to the user are stored.
-                this.ScanControl.SetCheckAndAdjustParameters(t3DWnmJZV9.CalculatedAngularParameters.Values.Cast<CaAKinematicParameter>().ToList());
+                this.ScanControl.SetCheckAndAdjustParameters(angularCheckResult.CalculatedAngularParameters.Values.Cast<CaAKinematicParameter>().ToList());
                 MessageBoxOk("Information", "Check & Adjust parameters saved!", MessageBoxImage.Information);
             }
             IList<IList<CaATargetScanResult>> targetScans = GetCaATargetScanResultsForReport();
@@ -79,8 +79,8 @@ namespace Alrinor.Scanning.View.Model
                         ScanBatches[CaAState.S1RescanningHeTargets].Backup();
 
                         // Assign the overall checks and STQ evaluations to S1RescanningHeTargets!
-                        overallDataCheck = CaAOverallDataCheckForRescan;
-                        E8hWaAnXVT = CaAOverallDataCheckForRescan(null, null, null);
+                        overallDataCheck = IntermediateDataCheck;
+                        intermediateCheckSucceeded = IntermediateDataCheck(null, null, null);
 
                         break;
 
@@ -88,7 +88,7 @@ namespace Alrinor.Scanning.View.Model
 
                         // Assign the overall checks and STQ evaluations to S2ScanningRemainingTargets!
                         overallDataCheck = OverallDataCheck;
-                        Yb4Wu46g7q = OverallDataCheck(null, null, null);
+                        overallCheckSucceeded = OverallDataCheck(null, null, null);
 
                         break;
 
@@ -98,18 +98,18 @@ namespace Alrinor.Scanning.View.Model
 
                 }
 
-                xkPWqvGyRv = new CaATargetResultsVM(Context, CurrentScanBatch.Activities, CurrentScanBatch.TargetScanResult,
+                _targetResultsVM = new CaATargetResultsVM(Context, CurrentScanBatch.Activities, CurrentScanBatch.TargetScanResult,
                     Environment.ScanControl.GetCurrentSetup(), TargetPointsInScanStoreFromCurrentSetup.ToArray(), overallDataCheck);
 
                 bool finished = CaACurrState == CaAState.S2ScanningRemainingTargets && CurrentScanBatch.TargetScanDefinition.Count == 0;
 
                 if (finished)
                 {
-                    FeedbackOnSTQ(xkPWqvGyRv);
+                    FeedbackOnSTQ();
                 }
                 else
                 {
-                    PanelStack.Push(xkPWqvGyRv, BackToMainMenu);
+                    PanelStack.Push(_targetResultsVM, BackToMainMenu);
                 }
             }
             catch (Exception e)
@@ -150,7 +150,7 @@ namespace Alrinor.Scanning.View.Model
                 var pointsInScanStore = TargetPointsInScanStore;
 
                 var targetPointsInScanStoreFromCurrentSetup = pointsInScanStore.Where(
-                    TargetPointBelongsToCurrentSetup);
+                    ValidateTarget);
 
                 // Create list with target points!
                 return targetPointsInScanStoreFromCurrentSetup.ToList();
@@ -232,7 +232,7 @@ namespace Alrinor.Scanning.View.Model
         public void SetCaAState(CaAState state)
         {
             if (state == CaACurrState) return;
-            SetCaACurrState(state);
+            UpdateTitle(state);
             ViewModelBase.Tracer.TraceInformation("==> GOING FROM CHECK&ADJUST STATE  '{0}' TO '{1}'...", CaACurrState, state);
             CaACurrState = state;
         }
@@ -243,9 +243,9 @@ namespace Alrinor.Scanning.View.Model
         public IDictionary<CaAState, CaAScanBatch> ScanBatches
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return SlZWRXw3PO; }
+            get { return _scanBatches; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { SlZWRXw3PO = value; }
+            set { _scanBatches = value; }
         }
 
         /// <summary>
@@ -292,7 +292,7 @@ namespace Alrinor.Scanning.View.Model
                     case CaAState.S1RescanningHeTargets:
                     case CaAState.S2ScanningResectionTargets:
                     case CaAState.S2ScanningRemainingTargets:
-                        return new ObservableCollection<CaATargetScanListItem>(CurrentScanBatch.TargetScanDefinition.Select(scan => new CaATargetScanListItem(scan)));
+                        return new ObservableCollection<CaATargetScanListItem>(CurrentScanBatch.TargetScanDefinition.Select(CreateListViewItemForCaATargetScan));
                     default:
                         return new ObservableCollection<CaATargetScanListItem>();
                 }
@@ -342,7 +342,7 @@ namespace Alrinor.Scanning.View.Model
                     // Retrieve and set the target type from target name!
                     if (TargetTypes != null)
                     {
-                        var tt = TargetTypes.FirstOrDefault(e => e.Class == targetPoint.TargetClass);
+                        var tt = TargetTypes.FirstOrDefault(e => e.Name == targetPoint.LastTarget.TypeName);
 
                         if (tt != null)
                         {
@@ -383,7 +383,7 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return Kq4WU8vpRN.DefaultHeight == 0.0 || Kq4WU8vpRN.Class == TargetClass.WhiteSphere;
+                return _targetType.DefaultHeight == 0.0 || _targetType.Class == TargetClass.WhiteSphere;
             }
         }
 
@@ -395,23 +395,23 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return Kq4WU8vpRN;
+                return _targetType;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Skip if the type property does not hift the object reference!
-                if (Kq4WU8vpRN == value) return;
+                if (_targetType == value) return;
 
                 // Store the new target type!
-                Kq4WU8vpRN = value;
+                _targetType = value;
                 OnPropertyChanged("TargetType");
                 OnPropertyChanged("CanChangeTargetHeight");
 
                 // If the type of target has a default height modify the current TargetHeight with it
-                if (Kq4WU8vpRN != null && Kq4WU8vpRN.DefaultHeight != 0.0)
+                if (_targetType != null && _targetType.DefaultHeight != 0.0)
                 {
-                    TargetHeight = Kq4WU8vpRN.DefaultHeight;
+                    TargetHeight = _targetType.DefaultHeight;
                 }
             }
         }
@@ -436,16 +436,16 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return WKDWb276qR;
+                return _targetPickSource;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Skip if the type property does not hit the object reference!
-                if (WKDWb276qR == value) return;
+                if (_targetPickSource == value) return;
 
                 // Store the new pick source!
-                WKDWb276qR = value;
+                _targetPickSource = value;
                 OnPropertyChanged("TargetPickSource");
             }
         }
@@ -458,15 +458,15 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return e7qWIKpKT0;
+                return _selectedTargetScan;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Compare references and skip if ReferenceEquals returns true!
-                if (e7qWIKpKT0 == value) return;
+                if (_selectedTargetScan == value) return;
 
-                e7qWIKpKT0 = value;
+                _selectedTargetScan = value;
                 OnPropertyChanged("SelectedTargetScan");
             }
         }
@@ -486,7 +486,7 @@ namespace Alrinor.Scanning.View.Model
             foreach (var item in ItemsToRemove)
                 CurrentScanBatch.TargetScanDefinition.Remove(item);
 
-            NotifyCaaTargetScanEditFinished();
+            RefreshTargetScanList();
         }
 
   		/// <summary>
@@ -496,7 +496,7 @@ namespace Alrinor.Scanning.View.Model
         private void FeedbackOnSTQ()
         {
             Action a = () => { GivingFeedbackIfWishAndSaveReport(); };
-            if (t3DWnmJZV9.CheckEvaluationQualityFailed == true)
+            if (angularCheckResult.CheckEvaluationQualityFailed == true)
             {
                 MessageBoxOk("Warning",
                 "Cannot achieve the required measurement accuracy for a thoroughly system check! Only a subset of the system parameters can be checked.",
@@ -515,15 +515,15 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void GivingFeedbackIfWishAndSaveReport()
         {
-            if (t3DWnmJZV9.SignificantParameterChangeDetected == true)
+            if (angularCheckResult.SignificantParameterChangeDetected == true)
             {
                 MessageBoxOk("Warning",
                 "At least one parameter result differs significantly from its current value.\nIt is not recommended to update your system parameters by these results. Consider repeating the Check & Adjust process by following the instructions in the Check & Adjust manual. Before starting Check & Adjust wait for the instrument to become acclimatized to the ambient temperature. In case repeated checks still result in significant parameter differences, consider sending your instrument to your HDS service center for a re-calibration.",
-                MessageBoxImage.Warning, () => { TriggerStoringOfSTQ(); });
+                MessageBoxImage.Warning, () => { DisplayAngularSettings(); });
             }
             else
             {
-                TriggerStoringOfSTQ();
+                DisplayAngularSettings();
             }
         }
 

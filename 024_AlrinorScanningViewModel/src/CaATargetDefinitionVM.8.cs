@@ -50,7 +50,7 @@ namespace Alrinor.Scanning.View.Model
         private void Activate()
         {
             // Set current setup as station setup.
-            BNAW72phMq[CaAHelper.CaAStation.Station1] = Environment.ScanControl.GetCurrentSetup();
+            StationSetups[CaAHelper.CaAStation.Station2] = Environment.ScanControl.GetCurrentSetup();
 
             DefineSecondRoundScans(CurrentScanBatch.TargetScanResult);
 
@@ -66,12 +66,12 @@ namespace Alrinor.Scanning.View.Model
                 });
 
             ScanBatches[CaAState.S2ScanningRemainingTargets].TargetScanDefinition = new List<CaATargetScan>(lTargetScansAndResultsSecondRound);
-            SwitchStatesForInputEvent(CaAState.S2ScanningRemainingTargets, ScanBatches[CaAState.S2ScanningRemainingTargets]);
+            StartScanning(CaAState.S2ScanningRemainingTargets, ScanBatches[CaAState.S2ScanningRemainingTargets]);
         }
 
         private void ShowTargetResults()
         {
-            ShowControlItem(xkPWqvGyRv);
+            PanelStack.Push(_targetResultsVM);
         }
 
         private bool ValidateTarget(Point point)

@@ -40,7 +40,7 @@ namespace Alrinor.Scanning.View.Model
             InitCaA();
             SetCaAState(CaAState.S1SelectTargets);
 
-            BuildTargetStatus();
+            ShowTargetCountStatus();
             BuildScannerAndTargetValidationResults();
             NewCurrTargetScan();
         }
@@ -79,7 +79,7 @@ namespace Alrinor.Scanning.View.Model
         private void InitCaA()
         {
             // set init CaA parameters
-            _caaKP = ScanControl.GetCheckAndAdjustParameters();
+            calculatedAngularParameters = ScanControl.GetCheckAndAdjustParameters();
             if (TargetTypes != null)
                 TargetType = ((ScanControl.GetFeatures().HasFiberLaser) ? TargetType.BWTarget4Inch : TargetType.BlackWhite);
 
@@ -188,7 +188,7 @@ namespace Alrinor.Scanning.View.Model
                 {
                     // open a live view instance ...
                     var pickVectorFromLiveImageViewModel = new PickVectorFromLiveImageViewModel(Context, _scanParameters, null);
-                    PanelStack.Push(pickVectorFromLiveImageViewModel, () => NewCurrTargetScan());
+                    PanelStack.Push(pickVectorFromLiveImageViewModel, () => CheckPickVectorFromSetup(pickVectorFromLiveImageViewModel));
                 }
                 else
                 {
@@ -197,7 +197,7 @@ namespace Alrinor.Scanning.View.Model
                     if (pickVectorFromScanViewModel.Results.Count == 0) return;
 
                     // and push the results to the panelstack to be shown in the banner ...
-                    PanelStack.Push(pickVectorFromScanViewModel, () => NewCurrTargetScan());
+                    PanelStack.Push(pickVectorFromScanViewModel, () => AddVectorToCurrentTargetScanDefinition(pickVectorFromScanViewModel));
                 }
             }
             catch (Exception ex)
@@ -271,7 +271,7 @@ namespace Alrinor.Scanning.View.Model
                     return;
 
                 MessageBoxYesNo("Confirmation", "Do you really want to delete the target {0}?",
-                    DeleteSelectedTargetScan, null, SelectedTargetScan.Target.Id);
+                    OnDeleteSelectedTargetScan, null, SelectedTargetScan.Target.Id);
                 RefreshTargetScanList();
             }
             catch (Exception ex)
@@ -288,14 +288,14 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                _caaCalculationResult = GetCalculationResults().Values.OfType<CaACalculationResult>().FirstOrDefault();
-                Tracer.TraceInformation("_caaCalculationResult:{0}", _caaCalculationResult);
-                if (_caaCalculationResult == null)
+                angularCheckResult = GetCalculationResults().Values.OfType<CaACalculationResult>().FirstOrDefault();
+                Tracer.TraceInformation("angularCheckResult:{0}", angularCheckResult);
+                if (angularCheckResult == null)
                 {
                     MessageBoxOk("Error", "Check & Adjust calculation failed.", MessageBoxImage.Error, BackToMainMenu);
                 }
 
-                Action proceedOk = ProceedWithCalculationResult;
+                Action proceedOk = FeedbackOnSTQ;
                 if (!ValidateCalculationData(null, null))
                 {
                     MessageBoxYesNo("Error",
@@ -422,8 +422,8 @@ namespace Alrinor.Scanning.View.Model
                             // Contrary to former approach, evaluate the targets right here for deciding whether
                             // autoredo is required or not!
                             _canAutoRedo = foundMixedBatchMembers ?
-                                CurrScanBatchEvaluate(proceedByEvaluateResults, null, null) :
-                                CurrScanBatchEvaluate(proceedByEvaluateResults, EvaluateResultsOfStation1AndEstimate, AbortCheckAndAdjust);
+                                IntermediateDataCheck(proceedByEvaluateResults, null, null) :
+                                IntermediateDataCheck(proceedByEvaluateResults, EvaluateResultsOfStation1AndEstimate, AbortCheckAndAdjust);
                             break;
 
                         case CaAState.S2ScanningRemainingTargets:
@@ -446,8 +446,349 @@ namespace Alrinor.Scanning.View.Model
                 TraceException(ex);
             }
         }
+        #region Workflow
+
+        /// <summary>
+        /// The setups of both stations, shared with the check and adjust menu that created them.
+        /// </summary>
+        private IDictionary<CaAHelper.CaAStation, Setup> StationSetups
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return CaAHelper.Setups; }
+        }
+
+        /// <summary>
+        /// Makes the view ready for the next target: a new name, no selection, the list and status refreshed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void NewCurrTargetScan()
+        {
+            SelectedTargetScan = null;
+            CreateTargetName();
+            RefreshTargetScanList();
+        }
+
+        /// <summary>
+        /// Tells the view that the target scan definitions changed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RefreshTargetScanList()
+        {
+            OnPropertyChanged("CurrentTargetScanDef");
+            OnPropertyChanged("SortableTargetScanDef");
+            OnPropertyChanged("ShowDeleteButton");
+            ShowTargetCountStatus();
+        }
+
+        /// <summary>
+        /// Clears the data check statistics of an earlier run.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void BuildScannerAndTargetValidationResults()
+        {
+            foreach (CaaStatistics.CaaRuleType type in Enum.GetValues(typeof(CaaStatistics.CaaRuleType)))
+            {
+                CaaStatistics.ClearScans(type);
+            }
+        }
+
+        /// <summary>
+        /// On leaving the view: the selection of an unfinished target is dropped and the scanner's tilt compensation,
+        /// which the measurements override, is set back.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveCurrTargetSafely()
+        {
+            SelectedTargetScan = null;
+            if (_configuration != null)
+            {
+                RevertTiltCompensation();
+            }
+        }
+
+        /// <summary>
+        /// Prepares the measurements on station 1: dynamic tilt compensation (the scanner's own configuration is kept
+        /// once, to be set back on leaving), no results of an earlier calculation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void PrepareTargetScans()
+        {
+            if (_configuration == null)
+            {
+                OverrideTiltCompensation();
+            }
+
+            ResetCalculationResults();
+            BuildScannerAndTargetValidationResults();
+            CurrentScanBatch.Sort();
+        }
+
+        /// <summary>
+        /// Scans the targets of <paramref name="batch"/> in state <paramref name="state"/>; when the state is the current
+        /// one, the targets not yet measured are scanned again. Returns false when no more automatic redo is allowed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool StartScanning(CaAState state, CaAScanBatch batch)
+        {
+            CaaWorkflowBreakPoint(WorkflowBreakPoint.StartTargetScan, ScanControl.GetCurrentSetup(), state, batch);
+            return StartTargetScanBatch(state, batch);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnScanPreviewCompleted()
+        {
+            CaaWorkflowBreakPoint(WorkflowBreakPoint.OnTargetScanCompleted, ScanControl.GetCurrentSetup(), CaACurrState, CurrentScanBatch);
+            PressButtonToNext();
+        }
+
+        /// <summary>
+        /// The results of the last scan run, completed by the batch's earlier results of the targets that the run did
+        /// not scan again.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private IList<CaATargetScanResult> CollectScanResults()
+        {
+            var results = GetLastTargetScanResults().ToList();
+            var earlier = CurrentScanBatch.LastBackup;
+            if (earlier != null)
+            {
+                CaAScanBatch.AddOnlyNewFrom(results, earlier.TargetScanResult.Where(r => CurrentScanBatch.TargetScanDefinition.Any(d => d.Target.Id == r.Target.Id)));
+            }
+
+            return results;
+        }
+
+        /// <summary>
+        /// Marks the batch's target scans: a target measured in both faces is done (no longer active), any other one is
+        /// scanned again by the next run. Returns whether the batch is through, so that no automatic redo is due.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsNewAutoRedo(IEnumerable<CaATargetScanResult> scanResults)
+        {
+            if (CurrentScanBatch.Activities == null)
+            {
+                return true;
+            }
+
+            foreach (var member in CurrentScanBatch.Activities.Members)
+            {
+                var scan = member.Activity as CaATargetScan;
+                if (scan == null)
+                {
+                    continue;
+                }
+
+                scan.SuccessfulScan = scanResults.Any(r => r.ActivityId == scan.Id && r.Success && r.HasTwoFaces);
+                scan.Attempt++;
+                member.Active = !scan.SuccessfulScan;
+                member.Redo = !scan.SuccessfulScan;
+            }
+
+            return !CurrentScanBatch.HasRedos();
+        }
+
+        /// <summary>
+        /// Checks the two faces of the batch's targets. After the first scans of station 1 the high elevation targets
+        /// are scanned a second time; after that second round, <paramref name="onEvaluated"/> follows the message on them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void EvaluateScanResults(int highElevationTargetCount, Action onEvaluated = null)
+        {
+            CheckScanResults(CurrentScanBatch.TargetScanResult.ToList());
+            WriteBatchScanReport(CurrentScanBatch, CaACurrState);
+
+            if (CaACurrState == CaAState.S1ScanningTargets)
+            {
+                IdentifyHighElevationTargets(CurrentScanBatch.TargetScanResult);
+                StartScanning(CaAState.S1RescanningHeTargets, ScanBatches[CaAState.S1RescanningHeTargets]);
+                return;
+            }
+
+            ShowHighElevationTargetMessage(highElevationTargetCount, onEvaluated ?? (() => { }));
+        }
+
+        /// <summary>
+        /// Station 1 done: the intermediate data check decides between going on to station 2 and an estimate from
+        /// station 1 alone (or adding targets). Station 2 done: the overall data check, then the calculation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void EvaluateResultsOfStation1AndEstimate()
+        {
+            switch (CaACurrState)
+            {
+                case CaAState.S1RescanningHeTargets:
+                    CaaWorkflowBreakPoint(WorkflowBreakPoint.IntermediateDataCheck, StationSetups[CaAHelper.CaAStation.Station1], CaACurrState, CurrentScanBatch);
+                    IntermediateDataCheck(
+                        () => { intermediateCheckSucceeded = true; StartResection(); },
+                        AddMoreTargets,
+                        () => { intermediateCheckSucceeded = false; StartCalculation(); });
+                    WriteIntermediateScanReport(CurrentScanBatch.TargetScanResult);
+                    break;
+
+                case CaAState.S2ScanningRemainingTargets:
+                    CaaWorkflowBreakPoint(WorkflowBreakPoint.OverallDataCheck, StationSetups[CaAHelper.CaAStation.Station2], CaACurrState, CurrentScanBatch);
+                    CheckScanResults(CurrentScanBatch.TargetScanResult.ToList());
+                    OverallDataCheck(
+                        () => { overallCheckSucceeded = true; StartCalculation(); },
+                        () => { overallCheckSucceeded = false; StartCalculation(); });
+                    WriteOverallScanReport(GetResectionTargetLists(), GetOverallTargetScanResults(), ScanBatches[CaAState.S2ScanningResectionTargets].TargetScanResult);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Back to the target definition on station 1, keeping the targets measured so far.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddMoreTargets()
+        {
+            SetCaAState(CaAState.S1SelectTargets);
+            NewCurrTargetScan();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AbortCheckAndAdjust()
+        {
+            RevertTiltCompensation();
+            BackToMainMenu();
+        }
+
+        /// <summary>
+        /// The targets of station 1 with a center.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private IList<CaATargetScanResult> GetIntermediateTargetScanResults()
+        {
+            return CurrentScanBatch.TargetScanResult.Where(r => r.Success && r.Center != null).ToList();
+        }
+
+        /// <summary>
+        /// The targets of both stations with a center.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private IList<CaATargetScanResult> GetOverallTargetScanResults()
+        {
+            return ScanBatches[CaAState.S1RescanningHeTargets].TargetScanResult
+                .Concat(CurrentScanBatch.TargetScanResult)
+                .Where(r => r.Success && r.Center != null)
+                .ToList();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowIntermediateDataCheckResult(IList<string> messages, bool noMessageBox, Action onSuccess, Action onFailedMessageBoxYes, Action onFailedMessageBoxNo)
+        {
+            if (!messages.Any() || noMessageBox)
+            {
+                onSuccess?.Invoke();
+                return;
+            }
+
+            var text = new System.Text.StringBuilder(cDialogMessages[1]);
+            foreach (var message in messages)
+            {
+                text.AppendFormat("{0}\n\n", message);
+            }
+
+            text.Append(cDialogMessages[2]);
+            MessageBoxYesNo(cDialogMessages[0], text.ToString(), onFailedMessageBoxYes, onFailedMessageBoxNo);
+        }
+
+        /// <summary>
+        /// Whether a target lies nearer to station 1 than to station 2.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsInFirstSector(CaATargetScanResult scanResult)
+        {
+            return GetDistanceToStation(StationSetups[CaAHelper.CaAStation.Station1].StationPoint, scanResult.Center)
+                <= GetDistanceToStation(StationSetups[CaAHelper.CaAStation.Station2].StationPoint, scanResult.Center);
+        }
+
+        /// <summary>
+        /// The angles of a target in degrees: [0] its azimuth off the line between the stations, [1] its elevation,
+        /// [2] its azimuth behind the station.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private double[] GetAnglesFromStation(CaATargetScanResult scanResult)
+        {
+            var angles = CalculateIntermediateTargetVarianceAngles(scanResult);
+            angles[2] = angles[2].Rad2Deg();
+            return angles;
+        }
+
+        private static string IEnumerableIListToString(IList<IList<CaATargetScanResult>> lists)
+        {
+            return string.Join("; ", lists.Select(list => string.Join(",", list.Select(r => r.Name))));
+        }
+
+        /// <summary>
+        /// The results of the last run, empty when there are none.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Dictionary<Guid, Result> GetCalculationResults()
+        {
+            return ScanControl.GetLastResults() ?? new Dictionary<Guid, Result>();
+        }
+
+        /// <summary>
+        /// Whether the calculation delivered angular parameters.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool ValidateCalculationData(Dictionary<Guid, Result> results, Action onValid)
+        {
+            var result = (results ?? GetCalculationResults()).Values.OfType<CaACalculationResult>().FirstOrDefault();
+            var valid = result != null && result.State == ResultState.Success && result.CalculatedAngularParameters != null;
+            if (valid)
+            {
+                onValid?.Invoke();
+            }
+
+            return valid;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GetResectionSetupInfo()
+        {
+            return stationTwoSetup == null || stationTwoSetup.Setup == null ? string.Empty : GetSetupDescription(stationTwoSetup.Setup);
+        }
+
+        /// <summary>
+        /// Keeps the targets measured for the resection on station 2 as the second round's first results.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DefineSecondRoundScans(IList<CaATargetScanResult> resectionResults)
+        {
+            CurrentScanBatch.UpdateOldAndAddNewFrom(resectionResults);
+            CurrentScanBatch.Backup();
+        }
+
+        /// <summary>
+        /// The target lists per station that the calculation got.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private IList<IList<CaATargetScanResult>> GetCaATargetScanResultsForReport()
+        {
+            var activities = ScanBatches[CaAState.Evaluate].Activities;
+            var calculation = activities == null ? null : activities.Activities.OfType<CaACalculation>().FirstOrDefault();
+            return calculation == null || calculation.Targets == null ? new List<IList<CaATargetScanResult>>() : calculation.Targets;
+        }
+
+        /// <summary>
+        /// The targets measured on station 1 and station 2.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private IList<IList<CaATargetScanResult>> GetTargetScanResultsAfterEvaluationForReport()
+        {
+            return new List<IList<CaATargetScanResult>>
+            {
+                ScanBatches[CaAState.S1RescanningHeTargets].TargetScanResult,
+                ScanBatches[CaAState.S2ScanningRemainingTargets].TargetScanResult,
+            };
+        }
+
+        #endregion
+
         #region Private Members
-        private List<Alrinor.Scanning.Data.CaAKinematicParameter> _caaKP;
+        private List<Alrinor.Scanning.Data.CaAKinematicParameter> calculatedAngularParameters;
         private int _nCurrentColumnIndex;
         private string _sProcessingText;
         private double _currentFov;
@@ -455,7 +796,7 @@ namespace Alrinor.Scanning.View.Model
         private TargetPickSource _targetPickSource;
         private CaATargetScan _selectedTargetScan;
         private Dictionary<CaAHelper.CaAStation, Setup> _saveToSetups;
-        private CaACalculationResult _caaCalculationResult;
+        private CaACalculationResult angularCheckResult;
         private CaACalculateSetupResult _caaSetupResult;
         private ScannerConfiguration _configuration;
         private CaATargetResultsVM _targetResultsVM;
@@ -464,6 +805,13 @@ namespace Alrinor.Scanning.View.Model
         private bool _doRedo;
         private readonly ScanParameter _scanParameters;
         private IDictionary<CaAState, CaAScanBatch> _scanBatches;
+        private int eB4WWGr059;
+        private string ICkWBH0RLL;
+        private double FJjWsmMZkl;
+        private bool intermediateCheckSucceeded;
+        private bool overallCheckSucceeded;
+        private CalculateSetupResult stationOneSetup;
+        private CalculateSetupResult stationTwoSetup;
         #endregion
     }
 }

@@ -73,5 +73,10 @@ namespace Alrinor.Scanning.View.Model
             : base(configuration, value)
         {
         }
+
+        public CaATargetScanResult CaaTargetScanResult
+        {
+            get { return (CaATargetScanResult)Value; }
+        }
     }
 }

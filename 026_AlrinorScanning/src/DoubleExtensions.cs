@@ -19,5 +19,13 @@ namespace Alrinor.Scanning
         {
             return AngleFunctions.Deg2Rad(degrees);
         }
+
+        /// <summary>
+        /// Converts an angle in radians to arc seconds.
+        /// </summary>
+        public static double Rad2ArcSec(this double radians)
+        {
+            return AngleFunctions.Rad2ArcSec(radians);
+        }
     }
 }

@@ -26,6 +26,12 @@ namespace Alrinor.Scanning.Data
     [KnownType(typeof(RawScan))]
     public abstract class Activity
     {
+        /// <summary>
+        /// Stands for a Helmert measurement in a check and adjust batch, which the view models count and look for
+        /// among a batch's activities. No activity is one: the scan control runs no such kind, so the count stays 0.
+        /// </summary>
+        public static readonly Activity HelmertMeasurement = null;
+
         protected Activity() : this(Guid.NewGuid())
         {
         }

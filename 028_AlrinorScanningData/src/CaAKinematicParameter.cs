@@ -84,5 +84,13 @@ namespace Alrinor.Scanning.Data
 
         [DataMember]
         public double Value { get; private set; }
+
+        /// <summary>
+        /// Gets the name of the parameter, as the reports print it.
+        /// </summary>
+        public string Name
+        {
+            get { return this.Type.ToString(); }
+        }
     }
 }

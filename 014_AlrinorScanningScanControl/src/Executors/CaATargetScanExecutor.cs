@@ -42,8 +42,9 @@ namespace Alrinor.Scanning.ScanControl.Executors
             ICurrentLivePreview currentLivePreview)
             : base(scanControl, activity, context, tiltSensor, sensorControl, scannerType, targetFitModule, currentLivePreview)
         {
+            // Named after its target: the check and adjust view models find a target's results by this name.
             this.CurrentResult = new CaATargetScanResult(
-                Guid.NewGuid(), context.Id, context.Setup.ProjectId, context.Setup.Id, activity.Id, DateTime.Now);
+                Guid.NewGuid(), context.Id, context.Setup.ProjectId, context.Setup.Id, activity.Id, DateTime.Now, ((TargetScan)activity).Target.Id);
         }
 
         /// <summary>

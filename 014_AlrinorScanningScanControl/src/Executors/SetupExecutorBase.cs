@@ -51,7 +51,10 @@ namespace Alrinor.Scanning.ScanControl.Executors
         {
             this.ScanControl = scanControl;
             this.SetupCalculator = setupCalculator;
-            this.CurrentResult = new CalculateSetupResult(Guid.NewGuid(), context.Id, context.Setup.ProjectId, context.Setup.Id, activity.Id, DateTime.Now);
+            // A setup on check and adjust target scans (station 2 of check and adjust) gets the check and adjust result.
+            this.CurrentResult = context.ActivityGroup != null && context.ActivityGroup.Activities.Any(a => a is CaATargetScan)
+                ? new CaACalculateSetupResult(Guid.NewGuid(), context.Id, context.Setup.ProjectId, context.Setup.Id, activity.Id, DateTime.Now)
+                : new CalculateSetupResult(Guid.NewGuid(), context.Id, context.Setup.ProjectId, context.Setup.Id, activity.Id, DateTime.Now);
         }
 
         /// <summary>
