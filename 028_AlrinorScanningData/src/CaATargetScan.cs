@@ -54,13 +54,20 @@ namespace Alrinor.Scanning.Data
         }
 
         /// <summary>
-        /// Gets a copy of this target scan with a copy of its target.
+        /// Gets a copy of this target scan with a copy of its target, as an activity of its own (a new id), so that the
+        /// scan control keeps the results of both apart.
         /// </summary>
         public CaATargetScan Clone()
         {
-            var clone = (CaATargetScan)this.MemberwiseClone();
-            clone.Target = new Target(this.Target.Id, this.Target.TypeName, this.Target.FitType, this.Target.Diameter, this.Target.Height, this.Target.Offset);
-            return clone;
+            var target = new Target(this.Target.Id, this.Target.TypeName, this.Target.FitType, this.Target.Diameter, this.Target.Height, this.Target.Offset);
+            return new CaATargetScan(target, this.GuessCenter)
+            {
+                Name = this.Name,
+                Face = this.Face,
+                Attempt = this.Attempt,
+                StationTwo = this.StationTwo,
+                SuccessfulScan = this.SuccessfulScan,
+            };
         }
     }
 }
