@@ -22,7 +22,8 @@ namespace Alrinor.Scanning.P20
             _compressed = compressed;
             Width = width;
             Height = height;
-            ImageType = hdrImage ? ImageType.HdrRaw : compressed ? ImageType.JpegImage : ImageType.Raw;
+            // the simulated and the scanner's camera both deliver 8-bit frames here: an HDR request gives the plain image
+            ImageType = compressed ? ImageType.JpegImage : ImageType.Rgb;
             RawImage = new Texture(width, width, Texture.Format.R8_G8_B8);
             Center = new SensorDirection(0, 0);
             Face = Face.Face1;

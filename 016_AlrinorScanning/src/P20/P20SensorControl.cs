@@ -169,26 +169,26 @@ namespace Alrinor.Scanning.P20
         public Task<ScanStatistics> StartScan(ScanParameter scanParameters, Progress progress, ICancellationTokenEx cancellationToken,
             IScanLineObserver dataSink)
         {
-            Monitor.Enter(_busy);
-            try
+            lock (_busy)
             {
-                State = SensorControlState.InitScanning;
-                OriWindow window = scanParameters.ScanWindow;
-                int numAz = scanParameters.NumOfFrontScanLines + scanParameters.NumOfBackScanLines;
-                _sensor.PrepareScan(window.Center.Az.Radian, window.Center.El.Radian, window.DeltaAz.Radian, window.DeltaEl.Radian,
-                    numAz, scanParameters.ScanNumEl, scanParameters.NumberOfReturns, scanParameters.ElevationRotationTime,
-                    scanParameters.BinaryType, scanParameters.ScanMode, scanParameters.QualityType);
-                _sensor.Scan(window.Center.Az.Radian, window.Center.El.Radian, window.DeltaAz.Radian, window.DeltaEl.Radian,
-                    numAz, scanParameters.ScanNumEl, scanParameters.NumberOfReturns, scanParameters.BinaryType);
-                State = SensorControlState.Scanning;
+                try
+                {
+                    State = SensorControlState.InitScanning;
+                    OriWindow window = scanParameters.ScanWindow;
+                    int numAz = scanParameters.NumOfFrontScanLines + scanParameters.NumOfBackScanLines;
+                    _sensor.PrepareScan(window.Center.Az.Radian, window.Center.El.Radian, window.DeltaAz.Radian, window.DeltaEl.Radian,
+                        numAz, scanParameters.ScanNumEl, scanParameters.NumberOfReturns, scanParameters.ElevationRotationTime,
+                        scanParameters.BinaryType, scanParameters.ScanMode, scanParameters.QualityType);
+                    _sensor.Scan(window.Center.Az.Radian, window.Center.El.Radian, window.DeltaAz.Radian, window.DeltaEl.Radian,
+                        numAz, scanParameters.ScanNumEl, scanParameters.NumberOfReturns, scanParameters.BinaryType);
+                    State = SensorControlState.Scanning;
+                }
+                catch (Exception ex)
+                {
+                    Fault(ex);
+                    throw;
+                }
             }
-            catch (Exception ex)
-            {
-                Fault(ex);
-                Monitor.Exit(_busy);
-                throw;
-            }
-            Monitor.Exit(_busy);
             return Task.Factory.StartNew(() => ReadScan(scanParameters, progress, cancellationToken, dataSink), TaskCreationOptions.LongRunning);
         }
 
@@ -224,8 +224,8 @@ namespace Alrinor.Scanning.P20
                             State = SensorControlState.Moving;
                             Move(_kinModule.CameraAndTiltBackward(position.Direction, position.Face), MoveModes.Precise, false);
                             State = SensorControlState.Imaging;
-                            var image = (P20ImageContainer)_imageGrabber.CreateImageContainer(imagingParameters.Compressed, _logVCamHdrImage,
-                                imagingParameters.Width, imagingParameters.Height);
+                            var image = (P20ImageContainer)_imageGrabber.CreateImageContainer(imagingParameters.Compressed,
+                                imagingParameters.ImagingMode == ImagingMode.HDR, imagingParameters.Width, imagingParameters.Height);
                             image.SetPosition(position, _kinModule);
                             _imageGrabber.CaptureImage(image, imagingParameters.Exposure);
                             image.ProcessCapturedImage();
