@@ -357,6 +357,8 @@ namespace Alrinor.Tests
                     {
                         program.Kill();
                     }
+                    program.WaitForExit();
+                    Directory.Delete(dataPath, true);
                 }
             }
         }
