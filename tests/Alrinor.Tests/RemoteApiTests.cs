@@ -114,8 +114,11 @@ namespace Alrinor.Tests
 
             var enumerators = new EnumeratorService.Client(new TMultiplexedProtocol(protocol, "EnumeratorService"));
             long projects = store.StoreControl_GetAllProjects(session, sessions.Session_RetrieveStoreControl(session));
-            Assert.True(enumerators.StringEnumerator_MoveNext(session, projects));
-            Assert.Equal(projectId, enumerators.StringEnumerator_Current(session, projects));
+            // the class's other tests add projects of their own, in no set order
+            var ids = new System.Collections.Generic.List<string>();
+            while (enumerators.StringEnumerator_MoveNext(session, projects))
+                ids.Add(enumerators.StringEnumerator_Current(session, projects));
+            Assert.Contains(projectId, ids);
             enumerators.StringEnumerator_Release(session, projects);
             sessions.Session_Release(session);
         }
