@@ -16,7 +16,7 @@ namespace Alrinor.Tests
 {
     /// <summary>
     /// The simulated scanner as ServiceHostSimulator runs it (-hidewindow -nousb -datapath=DIR): 005's
-    /// P20SystemSimulator on 016's P20System, started once for the class.
+    /// P20SystemSimulator on 016's P20System, started once for all test classes of the collection "Simulated scanner".
     /// </summary>
     public sealed class SimulatedScannerFixture : IDisposable
     {
@@ -150,7 +150,13 @@ namespace Alrinor.Tests
         }
     }
 
-    public class SimulatorTests : IClassFixture<SimulatedScannerFixture>
+    [CollectionDefinition("Simulated scanner")]
+    public class SimulatedScannerCollection : ICollectionFixture<SimulatedScannerFixture>
+    {
+    }
+
+    [Collection("Simulated scanner")]
+    public class SimulatorTests
     {
         private readonly SimulatedScannerFixture _scanner;
 
