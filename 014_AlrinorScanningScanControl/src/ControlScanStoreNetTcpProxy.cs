@@ -16,8 +16,8 @@ namespace Alrinor.Scanning.ScanControl
                         scanStoreAddress, scanStorePort,
                         @"ControlScanStore");
             var address = new EndpointAddress(addressString);
-            _proxy = ChannelFactory<IControlScanStore>.CreateChannel(netTcpBinding,
-                                                                                        address);
+            _proxy = NetTcpChannels.Serialized(ChannelFactory<IControlScanStore>.CreateChannel(netTcpBinding,
+                                                                                        address));
             // the longest timeout a socket takes: Mono hands it to TcpClient.SendTimeout in milliseconds
             ((IClientChannel) _proxy).OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
         }

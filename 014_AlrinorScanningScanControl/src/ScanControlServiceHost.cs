@@ -104,6 +104,7 @@ namespace Alrinor.Scanning.ScanControl
 				endpoint.Behaviors.Add(new System.ServiceModel.Description.WebHttpBehavior());
 				serviceHost.Opened += (sender, args) => Tracer.TraceInformation("ScanControl WCF Service is listening at {0}", serviceUrl);
 			}
+			Alrinor.Scanning.Data.NetTcpChannels.Unthrottle(serviceHost);
 			serviceHost.Open();
 			
 			

@@ -74,7 +74,7 @@ namespace Alrinor.Scanning.P20.Simulation
       var b = GetNetTcpBinding();
 
       var url = GetServiceURL(address, b);
-      return ChannelFactory<ISimulatorControl>.CreateChannel(b, new EndpointAddress(url));
+      return Alrinor.Scanning.Data.NetTcpChannels.Serialized(ChannelFactory<ISimulatorControl>.CreateChannel(b, new EndpointAddress(url)));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -107,7 +107,7 @@ namespace Alrinor.Scanning.P20.Simulation
 
       var asICommunicationObject = proxy as ICommunicationObject;
       asICommunicationObject.Open();
-      return proxy;
+      return Alrinor.Scanning.Data.NetTcpChannels.Serialized(proxy);
     }
   }
 }

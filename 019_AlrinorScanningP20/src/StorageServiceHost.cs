@@ -47,6 +47,7 @@ namespace Alrinor.Scanning.P20
             this._serviceHost.AddServiceEndpoint(typeof(IStorageService), namedPipeBinding, namedPipeUri);
 
             // run it
+            NetTcpChannels.Unthrottle(this._serviceHost);
             this._serviceHost.Open();
         }
 

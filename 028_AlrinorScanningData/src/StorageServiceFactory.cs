@@ -46,7 +46,7 @@ namespace Alrinor.Scanning.Data
         public static IStorageService Create(string address)
         {
             var binding = GetNetTcpBinding();
-            return ChannelFactory<IStorageService>.CreateChannel(binding, new EndpointAddress(GetServiceUrl(address, binding)));
+            return NetTcpChannels.Serialized(ChannelFactory<IStorageService>.CreateChannel(binding, new EndpointAddress(GetServiceUrl(address, binding))));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.ServiceModel;
 using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.Measurement
 {
@@ -19,8 +20,8 @@ namespace Alrinor.Scanning.Measurement
 
         public static IEventService Create(string address)
         {
-            return ChannelFactory<IEventService>.CreateChannel(ScanControlFactory.GetNetTcpBinding(),
-                new EndpointAddress(GetServiceURL(address)));
+            return NetTcpChannels.Serialized(ChannelFactory<IEventService>.CreateChannel(ScanControlFactory.GetNetTcpBinding(),
+                new EndpointAddress(GetServiceURL(address))));
         }
     }
 }

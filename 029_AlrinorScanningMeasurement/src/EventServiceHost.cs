@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.ServiceModel;
 using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.Measurement
 {
@@ -19,6 +20,7 @@ namespace Alrinor.Scanning.Measurement
             var binding = ScanControlFactory.GetNetTcpBinding();
             var url = EventServiceFactory.GetServiceURL("localhost");
             serviceHost.AddServiceEndpoint(typeof(IEventService), binding, url);
+            NetTcpChannels.Unthrottle(serviceHost);
             serviceHost.Open();
             tracer.TraceInformation("Event service is listening at {0}", url);
         }

@@ -108,7 +108,7 @@ namespace Alrinor.Scanning.Control
             }
             IScanControl scanControl = factory.CreateChannel();
             ((ICommunicationObject)scanControl).Open();
-            return scanControl;
+            return Alrinor.Scanning.Data.NetTcpChannels.Serialized(scanControl);
         }
     }
 }

@@ -100,25 +100,19 @@ namespace Alrinor.Tests
             return ScanControl.GetResult<RangeScanResult>(rangeScan);
         }
 
-        /// <summary>
-        /// The scanner's state through a proxy of its own: under Mono a reply on a net.tcp channel is now and then never
-        /// read, so a call that gets no answer within two seconds is given up.
-        /// </summary>
+        /// <summary>The scanner's state through a proxy of its own (a restart of the program ends every connection).</summary>
         public static ScanControlState State()
         {
-            var call = System.Threading.Tasks.Task.Run(() =>
+            long timeStamp;
+            IScanControl proxy = ScanControlFactory.Create("localhost");
+            try
             {
-                long timeStamp;
-                IScanControl proxy = ScanControlFactory.Create("localhost");
-                ScanControlState state = proxy.GetState(out timeStamp);
-                ((System.ServiceModel.ICommunicationObject)proxy).Abort();
-                return state;
-            });
-            if (!call.Wait(TimeSpan.FromSeconds(2)))
-            {
-                throw new TimeoutException("no answer from the scan control");
+                return proxy.GetState(out timeStamp);
             }
-            return call.Result;
+            finally
+            {
+                ((System.ServiceModel.ICommunicationObject)proxy).Abort();
+            }
         }
 
         /// <summary>The median of the valid ranges of a result's lines, read from the store under DIR.</summary>

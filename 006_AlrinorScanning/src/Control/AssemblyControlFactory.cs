@@ -100,7 +100,7 @@ namespace Alrinor.Scanning.Control
             }
             IAssemblyControl assemblyControl = channelFactory.CreateChannel(new EndpointAddress(serviceURL));
             ((ICommunicationObject)assemblyControl).Open();
-            return assemblyControl;
+            return Alrinor.Scanning.Data.NetTcpChannels.Serialized(assemblyControl);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Alrinor.Scanning.Data
             var address = new EndpointAddress(string.Format("net.tcp://{0}:{1}/{2}", location, port, ScanStoreServiceHost.ScanStorePath));
             IScanStore proxy = ChannelFactory<IScanStore>.CreateChannel(ScanStoreServiceHost.CreateBinding(), address);
             ((IClientChannel)proxy).OperationTimeout = TimeSpan.FromHours(1);
-            return proxy;
+            return NetTcpChannels.Serialized(proxy);
         }
     }
 }

@@ -94,6 +94,7 @@ namespace Alrinor.Scanning.Data
                 }
                 host.Description.Endpoints.Add(endpoint);
             }
+            NetTcpChannels.Unthrottle(host);
             host.Open();
             Hosts.Add(port, host);
         }
