@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace Alrinor.Scanning.Data
 {
     /// <summary>
     /// Colour channel gains of a camera.
     /// </summary>
+    [DataContract]
     public class CameraGains
     {
         public CameraGains(double redGain, double greenGain, double blueGain)
@@ -12,10 +15,13 @@ namespace Alrinor.Scanning.Data
             this.BlueGain = blueGain;
         }
 
+        [DataMember]
         public double RedGain { get; private set; }
 
+        [DataMember]
         public double GreenGain { get; private set; }
 
+        [DataMember]
         public double BlueGain { get; private set; }
     }
 }

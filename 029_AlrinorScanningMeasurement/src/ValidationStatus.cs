@@ -41,8 +41,9 @@ namespace Alrinor.Scanning.Measurement
     DistanceError = 1L << 30,
     BeamHitFullsizePrism = 1L << 31,
     BeamInFullsizePrism = 1L << 32,
-    EnoughTimePerPoint = 1L << 33,
-    EnoughTimePerPointButWarningOutOfFov = 1L << 34,
-    EnoughTimePerPointButWarningResolutionNotSupported = 1L << 35,
+    // valid as the view models read it: the scan control answers Valid, with a warning's flag where it has one
+    EnoughTimePerPoint = Valid,
+    EnoughTimePerPointButWarningOutOfFov = Valid | 1L << 34,
+    EnoughTimePerPointButWarningResolutionNotSupported = Valid | 1L << 35,
   }
 }

@@ -241,6 +241,7 @@ namespace Alrinor.Scanning.P20.Simulation
             // The camera is initialized immediately after registration, before the image grabber
             // that uses the camera is added.
             var vCam = this.SystemModuleContainer.Resolve<IVectorCamera>();
+            vCam.VectorCameraTypeAvailable += this.SystemModuleContainer.Resolve<LicenseManagement.LicenseManagementThreadSafe>().VectorCameraTypeAvailableEventHandler;
             vCam.Initialize(false);
             this.SystemModuleContainer.Add(typeof(P20.P20ImageGrabber));
         }

@@ -108,6 +108,10 @@ namespace Alrinor.Scanning.P20.Simulation
 		public void Initialize(bool fittingCameraRight)
 		{
 			m_FittingCameraRight = fittingCameraRight;
+			// the camera type is known once initialized (the licence manager learns from it that a camera is there)
+			VectorCameraTypeAvailableEventHandler handler = VectorCameraTypeAvailable;
+			if (handler != null)
+				handler(new VectorCameraTypeMessage(VectorCameraType));
 		}
 
 		/// <summary>
