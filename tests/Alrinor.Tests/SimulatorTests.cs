@@ -278,7 +278,9 @@ namespace Alrinor.Tests
             }
         }
 
-        /// <summary>A scan cancelled in the middle ends as cancelled with the lines so far, and the sensor is ready again.</summary>
+        /// <summary>
+        /// A scan cancelled in the middle ends as cancelled with the lines so far, in the store too, and the sensor is ready again.
+        /// </summary>
         [Fact]
         public void ACancelledScanEndsCancelledAndTheSensorIsReadyAgain()
         {
@@ -295,6 +297,8 @@ namespace Alrinor.Tests
 
                 Assert.Equal(ResultState.Cancelled, result.State);
                 Assert.InRange(result.NumScannedLines, 1, result.NumAz - 1);
+                Assert.Equal(ResultState.Cancelled, ScanStoreFactory.Create(_scanner.DataPath).GetResults(result.ProjectId, result.SetupId)
+                    .Single(r => r.Id == result.Id).State);
                 SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady)
                     && !SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorBusy), 10);
             }
