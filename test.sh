@@ -6,11 +6,12 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Alrinor.sln -c Release -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 out=tests/Alrinor.Tests/bin/Release/net48
+result=$(mktemp)
 # StorageService.exe, which the PxxSimulator tests start, shows a tray icon: it needs an X display (Xvfb here).
 xvfb=""; [ -z "${DISPLAY:-}" ] && command -v xvfb-run >/dev/null && xvfb="xvfb-run -a"
-$xvfb mono "$out/xunit.console.exe" "$out/Alrinor.Tests.dll" -noappdomain -parallel none | tee /tmp/xunit-result.txt
+$xvfb mono "$out/xunit.console.exe" "$out/Alrinor.Tests.dll" -noappdomain -parallel none | tee "$result"
 status=${PIPESTATUS[0]}
-summary=$(grep -E "Total: [0-9]+" /tmp/xunit-result.txt | tail -n 1)
+summary=$(grep -E "Total: [0-9]+" "$result" | tail -n 1)
 total=$(sed -nE 's/.*Total: ([0-9]+).*/\1/p' <<<"$summary")
 failed=$(sed -nE 's/.*Failed: ([0-9]+).*/\1/p' <<<"$summary")
 errors=$(sed -nE 's/.*Errors: ([0-9]+).*/\1/p' <<<"$summary")
