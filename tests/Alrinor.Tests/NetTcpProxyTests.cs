@@ -4,8 +4,10 @@ using System.Linq;
 using System.ServiceModel;
 using System.Threading;
 using System.Threading.Tasks;
+using Alrinor.Scanning;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
+using Alrinor.Scanning.Measurement;
 using Xunit;
 
 namespace Alrinor.Tests
@@ -58,6 +60,35 @@ namespace Alrinor.Tests
             Assert.True(Task.WaitAll(pollers, TimeSpan.FromSeconds(60)), "a call got no reply");
             Assert.Empty(failures);
             Assert.Equal(ResultState.Success, result.State);
+        }
+
+        /// <summary>
+        /// Scans into the store as a client elsewhere would have them stored (127.0.0.2 is this machine, but not one of
+        /// its own addresses, so the lines go over net.tcp and binary TCP), while the client polls.
+        /// </summary>
+        [Fact]
+        public void ScansIntoTheStoreOverTheNetworkEnd()
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.05, 0.01), FieldOfViewType.Window, default(ResolutionType),
+                    RangeScanMode.Standard, 10, 0.02, 0.02);
+                rangeScan.SetScanModeParameters(null, QualityType.Normal, null, null);
+                var scan = Task.Run(() =>
+                {
+                    long timeStamp;
+                    Assert.True(_scanner.ScanControl.Run(new ActivityGroup("scan", rangeScan), new ScanStoreConnection("127.0.0.2")));
+                    while (_scanner.ScanControl.GetState(out timeStamp).CheckFlag(ScanControlState.ExecutingActivityGroup))
+                    {
+                        _scanner.ScanControl.GetProgress();
+                    }
+                });
+
+                Assert.True(scan.Wait(TimeSpan.FromSeconds(30)), "scan " + i + " did not end");
+                RangeScanResult result = _scanner.ScanControl.GetResult<RangeScanResult>(rangeScan);
+                Assert.Equal(ResultState.Success, result.State);
+                Assert.Equal(result.NumAz, result.NumScannedLines);
+            }
         }
 
         [Fact]

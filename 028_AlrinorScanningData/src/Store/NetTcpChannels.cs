@@ -11,14 +11,24 @@ namespace Alrinor.Scanning.Data
     /// <summary>
     /// What the project's net.tcp proxies and hosts need under Mono, whose net.tcp channel differs from .NET's:
     /// its client sends a request and takes the next message on the connection as the reply, so calls made on one
-    /// proxy from several threads at once got each other's replies; and its service host accepts only as many open
-    /// connections as the throttle's sessions and calls (10 unless set), so further proxies waited for ever.
+    /// proxy from several threads at once got each other's replies; its service host accepts only as many open
+    /// connections as the throttle's sessions and calls (10 unless set), and none while an accepted one has not yet
+    /// sent its preamble, so further proxies waited for ever.
     /// </summary>
     public static class NetTcpChannels
     {
-        /// <summary>A proxy that makes the contract calls of <paramref name="channel"/> one at a time.</summary>
+        /// <summary>
+        /// <paramref name="channel"/>, opened, as a proxy that makes its contract calls one at a time. Opened at once:
+        /// Mono's channel connects when it is created, and the host accepts no other connection until this one has
+        /// sent its preamble, which it does on opening.
+        /// </summary>
         public static T Serialized<T>(T channel) where T : class
         {
+            var communication = (ICommunicationObject)channel;
+            if (communication.State == CommunicationState.Created)
+            {
+                communication.Open();
+            }
             return (T)new SerializedProxy<T>(channel).GetTransparentProxy();
         }
 
