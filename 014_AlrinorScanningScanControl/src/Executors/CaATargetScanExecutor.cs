@@ -291,7 +291,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                         double fitConfidence;
                         var targetFit = this.ScanControl.TargetFitModule.FindTargetCenter(
                             observer.ScanData,
-                            scanParameter.BinaryType,
+                            BinaryType.IntensityDistancePolar,
                             targetType,
                             Algorithm.TargetFitModule.TargetScanType.FineScan2,
                             null,

@@ -285,7 +285,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                         CurrentProgress.ResetTaskProgress(Activity.Id, null, null);
                         CurrentProgress.SetControlFlags(Progress.ControlFlags.None);
                         TargetFit scanResult = TargetFitModule.FindTargetCenter(scanResultObserver.ScanData,
-                                                                                validatedScanParameter.BinaryType,
+                                                                                BinaryType.IntensityDistancePolar,
                                                                                 targetType,
                                                                                 TargetScanType.ClosedTarget,
                                                                                 null, out double err, out double confidence);

@@ -158,7 +158,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 double deltaAz, deltaEl;
                 var targetScanSurface = TargetFitModule.FindTargetCenter(
                     targetScanLineObserver.ScanData,
-                    scanParameter.BinaryType,
+                    BinaryType.IntensityDistancePolar,
                     targetType,
                     TargetScanType.DistanceMeasurement,
                     guessCenter,
