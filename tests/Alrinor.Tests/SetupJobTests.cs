@@ -14,58 +14,193 @@ namespace Alrinor.Tests
     /// (activity groups through <see cref="IScanControl"/>) on the simulated scanner, with targets pushed into its scene.
     /// </summary>
     [Collection("Simulated scanner")]
-    public class SetupJobTests
+    public class SetupJobTests : IDisposable
     {
         private readonly SimulatedScannerFixture _scanner;
+        private readonly ISimulatorControl _simulator = SimulatorControlFactory.CreateTcp("localhost");
+        private readonly Setup _setup;
+        private int _pushed;
 
         public SetupJobTests(SimulatedScannerFixture scanner)
         {
             _scanner = scanner;
             _scanner.ScanControl.InitProject("SetupJobTests", "test");
+            _setup = _scanner.ScanControl.GetCurrentSetup();
         }
 
         [Fact]
         public void ATargetScanFitsTheCentreWhereTheTargetWasPushed()
         {
             var direction = new SensorDirection(0.2, 0.05);
-            ISimulatorControl simulator = SimulatorControlFactory.CreateTcp("localhost");
-            SensorVector pushed = PushTarget(simulator, direction, 5);
-            try
-            {
-                TargetScanResult result = ScanTargets(new Target("T1", TargetType.BlackWhite.Name, TargetFitType.HDS6100, TargetType.BlackWhite.Diameter), Face.Face1, direction, 5).Single();
+            SensorVector pushed = PushTarget(direction, 5);
 
-                Assert.Equal(ResultState.Success, result.State);
-                Assert.NotNull(result.MeasuredCenterFaceI);
-                Assert.Equal(pushed.X, result.MeasuredCenterFaceI.X, 0.005);
-                Assert.Equal(pushed.Y, result.MeasuredCenterFaceI.Y, 0.005);
-                Assert.Equal(pushed.Z, result.MeasuredCenterFaceI.Z, 0.005);
-                Result stored = ScanStoreFactory.Create(_scanner.DataPath).GetResults(result.ProjectId, result.SetupId).Single(r => r.Id == result.Id);
-                Assert.Equal(result.MeasuredCenterFaceI.X, ((TargetScanResult)stored).MeasuredCenterFaceI.X, 6);
-            }
-            finally
-            {
-                simulator.PopOneSimPointCloud();
-            }
+            TargetScan scan = NewTargetScan("T1", direction, 5);
+            Run(scan);
+            TargetScanResult result = _scanner.ScanControl.GetResult<TargetScanResult>(scan);
+
+            Assert.Equal(ResultState.Success, result.State);
+            Assert.Equal(pushed.X, result.MeasuredCenterFaceI.X, 0.005);
+            Assert.Equal(pushed.Y, result.MeasuredCenterFaceI.Y, 0.005);
+            Assert.Equal(pushed.Z, result.MeasuredCenterFaceI.Z, 0.005);
+            var stored = (TargetScanResult)ScanStoreFactory.Create(_scanner.DataPath).GetResults(result.ProjectId, result.SetupId).Single(r => r.Id == result.Id);
+            Assert.Equal(result.MeasuredCenterFaceI.X, stored.MeasuredCenterFaceI.X, 6);
         }
 
-        /// <summary>Pushes a black-and-white 6-inch target facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
-        private SensorVector PushTarget(ISimulatorControl simulator, SensorDirection direction, double range)
+        /// <summary>
+        /// Known backsight: on a station of known coordinates, a target scanned on a point of known coordinates orients
+        /// the setup, so that the target's centre lies on that point; the setup is stored.
+        /// </summary>
+        [Fact]
+        public void AKnownBacksightOrientsTheSetupOnTheKnownPoint()
+        {
+            var direction = new SensorDirection(0.2, 0.05);
+            PushTarget(direction, 5);
+            Setup setup = NewSetup(SetupMethod.KnownBacksight, 0);
+            Coordinate known = KnownPoint(setup, 0.7, 0.05, 5);
+
+            TargetScan scan = NewTargetScan("B1", direction, 5);
+            CalculateSetupResult result = RunSetup(SetupMethod.KnownBacksight, scan, known);
+
+            Assert.Equal(ResultState.Success, result.State);
+            Assert.Equal(0.5, result.Setup.Orientation, 0.001);
+            Coordinate center = result.Backsights.Single().Scan.Center;
+            Assert.Equal(known.Easting, center.Easting, 0.005);
+            Assert.Equal(known.Northing, center.Northing, 0.005);
+            AssertStored(result);
+        }
+
+        /// <summary>Check backsight: a target on a known point, scanned from an oriented station, shows no orientation difference; the setup is stored.</summary>
+        [Fact]
+        public void ACheckBacksightOnAKnownPointShowsNoOrientationDifference()
+        {
+            var direction = new SensorDirection(-0.3, 0.02);
+            PushTarget(direction, 6);
+            Setup setup = NewSetup(SetupMethod.CheckBacksight, 1.2);
+            Coordinate known = KnownPoint(setup, 0.9, 0.02, 6);
+
+            TargetScan scan = NewTargetScan("B2", direction, 6);
+            CalculateSetupResult result = RunSetup(SetupMethod.CheckBacksight, scan, known);
+
+            Assert.Equal(ResultState.Success, result.State);
+            Assert.Equal(0.0, result.Backsights.Single().OrientationDifference, 0.001);
+            Assert.Equal(1.2, result.Setup.Orientation, 0.001);
+            AssertStored(result);
+        }
+
+        /// <summary>Set azimuth is a licensed setup method: with the feature off the scan control refuses it and the setup stays as it was.</summary>
+        [Fact]
+        public void SetAzimuthIsRefusedWithoutItsFeature()
+        {
+            var direction = new SensorDirection(0.2, 0.05);
+            PushTarget(direction, 5);
+            Setup setup = NewSetup(SetupMethod.SetAzimuth, 0);
+            Assert.False(_scanner.ScanControl.GetFeatures().SetAzimuthSetMethodSupported);
+
+            CalculateSetupResult result = RunSetup(SetupMethod.SetAzimuth, NewTargetScan("A1", direction, 5), null, 0.8);
+
+            Assert.True(result == null || result.State != ResultState.Success);
+            Assert.Equal(0.0, _scanner.ScanControl.GetCurrentSetup().Orientation, 9);
+        }
+
+        /// <summary>Resection is a licensed setup method: with the feature off the scan control refuses it after the target scans.</summary>
+        [Fact]
+        public void AResectionOnPushedTargetsIsRefusedWithoutItsFeature()
+        {
+            var first = new SensorDirection(0.2, 0.05);
+            var second = new SensorDirection(-0.4, 0.0);
+            PushTarget(first, 5);
+            PushTarget(second, 7);
+            Setup setup = NewSetup(SetupMethod.Resection, 0);
+            Assert.False(_scanner.ScanControl.GetFeatures().ResectionSetupMethodSupported);
+
+            TargetScan scan1 = NewTargetScan("R1", first, 5), scan2 = NewTargetScan("R2", second, 7);
+            var calculate = new CalculateSetup(SetupMethod.Resection, new[]
+            {
+                Definition(scan1, KnownPoint(setup, 0.2, 0.05, 5)), Definition(scan2, KnownPoint(setup, -0.4, 0.0, 7))
+            });
+            Run(scan1, scan2, calculate);
+
+            Assert.Equal(ResultState.Success, _scanner.ScanControl.GetResult<TargetScanResult>(scan2).State);
+            CalculateSetupResult result = _scanner.ScanControl.GetResult<CalculateSetupResult>(calculate);
+            Assert.True(result == null || result.State != ResultState.Success);
+            Assert.Equal(SetupMethod.Resection, _scanner.ScanControl.GetCurrentSetup().Method);
+        }
+
+        /// <summary>Pushes a black-and-white 6-inch target, popped after the test, facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
+        private SensorVector PushTarget(SensorDirection direction, double range)
         {
             IPointKinModule kin = _scanner.Simulator.SystemModuleContainer.Resolve<IPointKinModule>();
             OriVector center = OriVector.FromDirectionAndRange(kin.LaserAndTiltBackward(direction, Face.Face1), Distance.FromMeters(range));
-            Assert.True(simulator.PushBlackAndWhite6InchTarget(center));
+            Assert.True(_simulator.PushBlackAndWhite6InchTarget(center));
+            _pushed++;
             return kin.LaserAndTiltForward(center).Item1;
         }
 
-        /// <summary>Runs one target scan a direction, the guess at the given range, and returns their results.</summary>
-        private TargetScanResult[] ScanTargets(Target target, Face face, SensorDirection direction, double range)
+        /// <summary>A scan of a B&amp;W 6-inch target in face I, its centre guessed in the given sensor direction and range.</summary>
+        private TargetScan NewTargetScan(string name, SensorDirection direction, double range)
         {
             Setup setup = _scanner.ScanControl.GetCurrentSetup();
-            var scan = new TargetScan(target, face, Vector.FromDirDist(setup.Transform(direction), range));
-            var group = new ActivityGroup("targets", scan);
+            var target = new Target(name, TargetType.BlackWhite.Name, TargetType.BlackWhite.FitType, TargetType.BlackWhite.Diameter);
+            return new TargetScan(target, Face.Face1, Vector.FromDirDist(setup.Transform(direction), range));
+        }
+
+        /// <summary>A new setup of the test project on station S (E 100, N 200, H 10, no instrument height), made the current one, as 024's setup views do.</summary>
+        private Setup NewSetup(SetupMethod method, double orientation)
+        {
+            IScanStore store = ScanStoreFactory.Create("localhost");
+            Project project = store.GetProject(_scanner.ScanControl.GetCurrentSetup().ProjectId);
+            var station = new Point("S", project.Id, CoordinateType.RawData, 100, 200, 10);
+            SystemInfo info = _scanner.ScanControl.GetSystemInfo();
+            Setup setup = project.AddSetup(method, station, info.SerialNr, info.InstrumentType, info.FirmwareNr, null, 0, orientation, 0, 0);
+            _scanner.ScanControl.SetCurrentSetup(setup);
+            return setup;
+        }
+
+        /// <summary>The point at the given project direction (azimuth from north, elevation) and slope distance from the setup's station.</summary>
+        private static Coordinate KnownPoint(Setup setup, double az, double el, double range)
+        {
+            Coordinate station = setup.StationPoint.CurrentCoordinate;
+            return Coordinate.FromEastingNorthingHeight(CoordinateType.RawData, station.Easting + range * Math.Cos(el) * Math.Sin(az),
+                station.Northing + range * Math.Cos(el) * Math.Cos(az), station.Height + range * Math.Sin(el), null, "P", string.Empty);
+        }
+
+        private static BacksightDefinition Definition(TargetScan scan, Coordinate known)
+        {
+            return new BacksightDefinition { OrgCoordinate = known, TargetScanActivityId = scan.Id, UseForCalculation = true };
+        }
+
+        /// <summary>Runs the target scan and the setup calculation on it as one group; returns the setup result.</summary>
+        private CalculateSetupResult RunSetup(SetupMethod method, TargetScan scan, Coordinate known, double userOrientation = 0)
+        {
+            var calculate = new CalculateSetup(method, new[] { Definition(scan, known) }, userOrientation);
+            Run(scan, calculate);
+            return _scanner.ScanControl.GetResult<CalculateSetupResult>(calculate);
+        }
+
+        /// <summary>Saves the setup with its backsights as 024's setup views do, and reads it back from the store.</summary>
+        private void AssertStored(CalculateSetupResult result)
+        {
+            IScanStore store = ScanStoreFactory.Create("localhost");
+            store.SaveSetup(result, result.Backsights.Select(b => Tuple.Create(b.Scan, new Point(b.Target.Id, result.ProjectId, b.Scan.Center))).ToArray());
+            Setup stored = store.GetSetup(result.ProjectId, result.Setup.Id);
+            Assert.Equal(result.Setup.Method, stored.Method);
+            Assert.Equal(result.Setup.Orientation, stored.Orientation, 9);
+        }
+
+        private void Run(params Activity[] activities)
+        {
+            var group = new ActivityGroup("setup job", activities);
             Assert.True(_scanner.ScanControl.Run(group, new ScanStoreConnection("localhost")));
             SimulatedScannerFixture.WaitUntil(() => !SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
-            return new[] { _scanner.ScanControl.GetResult<TargetScanResult>(scan) };
+        }
+
+        public void Dispose()
+        {
+            for (; _pushed > 0; _pushed--)
+            {
+                _simulator.PopOneSimPointCloud();
+            }
+            _scanner.ScanControl.SetCurrentSetup(_setup);
         }
     }
 }

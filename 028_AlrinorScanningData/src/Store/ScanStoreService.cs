@@ -379,6 +379,7 @@ namespace Alrinor.Scanning.Data
                 this.Update(backsight.Item1);
                 this.Update(backsight.Item2);
             }
+            this.Update(setupResult.Setup);
             this.Update((Result)setupResult);
         }
 
