@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Alrinor.Scanning;
+using Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Measurement;
@@ -124,6 +125,55 @@ namespace Alrinor.Tests
             CalculateSetupResult result = _scanner.ScanControl.GetResult<CalculateSetupResult>(calculate);
             Assert.True(result == null || result.State != ResultState.Success);
             Assert.Equal(SetupMethod.Resection, _scanner.ScanControl.GetCurrentSetup().Method);
+        }
+
+        /// <summary>
+        /// Auto setup: targets scanned under temporary names find their control points in a control project (matched
+        /// as 024's AutoResectionVM does, through 002's TargetSearcher on the store); the resection on them is then
+        /// refused, as the feature is off.
+        /// </summary>
+        [Fact]
+        public void AutoSetupMatchesScannedTargetsToControlPointsAndIsRefusedAtTheResection()
+        {
+            var directions = new[] { new SensorDirection(0.2, 0.05), new SensorDirection(-0.5, 0.0), new SensorDirection(1.1, -0.04) };
+            double[] ranges = { 5, 7, 6 };
+            Setup setup = NewSetup(SetupMethod.Resection, 0);
+            TargetScan[] scans = directions.Select((d, i) =>
+            {
+                PushTarget(d, ranges[i]);
+                return NewTargetScan("Resection_" + i, d, ranges[i]);
+            }).ToArray();
+            Run(scans);
+            TargetScanResult[] results = scans.Select(scan => _scanner.ScanControl.GetResult<TargetScanResult>(scan)).ToArray();
+
+            // the control project: the three targets as seen from station (100, 200, 10) turned by 0.5 rad, and two points elsewhere
+            IScanStore store = ScanStoreFactory.Create("localhost");
+            Guid control = store.InitProject("SetupJobTests control", "test", null, _scanner.ScanControl.GetSystemInfo(), null).ProjectId;
+            var points = directions.Select((d, i) => new Point("C" + i, control, KnownPoint(setup, d.Az + 0.5, d.El, ranges[i])))
+                .Concat(new[] { new Point("C3", control, CoordinateType.RawData, 120, 230, 11), new Point("C4", control, CoordinateType.RawData, 90, 170, 9) }).ToArray();
+            store.Update(points);
+            var toFind = results.Select(r => (IPointToFind)new PointToFind
+            {
+                CoordsVector = new Vector3D(r.MeasuredCenter.X, r.MeasuredCenter.Y, r.MeasuredCenter.Z - r.Target.TotalHeight),
+                ControlProjectId = control,
+                TmpName = r.Target.Id,
+                ResultId = r.Id
+            }).ToList();
+            ITargetSearchResult found = new TargetSearcher(store, true).FindCorrespondingTargets(toFind);
+
+            Assert.Equal(3, found.Matches.Count);
+            Assert.All(found.Matches, m => Assert.Equal("C" + m.TemporaryPoint.TmpName.Substring("Resection_".Length), m.ControlPoints.First().Point.Name));
+            var calculate = new CalculateSetup(SetupMethod.Resection, found.Matches.Select(m => new BacksightDefinition
+            {
+                BacksightPoint = m.ControlPoints.First().Point,
+                OrgCoordinate = m.ControlPoints.First().Point.CurrentCoordinate,
+                TargetScanActivityId = results.Single(r => r.Id == m.TemporaryPoint.ResultId).ActivityId,
+                UseForCalculation = true
+            })) { PreTargetScan = results };
+            Run(calculate);
+            CalculateSetupResult result = _scanner.ScanControl.GetResult<CalculateSetupResult>(calculate);
+            Assert.True(result == null || result.State != ResultState.Success);
+            Assert.Equal(0.0, _scanner.ScanControl.GetCurrentSetup().Orientation, 9);
         }
 
         /// <summary>Pushes a black-and-white 6-inch target, popped after the test, facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
