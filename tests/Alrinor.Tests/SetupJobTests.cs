@@ -18,7 +18,8 @@ namespace Alrinor.Tests
     public class SetupJobTests : IDisposable
     {
         private readonly SimulatedScannerFixture _scanner;
-        private readonly ISimulatorControl _simulator = SimulatorControlFactory.CreateTcp("localhost");
+        private ISimulatorControl _simulator;
+        private bool _blend;
         private readonly Setup _setup;
         private int _pushed;
 
@@ -176,11 +177,21 @@ namespace Alrinor.Tests
             Assert.Equal(0.0, _scanner.ScanControl.GetCurrentSetup().Orientation, 9);
         }
 
-        /// <summary>Pushes a black-and-white 6-inch target, popped after the test, facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
+        /// <summary>Pushes a black-and-white 6-inch target, popped after the test (from the second on, the scene blends the clouds, so that every target is seen), facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
         private SensorVector PushTarget(SensorDirection direction, double range)
         {
             IPointKinModule kin = _scanner.Simulator.SystemModuleContainer.Resolve<IPointKinModule>();
             OriVector center = OriVector.FromDirectionAndRange(kin.LaserAndTiltBackward(direction, Face.Face1), Distance.FromMeters(range));
+            // made when first needed: under Mono a proxy on port 10000 that is open and has sent nothing holds up the next one's opening
+            if (_simulator == null)
+            {
+                _simulator = SimulatorControlFactory.CreateTcp("localhost");
+                _blend = _simulator.BlendSimPointClouds;
+            }
+            else
+            {
+                _simulator.BlendSimPointClouds = true;
+            }
             Assert.True(_simulator.PushBlackAndWhite6InchTarget(center));
             _pushed++;
             return kin.LaserAndTiltForward(center).Item1;
@@ -249,6 +260,10 @@ namespace Alrinor.Tests
             for (; _pushed > 0; _pushed--)
             {
                 _simulator.PopOneSimPointCloud();
+            }
+            if (_simulator != null)
+            {
+                _simulator.BlendSimPointClouds = _blend;
             }
             _scanner.ScanControl.SetCurrentSetup(_setup);
         }
