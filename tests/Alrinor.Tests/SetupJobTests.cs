@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Alrinor.Scanning;
 using Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher;
@@ -177,7 +178,59 @@ namespace Alrinor.Tests
             Assert.Equal(0.0, _scanner.ScanControl.GetCurrentSetup().Orientation, 9);
         }
 
-        /// <summary>Pushes a black-and-white 6-inch target, popped after the test (from the second on, the scene blends the clouds, so that every target is seen), facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
+        /// <summary>
+        /// Check and adjust, station one: targets near the horizon and high up, each scanned in both faces with the raw
+        /// tilt (the scans stored), then the calculation on them, as 024's C&amp;A view runs them. The C&amp;A licence is
+        /// off; the view lets the check of the tilt compensator through by the scanner's feature table.
+        /// </summary>
+        [Fact]
+        public void CheckAndAdjustScansTargetsInBothFacesAndCalculatesOnThem()
+        {
+            Assert.False(_scanner.ScanControl.GetFeatures().IsCheckAndAdjustSupported);
+            var directions = new[] { new SensorDirection(0.3, 0.01), new SensorDirection(2.1, -0.02), new SensorDirection(1.2, 0.45), new SensorDirection(3.3, 0.5) };
+            var results = new List<CaATargetScanResult>();
+            foreach (var direction in directions)
+            {
+                // one target on the scene at a time, scanned in a group of its own
+                PushTarget(direction, 6);
+                Setup setup = _scanner.ScanControl.GetCurrentSetup();
+                var target = new Target("CaA" + results.Count, TargetType.BlackWhite.Name, TargetType.BlackWhite.FitType, TargetType.BlackWhite.Diameter);
+                var scan = new CaATargetScan(target, Vector.FromDirDist(setup.Transform(direction), 6));
+                Run(scan);
+                results.Add(_scanner.ScanControl.GetResult<CaATargetScanResult>(scan));
+                _simulator.PopOneSimPointCloud();
+                _pushed--;
+            }
+
+            Assert.All(results, r => Assert.NotNull(r.RawTiltAtTargetCenterFaceI));
+            Assert.All(results, r => Assert.NotNull(r.TwoFaceDeviationInAzimuth));
+            Result[] stored = ScanStoreFactory.Create(_scanner.DataPath).GetResults(results[0].ProjectId, results[0].SetupId);
+            Assert.All(results, r => Assert.Contains(stored, s => s.Id == r.Id));
+
+            var calculation = new CaACalculation { Targets = new List<IList<CaATargetScanResult>> { results } };
+            Run(calculation);
+            CaACalculationResult calculated = _scanner.ScanControl.GetResult<CaACalculationResult>(calculation);
+
+            Assert.Equal(ResultState.Success, calculated.State);
+            Assert.NotEmpty(calculated.CalculatedAngularParameters);
+            Assert.False(calculated.SignificantParameterChangeDetected);
+        }
+
+        /// <summary>The tilt calibration of check and adjust gives the tilt sensor's fine indices.</summary>
+        [Fact]
+        public void TiltCalibrationGivesTheTiltSensorsFineIndices()
+        {
+            var calibration = new CaATiltCalibration();
+            Run(calibration);
+            CaATiltCalibrationResult result = _scanner.ScanControl.GetResult<CaATiltCalibrationResult>(calibration);
+
+            Assert.Equal(ResultState.Success, result.State);
+            Assert.Equal(2, result.CalibratedTiltParameters.Count);
+            Assert.True(result.CalibratedTiltParameters.ContainsKey(CaAKinematicParameter.ParameterType.TiltLongitudinalIndex));
+            Assert.True(result.CalibratedTiltParameters.ContainsKey(CaAKinematicParameter.ParameterType.TiltTransversalIndex));
+        }
+
+        /// <summary>Pushes a black-and-white 6-inch target on a level scanner, popped after the test (from the second on, the scene blends the clouds, so that every target is seen), facing the scanner where the laser looks at in face I; returns its centre in the sensor frame.</summary>
         private SensorVector PushTarget(SensorDirection direction, double range)
         {
             IPointKinModule kin = _scanner.Simulator.SystemModuleContainer.Resolve<IPointKinModule>();
@@ -192,7 +245,7 @@ namespace Alrinor.Tests
             {
                 _simulator.BlendSimPointClouds = true;
             }
-            Assert.True(_simulator.PushBlackAndWhite6InchTarget(center));
+            Assert.True(_simulator.PushBlackAndWhite6InchTarget(center, null, new Tilt(Tilt.Statuses.Valid, 0, 0.0, 0.0, 0.0)));
             _pushed++;
             return kin.LaserAndTiltForward(center).Item1;
         }
