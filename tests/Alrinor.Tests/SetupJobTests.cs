@@ -101,7 +101,7 @@ namespace Alrinor.Tests
 
             CalculateSetupResult result = RunSetup(SetupMethod.SetAzimuth, NewTargetScan("A1", direction, 5), null, 0.8);
 
-            Assert.True(result == null || result.State != ResultState.Success);
+            Assert.Equal(ResultState.Error, result.State);
             Assert.Equal(0.0, _scanner.ScanControl.GetCurrentSetup().Orientation, 9);
         }
 
@@ -125,7 +125,7 @@ namespace Alrinor.Tests
 
             Assert.Equal(ResultState.Success, _scanner.ScanControl.GetResult<TargetScanResult>(scan2).State);
             CalculateSetupResult result = _scanner.ScanControl.GetResult<CalculateSetupResult>(calculate);
-            Assert.True(result == null || result.State != ResultState.Success);
+            Assert.Equal(ResultState.Error, result.State);
             Assert.Equal(SetupMethod.Resection, _scanner.ScanControl.GetCurrentSetup().Method);
         }
 
@@ -174,7 +174,7 @@ namespace Alrinor.Tests
             })) { PreTargetScan = results };
             Run(calculate);
             CalculateSetupResult result = _scanner.ScanControl.GetResult<CalculateSetupResult>(calculate);
-            Assert.True(result == null || result.State != ResultState.Success);
+            Assert.Equal(ResultState.Error, result.State);
             Assert.Equal(0.0, _scanner.ScanControl.GetCurrentSetup().Orientation, 9);
         }
 
