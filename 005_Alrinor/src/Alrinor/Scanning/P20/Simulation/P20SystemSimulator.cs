@@ -16,7 +16,6 @@ using WarmUp;
 using Alrinor.Scanning;
 using Alrinor.Scanning.BackendAdapter;
 using Alrinor.Scanning.Control;
-using Alrinor.Scanning.Control.Systems;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Hardware;
 using Alrinor.Scanning.Mathematics;
@@ -163,7 +162,7 @@ namespace Alrinor.Scanning.P20.Simulation
             }
 
             _tracer.TraceInformation("Creating Simulated WarmUp Modules");
-            this.SystemModuleContainer.Add(typeof(WarmUpControl));
+            this.SystemModuleContainer.Add(typeof(WarmUp.WarmUpControl));
         }
 
         /// <summary>
