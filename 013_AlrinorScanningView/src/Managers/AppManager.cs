@@ -9,7 +9,8 @@ namespace Alrinor.Scanning.View.Managers
         Idle = 0,
         Starting = 1,
         Running = 2,
-        Stopping = 3
+        Stopping = 3,
+        Stopped = 4
     }
 
     public interface IAppManager: IDisposable

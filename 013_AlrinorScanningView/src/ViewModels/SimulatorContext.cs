@@ -17,7 +17,7 @@ namespace Alrinor.Scanning.View.ViewModels
 
         public SimulatorContext(ViewConfiguration configuration, string scannerAddress, string serialNr)
         {
-            Init(false, false, scannerAddress, simulator: true);
+            Init(false, false, scannerAddress, isPhaseBased: true);
             Configuration = ReplaceNoConsistentEnvironment(configuration);
             Environment.CurrentProjectId = Configuration.CurrentProjectId;
             Configuration.CurrentProjectIdChanged += (sender, eventArgs) => Environment.CurrentProjectId = Configuration.CurrentProjectId;

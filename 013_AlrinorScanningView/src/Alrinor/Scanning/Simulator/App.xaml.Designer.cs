@@ -18,11 +18,6 @@ namespace Alrinor.Scanning.Simulator
     using Alrinor.Scanning.View.Model;
     using Alrinor.Scanning.View.Infrastructure;
 
-    using Angle = Alrinor.Scanning.View.Infrastructure.Converters.Angle;
-    using AzAngle = Alrinor.Scanning.View.Infrastructure.Converters.AzAngle;
-    using Distance = Alrinor.Scanning.View.Infrastructure.Converters.Distance;
-    using Temperature = Alrinor.Scanning.View.Infrastructure.Converters.Temperature;
-    using Pressure = Alrinor.Scanning.View.Infrastructure.Converters.Pressure;
 
     /// <summary>
     /// Interaction logic for App.xaml
@@ -224,28 +219,33 @@ namespace Alrinor.Scanning.Simulator
             ViewUnitConversions.SetUnits(e);
 
             // Fix the value converter
+            var Angle = Converters.Angle;
+            var AzAngle = Converters.AzAngle;
+            var Distance = Converters.Distance;
+            var Temperature = Converters.Temperature;
+            var Pressure = Converters.Pressure;
             Angle.Unit = e.AngleUnit;
-            Angle.Decimals = e.AngleDecimals;
+            Angle.Decimals = (int)e.AngleDecimals;
             Angle.TransfromFromSI = ViewUnitConversions.AngleFromRad;
             Angle.TransfromToSI = ViewUnitConversions.AngleToRad;
 
             AzAngle.Unit = e.AngleUnit;
-            AzAngle.Decimals = e.AngleDecimals;
+            AzAngle.Decimals = (int)e.AngleDecimals;
             AzAngle.TransfromFromSI = ViewUnitConversions.AzAngleFromRad;
             AzAngle.TransfromToSI = ViewUnitConversions.AzAngleToRad;
 
             Distance.Unit = e.DistanceUnit;
-            Distance.Decimals = e.DistanceDecimals;
+            Distance.Decimals = (int)e.DistanceDecimals;
             Distance.TransfromFromSI = ViewUnitConversions.DistanceFromMeter;
             Distance.TransfromToSI = ViewUnitConversions.DistanceToMeter;
 
             Temperature.Unit = e.TemperatureUnit;
-            Temperature.Decimals = e.TemperatureDecimals;
+            Temperature.Decimals = (int)e.TemperatureDecimals;
             Temperature.TransfromFromSI = ViewUnitConversions.TemperatureFromCelsius;
             Temperature.TransfromToSI = ViewUnitConversions.TemperatureToCelsius;
 
             Pressure.Unit = e.PressureUnit;
-            Pressure.Decimals = e.PressureDecimals;
+            Pressure.Decimals = (int)e.PressureDecimals;
             Pressure.TransfromFromSI = ViewUnitConversions.PressureFromMbar;
             Pressure.TransfromToSI = ViewUnitConversions.PressureToMbar;
         }
