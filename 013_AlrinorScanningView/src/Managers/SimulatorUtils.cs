@@ -46,6 +46,7 @@ namespace Alrinor.Scanning.View.Managers
             lock (TraceListenerLock)
             {
                 StopTraceListener();
+                Directory.CreateDirectory(logFolder);
                 var showConsole = Settings.Default.ShowTraceListenerConsole;
                 var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TraceListener.exe");
                 var arguments = string.Format("{0}\"/path:{1}\"", showConsole ? string.Empty : "/noconsole ", Path.Combine(logFolder, "Simulator.log"));
