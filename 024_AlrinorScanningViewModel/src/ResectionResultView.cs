@@ -5,6 +5,10 @@ namespace Alrinor.Scanning.View.Model {
     public enum ResectionResultView {
         DNorthing,
         DEasting,
-        DHeight
+        DHeight,
+        // the columns that the C&A resection result screen (025) shows or hides
+        StationDeviation,
+        StationRotation,
+        Sigma
     }
 }

@@ -1,7 +1,4 @@
 using System.Windows.Controls;
-using Alrinor.Scanning.View.Widgets;
-using Alrinor.Scanning.View.Widgets.WidgetEdit;
-using Alrinor.Scanning.ViewModel;
 
 namespace Alrinor.Scanning.View
 {

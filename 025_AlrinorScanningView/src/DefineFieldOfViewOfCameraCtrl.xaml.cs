@@ -1,7 +1,5 @@
 using System.Windows.Controls;
-using Alrinor.Scanning.Resource;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.ViewModel.Widgets;
 
 namespace Alrinor.Scanning.View
 {

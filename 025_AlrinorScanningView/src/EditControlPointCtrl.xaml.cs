@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.View.Input;
 using Alrinor.Scanning.View.Model;
-using Alrinor.Scanning.Model.Measurement;
 
 namespace Alrinor.Scanning.View
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Alrinor.Scanning.Infrastructure;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.ViewModel.ScanTargets;
 
 namespace Alrinor.Scanning.View
 {

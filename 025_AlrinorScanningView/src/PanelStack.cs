@@ -11,10 +11,7 @@ namespace Alrinor.Scanning.View
     using System.Windows.Input;
     using System.Windows.Threading;
 
-    using DataModel;
 
-    using Alrinor.Scanning.DataModel.Interface.ViewModelUI;
-    using Alrinor.Scanning.DataModel.Measurement;
 
     using Model;
 

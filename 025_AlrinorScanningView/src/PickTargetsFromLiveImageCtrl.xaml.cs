@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.ViewModel.ScanTargets;
 
 namespace Alrinor.Scanning.View
 {

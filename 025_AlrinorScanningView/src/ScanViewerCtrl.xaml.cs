@@ -1,15 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Alrinor.Scanning.Infrastructure;
-using Alrinor.Scanning.Resource;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.View.Widgets;
-using Alrinor.Scanning.ViewModel;
-using Alrinor.Scanning.ViewModel.ExtensionMethods;
-using Alrinor.Scanning.ViewModel.Support;
-using Alrinor.Scanning.ViewModel.Viewers;
-using Alrinor.Scanning.ViewModel.Widgets;
 using ToggleButton = System.Windows.Controls.Primitives.ToggleButton;
 
 namespace Alrinor.Scanning.View

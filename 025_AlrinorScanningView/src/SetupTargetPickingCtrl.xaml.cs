@@ -1,8 +1,5 @@
 using System.Windows.Controls;
-using Alrinor.Scanning.Infrastructure;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.View.Setup.TaskParameterTabs;
-using Alrinor.Scanning.ViewModel.Actions;
 
 namespace Alrinor.Scanning.View
 {

@@ -1,10 +1,5 @@
 using System.Windows.Controls;
-using Alrinor.Scanning.BaseModel;
-using Alrinor.Scanning.Resource;
 using Alrinor.Scanning.View.Infrastructure;
-using Alrinor.Scanning.ViewModel.IOServices;
-using Alrinor.Scanning.ViewModel.Support;
-using Alrinor.Scanning.ViewModel.Commands;
 
 namespace Alrinor.Scanning.View
 {

@@ -8,7 +8,6 @@ namespace Alrinor.Scanning.View
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.View.Infrastructure;
     using Alrinor.Scanning.View.Model;
-    using Alrinor.SDV.MeasureConfig.MeasureConfigBL;
 
     /// <summary>
     /// Interaction logic for TargetDefinitionCtrl.xaml

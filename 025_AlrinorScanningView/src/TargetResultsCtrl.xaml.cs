@@ -4,10 +4,8 @@ namespace Alrinor.Scanning.View
     using System.Windows.Controls;
 
     using Infrastructure;
-    using Alrinor.Scanning.Calc;
     using Alrinor.Scanning.Data;
     using Model;
-    using Logging;
 
     /// <summary>
     /// Interaction logic for TargetResultsCtrl.xaml

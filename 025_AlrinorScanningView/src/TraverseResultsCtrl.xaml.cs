@@ -3,13 +3,9 @@ namespace Alrinor.Scanning.View
     using System.Windows;
     using System.Windows.Controls;
 
-    using Alrinor.Scanning.Calc;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.View.Infrastructure;
     using Alrinor.Scanning.View.Model;
-    using Alrinor.SDV.MeasureConfig.MeasureConfigBL;
-    using Alrinor.SDV.Common;
-    using Alrinor.SDV.Scanner.Scanner;
 
     /// <summary>
     /// Interaction logic for TraverseResultsCtrl.xaml

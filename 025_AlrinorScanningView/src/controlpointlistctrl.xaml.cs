@@ -6,7 +6,6 @@ namespace Alrinor.Scanning.View
     using Alrinor.Scanning.Data;
     using Model;
     using Infrastructure;
-    using Logging;
 
     /// <summary>
     /// Interaction logic for ControlPointListCtrl.xaml

@@ -4,7 +4,6 @@ namespace Alrinor.Scanning.View
     using System.Windows.Controls;
     using System.Windows.Markup;
 
-    using Alrinor.SDV.Scanner.Core;
     using Alrinor.Scanning.Data;
     using Alrinor.Scanning.View.Model;
     /// <summary>

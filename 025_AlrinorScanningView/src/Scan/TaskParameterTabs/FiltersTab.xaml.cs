@@ -4,7 +4,6 @@ namespace Alrinor.Scanning.View.Scan.TaskParameterTabs
     using System.Windows.Markup;
 
     using View;
-    using TaskParameterTabModels;
     using Infrastructure;
     using Data;
 
