@@ -20,7 +20,7 @@ using BitmapImage = System.Windows.Media.Imaging.BitmapImage;
 
 namespace Alrinor.Scanning.View.Infrastructure
 {
-  public class SimplePanView : UserControl, System.Windows.Markup.IComponentConnector
+  public partial class SimplePanView : UserControl
   {
     #region public
 
@@ -336,42 +336,5 @@ namespace Alrinor.Scanning.View.Infrastructure
     }
 
     #endregion
-
-    #region workaround until error fixed
-
-    [DebuggerNonUserCode]
-    [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining)]
-    public void InitializeComponent()
-    {
-      if (_contentLoaded)
-        return;
-      _contentLoaded = true;
-      var resourceLocator = new Uri("/View.Infrastructure;component/simplepanview.xaml", UriKind.Relative);
-      System.Windows.Application.LoadComponent(this, resourceLocator);
-    }
-
-    [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining), EditorBrowsable(EditorBrowsableState.Never)]
-    void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-    {
-      switch (connectionId)
-      {
-         case 1:
-        this.Ctrl = (SimplePanView)target;
-        break;
-         case 2:
-              this.Img = ((System.Windows.Controls.Image)(target));
-              this.Img.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.MouseDownEvent);
-              this.Img.MouseMove += new System.Windows.Input.MouseEventHandler(this.MouseMoveEvent);
-              this.Img.PreviewMouseUp += new System.Windows.Input.MouseButtonEventHandler(this.PreviewMouseUpEvent);
-        break;
-         default:
-        this._contentLoaded = true;
-        break;
-      }
-    }
-    #endregion
-    internal System.Windows.Controls.Image Img;
-    private bool _contentLoaded;
-    internal SimplePanView Ctrl;
   }
 }
