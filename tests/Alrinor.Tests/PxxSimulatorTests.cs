@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Alrinor.Scanning.View.Managers;
+using Alrinor.Scanning.View.Model;
+using Xunit;
+
+namespace Alrinor.Tests
+{
+    /// <summary>
+    /// PxxSimulator's jobs that touch no WPF type. StorageService.exe and TraceListener.exe lie beside
+    /// the tests, as beside the program. The storage server's tray icon needs an X display (Xvfb).
+    /// </summary>
+    public class PxxSimulatorTests
+    {
+        private static bool WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return condition();
+        }
+
+        private static bool Answers(int port)
+        {
+            try
+            {
+                using (var client = new TcpClient())
+                {
+                    client.Connect(IPAddress.Loopback, port);
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The context manager starts the storage server; a scanner's remote-storage settings are saved
+        /// from the storage dialog and take its port; the server is stopped through the storage service.
+        /// </summary>
+        [Fact]
+        public void StorageSettingsSavedAndStorageServerStartedAndStopped()
+        {
+            var contextManager = new ContextManager();
+            try
+            {
+                Assert.True(WaitFor(() => contextManager.StorageServerRunning && contextManager.GetAvailablePorts().Any()));
+                StorageSettingEventArgs changed = null;
+                contextManager.StorageSettingChanged += (sender, e) => changed = e;
+
+                var serialNr = Guid.NewGuid().ToString("N");
+                var dialog = new StorageSettingsViewModel(contextManager, serialNr);
+                var available = contextManager.GetAvailablePorts();
+                Assert.NotEmpty(available);
+                Assert.Equal(available, dialog.AvailablePorts);
+                dialog.StoreOnRemoteComputer = true;
+                dialog.ScanStorePort = available.Last();
+                dialog.DataPath = Path.Combine(Path.GetTempPath(), "pxx-" + Guid.NewGuid().ToString("N"));
+                dialog.OnOk();
+
+                var saved = contextManager.GetStorageSettings(serialNr);
+                Assert.True(saved.StoreOnRemoteComputer);
+                Assert.Equal(available.Last(), saved.ScanStorePort);
+                Assert.Equal(dialog.DataPath, saved.DataPath);
+                Assert.Equal(serialNr, changed.SerialNr);
+                Assert.True(changed.StoreOnRemoteComputer);
+                Assert.Equal(available.Take(available.Count - 1), contextManager.GetAvailablePorts());
+
+                contextManager.StorageManager.Stop();
+                Assert.True(WaitFor(() => contextManager.StorageManager.State == AppState.Stopped));
+                Assert.False(contextManager.StorageServerRunning);
+                Assert.False(Answers(10100));
+            }
+            finally
+            {
+                if (contextManager.StorageServerRunning)
+                {
+                    contextManager.StorageManager.Stop();
+                    WaitFor(() => !contextManager.StorageServerRunning);
+                }
+                contextManager.StorageManager.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// At the program's start the trace listener is (re)started with the option of its dialog: without
+        /// its console it logs into the log folder; at the program's end it is stopped.
+        /// </summary>
+        [Fact]
+        public void TraceListenerOptionStartsTraceListener()
+        {
+            var dialog = new TraceListenerSettingsViewModel { ShowConsole = false };
+            dialog.OnOk();
+            var logFolder = Path.Combine(Path.GetTempPath(), "pxx-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(logFolder);
+            var log = Path.Combine(logFolder, "Simulator_" + DateTime.Today.ToString("yyyyMMdd") + ".log");
+
+            SimulatorUtils.RestartTraceListener(logFolder);
+            try
+            {
+                var trace = Encoding.UTF8.GetBytes("12:00:01.5,42,Simulator,I,simulator started");
+                using (var udp = new UdpClient())
+                {
+                    Assert.True(WaitFor(() =>
+                    {
+                        udp.Send(trace, trace.Length, "127.0.0.1", 15050);
+                        if (!File.Exists(log)) return false;
+                        using (var stream = File.Open(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        {
+                            return new StreamReader(stream).ReadToEnd().Contains("simulator started");
+                        }
+                    }));
+                }
+            }
+            finally
+            {
+                SimulatorUtils.StopTraceListener();
+            }
+            using (var port = new UdpClient(15050))
+            {
+                // the listener's port is free again
+            }
+        }
+    }
+}
