@@ -49,6 +49,7 @@ namespace Alrinor.Tests
         [Fact]
         public void StorageSettingsSavedAndStorageServerStartedAndStopped()
         {
+            const string serialNr = "PxxSimulatorTests";
             var contextManager = new ContextManager();
             try
             {
@@ -56,7 +57,6 @@ namespace Alrinor.Tests
                 StorageSettingEventArgs changed = null;
                 contextManager.StorageSettingChanged += (sender, e) => changed = e;
 
-                var serialNr = Guid.NewGuid().ToString("N");
                 var dialog = new StorageSettingsViewModel(contextManager, serialNr);
                 var available = contextManager.GetAvailablePorts();
                 Assert.NotEmpty(available);
@@ -81,6 +81,8 @@ namespace Alrinor.Tests
             }
             finally
             {
+                // the settings file is the machine's: the scanner's port is given back
+                contextManager.SetStorageSetting(serialNr, new StorageSetting());
                 if (contextManager.StorageServerRunning)
                 {
                     contextManager.StorageManager.Stop();
