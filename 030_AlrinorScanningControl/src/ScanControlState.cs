@@ -33,7 +33,8 @@ namespace Alrinor.Scanning.Control
         CameraInitialized = 1UL << 17,
         TiltCompensationOn = 1UL << 18,
         TouchCalibrationNeeded = 1UL << 19,
-        EdmReady = 1UL << 20,
+        /// <summary>The EDM is the scanner's range sensor: ready when the sensor is.</summary>
+        EdmReady = SensorReady,
 
         // Activity flags
         ExecutingActivityGroup = 1UL << 21,

@@ -57,7 +57,7 @@ namespace Alrinor.Scanning.GeoAssembly
             List<ScannerInfo> result = new List<ScannerInfo>();
 
             byte[] dgram = System.Text.Encoding.ASCII.GetBytes("hello");
-            IPEndPoint endPoint = new IPEndPoint(IPAddress.Broadcast, 51778);
+            IPEndPoint endPoint = new IPEndPoint(UDPDiscovery.TargetAddress, UDPDiscovery.Port);
 
             foreach (IPAddress hostAddress in hostAddresses)
             {
