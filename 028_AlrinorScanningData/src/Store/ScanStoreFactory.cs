@@ -26,8 +26,6 @@ namespace Alrinor.Scanning.Data
             var address = new EndpointAddress(string.Format("net.tcp://{0}:{1}/{2}", location, port, ScanStoreServiceHost.ScanStorePath));
             IScanStore proxy = ChannelFactory<IScanStore>.CreateChannel(ScanStoreServiceHost.CreateBinding(), address);
             ((IClientChannel)proxy).OperationTimeout = TimeSpan.FromHours(1);
-            // opened here: Mono's server waits for the preamble of a connected channel before it accepts the next one
-            ((IClientChannel)proxy).Open();
             return NetTcpChannels.Serialized(proxy);
         }
     }
