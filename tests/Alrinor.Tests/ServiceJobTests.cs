@@ -10,6 +10,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.GeoAssembly;
 using Alrinor.Scanning.Measurement;
+using Measurement = Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Remote;
 using Alrinor.Scanning.ScannerAPI.Control;
 using Alrinor.Scanning.ScannerAPI.Data;
@@ -37,6 +38,34 @@ namespace Alrinor.Tests
         public void Dispose()
         {
             UDPDiscovery.TargetAddress = _discoveryTarget;
+        }
+
+        [Fact]
+        public void AWakeUpSessionScansIntoItsMonitoringProject()
+        {
+            var scanParameter = new Measurement.ScanParameter();
+            scanParameter.SetCustomWindow(new HxWindow(new Direction(0, 0), 0.01, 0.01));
+            scanParameter.StandardScanSetting.HorizontalResolution = 0.02;
+            scanParameter.StandardScanSetting.VerticalResolution = 0.02;
+            DateTime start = DateTime.Now.AddSeconds(1);
+            _scanner.ScanControl.SetWakeUpSessionConfiguration(new WakeUpSessionConfiguration
+            {
+                WakeUpActive = WakeUpSwitch.WAITING,
+                StorageServerConnection = new ScanStoreConnection("local"),
+                MonitoringProject = "Wake Up Test",
+                StationId = "1",
+                StartDate = start.Date,
+                StartTime = start.TimeOfDay,
+                IntervalTime = TimeSpan.FromHours(1),
+                NoOfRepeats = 1,
+                ScanParameter = scanParameter
+            });
+
+            SimulatedScannerFixture.WaitUntil(() => !SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup)
+                && _scanner.ScanControl.GetWakeUpSessionConfiguration().WakeUpActive == WakeUpSwitch.Off, 60);
+            RangeScanResult result = _scanner.ScanControl.GetLastResults().Values.OfType<RangeScanResult>().Single();
+            Assert.Equal(ResultState.Success, result.State);
+            Assert.Equal("Wake Up Test", ScanStoreFactory.Create(_scanner.DataPath).GetProjectInfo(result.ProjectId).Name);
         }
 
         [Fact]
