@@ -10,7 +10,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.GeoAssembly;
 using Alrinor.Scanning.Measurement;
-using Measurement = Alrinor.Scanning.Measurement;
+using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 using Alrinor.Scanning.Remote;
 using Alrinor.Scanning.ScannerAPI.Control;
 using Alrinor.Scanning.ScannerAPI.Data;
@@ -43,7 +43,7 @@ namespace Alrinor.Tests
         [Fact]
         public void AWakeUpSessionScansIntoItsMonitoringProject()
         {
-            var scanParameter = new Measurement.ScanParameter();
+            var scanParameter = new ScanParameter();
             scanParameter.SetCustomWindow(new HxWindow(new Direction(0, 0), 0.01, 0.01));
             scanParameter.StandardScanSetting.HorizontalResolution = 0.02;
             scanParameter.StandardScanSetting.VerticalResolution = 0.02;

@@ -253,10 +253,14 @@ namespace Alrinor.Tests
                 {
                     SimulatedScannerFixture.WaitUntil(() => _scanner.ScanControl.GetProgress().TaskProgress > 2, 30);
                     _scanner.ScanControl.Suspend();
-                    Thread.Sleep(300);
-                    long progress = _scanner.ScanControl.GetProgress().TaskProgress;
-                    Thread.Sleep(500);
-                    Assert.Equal(progress, _scanner.ScanControl.GetProgress().TaskProgress);
+                    // the suspension reaches the stream within a few lines: wait until half a second passes without a line
+                    SimulatedScannerFixture.WaitUntil(() =>
+                    {
+                        long progress = _scanner.ScanControl.GetProgress().TaskProgress;
+                        Thread.Sleep(500);
+                        return progress == _scanner.ScanControl.GetProgress().TaskProgress;
+                    }, 30);
+                    Assert.True(SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup), "the scan ended instead of pausing");
                     _scanner.ScanControl.Resume();
                     simulator.RealTime = false;
                 });
