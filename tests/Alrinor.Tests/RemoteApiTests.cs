@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Alrinor.Scanning.BackendAdapter;
 using Alrinor.Scanning.Data;
 using Thrift.Protocol;
 using Thrift.Rpc;
@@ -14,42 +13,22 @@ using StorageLocation = Thrift.Rpc.StorageLocation;
 namespace Alrinor.Tests
 {
     /// <summary>
-    /// The Thrift remote API on 19090, started through <see cref="ThriftServerRPC.StartServer"/> as P20System starts it,
-    /// over the store P20System builds (a temp data folder). The measurement and system controls need the scan engine
-    /// with its sensors (the simulated scanner) and are left out here.
+    /// The Thrift remote API on 19090 as P20System starts it with <c>RemoteApi</c> on (the shared simulated scanner),
+    /// called through the generated clients over TCP.
     /// </summary>
-    public class RemoteApiServer : IDisposable
+    [Collection("Simulated scanner")]
+    public class RemoteApiTests : IDisposable
     {
-        public const int Port = 19090;
-
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "remoteapi-" + Guid.NewGuid().ToString("N"));
-        private readonly ThriftServerRPC server;
-
-        public RemoteApiServer()
-        {
-            var impl = new ScanStoreImplThreadSafe(new ScanStoreImpl(new FileSystemManager()));
-            impl.InitDataPath(Alrinor.Scanning.Data.StorageLocation.InternalMemory, dir, true);
-            server = new ThriftServerRPC(null, new StoreControl(new TransactionalStore(impl)), null);
-            Assert.True(server.StartServer(Port));
-        }
-
-        public void Dispose()
-        {
-            server.Dispose();
-            Directory.Delete(dir, true);
-        }
-    }
-
-    public class RemoteApiTests : IClassFixture<RemoteApiServer>, IDisposable
-    {
+        private readonly SimulatedScannerFixture scanner;
         private readonly TTransport transport;
         private readonly TBinaryProtocol protocol;
         private readonly SessionService.Client sessions;
         private readonly StoreControlService.Client store;
         private readonly TransactionService.Client transactions;
 
-        public RemoteApiTests(RemoteApiServer server)
+        public RemoteApiTests(SimulatedScannerFixture scanner)
         {
+            this.scanner = scanner;
             transport = Connect();
             protocol = new TBinaryProtocol(transport);
             sessions = new SessionService.Client(new TMultiplexedProtocol(protocol, "SessionService"));
@@ -67,7 +46,7 @@ namespace Alrinor.Tests
             var watch = Stopwatch.StartNew();
             while (true)
             {
-                var socket = new TSocket("localhost", RemoteApiServer.Port);
+                var socket = new TSocket("localhost", 19090);
                 try
                 {
                     socket.Open();
@@ -120,6 +99,21 @@ namespace Alrinor.Tests
                 ids.Add(enumerators.StringEnumerator_Current(session, projects));
             Assert.Contains(projectId, ids);
             enumerators.StringEnumerator_Release(session, projects);
+            sessions.Session_Release(session);
+        }
+
+        [Fact]
+        public void TheSystemStatusIsReadRemotely()
+        {
+            var system = new SystemControlService.Client(new TMultiplexedProtocol(protocol, "SystemControlService"));
+            long session = sessions.Session_New();
+            long control = sessions.Session_RetrieveSystemControl(session);
+
+            Assert.Equal(scanner.ScanControl.GetSystemInfo().SerialNr, system.SystemControl_GetSerialNumber(session, control));
+            StorageStatus storage = system.SystemControl_GetStorageStatus(session, control);
+            Assert.True(storage.Attached && storage.FreeBytes > 0 && storage.UsedBytes >= 0);
+            BatteryStatus battery = system.SystemControl_GetBatteryStatus(session, control);
+            Assert.NotNull(battery);
             sessions.Session_Release(session);
         }
 

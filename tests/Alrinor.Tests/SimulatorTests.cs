@@ -53,7 +53,7 @@ namespace Alrinor.Tests
                 SimulateBluetooth = true,
                 SimulateUpsideDownDetector = true,
                 SimulateWarmupModules = true,
-                RemoteApi = false
+                RemoteApi = true
             };
         }
 
