@@ -5,8 +5,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Remote;
 using Alrinor.Scanning.View.Managers;
 using Alrinor.Scanning.View.Model;
+using Alrinor.Scanning.View.ViewModels;
 using Xunit;
 
 namespace Alrinor.Tests
@@ -129,6 +132,69 @@ namespace Alrinor.Tests
             using (var port = new UdpClient(15050))
             {
                 // the listener's port is free again
+            }
+        }
+    }
+
+    /// <summary>
+    /// PxxSimulator's device jobs against the shared simulated scanner. The device list's own view model runs its
+    /// discovery on a WPF DispatcherTimer; its tick's call (UDPDiscovery.GetDevices) hands the devices to the
+    /// context manager, as here.
+    /// </summary>
+    [Collection("Simulated scanner")]
+    public class PxxSimulatorDeviceTests
+    {
+        private readonly SimulatedScannerFixture _scanner;
+
+        public PxxSimulatorDeviceTests(SimulatedScannerFixture scanner)
+        {
+            _scanner = scanner;
+        }
+
+        /// <summary>
+        /// The discovered simulator becomes the context manager's simulated scanner and, connected, gets a tab's
+        /// context whose environment reads the scanner's system info and state.
+        /// </summary>
+        [Fact]
+        public void DiscoveredSimulatorIsConnectedIntoItsContext()
+        {
+            SystemInfo info = _scanner.ScanControl.GetSystemInfo();
+            IPAddress target = UDPDiscovery.TargetAddress;
+            UDPDiscovery.TargetAddress = IPAddress.Loopback;
+            var contextManager = new ContextManager();
+            SimulatorContext context = null;
+            try
+            {
+                StringTable.Init(contextManager.LanguageFolder); // as the program's App does
+                SimulatedScannerFixture.WaitUntil(() => contextManager.StorageServerRunning, 20);
+                var devices = UDPDiscovery.GetDevices();
+                SimulatedScannerFixture.WaitUntil(() => (devices = UDPDiscovery.GetDevices()).Keys.Any(d => d.SerialNr == info.SerialNr), 10);
+                contextManager.DeviceEndPoints = devices;
+                Assert.Equal(info.SerialNr, contextManager.SimulatorInfo.SerialNr);
+
+                contextManager.DeviceConnected += (sender, e) => context = (SimulatorContext)e.Context;
+                contextManager.ConnectDevice(info.SerialNr);
+                Assert.True(contextManager.IsDeviceConnected(info.SerialNr));
+                Assert.NotNull(context);
+
+                // the tab's frame connects its environment to the scanner's address
+                Assert.True(context.Environment.Connect(context.Environment.FixedScannerAddress));
+                Assert.Equal(info.SerialNr, context.Environment.SystemInfo.SerialNr);
+                Assert.NotEqual(ScanControlState.OFF, context.Environment.ScannerState);
+
+                contextManager.DisconnectDevice(info.SerialNr);
+                Assert.False(contextManager.IsDeviceConnected(info.SerialNr));
+            }
+            finally
+            {
+                UDPDiscovery.TargetAddress = target;
+                if (context != null)
+                {
+                    context.Environment.Disconnect();
+                }
+                contextManager.StorageManager.Stop();
+                SimulatedScannerFixture.WaitUntil(() => contextManager.StorageManager.State == AppState.Stopped, 20);
+                contextManager.StorageManager.Dispose();
             }
         }
     }
