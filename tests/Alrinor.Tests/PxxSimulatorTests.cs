@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -167,7 +168,7 @@ namespace Alrinor.Tests
             {
                 StringTable.Init(contextManager.LanguageFolder); // as the program's App does
                 SimulatedScannerFixture.WaitUntil(() => contextManager.StorageServerRunning, 20);
-                var devices = UDPDiscovery.GetDevices();
+                Dictionary<SystemInfo, IPEndPoint> devices = null; // what DeviceManagerViewModel's timer asks for each tick
                 SimulatedScannerFixture.WaitUntil(() => (devices = UDPDiscovery.GetDevices()).Keys.Any(d => d.SerialNr == info.SerialNr), 10);
                 contextManager.DeviceEndPoints = devices;
                 Assert.Equal(info.SerialNr, contextManager.SimulatorInfo.SerialNr);
