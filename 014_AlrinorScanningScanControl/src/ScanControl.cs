@@ -583,11 +583,6 @@ namespace Alrinor.Scanning.ScanControl
                     state |= ScanControlState.SensorBusy;
                     break;
             }
-            // the distance meter is part of the sensor: it measures once the sensor is ready
-            if (state.CheckFlag(ScanControlState.SensorReady))
-            {
-                state |= ScanControlState.EdmReady;
-            }
 
             if (ImageGrabber.CameraInitialized)
             {
