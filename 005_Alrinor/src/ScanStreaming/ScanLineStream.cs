@@ -329,20 +329,21 @@ namespace ScanStreaming
         double azimuth = AngleHelper.ConvertToUnsignedRadian(azStart + iel * this.AzimuthStepPerMeasurement);
         double elevation = AngleHelper.ConvertToUnsignedRadian(elStart + iel * this.ElevationStepPerMeasurement);
 
+        // The measurement is read under the same lock: the sensor simulator turns the laser (ReadScanLine, moves) on other threads.
         lock (this.cloudData)
         {
           this.cloudData.SetLaserDirection(azimuth, elevation);
-        }
 
-        dest = this.WriteMeasurement(
-            dest,
-            lineFin,
-            this.cloudData.LaserAzimuthOri,
-            this.cloudData.LaserElevationOri,
-            !isFwd,
-            this.cloudData.Range,
-            this.cloudData.Intensity,
-            this.cloudData.Status);
+          dest = this.WriteMeasurement(
+              dest,
+              lineFin,
+              this.cloudData.LaserAzimuthOri,
+              this.cloudData.LaserElevationOri,
+              !isFwd,
+              this.cloudData.Range,
+              this.cloudData.Intensity,
+              this.cloudData.Status);
+        }
       }
 
       dest = this.SkipLineTrailer(dest);
