@@ -494,6 +494,7 @@ namespace Alrinor.Scanning.ScanControl
             else
             {
                 _timeoutManager.Start();
+                state |= ScanControlState.Idle;
             }
             timeStamp = _timeBase.GetTimeStamp();
             return state;

@@ -179,6 +179,7 @@ namespace Alrinor.Scanning.View.Model
 
                 switch (validationStatus)
                 {
+                    case ValidationStatus.Valid:
                     case ValidationStatus.EnoughTimePerPoint:
                     case ValidationStatus.EnoughTimePerPointButWarningOutOfFov:
                     case ValidationStatus.EnoughTimePerPointButWarningResolutionNotSupported:

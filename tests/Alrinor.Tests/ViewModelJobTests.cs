@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using Alrinor.Scanning;
+using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Data;
+using Alrinor.Scanning.Measurement;
+using Alrinor.Scanning.View.Model;
+using Xunit;
+
+namespace Alrinor.Tests
+{
+    /// <summary>
+    /// The touch UI's jobs under Mono: the project's own ViewContext/ViewEnvironment connected to the simulated scanner,
+    /// MainWindowVM pushing the screens, and the view models' On… command methods called as the screens call them.
+    /// </summary>
+    [Collection("Simulated scanner")]
+    public sealed class ViewModelJobTests
+    {
+        private static readonly object ConnectLock = new object();
+        private static ViewContext context;
+        private static MainWindowVM mainWindow;
+        private static TestPanelStack panels;
+        private readonly SimulatedScannerFixture scanner;
+
+        public ViewModelJobTests(SimulatedScannerFixture scanner)
+        {
+            this.scanner = scanner;
+            Connect();
+        }
+
+        /// <summary>
+        /// As the front end starts: the context on this machine's scanner, the frame's panel stack, MainWindowVM, and
+        /// UpdateView called (the frame does it every 100 ms) until the main menu is on the stack.
+        /// </summary>
+        private static void Connect()
+        {
+            lock (ConnectLock)
+            {
+                if (context == null)
+                {
+                    // the PC data folder below CommonApplicationData: a temporary one
+                    EnvironmentHelper.RootFolder = "/../.." + Path.Combine(Path.GetTempPath(), "vmjobs-" + Guid.NewGuid().ToString("N"));
+                    context = new ViewContext(false, false, "localhost");
+                    StringTable.Init(context.Environment.LanguageFolder);
+                    panels = new TestPanelStack();
+                    context.Environment.PanelStack = panels;
+                    mainWindow = new MainWindowVM(context);
+                }
+                try
+                {
+                    Until(() =>
+                    {
+                        mainWindow.UpdateView();
+                        return panels.CurrentPanel is MainMenuBaseVM;
+                    }, 30);
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception("panels: " + string.Join(" / ", panels.PanelNames) + ", connected: " + context.Environment.IsConnected, ex);
+                }
+            }
+        }
+
+        private static void Until(Func<bool> condition, int seconds = 20)
+        {
+            try
+            {
+                SimulatedScannerFixture.WaitUntil(condition, seconds);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("panels: " + string.Join(" / ", panels.PanelNames) + (panels.OverlayPanel != null ? " + overlay " + panels.OverlayPanel.PanelName : "")
+                    + "; scanner state " + context.Environment.ScannerState, ex);
+            }
+        }
+
+        /// <summary>Waits until a panel of type T is on top and returns it.</summary>
+        private static T Top<T>(int seconds = 20) where T : class
+        {
+            T vm = null;
+            Until(() => (vm = panels.CurrentPanel as T) != null, seconds);
+            return vm;
+        }
+
+        /// <summary>Pops back to the main menu (the return button of each screen).</summary>
+        private static void BackToMainMenu()
+        {
+            Until(() =>
+            {
+                if (panels.OverlayPanel != null || !(panels.CurrentPanel is MainMenuBaseVM))
+                    panels.Pop();
+                return panels.OverlayPanel == null && panels.CurrentPanel is MainMenuBaseVM;
+            });
+        }
+
+        [Fact]
+        public void ConnectReachesTheMainMenuWithTheScannersState()
+        {
+            ViewEnvironment environment = context.Environment;
+            Assert.True(environment.IsConnected);
+            Assert.IsAssignableFrom<MainMenuBaseVM>(panels.Panels.Single());
+            Assert.Equal(scanner.ScanControl.GetSystemInfo().SerialNr, environment.SystemInfo.SerialNr);
+            Assert.True(environment.ScannerState.CheckFlag(ScanControlState.SensorReady));
+            Assert.NotNull(environment.CurrentProject);
+            Assert.Contains(environment.ScanStore.GetProjects(), p => p.Id == environment.CurrentProject.Id);
+        }
+
+        private static MainMenuBaseVM MainMenu { get { return (MainMenuBaseVM)panels.CurrentPanel; } }
+
+        /// <summary>The results of the current project's setups, as the store holds them.</summary>
+        private static Result[] ProjectResults()
+        {
+            var store = context.Environment.ScanStore;
+            return store.GetProject(context.Environment.CurrentProject.Id).Setups.SelectMany(s => store.GetResults(s)).ToArray();
+        }
+
+        [Fact]
+        public void ScanDefinedInTheScanParametersRunsIntoTheCurrentProject()
+        {
+            // the task parameter screen's values: a range scan of a small window straight ahead, 2 cm at 10 m
+            var parameters = context.DefaultScanParameters;
+            parameters.SetCustomFieldOfView(-0.005, 0.005, 0.005, -0.005);
+            parameters.ActiveScanSetting = ScanSettingType.Standard;
+            var setting = parameters.CurrentScanSetting;
+            setting.TaskType = TaskType.RangeScan;
+            setting.Distance = 10;
+            setting.HorizontalResolution = setting.VerticalResolution = 0.02;
+            context.SaveDefaultScanParameters();
+            int before = ProjectResults().OfType<RangeScanResult>().Count();
+
+            ((MainMenuSimpleModeVM)MainMenu).OnScan();
+
+            Until(() => ProjectResults().OfType<RangeScanResult>().Count() > before, 60);
+            Until(() => !context.Environment.ScannerState.CheckFlag(ScanControlState.ExecutingActivityGroup));
+            BackToMainMenu();
+        }
+    }
+}
