@@ -24,7 +24,7 @@ namespace Alrinor.Scanning.View.Model
 
 		private static string ResourceFileReader(string filename)
 		{
-			System.Reflection.Assembly assem = System.Reflection.Assembly.LoadFrom("View.Model.dll");
+			System.Reflection.Assembly assem = typeof(LegalInfoHelper).Assembly;
 			Stream myStream = assem.GetManifestResourceStream("Alrinor.Scanning.View.Model." + filename);
 			if (null == myStream)
 				return null;

@@ -27,6 +27,7 @@ namespace Alrinor.Tests
         {
             this.scanner = scanner;
             Connect();
+            BackToMainMenu();
         }
 
         /// <summary>
@@ -88,9 +89,9 @@ namespace Alrinor.Tests
         {
             Until(() =>
             {
-                if (panels.OverlayPanel != null || !(panels.CurrentPanel is MainMenuBaseVM))
+                if (panels.OverlayPanel != null || panels.Count > 1)
                     panels.Pop();
-                return panels.OverlayPanel == null && panels.CurrentPanel is MainMenuBaseVM;
+                return panels.OverlayPanel == null && panels.Count == 1 && panels.CurrentPanel is MainMenuBaseVM;
             });
         }
 
@@ -101,7 +102,7 @@ namespace Alrinor.Tests
             Assert.True(environment.IsConnected);
             Assert.IsAssignableFrom<MainMenuBaseVM>(panels.Panels.Single());
             Assert.Equal(scanner.ScanControl.GetSystemInfo().SerialNr, environment.SystemInfo.SerialNr);
-            Assert.True(environment.ScannerState.CheckFlag(ScanControlState.SensorReady));
+            Until(() => environment.ScannerState.CheckFlag(ScanControlState.SensorReady));
             Assert.NotNull(environment.CurrentProject);
             Assert.Contains(environment.ScanStore.GetProjects(), p => p.Id == environment.CurrentProject.Id);
         }
@@ -133,6 +134,63 @@ namespace Alrinor.Tests
 
             Until(() => ProjectResults().OfType<RangeScanResult>().Count() > before, 60);
             Until(() => !context.Environment.ScannerState.CheckFlag(ScanControlState.ExecutingActivityGroup));
+            BackToMainMenu();
+        }
+
+        [Fact]
+        public void ProjectsAreCreatedEditedAndDeletedInTheManageScreen()
+        {
+            ((MainMenuSimpleModeVM)MainMenu).OnManage();
+            var manage = Top<ManageVM>();
+            manage.OnNew();
+            var edit = Top<EditProjectVM>();
+            edit.Name = "Job14New";
+            edit.OnSave();
+            Top<ManageVM>();
+            var created = context.Environment.ScanStore.GetProjects().Single(p => p.Name == "Job14New");
+
+            manage.SelectedProject = manage.Projects.Single(p => p.Id == created.Id);
+            manage.OnEdit();
+            edit = Top<EditProjectVM>();
+            edit.Name = "Job14Renamed";
+            edit.OnSave();
+            Top<ManageVM>();
+            Assert.Equal("Job14Renamed", context.Environment.ScanStore.GetProject(created.Id).Name);
+
+            manage.SelectedProject = manage.Projects.Single(p => p.Id == created.Id);
+            manage.OnDelete();
+            Top<MessageBoxVM>().OnYes();
+            Assert.DoesNotContain(context.Environment.ScanStore.GetProjects(), p => p.Id == created.Id);
+            BackToMainMenu();
+        }
+
+        [Fact]
+        public void LicenceKeyTypedIntoTheLicenceScreenIsRefusedByTheScanner()
+        {
+            var features = context.Environment.Features;
+            ((MainMenuSimpleModeVM)MainMenu).OnTools();
+            ((ToolsMenuBaseVM)Top<ToolsMenuBaseVM>()).OnLicenseMenu();
+            var licence = Top<TransferLicenseMenuVM>();
+            licence.SelectedLicenseKey = "AAAAA-BBBBB-CCCCC-DDDDD-EEEEE";
+            licence.OnUploadLicenseKey();
+            var box = Top<MessageBoxVM>();
+            Assert.Equal(MessageBoxImage.Error, box.MessageBoxImage);
+            box.OnOk();
+            Assert.Equal(features.IsCheckAndAdjustSupported, context.Environment.Features.IsCheckAndAdjustSupported);
+            Assert.False(context.Environment.Features.IsCheckAndAdjustSupported);
+            BackToMainMenu();
+        }
+
+        [Fact]
+        public void SystemInfoScreenShowsTheScannersSystemInfo()
+        {
+            ((MainMenuSimpleModeVM)MainMenu).OnStatus();
+            Top<StatusMenuVM>().ShowSystemInfo();
+            var info = Top<SystemInfoViewModel>();
+            var scannerInfo = scanner.ScanControl.GetSystemInfo();
+            Assert.Equal(scannerInfo.SerialNr, info.SystemInfo.SerialNr);
+            Assert.Equal(scannerInfo.FirmwareNr, info.SystemInfo.FirmwareNr);
+            Assert.False(string.IsNullOrEmpty(info.InstrumentTypeName));
             BackToMainMenu();
         }
     }
