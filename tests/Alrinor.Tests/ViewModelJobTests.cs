@@ -193,5 +193,43 @@ namespace Alrinor.Tests
             Assert.False(string.IsNullOrEmpty(info.InstrumentTypeName));
             BackToMainMenu();
         }
+
+        [Fact]
+        public void UnitsAndCultureAreSwitchedInTheConfigScreens()
+        {
+            ((MainMenuSimpleModeVM)MainMenu).OnConfig();
+            var config = Top<ConfigMenuBaseVM>();
+            config.OnChangeUnits();
+            var units = Top<UnitVM>();
+            units.DistanceUnit = DistanceUnit.FeetUS;
+            units.OnChangeUnits();
+            Assert.Same(config, Top<ConfigMenuBaseVM>());
+            Assert.Equal(DistanceUnit.FeetUS, context.Configuration.DistanceUnit);
+            Assert.Contains("FeetUS", File.ReadAllText(context.Configuration.ConfigFilePath));
+
+            // a language file as the system-file transfer brings it into the language folder
+            File.WriteAllLines(Path.Combine(context.Environment.LanguageFolder, "Deutsch.lng"), new[] { "Deutsch", "Default|Standard" });
+            StringTable.Init(context.Environment.LanguageFolder);
+            config.OnChangeCulture();
+            var culture = Top<CultureVM>();
+            culture.CurrentCulture = "Deutsch";
+            culture.OnChangeCulture();
+            Assert.IsAssignableFrom<MainMenuBaseVM>(panels.Panels.Single());
+            Assert.Equal("Deutsch", context.Configuration.CurrentCulture);
+            Assert.Equal("Standard", StringTable.Translate("Default"));
+
+            ((MainMenuSimpleModeVM)MainMenu).OnConfig();
+            Top<ConfigMenuBaseVM>().OnChangeCulture();
+            culture = Top<CultureVM>();
+            culture.CurrentCulture = "English";
+            culture.OnChangeCulture();
+            Assert.Equal("Default", StringTable.Translate("Default"));
+            ((MainMenuSimpleModeVM)MainMenu).OnConfig();
+            Top<ConfigMenuBaseVM>().OnChangeUnits();
+            units = Top<UnitVM>();
+            units.DistanceUnit = DistanceUnit.Meter;
+            units.OnChangeUnits();
+            BackToMainMenu();
+        }
     }
 }
