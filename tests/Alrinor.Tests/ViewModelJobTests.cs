@@ -53,7 +53,14 @@ namespace Alrinor.Tests
                     Until(() =>
                     {
                         mainWindow.UpdateView();
-                        return panels.CurrentPanel is MainMenuBaseVM;
+                        var pin = panels.CurrentPanel as PinCodeViewModel;
+                        if (pin != null)
+                        {
+                            // a PIN left active on the shared scanner: typed as its user knows it
+                            pin.PinCode = context.Environment.ScanControl.GetConfiguration().PinCodeConfiguration.PinCode;
+                            pin.OnCont();
+                        }
+                        return panels.Panels.FirstOrDefault() is MainMenuBaseVM;
                     }, 30);
                 }
                 catch (Exception ex)
@@ -133,7 +140,7 @@ namespace Alrinor.Tests
             ((MainMenuSimpleModeVM)MainMenu).OnScan();
 
             Until(() => ProjectResults().OfType<RangeScanResult>().Count() > before, 60);
-            Until(() => !context.Environment.ScannerState.CheckFlag(ScanControlState.ExecutingActivityGroup));
+            Top<DefineScanWindowFromScanVM>();
             BackToMainMenu();
         }
 
@@ -229,6 +236,32 @@ namespace Alrinor.Tests
             units = Top<UnitVM>();
             units.DistanceUnit = DistanceUnit.Meter;
             units.OnChangeUnits();
+            BackToMainMenu();
+        }
+
+        [Fact]
+        public void ControlPointsAreImportedFromACsvFileAndExported()
+        {
+            var environment = context.Environment;
+            Directory.CreateDirectory(environment.UsbTransfereFolder);
+            File.WriteAllLines(Path.Combine(environment.UsbTransfereFolder, "job14.csv"), new[] { "J14A,100.5,200.25,10", "J14B,101.5,201.25,11" });
+            panels.Push(new ManageMenuVM(context));
+            Top<ManageMenuVM>().OnControlPoints();
+            var selection = Top<ProjectSelectionForPointsVM>();
+            selection.SelectedProjectItem = selection.ProjectItems.Single(p => p.Id == environment.CurrentProject.Id);
+            selection.OnImportControlPoint();
+            var import = Top<ImportControlPointVM>();
+            import.SelectedFile = "job14.csv";
+            import.OnImport();
+            Top<MessageBoxVM>().OnOk();
+            Assert.Same(selection, Top<ProjectSelectionForPointsVM>());
+            var a = environment.ScanStore.GetPoints(environment.CurrentProject.Id).Single(p => p.Name == "J14A");
+            Assert.Equal(100.5, a.Easting, 6);
+            Assert.Equal(200.25, a.Northing, 6);
+
+            selection.SelectedProjectItem = selection.ProjectItems.Single(p => p.Id == environment.CurrentProject.Id);
+            selection.OnExportControlPoints();
+            Until(() => Directory.GetFiles(environment.UsbTransfereFolder).Any(f => !f.EndsWith("job14.csv") && File.ReadAllText(f).Contains("J14B")));
             BackToMainMenu();
         }
     }
