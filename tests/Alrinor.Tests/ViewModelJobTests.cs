@@ -65,7 +65,10 @@ namespace Alrinor.Tests
                 }
                 catch (Exception ex)
                 {
-                    throw new Exception("panels: " + string.Join(" / ", panels.PanelNames) + ", connected: " + context.Environment.IsConnected, ex);
+                    var pin = context.Environment.ScanControl.GetConfiguration().PinCodeConfiguration;
+                    throw new Exception("panels: " + string.Join(" / ", panels.PanelNames) + ", connected: " + context.Environment.IsConnected
+                        + (pin == null ? "" : ", PIN active " + pin.Active + " length " + (pin.PinCode ?? "").Length + " attempts " + pin.RemainingAttempts
+                        + " locked " + context.Environment.ScanControl.IsPinLocked()), ex);
                 }
             }
         }
