@@ -53,7 +53,7 @@ namespace Alrinor.Tests
                 SimulateBluetooth = true,
                 SimulateUpsideDownDetector = true,
                 SimulateWarmupModules = true,
-                RemoteApi = false
+                RemoteApi = true
             };
         }
 
@@ -100,25 +100,19 @@ namespace Alrinor.Tests
             return ScanControl.GetResult<RangeScanResult>(rangeScan);
         }
 
-        /// <summary>
-        /// The scanner's state through a proxy of its own: under Mono a reply on a net.tcp channel is now and then never
-        /// read, so a call that gets no answer within two seconds is given up.
-        /// </summary>
+        /// <summary>The scanner's state through a proxy of its own (a restart of the program ends every connection).</summary>
         public static ScanControlState State()
         {
-            var call = System.Threading.Tasks.Task.Run(() =>
+            long timeStamp;
+            IScanControl proxy = ScanControlFactory.Create("localhost");
+            try
             {
-                long timeStamp;
-                IScanControl proxy = ScanControlFactory.Create("localhost");
-                ScanControlState state = proxy.GetState(out timeStamp);
-                ((System.ServiceModel.ICommunicationObject)proxy).Abort();
-                return state;
-            });
-            if (!call.Wait(TimeSpan.FromSeconds(2)))
-            {
-                throw new TimeoutException("no answer from the scan control");
+                return proxy.GetState(out timeStamp);
             }
-            return call.Result;
+            finally
+            {
+                ((System.ServiceModel.ICommunicationObject)proxy).Abort();
+            }
         }
 
         /// <summary>The median of the valid ranges of a result's lines, read from the store under DIR.</summary>
@@ -259,10 +253,14 @@ namespace Alrinor.Tests
                 {
                     SimulatedScannerFixture.WaitUntil(() => _scanner.ScanControl.GetProgress().TaskProgress > 2, 30);
                     _scanner.ScanControl.Suspend();
-                    Thread.Sleep(300);
-                    long progress = _scanner.ScanControl.GetProgress().TaskProgress;
-                    Thread.Sleep(500);
-                    Assert.Equal(progress, _scanner.ScanControl.GetProgress().TaskProgress);
+                    // the suspension reaches the stream within a few lines: wait until half a second passes without a line
+                    SimulatedScannerFixture.WaitUntil(() =>
+                    {
+                        long progress = _scanner.ScanControl.GetProgress().TaskProgress;
+                        Thread.Sleep(500);
+                        return progress == _scanner.ScanControl.GetProgress().TaskProgress;
+                    }, 30);
+                    Assert.True(SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup), "the scan ended instead of pausing");
                     _scanner.ScanControl.Resume();
                     simulator.RealTime = false;
                 });
@@ -278,7 +276,9 @@ namespace Alrinor.Tests
             }
         }
 
-        /// <summary>A scan cancelled in the middle ends as cancelled with the lines so far, and the sensor is ready again.</summary>
+        /// <summary>
+        /// A scan cancelled in the middle ends as cancelled with the lines so far, in the store too, and the sensor is ready again.
+        /// </summary>
         [Fact]
         public void ACancelledScanEndsCancelledAndTheSensorIsReadyAgain()
         {
@@ -295,6 +295,8 @@ namespace Alrinor.Tests
 
                 Assert.Equal(ResultState.Cancelled, result.State);
                 Assert.InRange(result.NumScannedLines, 1, result.NumAz - 1);
+                Assert.Equal(ResultState.Cancelled, ScanStoreFactory.Create(_scanner.DataPath).GetResults(result.ProjectId, result.SetupId)
+                    .Single(r => r.Id == result.Id).State);
                 SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady)
                     && !SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorBusy), 10);
             }
