@@ -32,6 +32,9 @@ namespace Alrinor.Tests
             _runner.Start();
             ScanControl = ScanControlFactory.Create("localhost");
             WaitUntil(() => ScanControl.GetSystemInfo() != null, 30);
+            // ScanControl.config lies in the machine-wide config folder: a PIN another run left in it is taken off
+            ScanControl.SetConfiguration(new ScannerConfiguration(ScanControl.GetConfiguration()) { PinCodeConfiguration = new PinCodeConfiguration() });
+            ScanControl.ResetTimeout();
         }
 
         public string DataPath { get; private set; }
