@@ -40,27 +40,10 @@ namespace Alrinor.Scanning.Control
             throw new NotSupportedException();
         }
 
-        /// <summary>
-        /// Buffered: Mono's streamed net.tcp channel serves one request a connection, and a proxy makes many calls.
-        /// </summary>
+        /// <summary>The scan store's buffered net.tcp binding (under Mono a streamed channel serves one request a connection).</summary>
         public static Binding GetNetTcpBinding()
         {
-            var timeout = TimeSpan.FromHours(1);
-            var binding = new NetTcpBinding
-            {
-                TransferMode = TransferMode.Buffered,
-                MaxBufferSize = int.MaxValue,
-                MaxReceivedMessageSize = int.MaxValue,
-                OpenTimeout = timeout,
-                ReceiveTimeout = timeout,
-                SendTimeout = timeout,
-                CloseTimeout = timeout
-            };
-            binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
-            binding.ReaderQuotas.MaxBytesPerRead = int.MaxValue;
-            binding.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-            binding.Security.Mode = SecurityMode.None;
-            return binding;
+            return Alrinor.Scanning.Data.ScanStoreServiceHost.CreateBinding();
         }
 
         public static Binding GetNamedPipeBinding()
