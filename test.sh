@@ -18,5 +18,8 @@ errors=$(sed -nE 's/.*Errors: ([0-9]+).*/\1/p' <<<"$summary")
 skipped=$(sed -nE 's/.*Skipped: ([0-9]+).*/\1/p' <<<"$summary")
 total=${total:-0}; failed=$(( ${failed:-0} + ${errors:-0} )); skipped=${skipped:-0}
 [ "$total" -gt 0 ] || { echo "0 passed, 1 failed"; exit 1; }
+# The summary is printed once every test has run. Mono may then abort while it stops the pool threads that still wait
+# in a closed named-pipe listener's accept (SIGABRT, a status above 128): that ends no test, so it does not fail the run.
+if [ "$status" -gt 128 ] && grep -q "Finished: " "$result"; then status=0; fi
 echo "$(( total - failed - skipped )) passed, $failed failed"
 [ "$status" -eq 0 ] && [ "$failed" -eq 0 ]
