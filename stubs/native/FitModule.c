@@ -2,8 +2,9 @@
  * Stand-in for FitModule.dll, which cannot be had: it fits the centre of a scanned target
  * (020 TargetFitModule). Only the entry points 020 imports, each computed from its input:
  *  - FIT_FindTargetPolar: segments the target from the scan points and fits it by least squares:
- *    a sphere (free radius, or the diameter set by FIT_SetCustomSphereDiameter), a plane with the
- *    intensity-weighted centroid of its points for the flat (black/white, pattern) targets, or a
+ *    a sphere (free radius, or the diameter set by FIT_SetCustomSphereDiameter), a plane for the
+ *    flat targets, centred where the edges of a black/white target's quadrants cross (or, where
+ *    no such cross explains the points, at the intensity-weighted centroid of the bright ones), or a
  *    vertical cylinder. Outliers are trimmed (|residual| > max(3 rms, 2 mm)) and the fit repeated.
  *  - FIT_GetScanParamsPolar: the scan window around a guess that holds the target, with the
  *    guess's uncertainty, and the number of points for a 2 mm (cylinder 1.5 mm) spacing on it.
@@ -328,8 +329,114 @@ static double weight_threshold(const ScanPoint *p, const unsigned char *use, int
     return median;
 }
 
-/* Plane through the points (least squares, normal toward the scanner); the centre is the
- * intensity-weighted centroid of the points, projected onto the plane. */
+/* Share of the points whose class (bright or dark) agrees with quadrants crossing at (cu, cv) of the
+ * plane, their edges turned by angle, bright where both rotated coordinates have the same sign. */
+static double cross_agreement(const double *u, const double *v, const unsigned char *bright, int count, int stride,
+                              double cu, double cv, double angle)
+{
+    double c = cos(angle), s = sin(angle);
+    int agree = 0, total = 0;
+    for (int i = 0; i < count; i += stride)
+    {
+        double du = u[i] - cu, dv = v[i] - cv;
+        agree += ((du * c + dv * s) * (dv * c - du * s) > 0) == bright[i];
+        total++;
+    }
+    return total > 0 ? (double)agree / total : 0.0;
+}
+
+/* The crossing of a black/white target's quadrant edges in the plane (axes e1, e2 through mean):
+ * a coarse search over the target's size on a subsample, then finer searches around the best.
+ * Returns 0 where the points have no two intensity levels or no cross explains 90 % of them. */
+static int fit_cross(const ScanPoint *p, const unsigned char *use, int n, const double mean[3], const double normal[3],
+                     double result[3])
+{
+    double e1[3] = { normal[1], -normal[0], 0.0 };
+    double len = sqrt(e1[0] * e1[0] + e1[1] * e1[1]);
+    if (len < 1e-9)
+    {
+        e1[0] = 1.0;
+        len = 1.0;
+    }
+    e1[0] /= len;
+    e1[1] /= len;
+    double e2[3] = { normal[1] * e1[2] - normal[2] * e1[1], normal[2] * e1[0] - normal[0] * e1[2], normal[0] * e1[1] - normal[1] * e1[0] };
+    double *u = malloc(sizeof(double) * (n > 0 ? n : 1)), *v = malloc(sizeof(double) * (n > 0 ? n : 1));
+    unsigned char *bright = malloc(n > 0 ? (size_t)n : 1);
+    int count = 0, found = 0;
+    double lo = INFINITY, hi = -INFINITY;
+    if (!u || !v || !bright)
+        goto done;
+    for (int i = 0; i < n; i++)
+        if (use[i])
+        {
+            lo = fmin(lo, p[i].intensity);
+            hi = fmax(hi, p[i].intensity);
+        }
+    if (!(hi > lo))
+        goto done;
+    for (int i = 0; i < n; i++)
+    {
+        if (!use[i])
+            continue;
+        double d[3] = { p[i].x - mean[0], p[i].y - mean[1], p[i].z - mean[2] };
+        u[count] = d[0] * e1[0] + d[1] * e1[1] + d[2] * e1[2];
+        v[count] = d[0] * e2[0] + d[1] * e2[1] + d[2] * e2[2];
+        bright[count] = p[i].intensity > 0.5 * (lo + hi);
+        count++;
+    }
+    double best = -1.0, bu = 0.0, bv = 0.0, ba = 0.0;
+    int stride = count > 2000 ? count / 2000 : 1;
+    for (int a = 0; a < 36; a++)
+        for (int iu = -10; iu <= 10; iu++)
+            for (int iv = -10; iv <= 10; iv++)
+            {
+                double cu = iu * BUILT_IN_TARGET_SIZE / 10, cv = iv * BUILT_IN_TARGET_SIZE / 10, angle = a * M_PI / 36;
+                double score = cross_agreement(u, v, bright, count, stride, cu, cv, angle);
+                if (score > best)
+                {
+                    best = score;
+                    bu = cu;
+                    bv = cv;
+                    ba = angle;
+                }
+            }
+    double step = BUILT_IN_TARGET_SIZE / 10, angleStep = M_PI / 36;
+    while (step > 0.0002)
+    {
+        step *= 0.5;
+        angleStep *= 0.5;
+        double cu0 = bu, cv0 = bv, a0 = ba;
+        best = -1.0;
+        for (int a = -2; a <= 2; a++)
+            for (int iu = -2; iu <= 2; iu++)
+                for (int iv = -2; iv <= 2; iv++)
+                {
+                    double score = cross_agreement(u, v, bright, count, 1, cu0 + iu * step, cv0 + iv * step, a0 + a * angleStep);
+                    if (score > best)
+                    {
+                        best = score;
+                        bu = cu0 + iu * step;
+                        bv = cv0 + iv * step;
+                        ba = a0 + a * angleStep;
+                    }
+                }
+    }
+    if (best >= 0.9)
+    {
+        for (int k = 0; k < 3; k++)
+            result[k] = mean[k] + bu * e1[k] + bv * e2[k];
+        found = 1;
+    }
+done:
+    free(u);
+    free(v);
+    free(bright);
+    return found;
+}
+
+/* Plane through the points (least squares, normal toward the scanner); the centre is the crossing
+ * of the quadrant edges, else the intensity-weighted centroid of the points, projected onto the plane. */
 static int fit_plane(const ScanPoint *p, const unsigned char *use, int n, Model *m)
 {
     double mean[3] = { 0 }, cov[3][3] = { { 0 } };
@@ -362,6 +469,10 @@ static int fit_plane(const ScanPoint *p, const unsigned char *use, int n, Model 
         for (int k = 0; k < 3; k++)
             normal[k] = -normal[k];
 
+    memcpy(m->normal, normal, sizeof normal);
+    m->radius = 0.0;
+    if (fit_cross(p, use, n, mean, normal, m->center))
+        return 1;
     double threshold = weight_threshold(p, use, n);
     double sum = 0.0, centroid[3] = { 0 };
     for (int i = 0; i < n; i++)
@@ -382,8 +493,6 @@ static int fit_plane(const ScanPoint *p, const unsigned char *use, int n, Model 
     double off = (centroid[0] - mean[0]) * normal[0] + (centroid[1] - mean[1]) * normal[1] + (centroid[2] - mean[2]) * normal[2];
     for (int k = 0; k < 3; k++)
         m->center[k] = centroid[k] - off * normal[k];
-    memcpy(m->normal, normal, sizeof normal);
-    m->radius = 0.0;
     return 1;
 }
 

@@ -31,13 +31,14 @@ namespace Alrinor.Tests
             _setup = _scanner.ScanControl.GetCurrentSetup();
         }
 
+        /// <summary>The guess lies 3 cm beside the target's centre and 2 cm below it: the fit still finds the centre.</summary>
         [Fact]
         public void ATargetScanFitsTheCentreWhereTheTargetWasPushed()
         {
             var direction = new SensorDirection(0.2, 0.05);
             SensorVector pushed = PushTarget(direction, 5);
 
-            TargetScan scan = NewTargetScan("T1", direction, 5);
+            TargetScan scan = NewTargetScan("T1", new SensorDirection(0.206, 0.046), 5);
             Run(scan);
             TargetScanResult result = _scanner.ScanControl.GetResult<TargetScanResult>(scan);
 
