@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using Alrinor.Scanning.Control;
@@ -133,6 +134,60 @@ namespace Alrinor.Tests
             using (var port = new UdpClient(15050))
             {
                 // the listener's port is free again
+            }
+        }
+
+        /// <summary>
+        /// "Simulate scanner" starts ServiceHostSimulator.exe beside the program; the instrument chosen in the device
+        /// options dialog is pushed to it as its licence profile's key. The placeholder key unlocks nothing: the scanner
+        /// refuses it, the dialog's change ends there and the scanner is not restarted.
+        /// </summary>
+        [Fact]
+        public void LicenceProfilePushedToTheSimulatedScannerIsRefused()
+        {
+            IPAddress target = UDPDiscovery.TargetAddress;
+            UDPDiscovery.TargetAddress = IPAddress.Loopback;
+            var contextManager = new ContextManager();
+            string profile = null;
+            try
+            {
+                contextManager.Init(); // as MainViewModel does
+                contextManager.GlobalConfiguration.SimulateScanner = true; // the "Simulate scanner" menu
+                Dictionary<SystemInfo, IPEndPoint> devices = null;
+                SimulatedScannerFixture.WaitUntil(() => (devices = UDPDiscovery.GetDevices()).Keys.Any(d => d.SerialNr.Length < 2), 90);
+                contextManager.DeviceEndPoints = devices;
+                Assert.NotNull(contextManager.SimulatorInfo);
+
+                var dialog = new SimulatedDeviceOptionsViewModel(false);
+                profile = dialog.LicenceProfile; // the simulator's own, taken from its system info
+                dialog.LicenceProfile = dialog.LicenceProfiles.First(p => p != profile);
+                Assert.Throws<FaultException>(() => dialog.OnOk());
+
+                IScanControl scanControl = ScanControlFactory.Create("localhost");
+                Assert.Equal(contextManager.SimulatorInfo.SerialNr, scanControl.GetSystemInfo().SerialNr);
+                Features features = scanControl.GetFeatures();
+                Assert.False(features.IsMaxRangeSupported || features.IsFullSpeedSupported || features.IsCheckAndAdjustSupported);
+            }
+            finally
+            {
+                if (profile != null)
+                {
+                    // the simulator's own profile back in the process's settings (later context managers compare with it);
+                    // it has no key, so its push ends before the scanner is asked
+                    try
+                    {
+                        new SimulatedDeviceOptionsViewModel(false) { LicenceProfile = profile }.OnOk();
+                    }
+                    catch (KeyNotFoundException)
+                    {
+                    }
+                }
+                contextManager.GlobalConfiguration.SimulateScanner = false; // shuts the simulated scanner down
+                WaitFor(() => !Answers(10000) && !Answers(10002));
+                UDPDiscovery.TargetAddress = target;
+                contextManager.StorageManager.Stop();
+                WaitFor(() => contextManager.StorageManager.State == AppState.Stopped);
+                contextManager.Dispose();
             }
         }
     }
