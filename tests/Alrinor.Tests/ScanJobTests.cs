@@ -6,6 +6,7 @@ using System.Linq;
 using Alrinor.Scanning;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
+using Alrinor.Scanning.Mathematics;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.P20.Simulation;
 using Xunit;
@@ -79,7 +80,7 @@ namespace Alrinor.Tests
 
         /// <summary>
         /// A double scan of a window scans it once on each face: the result counts the lines of both scans, and the store
-        /// gives the lines of the first.
+        /// gives the lines of both, the second face's looking in face II.
         /// </summary>
         [Fact]
         public void ADoubleScanScansTheWindowOnBothFaces()
@@ -94,7 +95,9 @@ namespace Alrinor.Tests
             Assert.Equal(ResultState.Success, result.State);
             Assert.True(result.DoubleScan);
             Assert.Equal(2 * result.NumAz, result.NumScannedLines);
-            Assert.Equal(result.NumAz, Store.GetLines(result, null, null, false, false).Count());
+            var lines = Store.GetLines(result, null, null, false, false).ToList();
+            Assert.Equal(result.NumScannedLines, lines.Count);
+            Assert.Equal(result.NumAz, lines.Count(line => AngleFunctions.SeparateFaceFromDirection(line.Az[0], line.El[0]).Item3 == 2));
         }
 
         /// <summary>

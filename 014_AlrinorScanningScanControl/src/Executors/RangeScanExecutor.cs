@@ -138,7 +138,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                         }
                     }
 
-                    observers.Add(new ScanLineDatabaseForwarderObserver(CurrentResult, Context.ControlScanStore, 0, i, scanParameter.BinaryType));
+                    observers.Add(new ScanLineDatabaseForwarderObserver(CurrentResult, Context.ControlScanStore, i, 0, scanParameter.BinaryType));
                     observers.Add(ScanControl.GetScanPreviewObserver(ScanControl.CurrentPreview, scanParameter, Face.Face1, 1));
 
                     var scanTask = SensorControl.StartScan(scanParameter, ScanControl.CurrentProgress, Context.CancellationToken, new MultiplexScanLineObserver(observers));

@@ -159,7 +159,7 @@ namespace Alrinor.Scanning.Data
         Stream GetBlobSliceStream(Guid projectId, Guid blobSliceId);
 
         [OperationContract]
-        Guid OpenScanBlob(Guid projectId, Guid resultId);
+        Guid OpenScanBlob(Guid projectId, Guid resultId, int session = 0);
 
         [OperationContract]
         Stream GetLineStream(Guid blobHandle, int lineNumber);

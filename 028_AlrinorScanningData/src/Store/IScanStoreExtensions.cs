@@ -23,7 +23,8 @@ namespace Alrinor.Scanning.Data
         }
 
         /// <summary>
-        /// The lines of a range scan in spatial order (lines that were not stored are left out). Points that
+        /// The lines of a range scan in spatial order, session by session (a double scan's second face is session 1;
+        /// lines that were not stored are left out). Points that
         /// <paramref name="filter"/> (a <see cref="FilterConfiguration.GetTuple"/>) removes as intensity overloaded or
         /// mixed pixels are made invalid (intensity -1); its smoothing flag and mixed pixel level are not applied here.
         /// Ranges are scaled by the result's environmental correction where asked and set to apply to scans.
@@ -33,21 +34,24 @@ namespace Alrinor.Scanning.Data
         {
             double scale = applyEnvironmentalCorrection && result.EnvironmentalCorrection != null && result.EnvironmentalCorrection.ApplyToScans
                 ? result.EnvironmentalCorrection.TargetScaleFactor : 1.0;
-            Guid handle = scanStore.OpenScanBlob(result.ProjectId, result.Id);
-            try
+            Guid handle;
+            for (int session = 0; (handle = scanStore.OpenScanBlob(result.ProjectId, result.Id, session)) != Guid.Empty; ++session)
             {
-                for (int lineNumber = 0; lineNumber < result.NumAz; ++lineNumber)
+                try
                 {
-                    Stream stream = GetLineStreamOrNull(scanStore, handle, lineNumber);
-                    if (stream != null)
+                    for (int lineNumber = 0; lineNumber < result.NumAz; ++lineNumber)
                     {
-                        yield return Decode(stream, result, responseKey, filter, scale);
+                        Stream stream = GetLineStreamOrNull(scanStore, handle, lineNumber);
+                        if (stream != null)
+                        {
+                            yield return Decode(stream, result, responseKey, filter, scale);
+                        }
                     }
                 }
-            }
-            finally
-            {
-                scanStore.CloseScanBlob(handle);
+                finally
+                {
+                    scanStore.CloseScanBlob(handle);
+                }
             }
         }
 

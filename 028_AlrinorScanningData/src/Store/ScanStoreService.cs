@@ -592,12 +592,12 @@ namespace Alrinor.Scanning.Data
         }
 
         /// <summary>
-        /// Opens the first scan slice (session 0) of a result for reading line by line.
+        /// Opens the scan slice of one session of a result (the first face's, 0, unless asked) for reading line by line.
         /// </summary>
-        public Guid OpenScanBlob(Guid projectId, Guid resultId)
+        public Guid OpenScanBlob(Guid projectId, Guid resultId, int session = 0)
         {
             ResultBlobs resultBlobs = _impl.Load<ResultBlobs>(projectId, resultId.ToString());
-            ScanSlice slice = resultBlobs == null ? null : resultBlobs.Slices.OrderBy(s => s.Session).FirstOrDefault();
+            ScanSlice slice = resultBlobs == null ? null : resultBlobs.Slices.FirstOrDefault(s => s.Session == session);
             if (slice == null)
             {
                 return Guid.Empty;
