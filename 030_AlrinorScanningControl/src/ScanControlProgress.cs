@@ -36,7 +36,7 @@ namespace Alrinor.Scanning.Control
         }
 
         /// <summary>
-        /// Estimated milliseconds of the group done so far.
+        /// Estimated milliseconds of the group done so far: the finished activities and the running one's share by its task progress.
         /// </summary>
         public override long GroupProgress
         {
@@ -46,7 +46,10 @@ namespace Alrinor.Scanning.Control
                 {
                     return 0;
                 }
-                return Math.Max(0, groupEnd.Value - estimatedActivityTimes.Values.Sum(t => (long)t));
+                int running;
+                long share = TaskEnd > 0 && estimatedActivityTimes.TryGetValue(ActivityId, out running)
+                    ? running * Math.Min(TaskProgress, TaskEnd.Value) / TaskEnd.Value : 0;
+                return Math.Max(0, groupEnd.Value - estimatedActivityTimes.Values.Sum(t => (long)t)) + share;
             }
         }
 

@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Alrinor.Scanning;
 using Alrinor.Scanning.Data;
+using Alrinor.Scanning.Measurement.Decoders;
 using Thrift.Protocol;
 using Thrift.Rpc;
 using Thrift.Transport;
@@ -67,6 +69,17 @@ namespace Alrinor.Tests
             Assert.True(transactions.Transaction_Commit(session, transaction));
             transactions.Transaction_Release(session, transaction);
             return projectId;
+        }
+
+        /// <summary>The coarsest range scan the remote API starts (always the full dome; 50 mm at 10 m; the simulated type has no quality settings).</summary>
+        private static MeasurementParameters CoarseScan(string projectId)
+        {
+            return new MeasurementParameters
+            {
+                ProjectId = projectId, SetupName = "S1", TaskType = TaskType.RangeScan, HasRangeModeAndSensitivity = true,
+                ScanMode = Thrift.Rpc.ScanMode.Speed, ScanResolution = ScanResolution.Res50mmAt10m, ScanSensitivity = ScanSensitivity.Normal,
+                PicResolution = PictureResolution.Res640, WhiteBalance = WhiteBalance.Sunny
+            };
         }
 
         [Fact]
@@ -146,6 +159,77 @@ namespace Alrinor.Tests
             transactions.Transaction_Release(session, transaction);
             Assert.Equal(transaction, Assert.Throws<InvalidHandleException>(() => transactions.Transaction_Commit(session, transaction)).Handle);
             sessions.Session_Release(session);
+        }
+
+        [Fact]
+        public void MeasurementStartedRemotelyGivesEstimateAndProgress()
+        {
+            var measurement = new MeasurementControlService.Client(new TMultiplexedProtocol(protocol, "MeasurementControlService"));
+            long session = sessions.Session_New();
+            long control = sessions.Session_RetrieveMeasurementControl(session);
+            MeasurementParameters parameters = CoarseScan(CreateProject(session, "Progress"));
+
+            Assert.True(measurement.MeasurementeControl_EstimatedDuration(session, control, parameters) > 0);
+            measurement.MeasurementControl_Start(session, control, parameters);
+            try
+            {
+                SimulatedScannerFixture.WaitUntil(() => measurement.MeasurementControl_Progress(session, control).Current > 0, 60);
+                Assert.Equal(100, measurement.MeasurementControl_Progress(session, control).Final);
+            }
+            finally
+            {
+                measurement.MeasurementControl_Cancel(session, control);
+                SimulatedScannerFixture.WaitUntil(() => measurement.MeasurementControl_ScannerState(session, control) == ScannerState.Ready, 60);
+                sessions.Session_Release(session);
+            }
+        }
+
+        [Fact]
+        public void StoredScanIsReadAsStream()
+        {
+            var measurement = new MeasurementControlService.Client(new TMultiplexedProtocol(protocol, "MeasurementControlService"));
+            var enumerators = new EnumeratorService.Client(new TMultiplexedProtocol(protocol, "EnumeratorService"));
+            var streams = new StreamService.Client(new TMultiplexedProtocol(protocol, "StreamService"));
+            long session = sessions.Session_New();
+            long control = sessions.Session_RetrieveMeasurementControl(session);
+            string projectId = CreateProject(session, "Stream");
+            // the field-preview lookup table for 50 mm at 10 m: cube resolution 4, one point of time index 0 on face 1
+            string table = Path.Combine(ScannerEnvironment.Instance.LookupTablesFolder, PiCiLookupTableDecoderExtensions.GetLookupTableName(50, Alrinor.Scanning.Measurement.LookupTableTemperature.Normal));
+            Directory.CreateDirectory(ScannerEnvironment.Instance.LookupTablesFolder);
+            using (var writer = new BinaryWriter(File.Create(table)))
+            {
+                writer.Write(0x49434950u);
+                writer.Write(1);
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("1".PadRight(16, '\0')));
+                writer.Write(4);
+                writer.Write(4);
+                writer.Write((ushort)1);
+                writer.Write((ushort)0);
+                writer.Write((byte)1);
+                writer.Write((ushort)2);
+                writer.Write((ushort)3);
+                writer.Write(new byte[3 * sizeof(ushort)]);
+            }
+
+            try
+            {
+                measurement.MeasurementControl_Start(session, control, CoarseScan(projectId));
+                string setupId = measurement.MeasurementControl_GetActiveSetup(session, control);
+                SimulatedScannerFixture.WaitUntil(() => measurement.MeasurementControl_ScannerState(session, control) == ScannerState.Ready, 60);
+
+                long transaction = store.StoreControl_BeginTransaction(session, sessions.Session_RetrieveStoreControl(session));
+                long slices = transactions.Transaction_GetLwpoSliceIds(session, transaction, projectId, setupId);
+                Assert.True(enumerators.StringEnumerator_MoveNext(session, slices));
+                long stream = transactions.Transaction_GetLwpoSliceStream(session, transaction, projectId, enumerators.StringEnumerator_Current(session, slices));
+                Assert.NotEmpty(streams.Stream_Read(session, stream, 4096));
+                streams.Stream_Release(session, stream);
+                transactions.Transaction_Release(session, transaction);
+                sessions.Session_Release(session);
+            }
+            finally
+            {
+                File.Delete(table);
+            }
         }
     }
 }
