@@ -90,7 +90,7 @@ namespace Alrinor.Scanning.View.Model
     {
       if (this.DefinedTargetScans.Count == 0)
         return false;
-      return this.ScannerState.CheckFlagAndNoError(ScanControlState.Idle | ScanControlState.Scanning | ScanControlState.Idle);
+      return this.ScannerState.CheckFlagAndNoError(ScanControlState.Idle);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

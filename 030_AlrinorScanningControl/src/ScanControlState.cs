@@ -80,7 +80,8 @@ namespace Alrinor.Scanning.Control
         IsCalibrated = 1UL << 57,
         IsLevelled = 1UL << 58,
         Home = 1UL << 59,
-        PositionI = 1UL << 60,
+        /// <summary>The sensor in its measuring position (check backsight, target definition): the scanner reports it as its ready flag.</summary>
+        PositionI = SensorReady,
         HandleRunning = 1UL << 61,
         HandleInactive = 1UL << 62,
         HandleOff = 1UL << 63,
