@@ -15,7 +15,7 @@ namespace Alrinor.Tests
     /// MainWindowVM pushing the screens, and the view models' On… command methods called as the screens call them.
     /// </summary>
     [Collection("Simulated scanner")]
-    public sealed class ViewModelJobTests
+    public sealed partial class ViewModelJobTests
     {
         private static readonly object ConnectLock = new object();
         private static ViewContext context;
