@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using Alrinor.Scanning.Control;
+using Alrinor.Scanning.Data;
+using Alrinor.Scanning.View.Model;
+using Xunit;
+
+namespace Alrinor.Tests
+{
+    /// <summary>The touch UI's service jobs: the PIN lock and its unlock.</summary>
+    public sealed partial class ViewModelJobTests : IClassFixture<ViewModelJobTests.Disconnecting>
+    {
+        /// <summary>Disconnects the shared context from the scanner after the last test of the class (event session closed).</summary>
+        public sealed class Disconnecting : IDisposable
+        {
+            public void Dispose()
+            {
+                if (context != null)
+                    context.Environment.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void PinSetInTheSettingsLocksTheIdleScannerAndIsTypedToUnlockIt()
+        {
+            const string Pin = "246813";
+            try
+            {
+                ((MainMenuSimpleModeVM)MainMenu).OnConfig();
+                Top<ConfigMenuBaseVM>().OnChangeSettings();
+                Top<SettingsVM>().OnSetPinCode();
+                var setting = Top<PinCodeSettingViewModel>();
+                setting.IsPinCodeActivated = true;
+                setting.PinCode = Pin;
+                setting.PinCodeTimeout = 1; // minutes, the shortest
+                Assert.True(setting.OnCanCont());
+                setting.OnCont();
+                // the user's next tap, as the frame reports it once the PIN has a timeout: the scanner counts from there
+                context.Environment.PinCodeController.ActivityDetected = true;
+                BackToMainMenu();
+
+                // the idle scanner locks after a minute and the PIN screen is pushed over the main menu (the frame
+                // calls UpdateView every 100 ms meanwhile)
+                Until(() => { mainWindow.UpdateView(); return panels.CurrentPanel is PinCodeViewModel; }, 90);
+                var pin = (PinCodeViewModel)panels.CurrentPanel;
+                Assert.True(context.Environment.ScanControl.IsPinLocked());
+                pin.PinCode = Pin;
+                pin.OnCont();
+                Assert.IsAssignableFrom<MainMenuBaseVM>(panels.Panels.Single());
+                Assert.False(context.Environment.ScanControl.IsPinLocked());
+
+                // taken off again: the settings ask for the PIN first
+                ((MainMenuSimpleModeVM)MainMenu).OnConfig();
+                Top<ConfigMenuBaseVM>().OnChangeSettings();
+                Top<SettingsVM>().OnSetPinCode();
+                pin = Top<PinCodeViewModel>();
+                pin.PinCode = Pin;
+                pin.OnCont();
+                setting = Top<PinCodeSettingViewModel>();
+                setting.IsPinCodeActivated = false;
+                setting.OnCont();
+                Until(() => !context.Environment.ScanControl.GetConfiguration().PinCodeConfiguration.Active);
+                BackToMainMenu();
+            }
+            finally
+            {
+                if (context.Environment.ScanControl.GetConfiguration().PinCodeConfiguration.Active)
+                {
+                    context.Environment.PinCodeController.ResetPinCode();
+                    Until(() => !context.Environment.ScanControl.GetConfiguration().PinCodeConfiguration.Active);
+                    context.Environment.ScanControl.ResetTimeout();
+                }
+            }
+        }
+    }
+}
