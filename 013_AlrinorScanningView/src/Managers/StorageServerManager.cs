@@ -39,7 +39,18 @@ namespace Alrinor.Scanning.View.Managers
             {
                 case AppState.Running:
                     State = AppState.Stopping;
-                    StorageServiceFactory.Create("localhost").ShutDown();
+                    // the service may close its host before its answer is sent: the port that no longer listens tells that it stopped
+                    System.Threading.Tasks.Task.Run(() =>
+                    {
+                        try
+                        {
+                            StorageServiceFactory.Create("localhost").ShutDown();
+                        }
+                        catch (Exception ex)
+                        {
+                            _traceSource.TraceInformation("ShutDown: {0}", ex.Message);
+                        }
+                    });
                     break;
 
                 case AppState.Starting:
