@@ -26,6 +26,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <math.h>
+#include "invert.h"
 
 #define FIT_PARAM_ERR 70201
 #define FIT_MIN_POINTS_ERR 70203
@@ -137,45 +138,16 @@ int32_t FIT_GetScanParamsPolar(int32_t fitType, int32_t targetScanType, const Ta
 
 /* ---- small linear algebra ---- */
 
-/* Solves the n x n system a x = b (a row-major, overwritten) by Gaussian elimination with partial
- * pivoting; returns 0 when singular. */
+/* Solves the n x n system a x = b (n <= 4; a overwritten, b replaced by x); returns 0 when singular. */
 static int solve(double *a, double *b, int n)
 {
-    for (int col = 0; col < n; col++)
-    {
-        int pivot = col;
-        for (int r = col + 1; r < n; r++)
-            if (fabs(a[r * n + col]) > fabs(a[pivot * n + col]))
-                pivot = r;
-        if (fabs(a[pivot * n + col]) < 1e-300)
-            return 0;
-        if (pivot != col)
-        {
-            for (int c = 0; c < n; c++)
-            {
-                double t = a[col * n + c];
-                a[col * n + c] = a[pivot * n + c];
-                a[pivot * n + c] = t;
-            }
-            double t = b[col];
-            b[col] = b[pivot];
-            b[pivot] = t;
-        }
-        for (int r = col + 1; r < n; r++)
-        {
-            double f = a[r * n + col] / a[col * n + col];
-            for (int c = col; c < n; c++)
-                a[r * n + c] -= f * a[col * n + c];
-            b[r] -= f * b[col];
-        }
-    }
-    for (int r = n - 1; r >= 0; r--)
-    {
-        double s = b[r];
-        for (int c = r + 1; c < n; c++)
-            s -= a[r * n + c] * b[c];
-        b[r] = s / a[r * n + r];
-    }
+    double inv[16], x[4] = { 0 };
+    if (!invert(a, inv, n))
+        return 0;
+    for (int r = 0; r < n; r++)
+        for (int c = 0; c < n; c++)
+            x[r] += inv[r * n + c] * b[c];
+    memcpy(b, x, sizeof(double) * n);
     return 1;
 }
 

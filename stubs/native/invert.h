@@ -1,4 +1,4 @@
-/* Shared by the GeoMath stand-ins (GeoMath.c, GeoMathLib2.c): the matrix inversion both least-squares fits use. */
+/* Shared by the native stand-ins (GeoMath.c, GeoMathLib2.c, FitModule.c): the matrix inversion their least-squares fits use. */
 #include <math.h>
 
 /* Inverts the n x n matrix a (row-major, overwritten) into inv by Gauss-Jordan elimination with
