@@ -53,8 +53,15 @@ namespace Alrinor.Scanning.Data
         [DataMember]
         public Direction Center { get; private set; }
 
-        [DataMember]
         public Face Face { get; private set; }
+
+        /// <summary>The face as its number: only target scans set one, and Face has no member 0 to send otherwise.</summary>
+        [DataMember(Name = "Face")]
+        private int FaceNumber
+        {
+            get { return (int)this.Face; }
+            set { this.Face = (Face)value; }
+        }
 
         [DataMember]
         public double Perspective { get; private set; }

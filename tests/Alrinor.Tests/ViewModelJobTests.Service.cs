@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Alrinor.Tests
 {
-    /// <summary>The touch UI's service jobs: the PIN lock and its unlock.</summary>
+    /// <summary>The touch UI's service jobs: a project transferred to USB storage, the PIN lock and its unlock.</summary>
     public sealed partial class ViewModelJobTests : IClassFixture<ViewModelJobTests.Disconnecting>
     {
         /// <summary>Disconnects the shared context from the scanner after the last test of the class (event session closed).</summary>
@@ -19,6 +19,36 @@ namespace Alrinor.Tests
                 if (context != null)
                     context.Environment.Disconnect();
             }
+        }
+
+        [Fact]
+        public void ProjectIsTransferredToTheUsbStick()
+        {
+            // a USB stick plugged into the scanner: its data folder as the simulator sets it up when it has a USB device
+            string usb = Path.Combine(Path.GetTempPath(), "usb-" + Guid.NewGuid().ToString("N"));
+            var store = scanner.Simulator.SystemModuleContainer.Resolve<IScanStoreImpl>();
+            store.InitDataPath(StorageLocation.ExternalUsb, usb, true);
+            try
+            {
+                var project = context.Environment.CurrentProject;
+                ((MainMenuSimpleModeVM)MainMenu).OnManage();
+                var manage = Top<ManageVM>();
+                manage.SelectedProject = manage.Projects.Single(p => p.Id == project.Id);
+                manage.OnTransferProject();
+                var transfer = Top<TransferProjectVM>();
+                Assert.True(transfer.OnCanTransferProject("ToUsb"));
+                transfer.OnTransferProject("ToUsb");
+
+                Assert.Same(transfer, Top<TransferProjectVM>(60));
+                string copied = Path.Combine(usb, "Projects", project.Id.ToString(), "Project.xml");
+                Assert.True(File.Exists(copied));
+                Assert.Contains(project.Name, File.ReadAllText(copied));
+            }
+            finally
+            {
+                store.DetachLocation(StorageLocation.ExternalUsb);
+            }
+            BackToMainMenu();
         }
 
         [Fact]

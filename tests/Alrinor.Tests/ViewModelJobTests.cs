@@ -143,7 +143,9 @@ namespace Alrinor.Tests
             ((MainMenuSimpleModeVM)MainMenu).OnScan();
 
             Until(() => ProjectResults().OfType<RangeScanResult>().Count() > before, 60);
-            Top<DefineScanWindowFromScanVM>();
+            // the scan viewer asks the store for the scan's preview over the front end's store connection
+            var viewer = Top<DefineScanWindowFromScanVM>();
+            Until(() => viewer.Preview != null);
             BackToMainMenu();
         }
 
