@@ -23,7 +23,7 @@ namespace Alrinor.Scanning.View.Model
                 case SetupMethod.CheckBacksight:
                 case SetupMethod.KnownBacksight:
                     {
-                        return PreSelectedSetup.KnownBacksightsDefinition;
+                        return PreSelectedSetup.KnownBacksight;
                     }
                 default: throw new ArgumentOutOfRangeException(nameof(setupMethod));
             }

@@ -670,7 +670,7 @@ namespace Alrinor.Scanning.View.Model
 				case PreSelectedSetup.Traverse:
 					DefinedTargetScans.Clear();
 					break;
-				case PreSelectedSetup.KnownBacksightsDefinition:
+				case PreSelectedSetup.KnownBacksight:
 					if (point != null)
 					{
 						var pointVector = Vector.FromEastingNorthingHeight(point.Easting, point.Northing, point.Height);

@@ -20,6 +20,7 @@ namespace Alrinor.Scanning
         private double _y;
         [DataMember]
         private double _z;
+        private Direction _direction;
 
         protected Vector(double x, double y, double z)
         {
@@ -46,7 +47,9 @@ namespace Alrinor.Scanning
 
         public static Vector FromDirDist(Direction direction, double distance)
         {
-            return FromAzElDist(direction.Az, direction.El, distance);
+            Vector vector = FromAzElDist(direction.Az, direction.El, distance);
+            vector._direction = distance == 0 ? direction : null;
+            return vector;
         }
 
         public static Vector FromDirDist(Direction direction, Distance distance)
@@ -99,7 +102,7 @@ namespace Alrinor.Scanning
 
         public Direction Direction
         {
-            get { return new Direction(Math.Atan2(_x, _y), Math.Atan2(_z, HorizontalDistance)); }
+            get { return _direction ?? new Direction(Math.Atan2(_x, _y), Math.Atan2(_z, HorizontalDistance)); }
         }
 
         public static Vector operator +(Vector a, Vector b)

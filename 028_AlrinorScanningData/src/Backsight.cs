@@ -31,7 +31,7 @@ namespace Alrinor.Scanning.Data
         public TargetScanResult Scan { get; private set; }
 
         /// <summary>
-        /// Gets the measured target centre relative to the station, in the project frame.
+        /// Gets the measured target centre in the project frame (the target scan's centre).
         /// </summary>
         [DataMember]
         public Coordinate MeasuredCenter { get; private set; }
@@ -61,7 +61,7 @@ namespace Alrinor.Scanning.Data
         /// </summary>
         public Vector MeasuredDistance
         {
-            get { return this.MeasuredCenter; }
+            get { return this.MeasuredCenter == null || this.StationCoordinate == null ? null : this.MeasuredCenter - this.StationCoordinate; }
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Alrinor.Scanning.Data
                     return null;
                 }
 
-                return this.StationCoordinate + this.MeasuredCenter - this.OrgCoordinates;
+                return this.MeasuredCenter - this.OrgCoordinates;
             }
         }
 
@@ -94,7 +94,7 @@ namespace Alrinor.Scanning.Data
                     return double.NaN;
                 }
 
-                return this.MeasuredCenter.HorizontalDistance - (this.OrgCoordinates - this.StationCoordinate).HorizontalDistance;
+                return this.MeasuredDistance.HorizontalDistance - (this.OrgCoordinates - this.StationCoordinate).HorizontalDistance;
             }
         }
     }

@@ -11,6 +11,7 @@ namespace Alrinor.Scanning.Data
         InstrumentResection,
         AutoInstrumentResection,
         NewManualResection,
-        NewAutomatedResection
+        NewAutomatedResection,
+        KnownBacksight
     }
 }

@@ -4,6 +4,8 @@ using Alrinor.Scanning;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.Data;
+using Alrinor.Scanning.P20.Simulation;
+using Point = Alrinor.Scanning.Data.Point;
 using Alrinor.Scanning.View.Model;
 using Xunit;
 
@@ -83,6 +85,105 @@ namespace Alrinor.Tests
             var station = Top<StationSetupVM>();
             Assert.Equal(new[] { PreSelectedSetup.Traverse, PreSelectedSetup.KnownBacksightsDefinition }, station.SetupMethods.ToArray());
             BackToMainMenu();
+        }
+
+        /// <summary>Answers a message box on top (the compensator's warning) with No: go on as the instrument stands; the frame's UpdateView meanwhile.</summary>
+        private static void GoOnUnlevelled<T>() where T : class
+        {
+            Until(() =>
+            {
+                mainWindow.UpdateView();
+                var box = panels.CurrentPanel as MessageBoxVM;
+                if (box != null)
+                    box.OnNo();
+                return panels.CurrentPanel is T;
+            }, 60);
+        }
+
+        /// <summary>
+        /// Known and check backsight: on a station of known coordinates, the red laser aimed at a target pushed on a
+        /// point of known coordinates; the target scan and the setup calculation orient the station, the setup is
+        /// stored. The check backsight on that point from the stored setup then shows no orientation difference.
+        /// </summary>
+        [Fact]
+        public void AKnownBacksightOrientsTheStationAndACheckBacksightConfirmsIt()
+        {
+            var environment = context.Environment;
+            string id = Guid.NewGuid().ToString("N").Substring(0, 4);
+            var sensor = new SensorDirection(0.2, 0.05);
+            ISimulatorControl simulator = SimulatorControlFactory.CreateTcp("localhost");
+            IPointKinModule kin = scanner.Simulator.SystemModuleContainer.Resolve<IPointKinModule>();
+            Assert.True(simulator.PushBlackAndWhite6InchTarget(OriVector.FromDirectionAndRange(kin.LaserAndTiltBackward(sensor, Face.Face1), Distance.FromMeters(5)),
+                null, new Tilt(Tilt.Statuses.Valid, 0, 0.0, 0.0, 0.0)));
+            try
+            {
+                // the station and the backsight point as imported into the project: the target seen 0.5 rad turned
+                Guid project = environment.CurrentProject.Id;
+                environment.ScanStore.Update(new[]
+                {
+                    new Point("S" + id, project, CoordinateType.External, 100, 200, 10),
+                    new Point("B" + id, project, CoordinateType.External, 100 + 5 * Math.Cos(0.05) * Math.Sin(0.7), 200 + 5 * Math.Cos(0.05) * Math.Cos(0.7), 10 + 5 * Math.Sin(0.05))
+                });
+                var scanMenu = new ScanMenuVM(context);
+                panels.Push(scanMenu);
+                scanMenu.OnSetup();
+                var station = Top<StationSetupVM>();
+                station.SelectedMethod = PreSelectedSetup.KnownBacksightsDefinition;
+                station.StationPoint = station.SelectableStationPoints.Single(p => p.Name == "S" + id);
+                station.InstrumentHeight = 0;
+                station.OnCont();
+                GoOnUnlevelled<KnownBacksightDefinitionVM>();
+                var known = Top<KnownBacksightDefinitionVM>();
+                known.SelectedPoint = known.BacksightPoints.Single(p => p.Name == "B" + id);
+                known.TargetTypeH = known.TargetTypeList.Single(t => t.Name == TargetType.BlackWhite.Name);
+                known.TargetHeight = 0;
+                known.TargetPickSource = TargetPickSource.RedLaser;
+                // the red laser aimed at the target
+                Direction aim = environment.ScanControl.GetCurrentSetup().Transform(sensor);
+                environment.ScanControl.MoveLaser(aim, Face.Face1);
+                Until(() =>
+                {
+                    var laser = environment.ScanControl.GetCurrentLaserDirection();
+                    return laser != null && Math.Abs(laser.Item1.Az - aim.Az) < 1e-3 && Math.Abs(laser.Item1.El - aim.El) < 1e-3;
+                });
+                Until(known.OnCanPickTarget);
+                known.OnPickTarget();
+                Until(known.OnCanExecuteSetup);
+                known.OnExecuteSetup();
+                GoOnUnlevelled<KnownBacksightResultVM>();
+                var knownResult = Top<KnownBacksightResultVM>(90);
+                Assert.Equal(ResultState.Success, knownResult.Result.State);
+                Assert.Equal(0.5, knownResult.Result.Setup.Orientation, 0.002);
+                known.TargetPickSource = TargetPickSource.VideoImage;
+                knownResult.OnStoreSetup();
+                Top<TaskParameterVM>();
+                Setup setup = environment.ScanControl.GetCurrentSetup();
+                Assert.Equal(SetupMethod.KnownBacksight, setup.Method);
+                Assert.Equal(0.5, environment.ScanStore.GetSetup(project, setup.Id).Orientation, 0.002);
+                panels.Pop();
+
+                Assert.Same(scanMenu, Top<ScanMenuVM>());
+                Assert.True(scanMenu.OnCanCheckBacksight());
+                scanMenu.OnCheckBacksight();
+                var check = Top<CheckBacksightDefinitionVM>();
+                check.SelectedPoint = check.BacksightPoints.Single(p => p.Name == "B" + id);
+                check.TargetTypeH = check.TargetTypeList.Single(t => t.Name == TargetType.BlackWhite.Name);
+                check.TargetHeight = 0;
+                Until(check.OnCanExecuteSetup);
+                check.OnExecuteSetup();
+                GoOnUnlevelled<CheckBacksightResultVM>();
+                var checkResult = Top<CheckBacksightResultVM>(90);
+                Assert.Equal(ResultState.Success, checkResult.Result.State);
+                Assert.Equal(0.0, checkResult.Result.Backsights.Single().OrientationDifference, 0.002);
+                Assert.Equal(0.0, checkResult.DeltaAzimuth, 0.002);
+                Assert.Equal(0.0, checkResult.DeltaTargetHorizontalDistance, 0.01);
+                checkResult.OnDiscardSetup();
+                BackToMainMenu();
+            }
+            finally
+            {
+                simulator.PopOneSimPointCloud();
+            }
         }
     }
 }
