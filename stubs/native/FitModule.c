@@ -3,9 +3,10 @@
  * (020 TargetFitModule). Only the entry points 020 imports, each computed from its input:
  *  - FIT_FindTargetPolar: segments the target from the scan points and fits it by least squares:
  *    a sphere (free radius, or the diameter set by FIT_SetCustomSphereDiameter), a plane for the
- *    flat targets, centred where the edges of a black/white target's quadrants cross (or, where
- *    no such cross explains the points, at the intensity-weighted centroid of the bright ones), or a
- *    vertical cylinder. Outliers are trimmed (|residual| > max(3 rms, 2 mm)) and the fit repeated.
+ *    flat targets, centred where the edges of a black/white target's quadrants cross (where the
+ *    points show no such target, no real contrast or no alternating quadrants around a cross, the
+ *    fit fails with FIT_THRESHOLD_ERR or FIT_SPLIT_ERR), or a vertical cylinder. Outliers are
+ *    trimmed (|residual| > max(3 rms, 2 mm)) and the fit repeated.
  *  - FIT_GetScanParamsPolar: the scan window around a guess that holds the target, with the
  *    guess's uncertainty, and the number of points for a 2 mm (cylinder 1.5 mm) spacing on it.
  *  - FIT_SetCustomSphereDiameter, FIT_SetMinimumConfidence, FIT_GetVersion.
@@ -29,7 +30,9 @@
 #include "invert.h"
 
 #define FIT_PARAM_ERR 70201
+#define FIT_THRESHOLD_ERR 70202
 #define FIT_MIN_POINTS_ERR 70203
+#define FIT_SPLIT_ERR 70206
 #define FIT_LOW_CONFIDENCE_ERR 70208
 #define FIT_MALLOC_ERR 70251
 
@@ -317,9 +320,18 @@ static double cross_agreement(const double *u, const double *v, const unsigned c
     return total > 0 ? (double)agree / total : 0.0;
 }
 
+static int compare_doubles(const void *a, const void *b)
+{
+    double x = *(const double *)a, y = *(const double *)b;
+    return (x > y) - (x < y);
+}
+
 /* The crossing of a black/white target's quadrant edges in the plane (axes e1, e2 through mean):
  * a coarse search over the target's size on a subsample, then finer searches around the best.
- * Returns 0 where the points have no two intensity levels or no cross explains 90 % of them. */
+ * Returns 0 with the crossing in result; FIT_THRESHOLD_ERR where dark and bright differ too little
+ * (the brightest 5 % of the points not twice as bright as the darkest 5 %); FIT_SPLIT_ERR where no
+ * cross explains 90 % of the points with all four quadrants around it, each holding 5 % of the
+ * points and three quarters of them of its own shade (bright and dark alternating). */
 static int fit_cross(const ScanPoint *p, const unsigned char *use, int n, const double mean[3], const double normal[3],
                      double result[3])
 {
@@ -335,18 +347,18 @@ static int fit_cross(const ScanPoint *p, const unsigned char *use, int n, const 
     double e2[3] = { normal[1] * e1[2] - normal[2] * e1[1], normal[2] * e1[0] - normal[0] * e1[2], normal[0] * e1[1] - normal[1] * e1[0] };
     double *u = malloc(sizeof(double) * (n > 0 ? n : 1)), *v = malloc(sizeof(double) * (n > 0 ? n : 1));
     unsigned char *bright = malloc(n > 0 ? (size_t)n : 1);
-    int count = 0, found = 0;
-    double lo = INFINITY, hi = -INFINITY;
+    int count = 0, found = FIT_MALLOC_ERR;
     if (!u || !v || !bright)
         goto done;
     for (int i = 0; i < n; i++)
         if (use[i])
-        {
-            lo = fmin(lo, p[i].intensity);
-            hi = fmax(hi, p[i].intensity);
-        }
-    if (!(hi > lo))
+            u[count++] = p[i].intensity;
+    qsort(u, count, sizeof(double), compare_doubles);
+    double lo = u[count / 20], hi = u[count - 1 - count / 20];
+    found = FIT_THRESHOLD_ERR;
+    if (!(hi > 2.0 * lo && hi > 0.0))
         goto done;
+    count = 0;
     for (int i = 0; i < n; i++)
     {
         if (!use[i])
@@ -394,12 +406,23 @@ static int fit_cross(const ScanPoint *p, const unsigned char *use, int n, const 
                     }
                 }
     }
-    if (best >= 0.9)
+    int inQuadrant[4] = { 0 }, ownShade[4] = { 0 };
+    double c = cos(ba), s = sin(ba);
+    for (int i = 0; i < count; i++)
     {
+        double du = u[i] - bu, dv = v[i] - bv;
+        double a = du * c + dv * s, b = dv * c - du * s;
+        int q = (a > 0) + 2 * (b > 0);
+        inQuadrant[q]++;
+        ownShade[q] += (a * b > 0) == bright[i];
+    }
+    found = best >= 0.9 ? 0 : FIT_SPLIT_ERR;
+    for (int q = 0; q < 4; q++)
+        if (inQuadrant[q] < count / 20 || ownShade[q] < 0.75 * inQuadrant[q])
+            found = FIT_SPLIT_ERR;
+    if (found == 0)
         for (int k = 0; k < 3; k++)
             result[k] = mean[k] + bu * e1[k] + bv * e2[k];
-        found = 1;
-    }
 done:
     free(u);
     free(v);
@@ -408,7 +431,7 @@ done:
 }
 
 /* Plane through the points (least squares, normal toward the scanner); the centre is the crossing
- * of the quadrant edges, else the intensity-weighted centroid of the points, projected onto the plane. */
+ * of the quadrant edges. Returns 0, or why no black/white target was found. */
 static int fit_plane(const ScanPoint *p, const unsigned char *use, int n, Model *m)
 {
     double mean[3] = { 0 }, cov[3][3] = { { 0 } };
@@ -423,7 +446,7 @@ static int fit_plane(const ScanPoint *p, const unsigned char *use, int n, Model 
         count++;
     }
     if (count < 3)
-        return 0;
+        return FIT_MIN_POINTS_ERR;
     for (int k = 0; k < 3; k++)
         mean[k] /= count;
     for (int i = 0; i < n; i++)
@@ -443,29 +466,7 @@ static int fit_plane(const ScanPoint *p, const unsigned char *use, int n, Model 
 
     memcpy(m->normal, normal, sizeof normal);
     m->radius = 0.0;
-    if (fit_cross(p, use, n, mean, normal, m->center))
-        return 1;
-    double threshold = weight_threshold(p, use, n);
-    double sum = 0.0, centroid[3] = { 0 };
-    for (int i = 0; i < n; i++)
-    {
-        if (!use[i] || p[i].intensity <= threshold)
-            continue;
-        double w = p[i].intensity - threshold;
-        centroid[0] += w * p[i].x;
-        centroid[1] += w * p[i].y;
-        centroid[2] += w * p[i].z;
-        sum += w;
-    }
-    if (sum > 0)
-        for (int k = 0; k < 3; k++)
-            centroid[k] /= sum;
-    else
-        memcpy(centroid, mean, sizeof mean);
-    double off = (centroid[0] - mean[0]) * normal[0] + (centroid[1] - mean[1]) * normal[1] + (centroid[2] - mean[2]) * normal[2];
-    for (int k = 0; k < 3; k++)
-        m->center[k] = centroid[k] - off * normal[k];
-    return 1;
+    return fit_cross(p, use, n, mean, normal, m->center);
 }
 
 /* Vertical cylinder: circle through the points' horizontal positions (algebraic, then
@@ -557,19 +558,14 @@ static double residual(int32_t fitType, const Model *m, const ScanPoint *q)
     return d[0] * m->normal[0] + d[1] * m->normal[1] + d[2] * m->normal[2];
 }
 
+/* Returns 0, or the error of the fit. */
 static int fit_model(int32_t fitType, const ScanPoint *p, const unsigned char *use, int n, Model *m)
 {
     if (is_sphere(fitType))
-        return fit_sphere(p, use, n, fitType == IIST_TYPE_CUSTOM_SPHERE ? 0.5 * customSphereDiameter : 0.0, m);
+        return fit_sphere(p, use, n, fitType == IIST_TYPE_CUSTOM_SPHERE ? 0.5 * customSphereDiameter : 0.0, m) ? 0 : FIT_MIN_POINTS_ERR;
     if (fitType == IIST_TYPE_CYLINDER)
-        return fit_cylinder(p, use, n, m);
+        return fit_cylinder(p, use, n, m) ? 0 : FIT_MIN_POINTS_ERR;
     return fit_plane(p, use, n, m);
-}
-
-static int compare_doubles(const void *a, const void *b)
-{
-    double x = *(const double *)a, y = *(const double *)b;
-    return (x > y) - (x < y);
 }
 
 /* int FIT_FindTargetPolar(type, targetScanType, byte[] scan, int numberOfPoints,
@@ -666,11 +662,8 @@ int32_t FIT_FindTargetPolar(int32_t fitType, int32_t targetScanType, const uint8
     int kept = segmented;
     for (int round = 0; round < MAX_TRIM_ROUNDS; round++)
     {
-        if (!fit_model(fitType, points, use, n, &model))
-        {
-            result = FIT_MIN_POINTS_ERR;
+        if ((result = fit_model(fitType, points, use, n, &model)) != 0)
             goto done;
-        }
         double sum = 0.0;
         int inUse = 0;
         for (int i = 0; i < n; i++)
@@ -707,11 +700,8 @@ int32_t FIT_FindTargetPolar(int32_t fitType, int32_t targetScanType, const uint8
         result = FIT_MIN_POINTS_ERR;
         goto done;
     }
-    if (!fit_model(fitType, points, use, n, &model))
-    {
-        result = FIT_MIN_POINTS_ERR;
+    if ((result = fit_model(fitType, points, use, n, &model)) != 0)
         goto done;
-    }
     double sum = 0.0;
     for (int i = 0; i < n; i++)
         if (use[i])

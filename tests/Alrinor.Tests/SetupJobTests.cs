@@ -31,10 +31,18 @@ namespace Alrinor.Tests
             _setup = _scanner.ScanControl.GetCurrentSetup();
         }
 
-        /// <summary>The guess lies 3 cm beside the target's centre and 2 cm below it: the fit still finds the centre.</summary>
+        /// <summary>
+        /// A scan where only the 10 m background stands ends without a centre; on a pushed target, a guess 3 cm beside
+        /// its centre and 2 cm below it still finds the centre.
+        /// </summary>
         [Fact]
         public void ATargetScanFitsTheCentreWhereTheTargetWasPushed()
         {
+            TargetScan bare = NewTargetScan("T0", new SensorDirection(0.9, -0.05), 6);
+            Run(bare);
+            TargetScanResult missing = _scanner.ScanControl.GetResult<TargetScanResult>(bare);
+            Assert.Equal(TargetScanResultState.MeasuredCenterMissing, missing.TargetScanResultState);
+
             var direction = new SensorDirection(0.2, 0.05);
             SensorVector pushed = PushTarget(direction, 5);
 
