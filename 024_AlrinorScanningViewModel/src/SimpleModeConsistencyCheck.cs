@@ -24,7 +24,6 @@ namespace Alrinor.Scanning.View.Model {
         case FieldOfViewType.Usual:
         case FieldOfViewType.Panorama:
           return true;
-        case FieldOfViewType.Window:
         default:
           return false;
       }

@@ -260,26 +260,18 @@ namespace Alrinor.Scanning.Measurement
     }
 
     /// <summary>
-    /// The window scanned for <see cref="FieldOfViewType"/>: the custom window, half a turn around the laser azimuth,
-    /// or the full turn starting at the laser azimuth, between <see cref="TargetAllBottom"/> and <see cref="TargetAllTop"/>.
+    /// The window scanned for <see cref="FieldOfViewType"/>: the custom window, or the full turn starting at the laser
+    /// azimuth, between <see cref="TargetAllBottom"/> and <see cref="TargetAllTop"/>.
     /// </summary>
     public HxWindow GetWindow(double laserAzimuth)
     {
       switch (FieldOfViewType)
       {
-        case FieldOfViewType.Custom:
-        case FieldOfViewType.Window:
-        case FieldOfViewType.UserDefined:
         case FieldOfViewType.SquareOrIrregular:
-        case FieldOfViewType.Fence:
-        case FieldOfViewType.FenceQuick:
-        case FieldOfViewType.Object:
           double deltaAz = CustomRight - CustomLeft;
           if (deltaAz <= 0)
             deltaAz += FullCircle;
           return new HxWindow(new Direction(CustomLeft + deltaAz / 2, (CustomTop + CustomBottom) / 2), deltaAz, CustomTop - CustomBottom);
-        case FieldOfViewType.Max180:
-          return new HxWindow(new Direction(laserAzimuth, (TargetAllTop + TargetAllBottom) / 2), Math.PI, TargetAllTop - TargetAllBottom);
         default:
           return new HxWindow(new Direction(laserAzimuth + Math.PI, (TargetAllTop + TargetAllBottom) / 2), FullCircle, TargetAllTop - TargetAllBottom);
       }

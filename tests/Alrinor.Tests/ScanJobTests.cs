@@ -9,6 +9,7 @@ using Alrinor.Scanning.Data;
 using Alrinor.Scanning.Mathematics;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.P20.Simulation;
+using Alrinor.Scanning.ScannerAPI.Control;
 using Xunit;
 using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 
@@ -79,34 +80,50 @@ namespace Alrinor.Tests
         }
 
         /// <summary>
-        /// A double scan of a window scans it once on each face: the result counts the lines of both scans, and the store
+        /// A double scan of a window, built as the scanner API builds it and as the scan parameters of a double range scan
+        /// setting build it, scans the window once on each face: the result counts the lines of both scans, and the store
         /// gives the lines of both, the second face's looking in face II.
         /// </summary>
         [Fact]
         public void ADoubleScanScansTheWindowOnBothFaces()
         {
-            var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.01, 0.01), FieldOfViewType.SquareOrIrregular, default(ResolutionType),
-                RangeScanMode.Standard, 10, 0.02, 0.02);
-            rangeScan.SetScanModeParameters(null, QualityType.Normal, null, null);
-            rangeScan.SetDoubleScan(true);
+            var parameters = new ScanParameter { ActiveScanSetting = ScanSettingType.Custom };
+            parameters.CustomScanSetting.Change(10, 0.02, 0.02, ResolutionType.Res12mm5At10m, QualityType.Normal,
+                ResolutionReferenceDistance.Distance, RangeScanMode.Standard, false);
+            parameters.CustomScanSetting.TaskType = TaskType.DoubleRangeScan;
+            parameters.SetCustomFieldOfView(-0.005, 0.005, 0.005, -0.005);
 
-            RangeScanResult result = RunOne<RangeScanResult>(rangeScan);
+            foreach (RangeScan rangeScan in new[] { new ScannerApi().DoubleScan(new HxWindow(new Direction(0, 0), 0.01, 0.01)),
+                parameters.CreateActivities(0, null, false, false, null).OfType<RangeScan>().Single() })
+            {
+                RangeScanResult result = RunOne<RangeScanResult>(rangeScan);
 
-            Assert.Equal(ResultState.Success, result.State);
-            Assert.True(result.DoubleScan);
-            Assert.Equal(2 * result.NumAz, result.NumScannedLines);
-            var lines = Store.GetLines(result, null, null, false, false).ToList();
-            Assert.Equal(result.NumScannedLines, lines.Count);
-            Assert.Equal(result.NumAz, lines.Count(line => AngleFunctions.SeparateFaceFromDirection(line.Az[0], line.El[0]).Item3 == 2));
+                Assert.Equal(ResultState.Success, result.State);
+                Assert.True(result.DoubleScan);
+                Assert.Equal(2 * result.NumAz, result.NumScannedLines);
+                var lines = Store.GetLines(result, null, null, false, false).ToList();
+                Assert.Equal(result.NumScannedLines, lines.Count);
+                Assert.Equal(result.NumAz, lines.Count(line => AngleFunctions.SeparateFaceFromDirection(line.Az[0], line.El[0]).Item3 == 2));
+            }
+        }
+
+        /// <summary>Builds range scans as 015's <see cref="ScannerControl"/> builds them for its StartScan.</summary>
+        private class ScannerApi : ScannerControl
+        {
+            public RangeScan DoubleScan(HxWindow window)
+            {
+                return CreateRangeScanActivity(RangeScanMode.Standard, 10, 0.02, 0.02, QualityType.Normal, true, window);
+            }
         }
 
         /// <summary>
-        /// A window smaller than two points fails validation, and run anyway it ends in error without a line scanned.
+        /// A window smaller than two points fails validation, and run anyway it ends in error without a line scanned (a
+        /// window in the setup's frame: the scan widens a plain window by a margin of points).
         /// </summary>
         [Fact]
         public void ScanParametersThatFailValidationAreRefusedBeforeTheScanStarts()
         {
-            var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.001, 0.001), FieldOfViewType.Window, default(ResolutionType),
+            var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.001, 0.001), FieldOfViewType.IntersectedWithSetup, default(ResolutionType),
                 RangeScanMode.Standard, 10, 0.02, 0.02);
 
             Assert.False(_scanner.ScanControl.ValidateScanParameters(rangeScan).HasFlag(ValidationStatus.Valid));
