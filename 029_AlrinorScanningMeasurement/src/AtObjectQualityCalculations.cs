@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Alrinor.Scanning.Measurement
 {
@@ -7,7 +8,7 @@ namespace Alrinor.Scanning.Measurement
   /// </summary>
   public static class AtObjectQualityCalculations
   {
-    private static readonly double[] ResolutionTable = { 0.001, 0.002, 0.005, 0.01, 0.02, 0.05, 0.1 };
+    private static readonly double[] ResolutionTable = { 0.1, 0.05, 0.02, 0.01, 0.005, 0.002, 0.001 };
 
     private const double MinResolutionAt10m = 0.0004;
     private const double MaxResolutionAt10m = 0.1;
@@ -34,10 +35,10 @@ namespace Alrinor.Scanning.Measurement
       int index = GetResolutionIndex(resolution);
       if (distance <= 0)
         return index;
-      while (index < ResolutionTable.Length - 1 && ResolutionTable[index] * 10.0 / distance < MinResolutionAt10m)
-        index++;
-      while (index > 0 && ResolutionTable[index] * 10.0 / distance > MaxResolutionAt10m)
+      while (index > 0 && ResolutionTable[index] * 10.0 / distance < MinResolutionAt10m)
         index--;
+      while (index < ResolutionTable.Length - 1 && ResolutionTable[index] * 10.0 / distance > MaxResolutionAt10m)
+        index++;
       return index;
     }
 
@@ -48,12 +49,12 @@ namespace Alrinor.Scanning.Measurement
     public static double GetMaximalValidResolution(double resolution, int lineCount)
     {
       double minimal = lineCount * resolution / ScanParameterValidator.MaxLines;
-      foreach (var step in ResolutionTable)
+      foreach (var step in ResolutionTable.Reverse())
       {
         if (step >= minimal)
           return Math.Max(step, resolution);
       }
-      return ResolutionTable[ResolutionTable.Length - 1];
+      return ResolutionTable[0];
     }
 
     /// <summary>
@@ -61,7 +62,7 @@ namespace Alrinor.Scanning.Measurement
     /// </summary>
     public static double GetNextValidResolution(double resolution, double distance)
     {
-      foreach (var step in ResolutionTable)
+      foreach (var step in ResolutionTable.Reverse())
       {
         if (step > resolution + 1e-9)
           return step;

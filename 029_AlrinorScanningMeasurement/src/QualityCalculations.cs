@@ -11,9 +11,9 @@ namespace Alrinor.Scanning.Measurement
   public class QualityCalculations : IQualityCalulations
   {
     /// <summary>
-    /// Point spacings at 10 m in meters, finest first, as named by <see cref="ResolutionType"/> Res…At10m.
+    /// Point spacings at 10 m in meters, coarsest first (index 0 = Res50mmAt10m … 6 = Res0mm8At10m, as the resolution index is read).
     /// </summary>
-    internal static readonly double[] ResolutionTable = { 0.0008, 0.0016, 0.0031, 0.0063, 0.0125, 0.025, 0.05 };
+    internal static readonly double[] ResolutionTable = { 0.05, 0.025, 0.0125, 0.0063, 0.0031, 0.0016, 0.0008 };
 
     private static readonly QualityType[] StandardFamily = { QualityType.Fast_30_20Q, QualityType.Fast_30_30Q, QualityType.Fast_30_60Q, QualityType.Fast_40_60Q };
     private static readonly QualityType[] MediumFamily = { QualityType.Standard_20_20Q, QualityType.Standard_20_30Q, QualityType.Standard_20_60Q, QualityType.Standard_30_60Q };
@@ -67,7 +67,7 @@ namespace Alrinor.Scanning.Measurement
     /// </summary>
     private static int GetMaxQualityIndex(int resolutionIndex)
     {
-      return Math.Min(StandardFamily.Length - 1, resolutionIndex + 1);
+      return Math.Min(StandardFamily.Length - 1, ResolutionTable.Length - resolutionIndex);
     }
 
     public double GetResolution(int resolutionIndex)
@@ -81,26 +81,26 @@ namespace Alrinor.Scanning.Measurement
       {
         case ResolutionType.Res0mm8At10m:
         case ResolutionType.FocusPoint:
-          return ResolutionTable[0];
+          return ResolutionTable[6];
         case ResolutionType.Res1mm6At10m:
-          return ResolutionTable[1];
+          return ResolutionTable[5];
         case ResolutionType.Res3mm1At10m:
-          return ResolutionTable[2];
+          return ResolutionTable[4];
         case ResolutionType.Res6mm3At10m:
         case ResolutionType.Angular5mm:
           return ResolutionTable[3];
         case ResolutionType.Res12mm5At10m:
         case ResolutionType.Angular8mm:
         case ResolutionType.Angular10mm:
-          return ResolutionTable[4];
+          return ResolutionTable[2];
         case ResolutionType.Rest25mmAt10m:
         case ResolutionType.Angular20mm:
-          return ResolutionTable[5];
+          return ResolutionTable[1];
         case ResolutionType.Res50mmAt10m:
         case ResolutionType.Angular30mm:
-          return ResolutionTable[6];
+          return ResolutionTable[0];
         default:
-          return ResolutionTable[4];
+          return ResolutionTable[2];
       }
     }
 

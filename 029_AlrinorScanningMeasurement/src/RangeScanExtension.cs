@@ -12,11 +12,10 @@ namespace Alrinor.Scanning.Measurement
     {
       switch (rangeScanMode)
       {
-        case RangeScanMode.Long:
         case RangeScanMode.Short:
-          return QualityCalculations.ResolutionTable[3];
+          return QualityCalculations.ResolutionTable[5];
         default:
-          return QualityCalculations.ResolutionTable[0];
+          return QualityCalculations.ResolutionTable[QualityCalculations.ResolutionTable.Length - 1];
       }
     }
 
@@ -27,10 +26,11 @@ namespace Alrinor.Scanning.Measurement
     {
       switch (rangeScanMode)
       {
+        case RangeScanMode.Long:
         case RangeScanMode.Short:
-          return QualityCalculations.ResolutionTable[5];
+          return QualityCalculations.ResolutionTable[3];
         default:
-          return QualityCalculations.ResolutionTable[QualityCalculations.ResolutionTable.Length - 1];
+          return QualityCalculations.ResolutionTable[0];
       }
     }
 

@@ -213,9 +213,22 @@ namespace Alrinor.Tests
 
             try
             {
-                measurement.MeasurementControl_Start(session, control, CoarseScan(projectId));
-                string setupId = measurement.MeasurementControl_GetActiveSetup(session, control);
-                SimulatedScannerFixture.WaitUntil(() => measurement.MeasurementControl_ScannerState(session, control) == ScannerState.Ready, 60);
+                string setupId = null;
+                // each scan in a setup of its own, its resolution read back; the 50 mm scan's slices then streamed
+                foreach (ScanResolution resolution in new[] { ScanResolution.Res25mmAt10m, ScanResolution.Res50mmAt10m })
+                {
+                    MeasurementParameters parameters = CoarseScan(projectId);
+                    parameters.ScanResolution = resolution;
+                    measurement.MeasurementControl_Start(session, control, parameters);
+                    setupId = measurement.MeasurementControl_GetActiveSetup(session, control);
+                    SimulatedScannerFixture.WaitUntil(() => measurement.MeasurementControl_ScannerState(session, control) == ScannerState.Ready, 60);
+
+                    long read = store.StoreControl_BeginTransaction(session, sessions.Session_RetrieveStoreControl(session));
+                    long scans = transactions.Transaction_GetScanResultsInSetup(session, read, projectId, setupId);
+                    Assert.True(enumerators.StringEnumerator_MoveNext(session, scans));
+                    Assert.Equal(resolution, transactions.Transaction_GetScanResolution(session, read, projectId, enumerators.StringEnumerator_Current(session, scans)));
+                    transactions.Transaction_Release(session, read);
+                }
 
                 long transaction = store.StoreControl_BeginTransaction(session, sessions.Session_RetrieveStoreControl(session));
                 long slices = transactions.Transaction_GetLwpoSliceIds(session, transaction, projectId, setupId);

@@ -184,10 +184,14 @@ namespace Alrinor.Tests
             try
             {
             scanner.InitProject("ScannerApi");
+            scanner.StartScan(0, 0, 0.01, 0.01, Alrinor.Scanning.ScannerAPI.Data.ScanMode.Speed, ScanResolution.Res25mmAt10m, ScanSensitivity.Normal);
+            SimulatedScannerFixture.WaitUntil(() => !SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
+            Assert.Equal(ScanResolution.Res25mmAt10m, scanner.GetLastScanResult().Resolution);
             scanner.StartScan(0, 0, 0.01, 0.01, Alrinor.Scanning.ScannerAPI.Data.ScanMode.Speed, ScanResolution.Res50mmAt10m, ScanSensitivity.Normal);
             SimulatedScannerFixture.WaitUntil(() => !SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup), 60);
 
             IScanResult result = scanner.GetLastScanResult();
+            Assert.Equal(ScanResolution.Res50mmAt10m, result.Resolution);
             Assert.Equal(result.NumAz, result.NumScannedLines);
             var lines = scanner.ScannerData.GetScanData(result.ProjectId, result.ScanWorldId, result.Id,
                 new AdvancedConfiguration(false, false, MixedPixelFilter.Low), null).ToList();
