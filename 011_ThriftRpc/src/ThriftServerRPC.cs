@@ -75,7 +75,7 @@ namespace Thrift.Rpc
                                          {
                                              _logger.TraceEvent(TraceEventType.Error, 0, "Thrift server thread exception {0}", ex.Message);
                                          }
-                                     });
+                                     }, TaskCreationOptions.LongRunning);
 
                 return true;
             }

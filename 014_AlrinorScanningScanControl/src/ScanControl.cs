@@ -1363,6 +1363,8 @@ namespace Alrinor.Scanning.ScanControl
                 member.Activity.Accept(loggerVisitor);
             }
 
+            // a group runs for as long as its activities: on a thread of its own, as the pool's workers may all be held
+            // (Mono's WCF accept and receive loops) while clients poll, which keeps the pool from growing
             var task = new Task(() =>
             {
                 try
@@ -1387,7 +1389,7 @@ namespace Alrinor.Scanning.ScanControl
                     TraceSource.TraceEvent(TraceEventType.Information, 0, "Moving back to original position after activity.");
                     _sensorControl.MoveToHomePosition();
                 }
-            });
+            }, TaskCreationOptions.LongRunning);
             if (callback != null)
             {
                 task.ContinueWith(t => callback());

@@ -1,5 +1,5 @@
 // Stand-in for the legacy synchronous Apache Thrift C# runtime (not served by any registry):
-// a server that handles each connection on a thread-pool thread, with the binary protocol.
+// a server that handles each connection on a thread of its own, with the binary protocol.
 using System;
 using System.Threading;
 using Thrift.Protocol;
@@ -44,7 +44,8 @@ namespace Thrift.Server
                     if (stopped) break;
                     throw;
                 }
-                ThreadPool.QueueUserWorkItem(_ => ServeClient(client));
+                // a connection is served for as long as its client stays: on its own thread, not on a pool thread
+                new Thread(() => ServeClient(client)) { IsBackground = true, Name = "ThriftClient" }.Start();
             }
         }
 

@@ -329,10 +329,11 @@ namespace Alrinor.Tests
     {
         /// <summary>
         /// The program as the README starts it: it answers discovery, a restart requested through the scan control starts
-        /// a new system in the same process, and ShutDown ends the program.
+        /// a new system in the same process, a small scan started while other clients poll the state every 100 ms (as the
+        /// scanner API's state loop does) is over within seconds, and ShutDown ends the program.
         /// </summary>
         [Fact]
-        public void TheProgramAnswersDiscoveryRestartsAndEndsOnShutDown()
+        public void TheProgramAnswersDiscoveryRestartsScansWhilePolledAndEndsOnShutDown()
         {
             string exe = FindProgram();
             string dataPath = Path.Combine(Path.GetTempPath(), "simexe-" + Guid.NewGuid().ToString("N"));
@@ -351,6 +352,7 @@ namespace Alrinor.Tests
                 {
                     SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count > 0, 60);
                     SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
+                    ScanWhilePolled();
 
                     ScanControlFactory.Create("localhost").Restart();
                     SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count == 0, 30);
@@ -358,6 +360,7 @@ namespace Alrinor.Tests
                     Assert.False(program.HasExited);
 
                     SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
+                    ScanWhilePolled();
                     ScanControlFactory.Create("localhost").ShutDown();
                     Assert.True(program.WaitForExit(30000));
                 }
@@ -371,6 +374,57 @@ namespace Alrinor.Tests
                     program.WaitForExit();
                     Directory.Delete(dataPath, true);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A small range scan started and its end awaited through one client, polling every 100 ms, while another client
+        /// polls too; the program's thread pool is its own here, as on the scanner.
+        /// </summary>
+        private static void ScanWhilePolled()
+        {
+            IScanControl poller = ScanControlFactory.Create("localhost");
+            IScanControl client = ScanControlFactory.Create("localhost");
+            bool polling = true;
+            var pollThread = new Thread(() =>
+            {
+                long pollTimeStamp;
+                while (Volatile.Read(ref polling))
+                {
+                    try
+                    {
+                        poller.GetState(out pollTimeStamp);
+                    }
+                    catch (Exception)
+                    {
+                        return; // the test's own assertions tell what went wrong
+                    }
+                    Thread.Sleep(100);
+                }
+            });
+            pollThread.Start();
+            try
+            {
+                client.InitProject("ProgramTest", "test");
+                var rangeScan = new RangeScan(new HxWindow(new Direction(0, 0), 0.01, 0.01), FieldOfViewType.Window, default(ResolutionType),
+                    RangeScanMode.Standard, 10, 0.02, 0.02);
+                rangeScan.SetScanModeParameters(null, QualityType.Normal, null, null);
+                Assert.True(client.Run(new ActivityGroup("scan", rangeScan), new ScanStoreConnection("localhost")));
+                var watch = Stopwatch.StartNew();
+                long timeStamp;
+                while (client.GetState(out timeStamp).CheckFlag(ScanControlState.ExecutingActivityGroup))
+                {
+                    Assert.True(watch.Elapsed.TotalSeconds < 5, "the scan had not ended 5 s after its start");
+                    Thread.Sleep(100);
+                }
+                Assert.Equal(ResultState.Success, client.GetResult<RangeScanResult>(rangeScan).State);
+            }
+            finally
+            {
+                Volatile.Write(ref polling, false);
+                pollThread.Join();
+                ((System.ServiceModel.ICommunicationObject)poller).Abort();
+                ((System.ServiceModel.ICommunicationObject)client).Abort();
             }
         }
 

@@ -42,9 +42,6 @@ namespace Alrinor.Tests
                 {
                     // the PC data folder below CommonApplicationData: a temporary one
                     EnvironmentHelper.RootFolder = "/../.." + Path.Combine(Path.GetTempPath(), "vmjobs-" + Guid.NewGuid().ToString("N"));
-                    // the front end and the simulator share this process: under Mono, pool threads blocked in their
-                    // calls to each other held back the scanner's activity-group task for a minute and more
-                    System.Threading.ThreadPool.SetMinThreads(64, 64);
                     context = new ViewContext(false, false, "localhost");
                     StringTable.Init(context.Environment.LanguageFolder);
                     panels = new TestPanelStack();
