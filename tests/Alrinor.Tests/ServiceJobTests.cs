@@ -180,7 +180,8 @@ namespace Alrinor.Tests
         public void ScannerApiConnectsBySerialScansAndReadsTheResult()
         {
             var scanner = new ClosableScannerControl();
-            Assert.True(scanner.Connect("1"));
+            // right after the fixture's start the discovery answer may come after the one second that Connect listens
+            SimulatedScannerFixture.WaitUntil(() => scanner.Connect("1"), 10);
             try
             {
             scanner.InitProject("ScannerApi");
