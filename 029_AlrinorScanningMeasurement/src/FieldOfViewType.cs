@@ -2,7 +2,7 @@ namespace Alrinor.Scanning.Measurement
 {
   /// <summary>
   /// The field a scan or image covers. The parts name one field type differently from file to file; the names
-  /// after the first three are those other names, equal to the type they stand for.
+  /// after CombineScanImage are those other names, equal to the type they stand for.
   /// </summary>
   public enum FieldOfViewType
   {
