@@ -25,7 +25,7 @@ namespace Alrinor.Scanning.ScanControl
 		private static readonly TimeSpan DisabledWakeUpPeriod = TimeSpan.FromMilliseconds(-1);
 
 		private WakeUpSessionConfiguration _wakeUpSessionConfiguration;
-		private readonly Timer _wakeUpTimer;
+		private readonly WakeUpTimer _wakeUpTimer;
 		private int _numWakeUpsDone;
 		private string _localStationName;
 		private bool _isWakeUpRunning;
@@ -42,7 +42,7 @@ namespace Alrinor.Scanning.ScanControl
 			_localStationName = licenseManager.SerialNumber;
 
 			RestoreWakeUpSessionConfiguration();
-			_wakeUpTimer = new Timer(OnWakeUp, null, GetStartTimeSpan(), WakeUpPeriod);
+			_wakeUpTimer = new WakeUpTimer(OnWakeUp, GetStartTimeSpan(), WakeUpPeriod);
 			if (_numWakeUpsDone >= _wakeUpSessionConfiguration.NoOfRepeats)
 			{
 				SetDefaultWakeUpSession();
@@ -300,6 +300,56 @@ namespace Alrinor.Scanning.ScanControl
 		}
 
 		public event EventHandler<WakeUpInfoChangedEventArgs> WakeUpInfoChanged;
+
+		/// <summary>
+		/// Calls back on a thread of its own where a System.Threading.Timer would wait for a thread-pool worker: under
+		/// Mono the WCF sessions of many connected clients can hold every worker, and the wake-up then never began.
+		/// Change takes the times as Timer.Change does; a negative due time stops it, a period not above zero fires once.
+		/// </summary>
+		private sealed class WakeUpTimer
+		{
+			private static readonly TimeSpan LongestWait = TimeSpan.FromHours(1);
+			private readonly TimerCallback _callback;
+			private readonly Stopwatch _clock = Stopwatch.StartNew();
+			private readonly object _lock = new object();
+			private TimeSpan _due;
+			private TimeSpan _period;
+
+			public WakeUpTimer(TimerCallback callback, TimeSpan dueTime, TimeSpan period)
+			{
+				_callback = callback;
+				Change(dueTime, period);
+				new Thread(Run) { IsBackground = true, Name = "WakeUpTimer" }.Start();
+			}
+
+			public void Change(TimeSpan dueTime, TimeSpan period)
+			{
+				lock (_lock)
+				{
+					_due = dueTime < TimeSpan.Zero ? TimeSpan.MaxValue : _clock.Elapsed + dueTime;
+					_period = period;
+					Monitor.Pulse(_lock);
+				}
+			}
+
+			private void Run()
+			{
+				while (true)
+				{
+					lock (_lock)
+					{
+						TimeSpan wait = _due - _clock.Elapsed;
+						if (wait > TimeSpan.Zero)
+						{
+							Monitor.Wait(_lock, wait < LongestWait ? wait : LongestWait);
+							continue;
+						}
+						_due = _period > TimeSpan.Zero ? _due + _period : TimeSpan.MaxValue;
+					}
+					_callback(null);
+				}
+			}
+		}
 
 		#endregion
 	}

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
+using System.Threading;
 using Alrinor.Scanning;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
@@ -12,6 +13,7 @@ using Alrinor.Scanning.GeoAssembly;
 using Alrinor.Scanning.Measurement;
 using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 using Alrinor.Scanning.Remote;
+using Alrinor.Scanning.ScanControl;
 using Alrinor.Scanning.ScannerAPI.Control;
 using Alrinor.Scanning.ScannerAPI.Data;
 using Xunit;
@@ -43,29 +45,47 @@ namespace Alrinor.Tests
         [Fact]
         public void AWakeUpSessionScansIntoItsMonitoringProject()
         {
-            var scanParameter = new ScanParameter();
-            scanParameter.SetCustomWindow(new HxWindow(new Direction(0, 0), 0.01, 0.01));
-            scanParameter.StandardScanSetting.HorizontalResolution = 0.02;
-            scanParameter.StandardScanSetting.VerticalResolution = 0.02;
-            DateTime start = DateTime.Now.AddSeconds(1);
-            _scanner.ScanControl.SetWakeUpSessionConfiguration(new WakeUpSessionConfiguration
+            var begun = new ManualResetEventSlim();
+            EventHandler<WakeUpEventArgs> onWakeUp = (sender, e) => begun.Set();
+            WakeUpManager.WakeUp += onWakeUp;
+            _scanner.ScanControl.SetWakeUpSessionConfiguration(OneWakeUp("Wake Up Test", DateTime.Now.AddSeconds(1)));
+            // it begins while every thread-pool worker is busy, as when many client sessions hold them
+            var release = new ManualResetEventSlim();
+            for (int i = 0; i < 200; i++)
             {
-                WakeUpActive = WakeUpSwitch.WAITING,
-                StorageServerConnection = new ScanStoreConnection("local"),
-                MonitoringProject = "Wake Up Test",
-                StationId = "1",
-                StartDate = start.Date,
-                StartTime = start.TimeOfDay,
-                IntervalTime = TimeSpan.FromHours(1),
-                NoOfRepeats = 1,
-                ScanParameter = scanParameter
-            });
+                ThreadPool.QueueUserWorkItem(_ => release.Wait());
+            }
+            bool began = begun.Wait(TimeSpan.FromSeconds(10));
+            release.Set();
+            WakeUpManager.WakeUp -= onWakeUp;
+            Assert.True(began, "the wake-up had not begun 9 s after its start time");
 
             SimulatedScannerFixture.WaitUntil(() => !SimulatedScannerFixture.State().CheckFlag(ScanControlState.ExecutingActivityGroup)
                 && _scanner.ScanControl.GetWakeUpSessionConfiguration().WakeUpActive == WakeUpSwitch.Off, 60);
             RangeScanResult result = _scanner.ScanControl.GetLastResults().Values.OfType<RangeScanResult>().Single();
             Assert.Equal(ResultState.Success, result.State);
             Assert.Equal("Wake Up Test", ScanStoreFactory.Create(_scanner.DataPath).GetProjectInfo(result.ProjectId).Name);
+        }
+
+        /// <summary>A wake-up session that scans a small window straight ahead once, at <paramref name="start"/>.</summary>
+        internal static WakeUpSessionConfiguration OneWakeUp(string monitoringProject, DateTime start)
+        {
+            var scanParameter = new ScanParameter();
+            scanParameter.SetCustomWindow(new HxWindow(new Direction(0, 0), 0.01, 0.01));
+            scanParameter.StandardScanSetting.HorizontalResolution = 0.02;
+            scanParameter.StandardScanSetting.VerticalResolution = 0.02;
+            return new WakeUpSessionConfiguration
+            {
+                WakeUpActive = WakeUpSwitch.WAITING,
+                StorageServerConnection = new ScanStoreConnection("local"),
+                MonitoringProject = monitoringProject,
+                StationId = "1",
+                StartDate = start.Date,
+                StartTime = start.TimeOfDay,
+                IntervalTime = TimeSpan.FromHours(1),
+                NoOfRepeats = 1,
+                ScanParameter = scanParameter
+            };
         }
 
         [Fact]

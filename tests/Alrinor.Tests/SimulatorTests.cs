@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -335,6 +336,61 @@ namespace Alrinor.Tests
         [Fact]
         public void TheProgramAnswersDiscoveryRestartsScansWhilePolledAndEndsOnShutDown()
         {
+            RunProgram((program, dataPath) =>
+            {
+                ScanWhilePolled();
+
+                ScanControlFactory.Create("localhost").Restart();
+                SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count == 0, 30);
+                SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count > 0, 60);
+                Assert.False(program.HasExited);
+
+                SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
+                ScanWhilePolled();
+                ScanControlFactory.Create("localhost").ShutDown();
+                Assert.True(program.WaitForExit(30000));
+            });
+        }
+
+        /// <summary>
+        /// In the program as the README starts it, a wake-up session set 5 s ahead begins within 10 s of its start time and
+        /// stores its scan in its monitoring project, while 32 other client sessions are open and one client polls the
+        /// state every 100 ms.
+        /// </summary>
+        [Fact]
+        public void AWakeUpSessionBeginsWhileManyClientSessionsAreOpenAndOnePolls()
+        {
+            RunProgram((program, dataPath) =>
+            {
+                List<IScanControl> sessions = Enumerable.Range(0, 33).Select(i => ScanControlFactory.Create("localhost")).ToList();
+                IScanControl client = sessions[0];
+                long timeStamp;
+                sessions.ForEach(session => session.GetState(out timeStamp));
+                Action stopPolling = StartPolling();
+                try
+                {
+                    client.SetWakeUpSessionConfiguration(ServiceJobTests.OneWakeUp("Program Wake Up", DateTime.Now.AddSeconds(5)));
+
+                    SimulatedScannerFixture.WaitUntil(() => client.GetWakeUpSessionConfiguration().WakeUpActive == WakeUpSwitch.Off, 15);
+                    SimulatedScannerFixture.WaitUntil(() => !client.GetState(out timeStamp).CheckFlag(ScanControlState.ExecutingActivityGroup), 10);
+                    RangeScanResult result = client.GetLastResults().Values.OfType<RangeScanResult>().Single();
+                    Assert.Equal(ResultState.Success, result.State);
+                    Assert.Equal("Program Wake Up", ScanStoreFactory.Create(dataPath).GetProjectInfo(result.ProjectId).Name);
+                }
+                finally
+                {
+                    stopPolling();
+                    sessions.ForEach(session => ((System.ServiceModel.ICommunicationObject)session).Abort());
+                }
+            });
+        }
+
+        /// <summary>
+        /// Starts ServiceHostSimulator.exe with the README's command on a new data folder, waits until it answers discovery
+        /// and its sensor is ready, runs <paramref name="job"/> with the process and the folder, and ends the program.
+        /// </summary>
+        private static void RunProgram(Action<Process, string> job)
+        {
             string exe = FindProgram();
             string dataPath = Path.Combine(Path.GetTempPath(), "simexe-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataPath);
@@ -352,17 +408,7 @@ namespace Alrinor.Tests
                 {
                     SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count > 0, 60);
                     SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
-                    ScanWhilePolled();
-
-                    ScanControlFactory.Create("localhost").Restart();
-                    SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count == 0, 30);
-                    SimulatedScannerFixture.WaitUntil(() => UDPDiscovery.GetDevices().Count > 0, 60);
-                    Assert.False(program.HasExited);
-
-                    SimulatedScannerFixture.WaitUntil(() => SimulatedScannerFixture.State().CheckFlag(ScanControlState.SensorReady), 30);
-                    ScanWhilePolled();
-                    ScanControlFactory.Create("localhost").ShutDown();
-                    Assert.True(program.WaitForExit(30000));
+                    job(program, dataPath);
                 }
                 finally
                 {
@@ -383,26 +429,8 @@ namespace Alrinor.Tests
         /// </summary>
         private static void ScanWhilePolled()
         {
-            IScanControl poller = ScanControlFactory.Create("localhost");
             IScanControl client = ScanControlFactory.Create("localhost");
-            bool polling = true;
-            var pollThread = new Thread(() =>
-            {
-                long pollTimeStamp;
-                while (Volatile.Read(ref polling))
-                {
-                    try
-                    {
-                        poller.GetState(out pollTimeStamp);
-                    }
-                    catch (Exception)
-                    {
-                        return; // the test's own assertions tell what went wrong
-                    }
-                    Thread.Sleep(100);
-                }
-            });
-            pollThread.Start();
+            Action stopPolling = StartPolling();
             try
             {
                 client.InitProject("ProgramTest", "test");
@@ -421,11 +449,41 @@ namespace Alrinor.Tests
             }
             finally
             {
+                stopPolling();
+                ((System.ServiceModel.ICommunicationObject)client).Abort();
+            }
+        }
+
+        /// <summary>
+        /// Starts a client that polls the state every 100 ms, as the scanner API's state loop does; the action returned stops it.
+        /// </summary>
+        private static Action StartPolling()
+        {
+            IScanControl poller = ScanControlFactory.Create("localhost");
+            bool polling = true;
+            var pollThread = new Thread(() =>
+            {
+                long pollTimeStamp;
+                while (Volatile.Read(ref polling))
+                {
+                    try
+                    {
+                        poller.GetState(out pollTimeStamp);
+                    }
+                    catch (Exception)
+                    {
+                        return; // the test's own assertions tell what went wrong
+                    }
+                    Thread.Sleep(100);
+                }
+            });
+            pollThread.Start();
+            return () =>
+            {
                 Volatile.Write(ref polling, false);
                 pollThread.Join();
                 ((System.ServiceModel.ICommunicationObject)poller).Abort();
-                ((System.ServiceModel.ICommunicationObject)client).Abort();
-            }
+            };
         }
 
         private static string FindProgram()
