@@ -302,8 +302,8 @@ namespace Alrinor.Scanning.ScanControl
 		public event EventHandler<WakeUpInfoChangedEventArgs> WakeUpInfoChanged;
 
 		/// <summary>
-		/// Calls back on a thread of its own where a System.Threading.Timer would wait for a thread-pool worker: under
-		/// Mono the WCF sessions of many connected clients can hold every worker, and the wake-up then never began.
+		/// Calls back on a thread of its own, not on a thread-pool worker as a System.Threading.Timer does: under Mono
+		/// the WCF sessions of many connected clients can hold every worker.
 		/// Change takes the times as Timer.Change does; a negative due time stops it, a period not above zero fires once.
 		/// </summary>
 		private sealed class WakeUpTimer
