@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Text;
 using System.Threading;
@@ -145,14 +147,23 @@ namespace Alrinor.Tests
         [Fact]
         public void LicenceProfilePushedToTheSimulatedScannerIsRefused()
         {
+            // the state of a start once the program has run: Simulator.config saved with "Simulate scanner" on, and a saved
+            // licence profile that is not the simulator's
+            var configFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                "Alrinor.Scanning", "Config", "Simulator.config");
+            Directory.CreateDirectory(Path.GetDirectoryName(configFile));
+            using (var stream = File.Create(configFile))
+            {
+                new DataContractSerializer(typeof(SimulatorConfiguration)).WriteObject(stream, new SimulatorConfiguration { SimulateScanner = true });
+            }
+            new SimulatedDeviceOptionsViewModel(false) { LicenceProfile = "P20 #1" }.OnOk();
             IPAddress target = UDPDiscovery.TargetAddress;
             UDPDiscovery.TargetAddress = IPAddress.Loopback;
             var contextManager = new ContextManager();
             string profile = null;
             try
             {
-                contextManager.Init(); // as MainViewModel does
-                contextManager.GlobalConfiguration.SimulateScanner = true; // the "Simulate scanner" menu
+                contextManager.Init(); // as MainViewModel does: it starts the simulated scanner
                 Dictionary<SystemInfo, IPEndPoint> devices = null;
                 SimulatedScannerFixture.WaitUntil(() => (devices = UDPDiscovery.GetDevices()).Keys.Any(d => d.SerialNr.Length < 2), 90);
                 contextManager.DeviceEndPoints = devices;
@@ -251,6 +262,12 @@ namespace Alrinor.Tests
                 contextManager.StorageManager.Stop();
                 SimulatedScannerFixture.WaitUntil(() => contextManager.StorageManager.State == AppState.Stopped, 20);
                 contextManager.StorageManager.Dispose();
+                // the program has one context manager; this one took the user settings' handler when it was handed the
+                // simulator and lets it go again, so that it pushes no later test's licence profile
+                var settings = (INotifyPropertyChanged)typeof(ContextManager).Assembly
+                    .GetType("Alrinor.Scanning.View.Properties.Settings").GetProperty("Default").GetValue(null);
+                settings.PropertyChanged -= (PropertyChangedEventHandler)Delegate.CreateDelegate(
+                    typeof(PropertyChangedEventHandler), contextManager, "OnPropertyChanged");
             }
         }
     }

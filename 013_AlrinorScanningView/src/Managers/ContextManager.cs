@@ -125,8 +125,8 @@ namespace Alrinor.Scanning.View.Managers
 		public void Init()
 		{
 			this._licenseManager = new SimulatorLicenseManager();
-			this.UpdateLicenseManager();
 			Properties.Settings.Default.PropertyChanged += this.OnPropertyChanged;
+			this.UpdateLicenseManager();
 		}
 
 		public SimulatorConfiguration GlobalConfiguration { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]private set; }
