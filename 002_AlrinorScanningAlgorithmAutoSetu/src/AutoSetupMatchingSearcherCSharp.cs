@@ -163,6 +163,13 @@ namespace Alrinor.Scanning.Algorithm.AutoSetupMatchingSearcher
                     var vecA = container[i];
                     var vecB = container[j];
 
+                    if (useControlPoints == ContSearch.Search && Math.Abs(vecA.Z - vecB.Z) < _heightTolerance)
+                    {
+                        yield return new SegmentLongerInHeight(j, i, vecB, vecA);
+                        yield return new SegmentLongerInHeight(i, j, vecA, vecB);
+                        continue;
+                    }
+
                     if (vecA.Z > vecB.Z)
                     {
                         yield return new SegmentLongerInHeight(j, i, vecB, vecA);
