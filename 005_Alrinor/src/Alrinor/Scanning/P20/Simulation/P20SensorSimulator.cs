@@ -692,7 +692,7 @@ namespace Alrinor.Scanning.P20.Simulation
                     this.taskSimulatorVelocity = null;
                 }
             }
-            else
+            else if (0 != this.azVelocity || 0 != this.elVelocity)
             {
                 // A new loop is created only when no task is held; with a task already held and
                 // non-zero speeds, only the stored speeds change.
@@ -790,13 +790,16 @@ namespace Alrinor.Scanning.P20.Simulation
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyTiltAndTemperature()
         {
-            this.tiltValid = this.simulatedPointClouds.TiltValid;
-            // The collection keeps tilt at azimuth zero and it is rotated here to the current
-            // laser azimuth; the Valid status and zero values only build the value to rotate.
-            var tiltAtZero = new Tilt(Tilt.Statuses.Valid, 0L, simulatedPointClouds.InclLenOriAtAz0, simulatedPointClouds.InclCroOriAtAz0, 0);
-            var tiltAtAzimuth = tiltAtZero.RotateToAz(Angle.FromRadian(simulatedPointClouds.LaserAzimuthOri));
-            this.inclLenOri = tiltAtAzimuth.Length;
-            this.inclCroOri = tiltAtAzimuth.Cross;
+            lock (this.simulatedPointClouds)
+            {
+                this.tiltValid = this.simulatedPointClouds.TiltValid;
+                // The collection keeps tilt at azimuth zero and it is rotated here to the current
+                // laser azimuth; the Valid status and zero values only build the value to rotate.
+                var tiltAtZero = new Tilt(Tilt.Statuses.Valid, 0L, simulatedPointClouds.InclLenOriAtAz0, simulatedPointClouds.InclCroOriAtAz0, 0);
+                var tiltAtAzimuth = tiltAtZero.RotateToAz(Angle.FromRadian(simulatedPointClouds.LaserAzimuthOri));
+                this.inclLenOri = tiltAtAzimuth.Length;
+                this.inclCroOri = tiltAtAzimuth.Cross;
+            }
 
             lock (this.lockMe)
             {
