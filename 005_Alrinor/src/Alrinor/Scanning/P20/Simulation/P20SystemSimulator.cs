@@ -169,7 +169,7 @@ namespace Alrinor.Scanning.P20.Simulation
         /// Deserializes the XML into ReplayFiles, copies its four flags onto the sensor simulator,
         /// then queues the files in document order. For example, fileNames "a.bin" and "" give
         /// PushReplayFile("a.bin") and then PushReplayFile(null). Any exception, such as malformed
-        /// XML, aborts the rest silently, but flags and files already applied stay in effect.
+        /// XML, is traced and aborts the rest, but flags and files already applied stay in effect.
         /// </summary>
         void FeedReplayFilesIntoSimulator(string replayFilesXML)
         {
@@ -208,9 +208,10 @@ namespace Alrinor.Scanning.P20.Simulation
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 // If we encounter an error - ignore the replay files
+                _tracer.TraceInformation("Replay files could not be loaded: {0}", ex);
                 return;
             }
         }
