@@ -168,6 +168,7 @@ namespace Alrinor.Scanning.P20.Simulation
                 mScanWindowCenterElevationOri = mReplayFileReader.ReadSingle();
                 mScanWindowAzimuthWidth = mReplayFileReader.ReadSingle();
                 mScanWindowElevationWidth = mReplayFileReader.ReadSingle();
+                mTrigonometric = LinePosTransform.FrontScanLineInFaceII(mScanWindowCenterElevationOri);
                 determineSensorStreamNumbers();
                 mNumFrontLinesBeforeCalcCenter = mNumLines - mNumBackLines;
                 mNumFrontLinesAfterCalcCenter = 0;
@@ -361,7 +362,7 @@ namespace Alrinor.Scanning.P20.Simulation
                 mReplayFileReader.BaseStream.Seek(mScanLines[lineSpatialIndex].StartPositionInFile, SeekOrigin.Begin);
                 // Seeking and reading happen inside the lock because all lines share one stream
                 // position.
-                int nBytesToRead = SensorStreamFormat.CalculateRawLineBodySize(mElevationsPerLine, mNumReturnsPerElevations);
+                int nBytesToRead = SensorStreamFormat.CalculateRawLineSize(mElevationsPerLine, mNumReturnsPerElevations);
                 mReplayFileReader.Read(container.UnalignedBuffer.Buffer, 0, nBytesToRead);
                 container.DecodeSensorStreamHeader();
                 bool backLine;
@@ -508,6 +509,7 @@ namespace Alrinor.Scanning.P20.Simulation
                 if (!container.BackLine)
                 {
                     az0 = scanLineExtremes(container);
+                    mAlignedReplayLines.Remove(container.LineSpatialIndex);
                     container.Dispose();
                 }
             }
@@ -519,6 +521,7 @@ namespace Alrinor.Scanning.P20.Simulation
                 if (!container.BackLine)
                 {
                     lastAz = scanLineExtremes(container);
+                    mAlignedReplayLines.Remove(container.LineSpatialIndex);
                     container.Dispose();
                 }
             }
@@ -680,6 +683,8 @@ namespace Alrinor.Scanning.P20.Simulation
             // This entry is the bodyless index record; its spatial index is the cache key for the
             // fully decoded container.
             scanLine = mScanLines[readLine];
+            lock (mAlignedReplayLines)
+            {
             P20ScanLineContainerBase container = getScanLineContainerBySpatialIndex(scanLine.LineSpatialIndex);
 
             // Scales the elevation offset from the center to samples and adds half the count.
@@ -721,6 +726,7 @@ namespace Alrinor.Scanning.P20.Simulation
             measuredRange = ((float*)container.AlignedBuffer.GetVector(AlignedScanLineBuffer.BufferContentType.Range))[index];
             measuredIntensity = ((float*)container.AlignedBuffer.GetVector(AlignedScanLineBuffer.BufferContentType.Intensity))[index];
             return true;
+            }
         }
 
         /// <summary>
