@@ -193,6 +193,8 @@ namespace Alrinor.Scanning.P20.Simulation
                 lock (this)
                 {
                     // Initialize tilt and temperature
+                    _Range = 0;
+                    _Intensity = -1;
                     _InclLenOriAtAz0 = null;
                     _InclCroOriAtAz0 = null;
                     _Temperature = null;
@@ -220,8 +222,8 @@ namespace Alrinor.Scanning.P20.Simulation
                     lock (this)
                     {
                         // A hit takes every field from that cloud and stops the walk. If no cloud
-                        // responds, range, intensity and status keep the values from the previous
-                        // update.
+                        // responds, range reads 0, intensity -1 and status comes from the last
+                        // cloud asked.
                         if (found)
                         {
                             _Range = inputRange;
@@ -233,6 +235,8 @@ namespace Alrinor.Scanning.P20.Simulation
 
                             break;
                         }
+
+                        _Status = status;
 
                         // The tilt pair is only taken whole: both cached values must still be
                         // empty and this cloud must supply both. It therefore comes from the
@@ -736,12 +740,15 @@ namespace Alrinor.Scanning.P20.Simulation
         {
             get
             {
-                if (_Temperature == null)
+                lock (this)
                 {
-                    // Used when no cloud reported a temperature in the last update.
-                    return 21.0;
+                    if (_Temperature == null)
+                    {
+                        // Used when no cloud reported a temperature in the last update.
+                        return 21.0;
+                    }
+                    return (double)_Temperature.Value;
                 }
-                return (double)_Temperature.Value;
             }
         }
 
