@@ -157,6 +157,8 @@ namespace Alrinor.Scanning.P20.Simulation
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Dispose()
 		{
+			m_KinModule.KinParamsChanged -= OnKinParamsChanged;
+			m_FontText.Dispose();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
