@@ -27,6 +27,7 @@ namespace WarmUp
         }
         public void StartWarmUp(Alrinor.Scanning.Progress progress, Alrinor.Scanning.ICancellationTokenEx cancellationToken)
         {
+            isRunning = true;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (sender, args) =>
             {
