@@ -112,6 +112,7 @@ namespace Alrinor.Scanning.GeoAssembly
             var blobStream = scanStore.GetBlobSliceStream(scanResult.ProjectId, scanResult.Pictures[imageNumber].Blob.BlobSliceId);
             var imageDecoder = Measurement.BlobSliceDecoderFactory.Create<Measurement.IImageBlobSliceDecoder>(blobStream, scanResult.Pictures[imageNumber].Blob.BinaryType);
             imageBmp = imageDecoder.Decode();
+            blobStream.Close();
         }
 
         public void GetImageBitmapArray(ImageScanResult scanResult, int imageNumber, out byte[,,] byteArray)
@@ -120,8 +121,8 @@ namespace Alrinor.Scanning.GeoAssembly
             GetImageData(scanResult, imageNumber, out img);
             byteArray = new byte[img.Height, img.Width, 3];
             byte R, G, B;
-            for (int i = 0; i < img.Width - 1; i++)
-                for (int j = 0; j < img.Height - 1; j++)
+            for (int i = 0; i < img.Width; i++)
+                for (int j = 0; j < img.Height; j++)
                 {
                     img.GetPixel(i, j, out R, out G, out B);
                     byteArray[j, i, 0] = R;
