@@ -20,7 +20,7 @@ namespace Alrinor.Scanning.FlexProperty
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected SetterGetterBase()
     {
-      if (typeof(T).IsClass)
+      if (!typeof(T).IsValueType)
         EqualityComparerMethod = (x, y) => ReferenceEquals(x, null) ? ReferenceEquals(y, null) : x.Equals(y);
       else
         EqualityComparerMethod = (x, y) => x.Equals(y);
@@ -56,19 +56,31 @@ namespace Alrinor.Scanning.FlexProperty
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected void NotifyValueChange(T oldValue, T newValue)
     {
-      if (Changed == null || EqualityComparerMethod(oldValue, newValue))
+      var changed = Changed;
+      if (changed == null || EqualityComparerMethod(oldValue, newValue))
         return;
       var oldTask = workerTask;
       workerTask = new Task(() =>
       {
         if (oldTask != null)
-          oldTask.Wait();
-        Changed(oldValue, newValue);
+        {
+          try
+          {
+            oldTask.Wait();
+          }
+          catch (AggregateException)
+          {
+          }
+        }
+        changed(oldValue, newValue);
       });
 
       workerTask.ContinueWith(a =>
       {
         var ex = a.Exception;
+        var tracer = Tracer;
+        if (tracer != null)
+          tracer.TraceEvent(TraceEventType.Error, 0, "Change notification of '{0}' failed: {1}", Name, ex);
       }, TaskContinuationOptions.OnlyOnFaulted);
       workerTask.Start();
     }
