@@ -35,7 +35,7 @@ namespace Alrinor.Scanning
         public ManualProperty()
         {
             EqualityComparerMethod = (first, second) =>
-                !(typeof(T).IsClass && first == null) &&
+                !(first == null) &&
                     first.Equals(second);
         }
 
