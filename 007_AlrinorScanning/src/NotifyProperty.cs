@@ -96,11 +96,12 @@ namespace Alrinor.Scanning
         {
             Action action = null;
             Action<Task> action1 = null;
-            if (this.m_ValueChanged != null)
+            Action<T, T> handler = this.m_ValueChanged;
+            if (handler != null)
             {
                 if (action == null)
                 {
-                    action = () => this.m_ValueChanged(oldValue, newValue);
+                    action = () => handler(oldValue, newValue);
                 }
                 Task task = new Task(action);
                 Task task1 = task;
