@@ -79,6 +79,8 @@ namespace Alrinor.Scanning
         private void StartPolling()
         {
             Interlocked.Increment(ref this.m_PolledPropertyTimerId);
+            if (this.m_PolledPropertyTimer != null)
+                this.m_PolledPropertyTimer.Dispose();
             this.m_PolledPropertyTimer = new Timer(this.PolledPropertyTimerCallback, this.m_PolledPropertyTimerId,
                 this.m_PollingInterval, this.m_PollingInterval);
         }
@@ -114,7 +116,8 @@ namespace Alrinor.Scanning
                     {
                         // stop polling
                         Interlocked.Increment(ref this.m_PolledPropertyTimerId);
-                        this.m_PolledPropertyTimer.Dispose();
+                        if (this.m_PolledPropertyTimer != null)
+                            this.m_PolledPropertyTimer.Dispose();
                         this.m_PolledPropertyTimer = null;
                     }
                     else
