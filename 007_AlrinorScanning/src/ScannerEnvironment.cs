@@ -73,13 +73,15 @@ namespace Alrinor.Scanning
         {
             get
             {
-                RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(@"Software\Alrinor Geosystems\Versions");
-                if (registryKey != null)
+                using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(@"Software\Alrinor Geosystems\Versions"))
                 {
-                    int majorVersion = int.Parse(registryKey.GetValue("MajorVersion").ToString());
-                    int minorVersion = int.Parse(registryKey.GetValue("MinorVersion").ToString());
-                    int buildVersion = int.Parse(registryKey.GetValue("BuildVersion").ToString());
-                    return new Version(majorVersion, minorVersion, buildVersion);
+                    if (registryKey != null)
+                    {
+                        int majorVersion = int.Parse(registryKey.GetValue("MajorVersion").ToString());
+                        int minorVersion = int.Parse(registryKey.GetValue("MinorVersion").ToString());
+                        int buildVersion = int.Parse(registryKey.GetValue("BuildVersion").ToString());
+                        return new Version(majorVersion, minorVersion, buildVersion);
+                    }
                 }
                 return new Version();
             }
