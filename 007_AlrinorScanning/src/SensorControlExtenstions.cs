@@ -30,6 +30,8 @@ namespace Alrinor.Scanning
           return;
         Thread.Sleep(10);
       }
+      if (sensorControl.State == state)
+        return;
       throw new TimeoutException();
     }
 
@@ -52,6 +54,8 @@ namespace Alrinor.Scanning
           return;
         Thread.Sleep(10);
       }
+      if (sensorControl.State != state)
+        return;
       throw new TimeoutException();
     }
 
@@ -75,6 +79,8 @@ namespace Alrinor.Scanning
           return;
         Thread.Sleep(10);
       }
+      if (predicate())
+        return;
       throw new TimeoutException();
     }
 
