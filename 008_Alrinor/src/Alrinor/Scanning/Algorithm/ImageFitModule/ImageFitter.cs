@@ -226,7 +226,7 @@ namespace Alrinor.Scanning.Algorithm.ImageFitModule
             var filePrefix = "fisheyeImage";
             foreach (var stream in streams)
             {
-                using (var file = System.IO.File.Open(filePrefix + counter.ToString() + ".jpg", System.IO.FileMode.Create))
+                using (var file = System.IO.File.Open(System.IO.Path.Combine(artifactFolder, filePrefix + counter.ToString() + ".jpg"), System.IO.FileMode.Create))
                     stream.CopyTo(file);
                 counter++;
             }
