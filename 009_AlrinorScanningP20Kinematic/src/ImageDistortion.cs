@@ -52,7 +52,7 @@ namespace Alrinor.Scanning.P20.Kinematic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Distort(ref int row, ref int column)
         {
-            if (correctionParameters == null)
+            if (correctionParameters == null || correctionParameters.ImageDisplacement == null)
             {
                 row = 0;
                 column = 0;
@@ -68,7 +68,7 @@ namespace Alrinor.Scanning.P20.Kinematic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Distort(ref double row, ref double column)
         {
-            if (correctionParameters == null)
+            if (correctionParameters == null || correctionParameters.ImageDisplacement == null)
             {
                 row = 0.0;
                 column = 0.0;
