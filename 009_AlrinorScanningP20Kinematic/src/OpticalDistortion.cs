@@ -137,9 +137,9 @@ namespace Alrinor.Scanning.P20.Kinematic
             double[,] radialFactor = MatrixFunctions.DivideByElement(numerator, denominator);
             radialDerivative = MatrixFunctions.Subtract(radialDerivative, MatrixFunctions.MultiplyByElement(radialFactor, MatrixFunctions.Multiply(MatrixFunctions.Transpose(MatrixFunctions.MultiplyByElement(exponents, m_correctPara.CQ)), radiusPowers)));
             double scale = 1.0;
-            if (m_correctPara.B[0, 0] != 0 && m_correctPara.B[1, 0] != 0)
+            if (m_correctPara.B[0, 0] != 0 || m_correctPara.B[1, 0] != 0)
             {
-                scale = scale/(m_correctPara.B[0, 0]*undistorted[0, 0] + m_correctPara.B[1, 0]*undistorted[1, 0]);
+                scale = scale/(1 + m_correctPara.B[0, 0]*undistorted[0, 0] + m_correctPara.B[1, 0]*undistorted[1, 0]);
             }
 
             double tangentialFactor = scale*(m_correctPara.A[0, 0]*undistorted[0, 0] + m_correctPara.A[1, 0]*undistorted[1, 0]);
@@ -150,7 +150,7 @@ namespace Alrinor.Scanning.P20.Kinematic
             double j11 = radialFactor[0, 0] + scale*undistorted[1, 0]*(m_correctPara.A[0, 0] - tangentialFactor*m_correctPara.B[0, 0]) + derivativeOverRadius*normalizedPoint[0, 0]*undistorted[0, 0];
             double j12 = -tangentialFactor - scale*undistorted[0, 0]*(m_correctPara.A[0, 0] - tangentialFactor*m_correctPara.B[0, 0]) + derivativeOverRadius*normalizedPoint[1, 0]*undistorted[0, 0];
             double j21 = tangentialFactor + scale*undistorted[0, 0]*(m_correctPara.A[1, 0] - tangentialFactor*m_correctPara.B[1, 0]) + derivativeOverRadius*normalizedPoint[0, 0]*undistorted[1, 0];
-            double j22 = radialFactor[0, 0] + scale*undistorted[0, 0]*(m_correctPara.A[1, 0] - tangentialFactor*m_correctPara.B[1, 0]) + derivativeOverRadius*normalizedPoint[1, 0]*undistorted[1, 0];
+            double j22 = radialFactor[0, 0] - scale*undistorted[0, 0]*(m_correctPara.A[1, 0] - tangentialFactor*m_correctPara.B[1, 0]) + derivativeOverRadius*normalizedPoint[1, 0]*undistorted[1, 0];
 
             double[,] jacobian = new[,] {{j11, j12}, {j21, j22}};
             return jacobian;
