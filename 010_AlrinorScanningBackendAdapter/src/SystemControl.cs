@@ -190,7 +190,7 @@ namespace Alrinor.Scanning.BackendAdapter
             string importFileName = PiCiLookupTableDecoderExtensions.GetLookupTableName(importResolution, lwpoResolution, azStep, temperature);
             string fileName = Path.Combine(ScannerEnvironment.Instance.LookupTablesFolder, importFileName);
 
-            return File.Open(fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
+            return File.Open(fileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
         }
 
         public bool IsLookupTableAvailable(ScanResolution resolution, LookupTableTemperature temperature)
