@@ -78,7 +78,7 @@ namespace Alrinor.Scanning.BackendAdapter
 
         public void SetProjectCreator(Guid projectGuid, string creator)
         {
-            Project project = transaction.LoadProject(projectGuid);
+            Project project = LoadProject(projectGuid);
             project.Creator = creator;
             transaction.InsertOrUpdate(project);
         }
@@ -716,6 +716,7 @@ namespace Alrinor.Scanning.BackendAdapter
         {
             Project project = this.LoadProject(projectGuid);
             this.transaction.DeleteProject(project.Id, true);
+            ClearCache();
         }
 
         public void DeleteSetup(Guid projectGuid, Guid setupGuid)
