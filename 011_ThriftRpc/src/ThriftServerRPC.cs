@@ -61,6 +61,7 @@ namespace Thrift.Rpc
 
                 TProcessor processor = mp;
                 TServerTransport serverTransport = new TServerSocket(port);
+                serverTransport.Listen();
                 _server = new TThreadPoolServer(processor, serverTransport);
 
                 Task.Factory.StartNew(() =>
