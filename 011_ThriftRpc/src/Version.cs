@@ -221,7 +221,7 @@ namespace Thrift.Rpc {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString() {
             StringBuilder __sb = new StringBuilder("Version(");
-            __sb.Append(", Major: ");
+            __sb.Append("Major: ");
             __sb.Append(Major);
             __sb.Append(", Release: ");
             __sb.Append(Release);
