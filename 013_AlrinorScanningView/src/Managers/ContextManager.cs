@@ -425,8 +425,12 @@ namespace Alrinor.Scanning.View.Managers
 				SimulatorConfiguration.Serializer.WriteObject(ms, GlobalConfiguration);
 				File.WriteAllBytes(Path.GetFullPath(this._configFileFullName), ms.ToArray());
 			}
-			catch
-			{}
+			catch (Exception ex)
+			{
+				Trace.TraceEvent(TraceEventType.Warning, 1,
+					String.Format("Error writing of configuration file {0}:\n {1}",
+							 _configFileFullName, ex.Message));
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -657,6 +661,7 @@ namespace Alrinor.Scanning.View.Managers
 				{
 					this.DisconnectDevice(serialNr);
 				}
+				_storagePorts.Clear();
 			}
 			OnPropertyChanged("StorageServerRunning");
 		}
