@@ -215,7 +215,6 @@ namespace Alrinor.Scanning.View.Model
         else {
           // Remove the tab for the device on the UI thread.
           Application.Current.Dispatcher.Invoke(new Action(() => RemoveTab(e.SerialNr)));
-          RemoveTab(e.SerialNr);
           }
         }
 
