@@ -36,11 +36,13 @@ namespace Alrinor.Scanning.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnB_selDataPathClick(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = this.DataPathTextBox.Text, ShowNewFolderButton = true };
-            System.Windows.Forms.DialogResult result = dialog.ShowDialog();
-            if (result == System.Windows.Forms.DialogResult.OK)
+            using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog { SelectedPath = this.DataPathTextBox.Text, ShowNewFolderButton = true })
             {
-                this.DataPathTextBox.Text = dialog.SelectedPath;
+                System.Windows.Forms.DialogResult result = dialog.ShowDialog();
+                if (result == System.Windows.Forms.DialogResult.OK)
+                {
+                    this.DataPathTextBox.Text = dialog.SelectedPath;
+                }
             }
         }
 
