@@ -131,7 +131,7 @@ namespace Alrinor.Scanning.ScanControl
 
             if (imageScanExtCam.ImagePositions != null)
             {
-                Trace.TraceInformation("Positions: {0}", string.Join(",", $"({imageScanExtCam.ImagePositions})"));
+                Trace.TraceInformation("Positions: {0}", string.Join(",", imageScanExtCam.ImagePositions));
             }
             else
             {
