@@ -68,6 +68,7 @@ namespace Alrinor.Scanning.ScanControl.ContainerObservers {
       }
 
       PiCiLookupTable = new FileStream(piCiLookupTablePath, FileMode.Open, FileAccess.Read);
+      try {
 
       PiCiLookupTableDecoder = new PiCiLookupTableDecoder(PiCiLookupTable);
 
@@ -95,6 +96,10 @@ namespace Alrinor.Scanning.ScanControl.ContainerObservers {
       ValidityCube = new CubeMap((uint)piCiLookupTableHeader.Resolution, PixelFormat.Byte);
 
       Faulted = false;
+      } catch {
+        PiCiLookupTable.Dispose();
+        throw;
+      }
     }
 
     public virtual event EventHandler LwpoGenerationFailed;
