@@ -7,7 +7,7 @@ using Alrinor.Scanning.Data;
 
 namespace Alrinor.Scanning.ScanControl
 {
-    internal class ControlScanStoreBinaryTcpProxy : IControlScanStore
+    internal class ControlScanStoreBinaryTcpProxy : IControlScanStore, IDisposable
     {
         private const ulong SyncSequence = 4822678189205111ul;
         private const int SendBufferSize = 1048576;
@@ -125,5 +125,11 @@ namespace Alrinor.Scanning.ScanControl
         }
 
         #endregion
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void Dispose()
+        {
+            _binaryWriter.Close();
+        }
     }
 }

@@ -78,6 +78,7 @@ namespace Alrinor.Scanning.ScanControl
                     _trace.TraceEvent(TraceEventType.Warning, 0,
                         "WriteBinaryData: connection lost - reconnect and retry...");
 
+                    _binaryProxy.Dispose();
                     _binaryProxy = new ControlScanStoreBinaryTcpProxy(ScanStoreConnection.Address, ScanStoreConnection.BinaryRpcPort);
                     _binaryProxy.WriteBinaryData(blob);
                 }
