@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 using Alrinor.Scanning;
 using Alrinor.Scanning.Control;
@@ -241,7 +242,12 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 this.Tracer.TraceEvent(
                     TraceEventType.Error, 777, "Error: {0}, innerEx {1}", exception, exception.InnerException);
 
-                throw new InvalidOperationException("Error during waiting for activity to finish.");
+                if (exception.InnerException != null)
+                {
+                    ExceptionDispatchInfo.Capture(exception.InnerException).Throw();
+                }
+
+                throw new InvalidOperationException("Error during waiting for activity to finish.", exception);
             }
             finally
             {
