@@ -66,6 +66,7 @@ namespace Alrinor.Scanning.ScanControl.Executors {
 
       int taskCount = 0;
       ScanControl.ImageGrabber.WhiteBalance = ImageWhiteBalance.AdjustWhiteBalance;
+      try {
       foreach (var stat in exposureTimes.Select(d => new { ExpositionTime = d, ColorStatistics = ScanControl.ImageGrabber.MeasureColor(d, 200) })) {
 
         Context.CancellationToken.ThrowIfCancellationRequested();
@@ -119,7 +120,9 @@ namespace Alrinor.Scanning.ScanControl.Executors {
       taskCount++;
       CurrentProgress.SetTaskProgress(taskCount);
 
-      ScanControl.ImageGrabber.WhiteBalance = currentImageWhiteBalance;
+      } finally {
+        ScanControl.ImageGrabber.WhiteBalance = currentImageWhiteBalance;
+      }
     }
   }
 }
