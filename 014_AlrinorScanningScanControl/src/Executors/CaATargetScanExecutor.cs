@@ -169,6 +169,8 @@ namespace Alrinor.Scanning.ScanControl.Executors
 
             #endregion
 
+            try
+            {
             CurrentResult.CompensatorState = false;
             CurrentResult.Window = new SensorWindow(
                 this.ScanControl.KinModule.LaserAndTiltForward(scanParameter.Window.Center).Item1,
@@ -398,10 +400,13 @@ namespace Alrinor.Scanning.ScanControl.Executors
             }
 
             #endregion Scan Targeted Areas
+            }
+            finally
+            {
+                this.ScanControl.ApplyConfiguration(currentConfig);
+            }
 
             #region Results Cleanup + Post Checks
-
-            this.ScanControl.ApplyConfiguration(currentConfig);
 
             CurrentResult.UpdateCenterCoordinates(this.Context.Setup);
 
@@ -439,14 +444,14 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 var az2 = cartFace2.Item1;
                 var el2 = cartFace2.Item2;
 
-                var azimuthDeviation = Math.Abs((az1 - az2) * Math.Cos(el1));
+                var azimuthDeviation = Math.Abs(Math.IEEERemainder(az1 - az2, 2 * Math.PI) * Math.Cos(el1));
 
-                Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Azimuth {0}", Angle.FromArcSec(azimuthDeviation));
+                Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Azimuth {0}", Angle.FromRadian(azimuthDeviation));
                 this.CurrentResult.TwoFaceDeviationInAzimuth = azimuthDeviation;
 
                 var elevationDeviation = Math.Abs(el1 - el2);
 
-                Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Elevation {0}", Angle.FromArcSec(elevationDeviation));
+                Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Elevation {0}", Angle.FromRadian(elevationDeviation));
                 this.CurrentResult.TwoFaceDeviationInElevation = elevationDeviation;
             }
             #endregion
