@@ -55,12 +55,16 @@ namespace Alrinor.Scanning.ScanControl.Executors {
         Context.Setup.Method, Context.Setup.StationPoint.Name, Context.Setup.Orientation);
 
       CurrentResult.Setup = Context.Setup;
-      CurrentResult.Backsights = new Backsight[Activity.BacksightDefinitions.Length];
+      CurrentResult.Backsights = new Backsight[backsightScanResults.Count];
 
+      int resultIndex = 0;
       for (int i = 0; i < Activity.BacksightDefinitions.Length; ++i) {
         BacksightDefinition backsightDef = Activity.BacksightDefinitions[i];
-        backsightDef.UseForCalculation = usedForCalculationList[i];
         var backsightDefRes = TryGetResultById(backsightDef.TargetScanActivityId, Context, Activity);
+        if (backsightDefRes == null) {
+          continue;
+        }
+        backsightDef.UseForCalculation = usedForCalculationList[resultIndex];
         var setupResultTmp = new Backsight(
           Context.Setup.StationPoint.CurrentCoordinate,
           backsightDefRes,
@@ -68,7 +72,8 @@ namespace Alrinor.Scanning.ScanControl.Executors {
           backsightDef.UseForCalculation,
           backsightDef.OrgCoordinate,
           0);
-        CurrentResult.Backsights[i] = setupResultTmp;
+        CurrentResult.Backsights[resultIndex] = setupResultTmp;
+        ++resultIndex;
       }
     }
   }
