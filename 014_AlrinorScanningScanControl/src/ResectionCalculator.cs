@@ -61,7 +61,11 @@ namespace Alrinor.Scanning.ScanControl
         }
 
         Helmert3dCalculator.Helmert3dResult result;
-        Helmert3dCalculator.CalculateHelmert3d(helmertParams.ToArray(), helmertParams.Count, out result);
+        if (!Helmert3dCalculator.CalculateHelmert3d(helmertParams.ToArray(), helmertParams.Count, out result))
+        {
+          return null;
+        }
+
         var helmertSigma = new Sigma(result.SigmaEasting, result.SigmaNorthing, result.SigmaHeight, result.SigmaKappa, result.SigmaOmega, result.SigmaPhi);
         var helmertResult = new CalcResectionResult();
         helmertResult.Coordinate = Coordinate.FromEastingNorthingHeight(CoordinateType.SensorLeftHanded, result.ShiftX, result.ShiftY, result.ShiftZ, helmertSigma, "", "");
@@ -111,7 +115,7 @@ namespace Alrinor.Scanning.ScanControl
       for (int i = 0; i < measuredCoordinates.Length; ++i)
       {
         var tieCoordinate = backsightCoordinates[i];
-        var srCoordinate = SensorVector.FromXYZ(o * measuredCoordinates[i].X, measuredCoordinates[i].Y, o * measuredCoordinates[i].Z);
+        var srCoordinate = measuredCoordinates[i] == null ? null : SensorVector.FromXYZ(o * measuredCoordinates[i].X, measuredCoordinates[i].Y, o * measuredCoordinates[i].Z);
         if (tieCoordinate != null && srCoordinate != null)
         {
           points.Add(new Free.CoordDim3() { Northing = tieCoordinate.Northing, Easting = tieCoordinate.Easting, Height = tieCoordinate.Height });
@@ -149,7 +153,11 @@ namespace Alrinor.Scanning.ScanControl
       var orientationT02 = new double[numObs];
       var positionT02 = new double[numObs];
       var elem = new Free.Qmatrix();
-      Free.CalcFreeStationHelmert(out station, ref elem, ref orient, ref kappa, residual, residualZ, residualDist, orientationT02, positionT02, ref sigmaOrient, measData.ToArray(), points.ToArray(), (short)numPoints, t02, flags, method);
+      if (Free.CalcFreeStationHelmert(out station, ref elem, ref orient, ref kappa, residual, residualZ, residualDist, orientationT02, positionT02, ref sigmaOrient, measData.ToArray(), points.ToArray(), (short)numPoints, t02, flags, method) != Free.GMAT_RcT.GMAT_RC_OK)
+      {
+        return null;
+      }
+
       var sigx = System.Math.Sqrt(elem.Elem22);
       var sigy = System.Math.Sqrt(elem.Elem11);
       var sigz = System.Math.Sqrt(elem.Elem33);
