@@ -161,9 +161,10 @@ namespace Alrinor.Scanning.ScanControl
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected virtual void OnCurrentChanged()
     {
-      if (this.currentChangedEvent != null)
+      EventHandler<EventArgs> handler = this.currentChangedEvent;
+      if (handler != null)
       {
-        this.currentChangedEvent(this, EventArgs.Empty);
+        handler(this, EventArgs.Empty);
       }
     }
   }
