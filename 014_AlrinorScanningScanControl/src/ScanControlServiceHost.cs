@@ -115,7 +115,10 @@ namespace Alrinor.Scanning.ScanControl
 		{
 			if (serviceHost != null)
 			{
-				serviceHost.Close();
+				if (serviceHost.State == System.ServiceModel.CommunicationState.Faulted)
+					serviceHost.Abort();
+				else
+					serviceHost.Close();
 				serviceHost = null;
 			}
 		}
