@@ -99,6 +99,7 @@ namespace Alrinor.Scanning.ScanControl
       if (_udpClient == null) return;
 
       bool received = false;
+      bool rearming = false;
       while (true)
       {
         try
@@ -121,11 +122,17 @@ namespace Alrinor.Scanning.ScanControl
             }
           }
 
+          rearming = true;
           Thread.Sleep(100);
           _udpClient.BeginReceive(DataReceived, null);
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+          tracer.TraceEvent(TraceEventType.Error, 0, "Udp/Gps receive failed: {0}", ex);
+          if (rearming || !IsActivated)
+          {
+            break;
+          }
           continue;
         }
         break;
@@ -145,6 +152,13 @@ namespace Alrinor.Scanning.ScanControl
       { }
 
       _listeningTask.Dispose();
+
+      UdpClient client = _udpClient;
+      _udpClient = null;
+      if (client != null)
+      {
+        client.Close();
+      }
 
       tracer.TraceInformation("Udp/Gps server stopped");
     }
