@@ -93,7 +93,6 @@ namespace Alrinor.Scanning.ScanControl
 
 		public void SetWakeUpSessionConfiguration(WakeUpSessionConfiguration wakeUpSessionConfiguration)
 		{
-			SaveWakeUpSessionConfigurationAsync(wakeUpSessionConfiguration);
 			_wakeUpSessionConfiguration = wakeUpSessionConfiguration;
 			_numWakeUpsDone = 0;
 			_wakeUpTimer.Change(GetStartTimeSpan(), WakeUpPeriod);
@@ -101,6 +100,10 @@ namespace Alrinor.Scanning.ScanControl
 			if (_numWakeUpsDone >= _wakeUpSessionConfiguration.NoOfRepeats)
 			{
 				SetDefaultWakeUpSession();
+			}
+			else
+			{
+				SaveWakeUpSessionConfigurationAsync(wakeUpSessionConfiguration);
 			}
 
 			OnWakeUpInfoChanged(GetWakeUpInfo());
