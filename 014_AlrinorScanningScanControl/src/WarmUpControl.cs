@@ -69,6 +69,7 @@ namespace Alrinor.Scanning.ScanControl
         {
             this.m_running = true;
             this.m_success = false;
+            this.speedMax = AngularVelocity.FromHz(0);
             progress.ResetProgress(100);
 
             Task task = new Task(() =>
@@ -79,7 +80,7 @@ namespace Alrinor.Scanning.ScanControl
                     AngularVelocity speed = AngularVelocity.FromHz(100);
                     double maxCurrent = extPowerSource ? 2.5 : 5.5;
 
-                    this.log.TraceInformation("WarmUp: step {0:F1} Hz / {1:F1} sec, max speed {2:F1} Hz, max current {3:F3} A, timeout {4} min, ext power {5}", deltav.Hz, t.TotalSeconds, speed.Hz, maxCurrent, this.Timeout.Minutes, extPowerSource);
+                    this.log.TraceInformation("WarmUp: step {0:F1} Hz / {1:F1} sec, max speed {2:F1} Hz, max current {3:F3} A, timeout {4} min, ext power {5}", deltav.Hz, t.TotalSeconds, speed.Hz, maxCurrent, this.Timeout.TotalMinutes, extPowerSource);
 
                     this.m_warmUp.AzimuthMotorSwitch = false;
                     this.m_warmUp.RequestedElevationVelocity = AngularVelocity.FromHz(0);
