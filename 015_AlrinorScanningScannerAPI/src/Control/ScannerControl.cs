@@ -474,6 +474,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             catch (Exception ex)
             {
                 Console.WriteLine("Could not perform measurement. Fault: {0}", ex.Message);
+                throw;
             }
             Console.WriteLine("StartMeasurement finished!");
         }
@@ -1124,6 +1125,7 @@ namespace Alrinor.Scanning.ScannerAPI.Control
             catch (Exception ex)
             {
                 Console.WriteLine("Could not perform target scan. Fault: {0}", ex.Message);
+                throw;
             }
             Console.WriteLine("StartTargetScan finished!");
         }
