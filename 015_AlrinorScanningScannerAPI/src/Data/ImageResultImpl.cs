@@ -43,7 +43,7 @@ namespace Alrinor.Scanning.ScannerAPI.Data
             ProjectId = imageResult.ProjectId;
             ScanWorldId = imageResult.SetupId;
             Id = imageResult.Id; 
-            if (imageResult.Pictures != null && imageResult.Pictures[0].IsHdr) HdrImaging = true;
+            if (imageResult.Pictures != null && imageResult.Pictures.Any() && imageResult.Pictures[0].IsHdr) HdrImaging = true;
             ExtCamera = false;
         }
 
