@@ -23,6 +23,11 @@ namespace Alrinor.Scanning
       }
       catch (ArgumentException ex)
       {
+        IDisposable disposableInstance = moduleInstance as IDisposable;
+        if (disposableInstance != null)
+        {
+          disposableInstance.Dispose();
+        }
         _tracer.TraceException(ex);
       }
     }
