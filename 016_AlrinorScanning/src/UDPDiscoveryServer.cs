@@ -56,8 +56,13 @@ namespace Alrinor.Scanning
                System.Threading.Thread.Sleep(100);
                listener_.BeginReceive(HandleReceive, null);
             }
-            catch(Exception)
+            catch(Exception ex)
             {
+               if (listener_ == null)
+               {
+                  break;
+               }
+               _tracer.TraceEvent(TraceEventType.Warning, 0, "UDP Discovery error: {0}", ex);
                continue;
             }
             break;
