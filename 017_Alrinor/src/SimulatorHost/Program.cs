@@ -150,11 +150,11 @@ namespace SimulatorHost
                 string[] array2 = text.Split('=');
                 if (array2.Length > 1)
                 {
-                    dictionary.Add(array2[0].Remove(0, 1), array2[1]);
+                    dictionary[array2[0].Remove(0, 1)] = array2[1];
                 }
                 else
                 {
-                    dictionary.Add(array2[0].Remove(0, 1), "true");
+                    dictionary[array2[0].Remove(0, 1)] = "true";
                 }
             }
 
