@@ -31,6 +31,11 @@ namespace Alrinor.Scanning.P20
         private bool _shutdownRequested;
 
         /// <summary>
+        /// The lock guarding the port collections
+        /// </summary>
+        private readonly object _syncRoot = new object();
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="StorageServiceImpl"/> class.
         /// </summary>
         public StorageServiceImpl()
@@ -54,9 +59,12 @@ namespace Alrinor.Scanning.P20
         /// </returns> 
         public int[] GetAvailablePorts()
         {
-            this._availablePorts.Sort();
+            lock (this._syncRoot)
+            {
+                this._availablePorts.Sort();
 
-            return this._availablePorts.ToArray();
+                return this._availablePorts.ToArray();
+            }
         }
 
         /// <summary>
@@ -80,45 +88,48 @@ namespace Alrinor.Scanning.P20
                 return StorageServiceError.InvalidPort;
             }
 
-            // check if the port is still free
-            if (!this._availablePorts.Contains(port))
+            lock (this._syncRoot)
             {
-                // check it the same Storage service is to be started again, then just return success
-                if (this._linePorts[port].Path.Equals(storagePath, StringComparison.InvariantCultureIgnoreCase))
+                // check if the port is still free
+                if (!this._availablePorts.Contains(port))
                 {
-                    return StorageServiceError.Success;
+                    // check it the same Storage service is to be started again, then just return success
+                    if (this._linePorts[port].Path.Equals(storagePath, StringComparison.InvariantCultureIgnoreCase))
+                    {
+                        return StorageServiceError.Success;
+                    }
+
+                    return StorageServiceError.PortAlreadyInUse;
                 }
-                
-                return StorageServiceError.PortAlreadyInUse;                
+
+                // check if the store is already started for this path
+                if (this._linePorts.Any(c => c.Value.Path.Equals(storagePath, StringComparison.InvariantCultureIgnoreCase)))
+                {
+                    return StorageServiceError.StoragePathAlreadyInUse;
+                }
+
+                // check if the file path is valid and create the directory
+                try
+                {
+                    Directory.CreateDirectory(storagePath);
+                }
+                catch (Exception)
+                {
+                    return StorageServiceError.InvalidDataFolder;
+                }
+
+                // everything fine, store service instance
+                var storageService = new SingleStorageServiceHost(port, port + 5, storagePath);
+                storageService.Start();
+
+                // store port information
+                this._linePorts.Add(port, storageService);
+
+                // Remove the port from the available ones
+                this._availablePorts.Remove(port);
+
+                return StorageServiceError.Success;
             }
-
-            // check if the store is already started for this path
-            if (this._linePorts.Any(c => c.Value.Path.Equals(storagePath, StringComparison.InvariantCultureIgnoreCase)))
-            {
-                return StorageServiceError.StoragePathAlreadyInUse;                
-            }
-
-            // check if the file path is valid and create the directory
-            try
-            {
-                Directory.CreateDirectory(storagePath);
-            }
-            catch (Exception)
-            {
-                return StorageServiceError.InvalidDataFolder;
-            }
-
-            // everything fine, store service instance
-            var storageService = new SingleStorageServiceHost(port, port + 5, storagePath);
-            storageService.Start();
-
-            // store port information
-            this._linePorts.Add(port, storageService);
-
-            // Remove the port from the available ones            
-            this._availablePorts.Remove(port);
-
-            return StorageServiceError.Success;
         }
 
         /// <summary>
@@ -138,26 +149,29 @@ namespace Alrinor.Scanning.P20
                 return StorageServiceError.InvalidPort;
             }
 
-            // check if it's active. if it is not accessible, return an error            
-            if (this._availablePorts.Contains(port))
+            lock (this._syncRoot)
             {
-                return StorageServiceError.SocketNotListening;
+                // check if it's active. if it is not accessible, return an error
+                if (this._availablePorts.Contains(port))
+                {
+                    return StorageServiceError.SocketNotListening;
+                }
+
+                // try to get the listener for this port and stop it
+                SingleStorageServiceHost listener;
+                var serviceHostExisted = this._linePorts.TryGetValue(port, out listener);
+
+                if (serviceHostExisted)
+                {
+                    listener.Stop();
+                    this._linePorts.Remove(port);
+                }
+
+                // in any case, remove it from the list of started listners and add it back into the overview
+                this._availablePorts.Add(port);
+
+                return StorageServiceError.Success;
             }
-
-            // try to get the listener for this port and stop it
-            SingleStorageServiceHost listener;
-            var serviceHostExisted = this._linePorts.TryGetValue(port, out listener);
-
-            if (serviceHostExisted)
-            {
-                listener.Stop();
-                this._linePorts.Remove(port);
-            }
-
-            // in any case, remove it from the list of started listners and add it back into the overview
-            this._availablePorts.Add(port);
-
-            return StorageServiceError.Success;
         }
 
         /// <summary>
@@ -165,8 +179,11 @@ namespace Alrinor.Scanning.P20
         /// </summary>
         public int GetBinaryRpcPort(int port)
         {
-            var port1 = this._linePorts.ContainsKey(port) ? this._linePorts[port].BinaryRpcPort : 0;
-            return port1;
+            lock (this._syncRoot)
+            {
+                var port1 = this._linePorts.ContainsKey(port) ? this._linePorts[port].BinaryRpcPort : 0;
+                return port1;
+            }
         }
 
         /// <summary>
@@ -197,13 +214,16 @@ namespace Alrinor.Scanning.P20
         public void Dispose()
         {
             // Dispose the storage services for persistency reasons
-            foreach (var service in this._linePorts.Values)
+            lock (this._syncRoot)
             {
-                service.Stop();
-            }
+                foreach (var service in this._linePorts.Values)
+                {
+                    service.Stop();
+                }
 
-            // in order to clean up, release all services
-            this._linePorts.Clear();
+                // in order to clean up, release all services
+                this._linePorts.Clear();
+            }
         }
     }
 }
