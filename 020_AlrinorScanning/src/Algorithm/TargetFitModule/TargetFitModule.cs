@@ -415,6 +415,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
 
                         scanPoint.Clear();    // don't keep a list of all  scans
                         targetTypeFit.Clear();
+                        fitCount = 0;
                     }
                 }
                 
@@ -436,6 +437,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
                         distanceScanPoint.Add(scan);
                         targetTypeDist.Add(targetType);
                         guessCenterDist.Add(guessCenter);                       
+                        distanceScan = 0;
                         string path = Path.GetFullPath(".\\CamOriData\\");
                         if (!Directory.Exists(path))
                         {
@@ -563,6 +565,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
                         
                         scanPoint.Clear();    // don't keep a list of all  scans
                         targetTypeFit.Clear();
+                        fitCount = 0;
                     }
                 }
 
@@ -584,6 +587,7 @@ namespace Alrinor.Scanning.Algorithm.TargetFitModule
                         distanceScanPoint.Add(scan);
                         targetTypeDist.Add(targetType);
                         guessCenterDist.Add(guessCenter);
+                        distanceScan = 0;
                        
                         string path = Path.GetFullPath(".\\CamOriData\\");
                         if (!Directory.Exists(path))
