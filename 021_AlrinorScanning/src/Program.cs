@@ -125,7 +125,7 @@ namespace Alrinor.Scanning
         {
             try
             {
-                var logDirectory = Path.GetDirectoryName(logFileWithFullPath);
+                var logDirectory = Path.GetDirectoryName(Path.GetFullPath(logFileWithFullPath));
                 Console.ForegroundColor = ConsoleColor.DarkGray;
                 Console.WriteLine("Start log rotation in {0}, max allowed size is {1}MB", logDirectory, maxLogFolderSize / 1024.0 / 1024.0);
 
