@@ -108,7 +108,7 @@ namespace Alrinor.Scanning
                         var rxString = Encoding.UTF8.GetString(bytes);
 
                         // Deconstruct the string.
-                        var stringData = rxString.Split(',');
+                        var stringData = rxString.Split(new[] { ',' }, 5);
                         var dateTime = stringData[0];
                         var managedThreadId = Int32.Parse(stringData[1]);
                         var source = stringData[2];
