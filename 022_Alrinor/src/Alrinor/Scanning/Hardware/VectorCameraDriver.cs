@@ -163,6 +163,8 @@ namespace Alrinor.Scanning.Hardware
             if ((error = VcamNativeMethods.VcamOpenCamera(null, Marshal.GetFunctionPointerForDelegate(this.cbDriverHandler))) != VcamNativeMethods.StatusCode.VCAM_NO_ERROR)
             {
                 this.traceSource.TraceInformation("Initialization failed: {0}", error);
+                this.State = ICameraStates.Faulted;
+                return;
             }
 
             // Wait for core drivers to completed their setup before continuing here
@@ -225,6 +227,7 @@ namespace Alrinor.Scanning.Hardware
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InternalAlloc()
         {
+            this.FreePinnedBuffers();
             this.gchLineBuffer0 = GCHandle.Alloc(this.lineBuffer0, GCHandleType.Pinned);
             this.gchLineBuffer1 = GCHandle.Alloc(this.lineBuffer1, GCHandleType.Pinned);
 
@@ -236,6 +239,24 @@ namespace Alrinor.Scanning.Hardware
             this.drvcfgs[1].BufferPointer = this.gchLineBuffer1.AddrOfPinnedObject();
             this.drvcfgs[0].Sharpness = 1;
             this.drvcfgs[1].Sharpness = 2;
+        }
+
+        private void FreePinnedBuffers()
+        {
+            if (this.drvgch.IsAllocated)
+            {
+                this.drvgch.Free();
+            }
+
+            if (this.gchLineBuffer0.IsAllocated)
+            {
+                this.gchLineBuffer0.Free();
+            }
+
+            if (this.gchLineBuffer1.IsAllocated)
+            {
+                this.gchLineBuffer1.Free();
+            }
         }
 
         /// <summary>
@@ -286,16 +307,42 @@ namespace Alrinor.Scanning.Hardware
             SetIntegrationTime(integrationTime);
 
             // Hand the target buffer to the event handler and wait for the next line
-            this.readBuffer = buffer;
-            this.readBufferOffset = bufferOffset;
-
-            while (!this.liveImageReceived)
+            lock (this.oSync)
             {
-                Thread.Sleep(2);
+                this.readBuffer = buffer;
+                this.readBufferOffset = bufferOffset;
+                this.liveImageReceived = false;
             }
 
-            this.liveImageReceived = false;
-            this.readBuffer = null;
+            Stopwatch waitTime = Stopwatch.StartNew();
+            try
+            {
+                while (true)
+                {
+                    lock (this.oSync)
+                    {
+                        if (this.liveImageReceived)
+                        {
+                            break;
+                        }
+                    }
+
+                    if (waitTime.Elapsed >= MaximumImageCaptureDurationExclusiveExposure)
+                    {
+                        throw new TimeoutException("Waiting for live image line timed out");
+                    }
+
+                    Thread.Sleep(2);
+                }
+            }
+            finally
+            {
+                lock (this.oSync)
+                {
+                    this.liveImageReceived = false;
+                    this.readBuffer = null;
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -794,6 +841,7 @@ namespace Alrinor.Scanning.Hardware
                     //  this might block, but blocking the GUI is acceptable
                     //  might take even longer, if we do not get a response from the camera!
                     this.CloseCameraOffRecord(TimeSpan.FromSeconds(3));
+                    this.FreePinnedBuffers();
                 }
                 catch (Exception)
                 {
@@ -855,16 +903,19 @@ namespace Alrinor.Scanning.Hardware
                     // copy the next one to the waiting reader
                     if (!this.anglePending || this.skippedLines > 0)
                     {
-                        if (this.readBuffer != null)
+                        lock (this.oSync)
                         {
-                            Marshal.Copy(
-                                this.drvcfgs[driverEvent.Flags].BufferPointer,
-                                this.readBuffer,
-                                (int)this.readBufferOffset,
-                                640 * 360);
+                            if (this.readBuffer != null)
+                            {
+                                Marshal.Copy(
+                                    this.drvcfgs[driverEvent.Flags].BufferPointer,
+                                    this.readBuffer,
+                                    (int)this.readBufferOffset,
+                                    640 * 360);
 
-                            // signal the waiting reader
-                            this.liveImageReceived = true;
+                                // signal the waiting reader
+                                this.liveImageReceived = true;
+                            }
                         }
 
                         this.skippedLines = 0;
@@ -884,7 +935,7 @@ namespace Alrinor.Scanning.Hardware
                     // The timeout error is used to indicate Unplugging the Vector Camera. In this situation higher layer can not handle more error messages.
                     if (driverEvent.Flags.Equals(0x4000))
                     {
-                        throw new TimeoutException("VCAM returned timeout error event");
+                        this.State = ICameraStates.Faulted;
                     }
 
                     break;
