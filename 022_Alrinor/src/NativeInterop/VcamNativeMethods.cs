@@ -208,15 +208,24 @@ namespace NativeInterop
 		public static extern bool StopLog();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static void ThrowIfFailed(StatusCode status, string function)
+		{
+			if (status != StatusCode.VCAM_NO_ERROR)
+			{
+				throw new InvalidOperationException(function + " failed: " + status);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static unsafe ImageSettings GetImageSettings()
 		{
 			ImageType aType;
 			ImageResolution resolution;
 			int[] array = new int[2];
-			VcamGetImageType(&aType);
+			ThrowIfFailed(VcamGetImageType(&aType), "VCAM_GetImageType");
 			fixed (int* p1 = array)
 			{
-				VcamGetImageResolution(&resolution, p1);
+				ThrowIfFailed(VcamGetImageResolution(&resolution, p1), "VCAM_GetImageResolution");
 			}
 			ImageSettings result = default(ImageSettings);
 			result.ImageType = aType;
@@ -229,7 +238,7 @@ namespace NativeInterop
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GetAutoexposure()
 		{
-			VcamGetAutoexposure(out var p);
+			ThrowIfFailed(VcamGetAutoexposure(out var p), "VCAM_GetAutoexposure");
 			return p;
 		}
 
@@ -237,7 +246,7 @@ namespace NativeInterop
 		public static unsafe int GetExposure()
 		{
 			int p;
-			VcamGetExposure(&p);
+			ThrowIfFailed(VcamGetExposure(&p), "VCAM_GetExposure");
 			return p;
 		}
 
@@ -245,7 +254,7 @@ namespace NativeInterop
 		public static unsafe float GetHdrRatio()
 		{
 			float p;
-			VcamGetHdrRatio(&p);
+			ThrowIfFailed(VcamGetHdrRatio(&p), "VCAM_GetHdrRatio");
 			return p;
 		}
 
@@ -253,7 +262,7 @@ namespace NativeInterop
 		public static unsafe int GetHdrBlack()
 		{
 			int p;
-			VcamGetHdrBlack(&p);
+			ThrowIfFailed(VcamGetHdrBlack(&p), "VCAM_GetHdrBlack");
 			return p;
 		}
 
@@ -261,35 +270,35 @@ namespace NativeInterop
 		public static unsafe WhiteBalanceGains GetWhiteBalance()
 		{
 			WhiteBalanceGains gain = default(WhiteBalanceGains);
-			VcamGetWhiteBalance(&gain.RedGain, &gain.GreenGain, &gain.BlueGain);
+			ThrowIfFailed(VcamGetWhiteBalance(&gain.RedGain, &gain.GreenGain, &gain.BlueGain), "VCAM_GetWhiteBalance");
 			return gain;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static float GetRotate()
 		{
-			VcamGetRotate(out var p);
+			ThrowIfFailed(VcamGetRotate(out var p), "VCAM_GetRotate");
 			return p;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static float GetScale()
 		{
-			VcamGetScale(out var p);
+			ThrowIfFailed(VcamGetScale(out var p), "VCAM_GetScale");
 			return p;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GetMirrorHorizontal()
 		{
-			VcamGetMirror(out var p, out var _);
+			ThrowIfFailed(VcamGetMirror(out var p, out var _), "VCAM_GetMirror");
 			return p;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool GetMirrorVertical()
 		{
-			VcamGetMirror(out var _, out var p);
+			ThrowIfFailed(VcamGetMirror(out var _, out var p), "VCAM_GetMirror");
 			return p;
 		}
 	}
