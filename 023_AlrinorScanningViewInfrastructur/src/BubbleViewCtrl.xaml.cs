@@ -895,7 +895,7 @@ namespace Alrinor.Scanning.View.Infrastructure
             double res = 1.0 / Math.Sqrt(1.0 + zim);
             double zzw = og * res;
             double azimuth = Math.Atan2(x * zzw, og * res * cosAngle - z * sinAngle * zzw);
-            double elevation = Math.Asin(z * zzw * cosAngle / og + res * sinAngle);
+            double elevation = Math.Asin(z * res * cosAngle + res * sinAngle);
             Direction direction = new Direction(azimuth, elevation - ViewDirection.El);
             return direction;
         }
