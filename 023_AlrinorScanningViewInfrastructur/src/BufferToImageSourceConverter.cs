@@ -41,6 +41,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 	            // caller's bytes.
 	            var copy = new MemoryStream(stream.Capacity);
 	            stream.CopyTo(copy);
+	            copy.Position = 0;
 				if (Equals(parameter,true) || Equals(parameter, "GrayScale"))
 					ImageUtils.PseudoColorsToScale(copy.GetBuffer());
 				var img = new BitmapImage();
