@@ -26,9 +26,9 @@ namespace Alrinor.Scanning.View.Infrastructure
 
             // Picks the coarsest unit that applies; for example, 90 seconds gives TotalSeconds 90,
             // takes the middle branch and becomes "1 min 30 s" once translated.
-            if (timeSpan.TotalMinutes > 60) {
-                return string.Format(Translate("{0} h {1} min {2} s@TimeSpan"), timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
-            } else if (timeSpan.TotalSeconds > 60) {
+            if (timeSpan.TotalMinutes >= 60) {
+                return string.Format(Translate("{0} h {1} min {2} s@TimeSpan"), (int) timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
+            } else if (timeSpan.TotalSeconds >= 60) {
                 return string.Format(Translate("{0} min {1} s@TimeSpan"), timeSpan.Minutes, timeSpan.Seconds);
             } else {
                 return string.Format(Translate("{0} s@TimeSpan"), timeSpan.Seconds);
