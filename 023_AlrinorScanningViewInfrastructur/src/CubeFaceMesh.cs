@@ -75,6 +75,8 @@ namespace Alrinor.Scanning.View.Infrastructure
                 Vector3D myNormal = this.ViewerLocation == ViewerLocation.Out ? n : -n;
                 Normals.Add(myNormal);
                 Normals.Add(myNormal);
+                Normals.Add(myNormal);
+                Normals.Add(myNormal);
             }
 
             // Out and In list the corners in opposite order, so the side the triangles present
