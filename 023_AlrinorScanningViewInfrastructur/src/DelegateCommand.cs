@@ -67,6 +67,12 @@ namespace Alrinor.Scanning.View.Infrastructure
 			// The cast means attaching the property to a DependencyObject that is not a
 			// FrameworkElement throws InvalidCastException.
 			FrameworkElement element = (FrameworkElement)d;
+			var oldBindings = e.OldValue as DelegateCommandBindingCollection;
+			if (oldBindings != null)
+				foreach (var binding in oldBindings.Where(b => b != null && b.Command != null))
+					foreach (var cb in element.CommandBindings.Cast<CommandBinding>().Where(c => c.Command == binding.Command).ToList())
+						element.CommandBindings.Remove(cb);
+			element.DataContextChanged -= new DependencyPropertyChangedEventHandler(element_DataContextChanged);
 			element.DataContextChanged += new DependencyPropertyChangedEventHandler(element_DataContextChanged);
 			// Builds the bindings immediately for the current DataContext; the subscription above
 			// rebuilds them whenever the DataContext changes.
@@ -92,7 +98,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 			// Matches are collected here and removed after the loops, because removing from
 			// element.CommandBindings while it is being enumerated would throw.
 			List<CommandBinding> commandBindings = new List<CommandBinding>();
-			foreach (var binding in DelegateCommand.GetBindings(element))
+			foreach (var binding in DelegateCommand.GetBindings(element) ?? new DelegateCommandBindingCollection())
 				foreach (CommandBinding cb in element.CommandBindings)
 					if (cb.Command == binding.Command)
 					{
@@ -117,7 +123,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 			if (element.DataContext == null)
 				return;
 
-			var bindings = DelegateCommand.GetBindings(element);
+			var bindings = DelegateCommand.GetBindings(element) ?? new DelegateCommandBindingCollection();
 			// Entries without a Command are skipped. An entry whose methods cannot be resolved
 			// still gets a CommandBinding, with no handler attached for that method.
 			foreach (DelegateCommandBinding binding in bindings.Where(b => b != null && b.Command != null))
@@ -207,21 +213,21 @@ namespace Alrinor.Scanning.View.Infrastructure
 								{
 									// Passes a null command to invoke, so querying availability
 									// never raises DelegateCommandExecute.
-									e.CanExecute = (bool)invoke(null, m, element.DataContext, null);
+									e.CanExecute = (invoke(null, m, element.DataContext, null) as bool?) == true;
 									e.Handled = true;
 								};
 						else if (parms.Length == 1)
 							binding.CanExecuteRoutedEventHandler =
 								(s, e) =>
 								{
-									e.CanExecute = (bool)invoke(null, m, element.DataContext, new object[] { e.Parameter });
+									e.CanExecute = (invoke(null, m, element.DataContext, new object[] { e.Parameter }) as bool?) == true;
 									e.Handled = true;
 								};
 						else if (parms.Length == 2)
 							binding.CanExecuteRoutedEventHandler =
 								(s, e) =>
 								{
-									e.CanExecute = (bool)invoke(null, m, element.DataContext, new object[] { e.Command, e.Parameter });
+									e.CanExecute = (invoke(null, m, element.DataContext, new object[] { e.Command, e.Parameter }) as bool?) == true;
 									e.Handled = true;
 								};
 						else
@@ -263,7 +269,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static object invoke(ICommand command, MethodInfo methodInfo, object target, params object[] paramaters)
 		{
-			if (TraceCommandInvoked && methodInfo.ReturnType == null)
+			if (TraceCommandInvoked && methodInfo.ReturnType == typeof(void))
 			{
 				// Only the first argument is logged. For the two-parameter form, that is the
 				// command, not the parameter.
@@ -284,7 +290,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 				if (DelegateCommand.DelegateCommandException != null)
 				{
 					DelegateCommand.DelegateCommandException(null, ex);
-					// CanExecute callers cast this null result to bool.
+					// CanExecute callers treat this null result as false.
 					return null;
 				}
 				// A bare throw keeps the original stack trace.
