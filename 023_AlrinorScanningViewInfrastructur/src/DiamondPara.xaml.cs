@@ -44,15 +44,15 @@ namespace Alrinor.Scanning.View.Infrastructure
         }
 
         /// <summary>
-        /// Enables both text boxes and shows both buttons whatever value IsCustom holds, so calling
-        /// it again only restores that state.
+        /// Enables both text boxes and shows both buttons only while IsCustom is true, so calling
+        /// it again applies the current value.
         /// </summary>
         private void InitProperty()
         {
-            NtextTop.IsEnabled = true;
-            NtextBottom.IsEnabled = true;
-            NMaxTop.Visibility = Visibility.Visible;
-            NMinBottom.Visibility = Visibility.Visible;
+            NtextTop.IsEnabled = IsCustom;
+            NtextBottom.IsEnabled = IsCustom;
+            NMaxTop.Visibility = IsCustom ? Visibility.Visible : Visibility.Collapsed;
+            NMinBottom.Visibility = IsCustom ? Visibility.Visible : Visibility.Collapsed;
 
         }
 
