@@ -3,6 +3,7 @@
  */
 using System;
 using System.Linq;
+using System.Windows;
 using System.Windows.Data;
 using System.Globalization;
 
@@ -14,9 +15,8 @@ namespace Alrinor.Scanning.View.Infrastructure
         {
             if (value is double)
             {
-                // String.Format without a provider formats with the current culture, not the
-                // binding culture.
-                return String.Format("{0}\"", value);
+                // String.Format is given the binding culture, so the text matches ConvertBack.
+                return String.Format(culture, "{0}\"", value);
             }
             else
             {
@@ -32,15 +32,17 @@ namespace Alrinor.Scanning.View.Infrastructure
                 return null;
             }
 
-            // If TryParse fails it leaves val at 0, so text that cannot be parsed comes back as
-            // 0.0 and not as an error.
+            // If TryParse fails, UnsetValue is returned so the binding reports a conversion error.
             double val;
-            double.TryParse(
+            if (!double.TryParse(
                 strValue.TrimEnd('"'),
                 NumberStyles.Any,
                 culture,
                 out val
-            );
+            ))
+            {
+                return DependencyProperty.UnsetValue;
+            }
 
             return val;
         }
