@@ -127,7 +127,8 @@ namespace Alrinor.Scanning.View.Infrastructure
                 return double.NaN;
 
             double userValue;
-            double.TryParse(strValue, NumberStyles.Any, culture, out userValue);
+            if (!double.TryParse(strValue, NumberStyles.Any, culture, out userValue))
+                return Binding.DoNothing;
 
             if (TransfromToSI == null)
                 return userValue;
