@@ -312,6 +312,10 @@ namespace Alrinor.Scanning.View.Infrastructure
             {
                 result = Distance.TransfromFromSI(result);
             }
+            else
+            {
+                return Meters;
+            }
 
             return result.ToString(GetNumericStringFormat(Meters));
         }
@@ -322,6 +326,10 @@ namespace Alrinor.Scanning.View.Infrastructure
             if (Double.TryParse(Feets, out result))
             {
                 result = Distance.TransfromToSI(result);
+            }
+            else
+            {
+                return Feets;
             }
 
             return result.ToString(GetNumericStringFormat(Feets));
