@@ -73,7 +73,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 			string negativeSign = nfi.NegativeSign;
 
 			// char.IsNumber accepts any Unicode numeric character, not only 0 to 9.
-			char ch = Convert.ToChar(e.Text);
+			char ch = e.Text.Length == 1 ? e.Text[0] : '\0';
 			//Allow digits
 			if (char.IsNumber(ch))
 				return true;
