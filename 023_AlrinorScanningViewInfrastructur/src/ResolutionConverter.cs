@@ -22,12 +22,12 @@ namespace Alrinor.Scanning.View.Infrastructure
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             double resolution = System.Convert.ToDouble(value);
-            int index = 0;
+            int index = values.Length - 1;
             for (int i = 0; i < values.Length; i++)
             {
                 // Picks the first step not larger than the input. For 0.012 the first match is
                 // 0.01, so the result is 4, and a value below 0.001 matches nothing and stays at
-                // 0.
+                // the finest step, 9.
                 if (resolution >= values[i])
                 {
                     index = i;
