@@ -269,6 +269,7 @@ namespace Alrinor.Scanning.View.Infrastructure.StationsPlot
       if (plotablePoint.IsPicked)
       {
         DisableButton(button);
+        return;
       }
       button.IsEnabled = enable;
     }
