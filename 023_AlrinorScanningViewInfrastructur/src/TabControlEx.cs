@@ -54,9 +54,9 @@ public class TabControlEx : TabControl, IGetToolBar  // Referencing System.Windo
             if (tab[i].HasToolBar)
             {
                 if (!tab[i].UseAltToolBar)
-                    return tab[i].ToolBar[0].Content;
+                    return tab[i].ToolBar.Count > 0 ? tab[i].ToolBar[0].Content : null;
                 else
-                    return tab[i].AltToolBar[0].Content;
+                    return tab[i].AltToolBar.Count > 0 ? tab[i].AltToolBar[0].Content : null;
             }
             else
                 return null;
@@ -92,6 +92,9 @@ public class TabControlEx : TabControl, IGetToolBar  // Referencing System.Windo
 
         if (content.Content is IGetToolBar igtb)
             return igtb;
+
+        if (content.Content is not Visual and not System.Windows.Media.Media3D.Visual3D)
+            return null;
 
         return GetIGetToolBarFromChildren(content.Content as DependencyObject);
     }
