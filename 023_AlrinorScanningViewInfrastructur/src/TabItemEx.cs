@@ -67,13 +67,13 @@ namespace Alrinor.Scanning.View.Infrastructure
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetToolBar(DependencyObject obj, FuncItem value)
         {
-            obj.SetValue(ToolBarProperty, value);
+            obj.SetValue(ToolBarProperty, new List<FuncItem> { value });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetAltToolBar(DependencyObject obj, FuncItem value)
         {
-            obj.SetValue(AltToolBarProperty, value);
+            obj.SetValue(AltToolBarProperty, new List<FuncItem> { value });
         }
 
         /// <summary>
