@@ -123,6 +123,8 @@ namespace Alrinor.Scanning.View.Model
             foreach (var match in found)
             {
                 var tmpTargetScanId = match.TemporaryPoint.ResultId;
+                if (match.ControlPoints.Count < 1)
+                    continue;
                 var findMatch = match.ControlPoints.First();
 
                 var foundControlPoint = GetPointFromCurrentProject(findMatch.Point);
