@@ -99,8 +99,11 @@ namespace Alrinor.Scanning.View.Model
     private void SetId(string e)
     {
       Value.Target.Id = e;
-      Result.Target.Id = e;
-      Result.Name = e;
+      if (Result != null)
+      {
+        Result.Target.Id = e;
+        Result.Name = e;
+      }
     }
 
     #region BackToHidden
