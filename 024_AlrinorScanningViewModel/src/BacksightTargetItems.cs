@@ -80,7 +80,7 @@ namespace Alrinor.Scanning.View.Model
     /// <returns>True or false.</returns>
     internal bool UnScan(TargetScan e)
     {
-      var backsightTarget = this.Single(x => x.Value.Id == e.Id);
+      var backsightTarget = this.SingleOrDefault(x => x.Value.Id == e.Id);
       if (backsightTarget != null)
       {
         if (_scanStore != null)
