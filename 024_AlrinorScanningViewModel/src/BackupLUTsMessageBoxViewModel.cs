@@ -18,7 +18,9 @@ namespace Alrinor.Scanning.View.Model
         #region Constructors
         public BackupLUTsMessageBoxViewModel(IViewContext context)
             : base(context)
-        {}
+        {
+            Result = BackupLUTsMessageBoxResult.Cancel;
+        }
 
         #endregion
 
