@@ -79,6 +79,7 @@ namespace Alrinor.Scanning.View.Model
 			{
                 return from p in Result.Backsights
 				   where p.UsedForCalculation
+				   && p.MeasuredDistance != null
                    select p.Target.Id;
 			}
 		}
