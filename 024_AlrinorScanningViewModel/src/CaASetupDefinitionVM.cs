@@ -614,6 +614,7 @@ namespace Alrinor.Scanning.View.Model
             catch (Exception ex)
             {
                 TraceException(ex);
+                throw;
             }
         }
         public bool SetupSaved
