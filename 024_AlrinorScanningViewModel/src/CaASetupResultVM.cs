@@ -141,7 +141,8 @@ namespace Alrinor.Scanning.View.Model
 								if ( points == null )
 									points = this.ScanStore.GetPoints ( this.CurrentProject.Id );
 								var pM = points.FirstOrDefault ( ( Point e0 ) => { return e0.Name == bsReult [ i ].Target.Id; } );
-								CooArray[i] = pM.CurrentCoordinate;
+								if ( null != pM )
+									CooArray[i] = pM.CurrentCoordinate;
 							}
 						}
 					}
