@@ -119,7 +119,14 @@ namespace Alrinor.Scanning.View.Model
         {
             try
             {
-                this.WriteCaaReportToBridge(stationTargetLists, calculatedParametersSaved);
+                try
+                {
+                    this.WriteCaaReportToBridge(stationTargetLists, calculatedParametersSaved);
+                }
+                catch (Exception exception)
+                {
+                    TraceException(exception);
+                }
 
                 var station1List = stationTargetLists.Count > 0 ? stationTargetLists[0].ToList() : new List<CaATargetScanResult>();
                 var station2List = stationTargetLists.Count > 1 ? stationTargetLists[1].ToList() : new List<CaATargetScanResult>();
@@ -153,7 +160,7 @@ namespace Alrinor.Scanning.View.Model
                             streamWriter.WriteLine("Measurement Data");
                             streamWriter.Write(separator1);
                             streamWriter.WriteLine(resultList);
-                            streamWriter.WriteLine(this.angularCheckResult.CalculatedAngularParameters.Count() == 5 ? 
+                            streamWriter.WriteLine(this.angularCheckResult != null && this.angularCheckResult.CalculatedAngularParameters.Count() == 5 ? 
                                                    "The measurement configuration allows a complete parameter check." :
                                                    "Cannot achieve the required measurement accuracy for a thoroughly system check! Only a subset of the system parameters can be checked.");
                             streamWriter.WriteLine();
