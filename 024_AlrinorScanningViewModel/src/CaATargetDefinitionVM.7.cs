@@ -481,7 +481,7 @@ namespace Alrinor.Scanning.View.Model
 
             // Remove also the "_2" for the face 2 measurements ... just to cover that name as well ...
             string IdToRemove = SelectedTargetScan.Target.Id.Replace("_2", "");
-            var ItemsToRemove = CurrentScanBatch.TargetScanDefinition.Where(scan => scan.Target.Id == IdToRemove).ToArray();
+            var ItemsToRemove = CurrentScanBatch.TargetScanDefinition.Where(scan => scan.Target.Id.Replace("_2", "") == IdToRemove).ToArray();
 
             foreach (var item in ItemsToRemove)
                 CurrentScanBatch.TargetScanDefinition.Remove(item);
