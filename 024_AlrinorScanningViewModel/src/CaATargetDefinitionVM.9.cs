@@ -86,8 +86,11 @@ namespace Alrinor.Scanning.View.Model {
             [System.Diagnostics.DebuggerNonUserCode]
             private bool Undo() {
                 if (this.backups.Count > 0) {
+                    CaAScanBatch backup = this.backups.Pop();
+                    Stack<CaAScanBatch> remaining = this.backups;
                     this.Init();
-                    this.AddOnlyNewFrom(this.backups.Pop());
+                    this.backups = remaining;
+                    this.AddOnlyNewFrom(backup);
 
                     return true;
                 }
@@ -160,7 +163,7 @@ namespace Alrinor.Scanning.View.Model {
                 this.TargetScanDefinition = new List<CaATargetScan>(other.TargetScanDefinition);
                 this.Activities = null;
                 this.TargetScanResult = new List<CaATargetScanResult>(other.TargetScanResult);
-                this.backups = new Stack<CaAScanBatch>(other.backups);
+                this.backups = new Stack<CaAScanBatch>(other.backups.Reverse());
 
                 this.Sort();
             }
@@ -228,7 +231,7 @@ namespace Alrinor.Scanning.View.Model {
                     AutoRedos = this.AutoRedos,
                     TargetScanResult = new List<CaATargetScanResult>(this.TargetScanResult),
                     TargetScanDefinition = new List<CaATargetScan>(this.TargetScanDefinition),
-                    backups = new Stack<CaAScanBatch>(this.backups)
+                    backups = new Stack<CaAScanBatch>(this.backups.Reverse())
                 };
             }
 
