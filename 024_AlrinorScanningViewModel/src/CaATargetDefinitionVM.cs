@@ -293,6 +293,7 @@ namespace Alrinor.Scanning.View.Model
                 if (angularCheckResult == null)
                 {
                     MessageBoxOk("Error", "Check & Adjust calculation failed.", MessageBoxImage.Error, BackToMainMenu);
+                    return;
                 }
 
                 Action proceedOk = FeedbackOnSTQ;
