@@ -164,7 +164,7 @@ namespace Alrinor.Scanning.View.Model
                         this.ScanStore.DeletePoint(point, true);
                     }
 
-                    ActivityGroupMember activity = this.ActivityGroup.Members.FirstOrDefault(iter => iter.Name == this.SelectedResult.Value.Name);
+                    ActivityGroupMember activity = this.ActivityGroup != null ? this.ActivityGroup.Members.FirstOrDefault(iter => iter.Name == this.SelectedResult.Value.Name) : null;
 
                     if (activity != null)
                     {
@@ -173,6 +173,8 @@ namespace Alrinor.Scanning.View.Model
                     }
 
                     this.caATargetScanResultListItems.Remove(this.SelectedResult);
+                    this.OnPropertyChanged("Results");
+                    this.OnPropertyChanged("SortableResults");
                     this.SelectedResult = null;
                     this.RefreshStatusBar();
                 };
@@ -422,10 +424,10 @@ namespace Alrinor.Scanning.View.Model
                     break;
 
                 case CaAState.S2ScanningRemainingTargets:
+                case CaAState.S2ScanningResectionTargets:
                     this.Title = StringTable.Translate("Target Results on Station 2@TitleBar");
                     break;
 
-                case CaAState.S2ScanningResectionTargets:
                 default:
                     throw new ArgumentOutOfRangeException();
             }
@@ -482,7 +484,7 @@ namespace Alrinor.Scanning.View.Model
             }
 
             IEnumerable<CaATargetScanResultListItem> allMeasuredTargets = this.caATargetScanResultListItems.Where(iter => iter.Target.Id.Contains("_"));
-            var anyThisMeasured = allMeasuredTargets.Any(iter => iter.Target.Id.StartsWith(this.SelectedResult.Target.Id));
+            var anyThisMeasured = allMeasuredTargets.Any(iter => iter.Target.Id.StartsWith(this.SelectedResult.Target.Id + "_"));
 
             return anyThisMeasured;
         }
