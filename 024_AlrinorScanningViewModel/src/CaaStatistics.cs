@@ -118,9 +118,11 @@ namespace Alrinor.Scanning.View.Model
             {
                 sb.AppendFormat("\n{0}({1}) {2}/{3}: ", 
                     ruleType, targetState, targetScanResult.Key, (ruleType == CaaRuleType.Intermediate) ? 4 : 5);
+                var separator = string.Empty;
                 foreach (var scanName in targetScanResult)
                 {
-                    sb.AppendFormat(", {0}", scanName);
+                    sb.AppendFormat("{0}{1}", separator, scanName);
+                    separator = ", ";
                 }
             }
 
