@@ -229,6 +229,15 @@ namespace Alrinor.Scanning.View.Model
                         rslt2.deltaChgd();
                     }
                 }
+                else
+                {
+                    tmpResults = results;
+                    Results = new System.Collections.ObjectModel.ObservableCollection<ShowList>(tmpResults.Select(e => new ShowList(e, this)).OrderBy(e => e.TargetIndex).ThenBy(e => e.ImageIndex).ToArray());
+                    OnPropertyChanged("Results");
+                    SelectedID = oldSelctId;
+                    OnPropertyChanged("SelectedResult");
+                    MessageBoxOk("Error", "Recalculation failed ({0})", MessageBoxImage.Error, null, "no result");
+                }
             }
             catch (Exception)
             {
