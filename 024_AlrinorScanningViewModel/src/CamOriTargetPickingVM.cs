@@ -43,7 +43,7 @@ namespace Alrinor.Scanning.View.Model
       }
 
       CurrentSetup = currentSetup;
-      RangeScanResults = rangeScanResults;
+      RangeScanResults = rangeScanResults ?? new List<RangeScanResult>();
       DefinedTargetScans = definedTargetScans != null ? new List<TargetScanEx>(definedTargetScans) : new List<TargetScanEx>();
 
       var pointNames =
@@ -110,13 +110,13 @@ namespace Alrinor.Scanning.View.Model
       var definedTargetScans = new ObservableCollection<TargetScanEx>(DefinedTargetScans);
       var viewModel = new CamOriTargetListVM(Context, definedTargetScans);
 
-      PanelStack.Push(viewModel, () => DefinedTargetScans = new List<TargetScanEx>(definedTargetScans));
+      PanelStack.Push(viewModel, () => { DefinedTargetScans = new List<TargetScanEx>(definedTargetScans); OnPropertyChanged("NoOfTargets"); });
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public virtual bool OnCanStartScan()
     {
-      return true;
+      return DefinedTargetScans.Count > 0 || OnCanAddTargetToList();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
