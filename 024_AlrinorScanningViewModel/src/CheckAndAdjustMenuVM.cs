@@ -67,6 +67,7 @@ namespace Alrinor.Scanning.View.Model
             catch (Exception ex)
             {
                 TraceException(ex);
+                throw;
             }
         }
 
@@ -94,8 +95,15 @@ namespace Alrinor.Scanning.View.Model
                     MessageBoxImage.Information, () => DoCaAWork.DoCheckAndAdjustTiltAndDoAction(Context,
                     () =>
                         {
-                            CreateProject();
-                            PanelStack.Push(new CaATargetDefinitionVM(Context, DefaultScanParameters));
+                            try
+                            {
+                                CreateProject();
+                                PanelStack.Push(new CaATargetDefinitionVM(Context, DefaultScanParameters));
+                            }
+                            catch (Exception ex)
+                            {
+                                TraceException(ex);
+                            }
                         }
                     ));
             }
@@ -149,7 +157,7 @@ namespace Alrinor.Scanning.View.Model
                 }
 
                 var tilt = ScanControl.GetTilt();
-                if (!(tilt.Norm > 0))
+                if (tilt.Norm > Angle10_8.Radian)
                 {
                     MessageBoxOk("Tilt readings > 10.8' available",
                         "Please level the instrument carefully",
@@ -157,7 +165,7 @@ namespace Alrinor.Scanning.View.Model
                     return;
                 }
 
-                if (tilt.Norm < Angle10_8.Radian)
+                if (tilt.Norm > Angle.FromDegreeMinSec(0, 5, 0).Radian)
                 {
                     const string message = "Tilt measurements > 5' available";
                     const string question = "Do you want to continue with the calibration of the tilt sensor?";
@@ -167,9 +175,7 @@ namespace Alrinor.Scanning.View.Model
                     return;
                 }
 
-                MessageBoxOk("Tilt readings > 10.8' available",
-                    "Please level the instrument carefully",
-                    MessageBoxImage.Error);
+                PanelStack.Push(new CaATiltCompParametersVM(Context));
             }
         }
 
@@ -246,7 +252,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 var projectInfoList = ScanStore.GetProjects();
 
-                var projectInfo = projectInfoList.FirstOrDefault(p => p.Name == "CnA_");
+                var projectInfo = projectInfoList.FirstOrDefault(p => p.Name != null && p.Name.StartsWith("CnA_"));
 
                 return projectInfo == null ? System.Guid.Empty : projectInfo.Id;
             }
