@@ -165,6 +165,8 @@ namespace Alrinor.Scanning.View.Model {
               ControlPoints.Remove(point);
             }
             ScanStore.Update(pointsToDelete);
+            if (CurrentControlPoint != null && !ControlPoints.Contains(CurrentControlPoint))
+              CurrentControlPoint = ControlPoints.FirstOrDefault();
           },
          null,
          m_project.Name);
