@@ -91,9 +91,9 @@ namespace Alrinor.Scanning.View.Model
             //Make a ref to the actual custom parameters.
             Alrinor.Scanning.Measurement.ScanSetting scanSetting = GetScanSetting(scanParameters);
 
-            // Read once before the loop, so every pass makes the same choice between lowering
-            // quality and the speed fallbacks, even after DecreaseQualityIndex has changed the
-            // setting.
+            // Read before the loop and again on each pass, so the choice between lowering
+            // quality and the speed fallbacks follows the quality index left by
+            // DecreaseQualityIndex.
             int initialQualityIndex = Calculations.GetQualityIndex(scanSetting);
 
 
@@ -108,6 +108,7 @@ namespace Alrinor.Scanning.View.Model
             // priority order of the else-if chain.
             do
             {
+                initialQualityIndex = Calculations.GetQualityIndex(scanSetting);
                 valstatus = Calculations.Validator.ValidateScanParameters(scanParameters, ScanSettingType);
                 if (trace)
                     Tracer.TraceInformation("CustomScanParameters Validation Result = {0}", valstatus);
@@ -122,7 +123,7 @@ namespace Alrinor.Scanning.View.Model
 
                 if (valstatus.HasFlag(ValidationStatus.ResolutionError))
                 {
-                    // While the initial quality index is above zero, each ResolutionError lowers
+                    // While the current quality index is above zero, each ResolutionError lowers
                     // the quality index. Only at index zero is the horizontal step coarsened
                     // instead; MaxSpeedError below does the same with the vertical step.
                     if (initialQualityIndex > 0)
