@@ -99,7 +99,11 @@ namespace Alrinor.Scanning.View.Model
             st.wSecond = (short)Time.Seconds;
             st.wMilliseconds = 0;
 
-            SetLocalTime(ref st);
+            if (!SetLocalTime(ref st))
+            {
+                MessageBoxOk("Error", "The system time could not be changed.", MessageBoxImage.Error);
+                return;
+            }
             Environment.ScanControl.Restart();
             BackToMainMenu();
         }
