@@ -172,7 +172,7 @@ namespace Alrinor.Scanning.View.Model
                 Tuple<Direction, Face> directionAndFace = ScanControl.GetCurrentCameraDirection();
 
                 if (directionAndFace == null)
-                    return 0;
+                    return double.NaN;
 
                 // Get current camera direction and convert to the sensor system
                 var camDir = directionAndFace.Item1;
@@ -186,6 +186,10 @@ namespace Alrinor.Scanning.View.Model
                 return instrumentDir.Az;
             }, (direction) =>
             {
+                // No camera direction available, keep the current values
+                if (double.IsNaN(direction))
+                    return;
+
                 // Refresh property only on changes
                 if (Math.Abs(_currentCameraAzimuth - direction) < 0.00001)
                     return;
