@@ -233,8 +233,10 @@ namespace Alrinor.Scanning.View.Model
     {
       if (!OnCanScanR())
         return;
-      StartScanMode = scanParameter.DetailScanSetting.TaskType;
       OnAddScanToList();
+      if (!HasDefinedScans)
+        return;
+      StartScanMode = scanParameter.DetailScanSetting.TaskType;
       PanelStack.Pop();
     }
 
@@ -277,6 +279,7 @@ namespace Alrinor.Scanning.View.Model
       PanelStack.Push(definedScansVm, () =>
       {
         SelectedWindows = new ObservableCollection<HxWindow>(DefinedScans.Select(e => e.Window));
+        OnPropertyChanged("SelectedWindows");
         OnPropertyChanged("ShowNoOfScans");
         OnPropertyChanged("NoOfScans");
       });
