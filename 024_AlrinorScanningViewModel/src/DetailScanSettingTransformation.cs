@@ -160,7 +160,7 @@ namespace Alrinor.Scanning.View.Model
                                                              bool trace = true)
         {
             return this.ReferenceDistanceOption == ResolutionReferenceDistance.AtObject
-                    ? GetParametersAtObject(copiedScanParameters, copiedActiveScanSettings, requestedQualityIndex, false)
+                    ? GetParametersAtObject(copiedScanParameters, copiedActiveScanSettings, requestedQualityIndex, customSettings)
                     : base.FindCorrectParameters(copiedScanParameters, copiedActiveScanSettings, requestedQualityIndex, customSettings, trace);
         }
 
@@ -220,6 +220,7 @@ namespace Alrinor.Scanning.View.Model
                     if (verticalQualityIndex > 0)
                     {
                         DecreaseQualityIndex(dscanSetting, trace);
+                        verticalQualityIndex = Calculations.GetQualityIndex(dscanSetting);
                     }
                     else
                     {
