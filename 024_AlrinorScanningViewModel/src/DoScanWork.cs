@@ -220,6 +220,7 @@ namespace Alrinor.Scanning.View.Model
 
             var lastResults = new List<Result>();
 
+            this.hasSubscribedToErrorNotification = false;
             this.subscribeNotification = this.ViewModelInterface.Environment.EventManager.SubscribeNotification(this.NotificationReceived);
 
             this.SetUserStartPosition();
@@ -275,6 +276,7 @@ namespace Alrinor.Scanning.View.Model
                 return;
             }
 
+            this.ViewModelInterface.Environment.EventManager.Unsubscribe(this.subscribeNotification);
             this.StorePositionAndJumpToDefiningWindows(null);
         }
 
@@ -291,6 +293,7 @@ namespace Alrinor.Scanning.View.Model
             var isAborted = this.Context.Environment.ScannerState.CheckFlag(ScanControlState.Aborted);
             if (results == null || results.Count == 0 || isAborted)
             {
+                this.ViewModelInterface.Environment.EventManager.Unsubscribe(this.subscribeNotification);
                 return;
             }
 
@@ -533,6 +536,10 @@ namespace Alrinor.Scanning.View.Model
         {
             var caATiltCalibration = sender.Activities.FirstOrDefault(e => e is CaATiltCalibration);
             var caATiltCalibrationResult = this.Environment.ScanControl.GetResult<CaATiltCalibrationResult>(caATiltCalibration);
+            if (caATiltCalibrationResult == null)
+            {
+                return;
+            }
 
             var previousCheckAndAdjustParameters = this.Environment.ScanControl.GetCheckAndAdjustParameters();
             var checkAndAdjustPi = new ObservableCollection<CaAKinematicParameter>();
