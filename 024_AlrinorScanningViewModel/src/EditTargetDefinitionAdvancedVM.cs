@@ -122,6 +122,7 @@ namespace Alrinor.Scanning.View.Model
 				}
 				base.SelectedItem.TargetType = value;
 				base.OnPropertyChanged("TargetType");
+				base.OnPropertyChanged("CanChangeTargetHeight");
 			}
 		}
 
@@ -191,7 +192,7 @@ namespace Alrinor.Scanning.View.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return base.SelectedItem.NameEdit;
+				return !base.SelectedItem.NameEdit;
 			}
 		}
 
@@ -200,7 +201,7 @@ namespace Alrinor.Scanning.View.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return base.SelectedItem.TargetTypeEdit;
+				return !base.SelectedItem.TargetTypeEdit;
 			}
 		}
 
