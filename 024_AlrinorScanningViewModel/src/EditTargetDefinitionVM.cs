@@ -137,7 +137,7 @@ namespace Alrinor.Scanning.View.Model
        internal void UpdateTargetScan(EditItem e)
        {
            var ts = e.TargetScan;
-           var t = new Target(e.Name, e.TargetType.Name, e.TargetTypeO.FitType, e.TargetType.Diameter, e.Height, e.TargetTypeO.TargetOffset);
+           var t = new Target(e.Name, e.TargetType.Name, e.TargetType.FitType, e.TargetType.Diameter, e.Height, e.TargetType.TargetOffset);
            var tsNew= new TargetScan(t, ts.Face, ts.GuessCenter, ts.Id, CurrentEnvironmentalCorrection);
            var index = DefinedTargetScans.IndexOf(e.TargetScan);
            if(index>=0) DefinedTargetScans[index] = tsNew;
@@ -219,7 +219,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 get
                 {
-                    return !string.Equals(Name, TargetScan.Target.Id) || Math.Abs(Height - TargetScan.Target.Height) > 1e-4 || TargetType.Name!=TargetTypeO.Name;
+                    return !string.Equals(Name, TargetScan.Target.Id) || Math.Abs(Height - TargetScan.Target.Height) > 1e-4 || (!ReferenceEquals(TargetType, TargetTypeO) && (TargetType == null || TargetTypeO == null || TargetType.Name != TargetTypeO.Name));
                 }
             }
 
