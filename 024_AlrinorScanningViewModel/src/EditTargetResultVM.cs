@@ -11,6 +11,7 @@ namespace Alrinor.Scanning.View.Model
     {
         private bool checkTargetId;
         private Dictionary<TargetScanResult, double> unchangedHeights;
+        private Dictionary<TargetScanResult, string> unchangedTargetIds;
         public bool ChangesSaved;
         private SortedList<string, Data.Point> refPointsSorted;
         private string project_target_id;
@@ -37,6 +38,7 @@ namespace Alrinor.Scanning.View.Model
             Init(results_, selectedResult);
             this.Setup = ScanStore.GetSetup(this.SelectedItem.ProjectId, this.SelectedItem.SetupId);
             this.unchangedHeights = results_.ToDictionary(e => e, e => e.Target.Height);
+            this.unchangedTargetIds = results_.ToDictionary(e => e, e => e.Target.Id);
 
             if (isCaASetupResult)
             {
@@ -99,6 +101,12 @@ namespace Alrinor.Scanning.View.Model
                     foreach (var change in unchangedHeights)
                     {
                         change.Key.ChangeTargetHeight(this.Setup, change.Value);
+                    }
+
+                    foreach (var change in unchangedTargetIds)
+                    {
+                        if (change.Key.Target.Id != change.Value)
+                            change.Key.ChangeTargetId(change.Value);
                     }
 
                     foreach (var kv in refPointsSorted)
