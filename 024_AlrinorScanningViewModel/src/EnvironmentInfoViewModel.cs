@@ -447,10 +447,7 @@ namespace Alrinor.Scanning.View.Model
         public void OnUndo()
         {
             this.zoomFactor = 1;
-            if (this.pageShift != 0)
-            {
-                this.pixelShift = 0.0;
-            }
+            this.pixelShift = 0.0;
 
             this.RefreshMemory();
             this.UpdateView();
