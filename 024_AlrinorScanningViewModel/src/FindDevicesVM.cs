@@ -116,8 +116,10 @@ namespace Alrinor.Scanning.View.Model
 				IPAddress ip = endpoint.Address;
 				Address = ip.ToString();
 			}
-			catch
+			catch (Exception ex)
 			{
+				Address = null;
+				PanelStack.SetOverlayPanel(MessageBoxVM.CreateOk("Warning", "Could not connect to the selected device.\n{0}", Context, null, MessageBoxImage.Warning, ex.Message));
 			}
 		}
 
