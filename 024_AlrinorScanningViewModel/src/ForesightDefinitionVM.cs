@@ -100,10 +100,10 @@ namespace Alrinor.Scanning.View.Model
             get { return _foresightProject; }
             set
             {
-                DefinedTargetScans.Clear();
-
                 if (_foresightProject == value)
                     return;
+
+                DefinedTargetScans.Clear();
 
                 _foresightProject = value;
                 PointsInProject = ScanStore.GetPoints(_foresightProject.Id).ToArray();
@@ -137,6 +137,7 @@ namespace Alrinor.Scanning.View.Model
         void OnDefinedTargetScansOnCollectionChanged(object sender, EventArgs e)
         {
             _sortableTargetScans = new ObservableCollection<TargetScanListItem>(_definedTargetScans.ToList());
+            OnPropertyChanged("SortableTargetScans");
         }
 
         public override ListCollectionView SortableTargetScans 
