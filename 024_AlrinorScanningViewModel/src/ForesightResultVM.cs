@@ -228,7 +228,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 Action fndAct = () =>
                 {
-                    ScanStore.DeleteResult(Result.ProjectId, Result.Id);
+                    ScanStore.DeleteResult(found.ProjectId, found.Id);
                     ScanStore.Update(Result);
                     onStored();
                 };
