@@ -159,7 +159,7 @@ namespace Alrinor.Scanning.View.Model
                 scanResult = result;
                 getPreviewFunc = new AsyncFunc<PreviewRequest, Preview>(scanStore.GetPreview, PreviewArrived);
                 noOfFiles = scanResult.NoOfFiles;
-                MoveNext();
+                Request();
             }
 
             #region IImageViewerDataSource Members
