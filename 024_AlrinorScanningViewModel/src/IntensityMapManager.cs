@@ -54,7 +54,16 @@ namespace Alrinor.Scanning.View.Model
                 foreach (var imapFile in imapFiles)
                 {
                     Tracer.TraceInformation("Reading Intensity Map File: {0}", imapFile);
-                    var intensityMap = NamedIntensityMap.ReadFromFile(imapFile);
+                    NamedIntensityMap intensityMap;
+                    try
+                    {
+                        intensityMap = NamedIntensityMap.ReadFromFile(imapFile);
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.TraceWarning("Failed to read Intensity Map File {0}: {1}", imapFile, e.Message);
+                        continue;
+                    }
 
                     if (mIntensityMaps.ContainsKey(intensityMap.Name))
                     {
