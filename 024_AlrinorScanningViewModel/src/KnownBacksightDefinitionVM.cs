@@ -167,7 +167,7 @@ namespace Alrinor.Scanning.View.Model
         Point stationPoint1 = this.BacksightPoints.FirstOrDefault<Point>(e => e.Name == targetScan.Target.Id);
         Vector distanceAndDirection = this.CalculateGuessCenterFromPoint(stationPoint1, this.StationPoint, targetScan.Target.Height, this.InstrumentHeightValue);
         if ((object) distanceAndDirection == null)
-          break;
+          continue;
         double distance = distanceAndDirection.Distance;
         Direction direction = targetScan.GuessCenter.Direction;
         targetScan.GuessCenter = Vector.FromDirDist(direction, distance);
