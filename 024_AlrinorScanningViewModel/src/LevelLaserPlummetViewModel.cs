@@ -218,7 +218,7 @@ namespace Alrinor.Scanning.View.Model {
 				if (tiltCompensation == value)
 					return;
 				tiltCompensation = value;
-				OnPropertyChanged("CompensatorEnabled");
+				OnPropertyChanged("TiltCompensation");
 				ApplySettings();
 			}
 		}
