@@ -722,7 +722,7 @@ namespace Alrinor.Scanning.View.Model {
             }
             //Switch between the two types of zoom modes; add up to one unit
             if(ZoomFactor % 2 == 0) {
-                ZoomFactor = ZoomFactor + 6;
+                ZoomFactor = ZoomFactor + 3;
             } else {
                 ZoomFactor = ZoomFactor + 3;
             }
@@ -847,6 +847,7 @@ namespace Alrinor.Scanning.View.Model {
                     return;
                 }
                 _movingDown = value;
+                OnPropertyChanged("MovingDown");
                 OnPropertyChanged("BackgroundDown");
             }
         }
@@ -1014,6 +1015,9 @@ namespace Alrinor.Scanning.View.Model {
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void ChangFace_nomality(Face face) {
+            if(LiveImage == null || LiveImage.Center == null) {
+                return;
+            }
             CameraSetting = CameraSetting.SetFace(face);
 
             var cs = DefaultScanParameters.CameraSettingInternal.SetFace(face);
