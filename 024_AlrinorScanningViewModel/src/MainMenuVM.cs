@@ -38,7 +38,7 @@ namespace Alrinor.Scanning.View.Model {
           {
             lSetup = mEnvironment.ScanControl.GetCurrentSetup();
             // check if the project has been loaded
-            if (mEnvironment.ScanControl != null && lSetup.ProjectId != mEnvironment.CurrentProject.Id)
+            if (mEnvironment.ScanControl != null && (lSetup == null || lSetup.ProjectId != mEnvironment.CurrentProject.Id))
             {
               lSetup = mEnvironment.CurrentProject.Setups.OrderByDescending(e => e.TimeStamp).FirstOrDefault();
             }
