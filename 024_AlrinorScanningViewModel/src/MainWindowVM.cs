@@ -715,6 +715,9 @@ using System.ServiceModel;
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnConnected(bool connected)
         {
+            if (!connected)
+                return;
+
             if (connected)
             {
                 if (connectDevice != null) 
@@ -743,6 +746,7 @@ using System.ServiceModel;
         private AsyncAction updateUpsideDownCall;
         private readonly AsyncFunc<string, bool> connectCall;
         private AsyncFunc<ScanControlProgress> progressCall;
+        private readonly System.Collections.Generic.List<System.Windows.Threading.DispatcherTimer> pollingTimers = new System.Collections.Generic.List<System.Windows.Threading.DispatcherTimer>();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartPolling()
@@ -761,6 +765,12 @@ using System.ServiceModel;
             }
             else
             {
+                foreach (var pollingTimer in pollingTimers)
+                    pollingTimer.Stop();
+                pollingTimers.Clear();
+                if (progressTimer != null)
+                    progressTimer.Dispose();
+
                 //-------------------------------------
                 // UpdateScannerState every second
 
@@ -818,6 +828,8 @@ using System.ServiceModel;
                 dispatcherTimer6.Interval = TimeSpan.FromSeconds(2);
                 dispatcherTimer6.Tick += OnUpdateUpsideDownTick;
                 dispatcherTimer6.Start();
+
+                pollingTimers.AddRange(new[] { dispatcherTimer1, dispatcherTimer2, dispatcherTimer3, dispatcherTimer5, dispatcherTimer6 });
             }
         }
 
@@ -1177,7 +1189,10 @@ using System.ServiceModel;
 
             while (PanelStack.Count > 0)
             {
-                Pop();
+                if (EmITopLevelDialog)
+                    PanelStack.Clear();
+                else
+                    Pop();
             }
         }
 
