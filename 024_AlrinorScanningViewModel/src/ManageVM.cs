@@ -222,6 +222,7 @@ namespace Alrinor.Scanning.View.Model
             Projects = new ObservableCollection<ProjectInfo>(sortedProjects);
             OnPropertyChanged("Projects");
             _selectedProject = Projects.FirstOrDefault(e => e.Id == CurrentProject.Id);
+            OnPropertyChanged("SelectedProject");
             if (SelectedProject == null)
                 SelectedProject = Projects.FirstOrDefault();
         }
