@@ -165,8 +165,13 @@ namespace Alrinor.Scanning.View.Model
                 if (result != null)
                 {
                     MeasureDistanceResult = result;
+                    MeasureDistance = null;
                     // Close wait dialog.
                     PanelStack.Pop();
+                }
+                else if (!IsMeasuringDistance)
+                {
+                    MeasureDistance = null;
                 }
             }
             catch
