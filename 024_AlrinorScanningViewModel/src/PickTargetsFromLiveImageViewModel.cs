@@ -44,15 +44,17 @@ namespace Alrinor.Scanning.View.Model
         public override void OnDoubleClick(Point pickedPoint)
         {
             PickedPoint = pickedPoint;
-            AddTargetByPickedPoint();
-            if (String.IsNullOrEmpty(Configuration.TargetIdPrefix.Trim()))
+            AddTargetByPickedPoint(() =>
             {
-                PanelStack.Pop();
-            }
-            else
-            {
-                GenerateNewTarget();
-            }
+                if (String.IsNullOrWhiteSpace(Configuration.TargetIdPrefix))
+                {
+                    PanelStack.Pop();
+                }
+                else
+                {
+                    GenerateNewTarget();
+                }
+            });
         }
 
         public override bool OnCanPickTarget()
