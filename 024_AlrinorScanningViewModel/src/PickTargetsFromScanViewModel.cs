@@ -215,7 +215,7 @@ namespace Alrinor.Scanning.View.Model
 
       AddTargetToList();
 
-      if (string.IsNullOrEmpty(Configuration.TargetIdPrefix.Trim()))
+      if (string.IsNullOrWhiteSpace(Configuration.TargetIdPrefix))
       {
         // No target id input is required.
         PanelStack.Pop();
