@@ -65,7 +65,7 @@ namespace Alrinor.Scanning.View.Model
 
         private void WriteToUsb(string text, string fileName)
         {
-            var textBytes = Encoding.ASCII.GetByteCount(text);
+            var textBytes = new UTF8Encoding(false).GetByteCount(text);
             if (!HasEnoughFreeSpace(textBytes))
                 return;
 
@@ -84,13 +84,13 @@ namespace Alrinor.Scanning.View.Model
                         MessageBoxImage.Warning,
                         () =>
                         {
-                            File.WriteAllText(filePath, text, Encoding.ASCII);
+                            File.WriteAllText(filePath, text, new UTF8Encoding(false));
                         },
                         null);
             }
             else
             {
-                File.WriteAllText(filePath, text, Encoding.ASCII);
+                File.WriteAllText(filePath, text, new UTF8Encoding(false));
             }
         }
 
@@ -101,6 +101,8 @@ namespace Alrinor.Scanning.View.Model
                 return false;
 
             var drivesInfo = DriveInfo.GetDrives().Where(x => x.IsReady && x.Name[0] == pathRoot[0]).ToArray();
+            if (drivesInfo.Length == 0)
+                return false;
 
             var freeSpace = drivesInfo[0].TotalFreeSpace;
 
