@@ -48,7 +48,7 @@ namespace Alrinor.Scanning.View.Model
                     return;
 
                 m_selectedProjectItem = value;
-                SelectedProject = (ProjectInfo)m_selectedProjectItem.Value;
+                SelectedProject = m_selectedProjectItem == null ? null : (ProjectInfo)m_selectedProjectItem.Value;
                 OnPropertyChanged("SelectedProjectItem");
             }
         }
