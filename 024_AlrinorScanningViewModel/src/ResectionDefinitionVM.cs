@@ -357,7 +357,7 @@ namespace Alrinor.Scanning.View.Model
 
             int nGood = DefinedTargetScans.Count(item => item.MeasuredCenter != TargetScanResultState.MeasuredCenterMissing);
 
-            return nGood >= 3;
+            return nGood >= 3 && OnCanExecuteSetup();
         }
 
         #endregion
@@ -488,7 +488,7 @@ namespace Alrinor.Scanning.View.Model
 
             if (oldResult != null)
             {
-                if (oldResult.MeasuredCenter == null && oldResult.Target.TypeName != TargetType.Name)
+                if (oldResult.MeasuredCenter == null && oldResult.Target.TypeName != item.TargetType.Name)
                 {
                     targetSelected.UnScan(ScanStore);
                     return;
