@@ -80,7 +80,7 @@ namespace Alrinor.Scanning.View.Model
             get
             {
                 return Result.Backsights
-                    .Where(e => e.UsedForCalculation)
+                    .Where(e => e.UsedForCalculation && e.MeasuredDistance != null)
                     .Select(e => e.Target.Id);
             }
         }
