@@ -151,8 +151,8 @@ namespace Alrinor.Scanning.View.Model.Scan.TaskParameters
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                ActiveCameraSetting = value <= 0 ? new CameraSetting(TimeSpan.Zero, ImageExposureType.Automatic, CameraSettingInternal.ImagingMode, CameraSettingInternal.Face)
-                    : new CameraSetting(Check(TimeSpan.FromMilliseconds(value), UseExtCamera), ActiveCameraSetting.ExposureType, CameraSettingInternal.ImagingMode, CameraSettingInternal.Face);
+                ActiveCameraSetting = value <= 0 ? new CameraSetting(TimeSpan.Zero, ImageExposureType.Automatic, ActiveCameraSetting.ImagingMode, ActiveCameraSetting.Face)
+                    : new CameraSetting(Check(TimeSpan.FromMilliseconds(value), UseExtCamera), ActiveCameraSetting.ExposureType, ActiveCameraSetting.ImagingMode, ActiveCameraSetting.Face);
             }
         }
 
