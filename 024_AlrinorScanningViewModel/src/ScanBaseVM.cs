@@ -318,6 +318,7 @@ namespace Alrinor.Scanning.View.Model
                 Project ExternalTestProject = ScanStore.GetProject(CurrentProject.Id);
                 if (ExternalTestProject == null) {   // Yes, external project. test project existence
                     UpdateProjectList(Guid.Empty);   // project not there, so no valid project id 
+                    return;
                 }
             }
 
@@ -376,7 +377,7 @@ namespace Alrinor.Scanning.View.Model
         }
         private void OnManageProjectsFinished(ManageVM e)
         {
-            UpdateProjectList(e.SelectedProject.Id);
+            UpdateProjectList(e.SelectedProject == null ? Guid.Empty : e.SelectedProject.Id);
         }
 
         /// <summary>
