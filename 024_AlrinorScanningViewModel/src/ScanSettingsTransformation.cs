@@ -393,9 +393,9 @@ namespace Alrinor.Scanning.View.Model
             switch (distanceUnit)
             {
                 case DistanceUnit.FeetUS: // inch, feet(@), distance
-                    return string.Format("{0:0.00}in@{1:F0}ft", resolution * 36, distance * 3);
+                    return string.Format("{0:0.00}in@{1:F0}ft", resolution * 39.370, distance * 39.370 / 12);
                 case DistanceUnit.FeetInt: // inch, feet (@), distance
-                    return string.Format("{0:0.00}in@{1:F0}fi", resolution * 36, distance * 3);
+                    return string.Format("{0:0.00}in@{1:F0}fi", resolution * 39.370, distance * 39.370 / 12);
                 case DistanceUnit.Meter: // mm, meter(@), distance
                     return string.Format("{0:0.0}mm@{1:0.#}m", resolution * 1000, distance);
                 default:
