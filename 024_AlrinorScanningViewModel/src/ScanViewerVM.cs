@@ -782,6 +782,11 @@ namespace Alrinor.Scanning.View.Model
 
                 Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
                 {
+                    if (BubblePreview == null)
+                    {
+                        return;
+                    }
+
                     Center = BubblePreview.Window.Center;
                     Data = CreateBubbleImage();
 
