@@ -15,6 +15,8 @@ namespace Alrinor.Scanning.View.Model
 
 		private bool isClosing;
 
+		private readonly object closeLock = new object();
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public WaitForScannerVM(IViewContext context, ScanControlState state)
 			: base(context)
@@ -35,20 +37,32 @@ namespace Alrinor.Scanning.View.Model
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnElapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
-			if (this.isClosing)
+			lock (this.closeLock)
 			{
-				return;
-			}
-			if (base.ScannerState.CheckFlagAndNoError(this.stateFlag))
-			{
+				if (this.isClosing)
+				{
+					return;
+				}
+				if (!base.ScannerState.CheckFlagAndNoError(this.stateFlag))
+				{
+					return;
+				}
 				this.isClosing = true;
-				base.PanelStack.Pop();
 			}
+			base.PanelStack.Pop();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void OnCancel()
 		{
+			lock (this.closeLock)
+			{
+				if (this.isClosing)
+				{
+					return;
+				}
+				this.isClosing = true;
+			}
 			base.PanelStack.Pop();
 		}
 
