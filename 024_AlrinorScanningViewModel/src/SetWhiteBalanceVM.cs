@@ -39,6 +39,10 @@ namespace Alrinor.Scanning.View.Model
                     ScanControl.MoveCamera(currentLiveImageCenter, currentLiveImageFace);
                 });
             }
+            else
+            {
+                EnableUpdateLiveImage = true;
+            }
         }
     }
 }
