@@ -19,7 +19,6 @@ namespace Alrinor.Scanning.View.Model
         private readonly ScannerConfiguration scannerConfiguration;
         private readonly PowerOptionConfiguration powerOptionConfiguration;
         private readonly IntensityMapManager intensityMapManager;
-        private readonly ScannerConfiguration orgConfiguration;
         private bool checkHandleBeforeScan;
         private bool calibrateValue;
         private bool invertDisplayValue;
@@ -55,7 +54,6 @@ namespace Alrinor.Scanning.View.Model
             CurrentIntensityMap = Configuration.CurrentIntensityMap;
             intensityMapManager = Context.IntensityMapManager;
 
-            orgConfiguration = scannerConfiguration;
             illuminationLevel = scannerConfiguration.DisplayBrightnessInPercent.HasValue ? scannerConfiguration.DisplayBrightnessInPercent.Value : 100;
         }
 
@@ -313,8 +311,9 @@ namespace Alrinor.Scanning.View.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetDisplayBrightness(int percentage)
         {
-            orgConfiguration.DisplayBrightnessInPercent = new Nullable<int>(percentage);
-            ScanControl.SetConfiguration(scannerConfiguration);
+            var configuration = ScanControl.GetConfiguration();
+            configuration.DisplayBrightnessInPercent = new Nullable<int>(percentage);
+            ScanControl.SetConfiguration(configuration);
         }
 
         public bool CanAdjustIllumination
@@ -413,6 +412,9 @@ namespace Alrinor.Scanning.View.Model
             CheckHandleBeforeScan = Configuration.CheckHandleBeforeScan;
             ActivateViewerAfterScan = Configuration.ActivateViewerAfterScan;
             OverviewRangeScanMode = DefaultScanParameters.OverviewRangeScanMode;
+            DetailRangeScanMode = DefaultScanParameters.DetailRangeScanMode;
+            CurrentIntensityMap = Configuration.CurrentIntensityMap;
+            Illumination = 100;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -534,9 +536,12 @@ namespace Alrinor.Scanning.View.Model
         {
             if(isChanged)
             {
-                var onContinue = new Task(() => this.ScanControl.SetPowerOptionConfiguration(this.powerOptionConfiguration));
-                onContinue.ContinueWith(t => this.ScanControl.LaserPointer(GuidingBeamActive));
-                onContinue.ContinueWith(t => this.ScanControl.SetConfiguration(scannerConfiguration));
+                var onContinue = new Task(() =>
+                {
+                    this.ScanControl.SetPowerOptionConfiguration(this.powerOptionConfiguration);
+                    this.ScanControl.LaserPointer(GuidingBeamActive);
+                    this.ScanControl.SetConfiguration(scannerConfiguration);
+                });
                 onContinue.ContinueWith(TaskAbortedCheck, TaskContinuationOptions.OnlyOnFaulted);
                 onContinue.Start();
 
