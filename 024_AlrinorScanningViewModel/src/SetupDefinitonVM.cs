@@ -335,6 +335,9 @@ namespace Alrinor.Scanning.View.Model
 					_backSightPoints = ScanStore.GetPoints(BackSightProject.Id);
 				}
 
+				if (BackSightProject == null)
+					return Enumerable.Empty<Point>();
+
 				return from point in _backSightPoints where
 							point.ProjectId == BackSightProject.Id && point.Id != StationPoint.Id
 
@@ -953,7 +956,7 @@ namespace Alrinor.Scanning.View.Model
 		{
 			var laserDir = ScanControl.GetCurrentLaserDirection();
 			var guessCenter = GetGuessCenterFromPickedDirection(laserDir.Item1);
-			SelectedTarget = AddTargetItem(TargetName, SelectedPoint, guessCenter);
+			SelectedTarget = AddTargetItem(point.Name, point, guessCenter);
 			TargetHeightChanged = false;
 			OnPropertyChanged("PointNames");
 		}
