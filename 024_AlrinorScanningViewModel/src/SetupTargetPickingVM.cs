@@ -269,6 +269,9 @@ namespace Alrinor.Scanning.View.Model
 
             if (!refusePopping)
                 base.OnPopPanel(ref refusePopping);
+
+            if (!refusePopping)
+                Environment.ScannerStateChanged -= OnScannerStateChanged;
         }
 
         private bool ItemsInList
@@ -316,7 +319,7 @@ namespace Alrinor.Scanning.View.Model
             if (!OnCanScanR()) return;
             SetCamPos();
 
-            if (!ItemsInList || ExistActivSelectedTarget)
+            if ((!ItemsInList || ExistActivSelectedTarget) && OnCanPickTarget())
                 PickTarget();
 
             Return = ERetVal.ReturnScan;
@@ -334,7 +337,7 @@ namespace Alrinor.Scanning.View.Model
         {
             if (!OnCanStartScan()) return;
             SetCamPos();
-            if (!ItemsInList)
+            if (!ItemsInList && OnCanPickTarget())
                 PickTarget();
 
             Return = ERetVal.ReturnTakeList;
