@@ -41,12 +41,17 @@ namespace Alrinor.Scanning.View.Model
       // set volume to max
       waveOutSetVolume(System.IntPtr.Zero, 0xffffffff);
 
-      // ... play your sound here
-      SoundPlayer oPlayer = new SoundPlayer(GetPath(soundType));
-      oPlayer.PlaySync();
-
-      // set back the volume
-      waveOutSetVolume(System.IntPtr.Zero, oldVol);
+      try
+      {
+        // ... play your sound here
+        SoundPlayer oPlayer = new SoundPlayer(GetPath(soundType));
+        oPlayer.PlaySync();
+      }
+      finally
+      {
+        // set back the volume
+        waveOutSetVolume(System.IntPtr.Zero, oldVol);
+      }
     }
 
     /// <summary>
