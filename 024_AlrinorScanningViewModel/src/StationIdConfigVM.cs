@@ -75,7 +75,7 @@ namespace Alrinor.Scanning.View.Model
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void OnPopPanel(ref bool refusePopping)
     {
-      if (this.canceled || !(Configuration.StationIdPrefix != this.StationIdPrefix))
+      if (this.canceled || !(Configuration.StationIdPrefix != this.StationIdPrefix || Configuration.StdSetupConfig != this.StdSetupConfig))
         return;
       this.MessageBoxYesNo("Changes will be discarded.", "Do you really want to continue?", (Action) (() =>
       {
