@@ -203,7 +203,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 if (_stationId == value) return;
                 _stationId = value;
-                OnPropertyChanged("StationID");
+                OnPropertyChanged("StationId");
             }
         }
 
