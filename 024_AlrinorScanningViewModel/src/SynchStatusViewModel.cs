@@ -164,7 +164,7 @@ namespace Alrinor.Scanning.View.Model
       var baudRate = viewConfig.PpsBaudrate;
       if (baudRate != null)
       {
-        SynchPortBaudRate = viewConfig.PpsBaudrate.Value;
+        _synchPortBaudRate = viewConfig.PpsBaudrate.Value;
       }
       _synchInfo = new SynchInfo();
       _updateStatusAction = AsyncAction.Create(OnUpdateTimer);
