@@ -73,7 +73,7 @@ namespace Alrinor.Scanning.View.Model
                 if (value == string.Empty)
                     return;
 
-                UpdateTarget(value);
+                UpdateTarget(_targetName);
             }
         }
 
@@ -90,13 +90,13 @@ namespace Alrinor.Scanning.View.Model
 
             if (target != null)
             {
-                TargetHeight = target.Height;
                 if (TargetTypes != null)
                 {
                     var targetType = TargetTypes.FirstOrDefault(e => e.Name == target.TypeName);
                     if (targetType != null)
                         TargetTypeH = targetType;
                 }
+                TargetHeight = target.Height;
             }
         }
 
