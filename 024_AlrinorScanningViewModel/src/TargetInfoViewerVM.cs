@@ -113,7 +113,7 @@ namespace Alrinor.Scanning.View.Model
         {
             get
             {
-                if (SelectedItem.Value.MeasuredCenterFaceII == null)
+                if (SelectedItem.Value.MeasuredCenterFaceI == null)
                     return 0.0;
 
                 var vector = SelectedItem.Value.GetVectorToTargetGround(_setup, SelectedItem.Value.MeasuredCenterFaceI, calculateFormSurveyToScan: true, calculateForScanToTarget: false);
