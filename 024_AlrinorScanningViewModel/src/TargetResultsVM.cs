@@ -161,7 +161,7 @@ namespace Alrinor.Scanning.View.Model
                 if (resultsToDelete.Contains(item.Value))
                     ScanStore.Update(item.Value);
 
-                var point = PointsInProject.FirstOrDefault(e => e.Name == item.Target.Id);
+                var point = resultsUsed.FirstOrDefault(e => e.Name == item.Target.Id) ?? PointsInProject.FirstOrDefault(e => e.Name == item.Target.Id);
                 var coordinate = item.Value.Center;
 
                 if (coordinate == null) continue;
@@ -262,7 +262,7 @@ namespace Alrinor.Scanning.View.Model
         /// <returns></returns>
         public bool OnCanShowInfoTargetResult()
         {
-            return Results.Count > 0; 
+            return Results.Count > 0 && SelectedResult != null; 
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace Alrinor.Scanning.View.Model
         /// <returns></returns>
         public bool OnCanViewTargetDistances()
         {
-            return true;
+            return SelectedResult != null;
         }
 
         /// <summary>
