@@ -394,6 +394,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 case TaskType.ScanResolution:
                 case TaskType.Overview:
+                case TaskType.Targets:
                     if (!this.ScannerState.CheckFlagAndNoError(ScanControlState.HandleRunning | ScanControlState.HandleInactive))
                     {
                         return false;
