@@ -132,6 +132,7 @@ namespace Alrinor.Scanning.View.Model
             if(id == Guid.Empty)
             {
                 PanelStack.Pop();
+                return;
             }
 
             TraceBlock.Start(" Full Format ");
