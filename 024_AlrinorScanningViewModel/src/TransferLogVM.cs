@@ -70,19 +70,21 @@ namespace Alrinor.Scanning.View.Model
                     using (var output = ScanControl.GetLogStream(item))
                     {
                         long readAmount = item.FileSize;
-                        var fs = new FileStream(path, FileMode.Create);
-                        const long cacheSize = 10 << 20; // 10 MB
-                        long size = Math.Min(cacheSize, readAmount);
-                        var data = new byte[size];
-                        var lastRead = int.MaxValue;
-                        while (lastRead > 0)
+                        using (var fs = new FileStream(path, FileMode.Create))
                         {
-                            lastRead = output.Read(data, 0, (int)size);
-                            fs.Write(data, 0, lastRead);
-                            TransferredBytes += lastRead;
+                            const long cacheSize = 10 << 20; // 10 MB
+                            long size = Math.Min(cacheSize, readAmount);
+                            var data = new byte[size];
+                            var lastRead = int.MaxValue;
+                            while (lastRead > 0)
+                            {
+                                lastRead = output.Read(data, 0, (int)size);
+                                fs.Write(data, 0, lastRead);
+                                TransferredBytes += lastRead;
+                            }
+                            output.Close();
+                            fs.Close();
                         }
-                        output.Close();
-                        fs.Close();
                     }
                 }
                 if (!CancelTransfer)
