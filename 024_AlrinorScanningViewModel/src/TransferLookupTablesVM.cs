@@ -76,13 +76,17 @@ namespace Alrinor.Scanning.View.Model
                     if (drive.TotalFreeSpace < fileInfo.Length)
                     {
                         Status = string.Format(StringTable.Translate("USB drive has less than {0}B free disc space left."), fileInfo.Length);
+                        lock (this)
+                        {
+                            TransferredBytes += fileInfo.Length;
+                        }
                         Thread.Sleep(3000);                        
                     }
                     else
                     {
                         Status = StringTable.Translate("Copying files");
                         using (var destinationFileStream = new FileStream(destinationFileInfo.FullName, FileMode.Create))
-                        using (var sourceFileStream = File.Open(fileInfo.FullName, FileMode.Open))
+                        using (var sourceFileStream = File.Open(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
                             var fileLengthInBytes = fileInfo.Length;
                             const int ChunkSizeInBytes = 10 * 1024 * 1024; // 10 MB
