@@ -65,8 +65,10 @@ namespace Alrinor.Scanning.View.Model
                 this.PanelStack.Push(vm, () => Environment.CanRemoveExternalDrive = true);
                 vm.OnTransferFiles();
             }
-
-            Environment.CanRemoveExternalDrive = true;
+            else
+            {
+                Environment.CanRemoveExternalDrive = true;
+            }
         }
 
         private bool CheckLogsDestination()
