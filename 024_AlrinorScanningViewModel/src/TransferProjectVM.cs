@@ -68,7 +68,7 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (this._selectedProject == null || this._selectedProject.Id != value.Id)
+                if (this._selectedProject == null || value == null || this._selectedProject.Id != value.Id)
                 {
                     this._selectedProject = value;
                     OnPropertyChanged("SelectedProject");
@@ -325,6 +325,8 @@ namespace Alrinor.Scanning.View.Model
             if (cloneId == Guid.Empty)
             {
                 PanelStack.Pop();
+                Environment.CanRemoveExternalDrive = true;
+                return;
             }
             Environment.CanRemoveExternalDrive = false;
 
