@@ -79,6 +79,10 @@ namespace Alrinor.Scanning.View.Model
             }
             catch (Exception)
             {
+                if (SsdLookupTables == null)
+                    SsdLookupTables = new FileInfo[0];
+                if (UsbLookupTables == null)
+                    UsbLookupTables = new FileInfo[0];
             }
         }
 
@@ -370,7 +374,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 MessageBoxYesNo("Confirmation", "Lookup tables already exists.\nAre you sure you want to overwrite?",
                                 () => { TransferLookupTables(targetLut, true); },
-                                () => { if (luts.All(y => targetLuts.Any(t => t.Name == y.Name))) { MessageBoxOk("Information", "All files already in the destination", MessageBoxImage.Information); } else { TransferLookupTables(targetLut); } });
+                                () => { if (luts.All(y => targetLuts.Any(t => t.Name == y.Name))) { Environment.CanRemoveExternalDrive = true; MessageBoxOk("Information", "All files already in the destination", MessageBoxImage.Information); } else { TransferLookupTables(targetLut); } });
                 return;
             }
 
