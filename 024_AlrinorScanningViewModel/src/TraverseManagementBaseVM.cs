@@ -45,6 +45,7 @@ namespace Alrinor.Scanning.View.Model
 			private set
 			{
 				this._traverses = value;
+				base.OnPropertyChanged("Traverses");
 			}
 		}
 		public Traverse SelectedTraverse
@@ -125,7 +126,7 @@ namespace Alrinor.Scanning.View.Model
 		protected void UpdateTraverseList()
 		{
 			Guid id = this.GetSelectedTraverseId();
-			Project project = base.ScanStore.GetProject(base.Environment.CurrentProject.Id);
+			Project project = base.ScanStore.GetProject(this.SelectedProject.Id);
 			this.Traverses = new ObservableCollection<Traverse>(project.Traverses);
 			this.SelectedTraverse = ((id != Guid.Empty) ? this.Traverses.FirstOrDefault((Traverse e) => e.Id == id) : this.Traverses.LastOrDefault<Traverse>());
 		}
