@@ -16,7 +16,7 @@ namespace Alrinor.Scanning.View.Model
         case DistanceUnit.FeetInt:
           return string.Format(format, (object) distance.Feet, (object) "fi");
         case DistanceUnit.FeetUS:
-          return string.Format(format, (object) distance.Feet, (object) "ft");
+          return string.Format(format, (object) (distance.Meters * 3937 / 1200), (object) "ft");
         default:
           throw new InvalidEnumArgumentException("unit");
       }
