@@ -948,6 +948,9 @@ namespace Alrinor.Scanning.View.Model
             clonedInstance.AngleDecimals = this.AngleDecimals;
             clonedInstance.StationIdPrefix = this.StationIdPrefix;
             clonedInstance.SetupTwoFaces = this.SetupTwoFaces;
+            clonedInstance.ResectionAzLimit = this.ResectionAzLimit;
+            clonedInstance.ResectionXYLimit = this.ResectionXYLimit;
+            clonedInstance.ResectionZLimit = this.ResectionZLimit;
             clonedInstance.TraverseTwoFaces = this.TraverseTwoFaces;
             clonedInstance.TraversePosCheck = this.TraversePosCheck;
             clonedInstance.TraversePosLimit = this.TraversePosLimit;
@@ -985,6 +988,9 @@ namespace Alrinor.Scanning.View.Model
             clonedInstance.PressureDecimals = this.PressureDecimals;
 
             clonedInstance.ConfigFilePath = this.ConfigFilePath;
+            clonedInstance.CurrentTargetTypeId = this.CurrentTargetTypeId;
+            clonedInstance.EnvironmentalCorrection = this.EnvironmentalCorrection;
+            clonedInstance.CurrentIntensityMap = this.CurrentIntensityMap;
             clonedInstance.m_FactoryTargetTypes = this.m_FactoryTargetTypes;
 
             // Copy the event handlers only when requested.
