@@ -141,6 +141,7 @@ namespace Alrinor.Scanning.View.Model
 
                 _pressureDecimals = value;
                 OnPropertyChanged(PropertyName.Get(()=>PressureDecimals));
+                OnUnitsChanged();
             }
         }
 
