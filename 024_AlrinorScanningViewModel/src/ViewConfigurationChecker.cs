@@ -309,6 +309,7 @@ namespace Alrinor.Scanning.View.Model {
 
             if ( !featureTable.HasQualityOrSensitivitySlider )
             {
+                stepHoriz = ScanSetting.GetNormalizedResolution( scanSetting.HorizontalResolution, scanSetting.Distance).DistanceStep.Meters;
                 int errorCode = QualityCalculations == null ? 0 : QualityCalculations.GetQualityIndex(scanSetting.QualityType, stepHoriz, scanMode );
 
                 if (errorCode != 0)
