@@ -159,7 +159,7 @@ namespace Alrinor.Scanning.View.Model
     }
 
     /// <summary>
-    /// Gets the root of the first ready removable drive, "G:" if there is none.
+    /// Gets the root of the first ready removable drive, "G:\" if there is none.
     /// </summary>
     private string GetUSBDriveLetter()
     {
@@ -169,7 +169,7 @@ namespace Alrinor.Scanning.View.Model
         return info.Name;
       }
 
-      return "G:";
+      return @"G:\";
     }
 
     public string UsbTransfereFolder
@@ -1358,12 +1358,15 @@ namespace Alrinor.Scanning.View.Model
     {
       if (e.PropertyName == "TraverseSetups")
       {
-        if (this.CurrentTraverse.NoOfStations == 1)
+        lock (this.currentForbiddenForesightNames)
         {
-          this.CurrentTraverseForbiddenForesightNames.Clear();
-        }
+          if (this.CurrentTraverse.NoOfStations == 1)
+          {
+            this.CurrentTraverseForbiddenForesightNames.Clear();
+          }
 
-        this.UpdateOneSetupInCurrentTraverseForbiddenForesightNames(this.CurrentTraverse.GetCurrentSetup());
+          this.UpdateOneSetupInCurrentTraverseForbiddenForesightNames(this.CurrentTraverse.GetCurrentSetup());
+        }
       }
     }
 
