@@ -216,7 +216,8 @@ namespace Alrinor.Scanning.View.Model
 					&& ((PanelStack.CurrentPanel is MainMenuBaseVM) == false)
 					&& (PanelStack.CurrentPanel != null))
 				{
-					PanelStack.Pop();
+					if (!PanelStack.Pop())
+						break;
 				}
 			}
 			catch (System.Exception ex)
@@ -321,7 +322,7 @@ namespace Alrinor.Scanning.View.Model
 			if (strErrors != null && strWarnings != null)
 			{
 				MessageBoxOk("Errors", strErrors, MessageBoxImage.Error, () => MessageBoxOk("Warning", strWarnings, MessageBoxImage.Warning, onContinue));
-				return true;
+				return false;
 			}
 
 			if (strErrors != null && strOutOfElevation != null)
@@ -382,7 +383,7 @@ namespace Alrinor.Scanning.View.Model
 		{
 			Action ok = onOk;
 
-			MessageBoxVM.ShowOk(invariantTitle, invariantMessage, Context, PanelStack, content, image, ok);
+			MessageBoxVM.ShowOk(invariantTitle, invariantMessage, Context, PanelStack, content, image, ok, args);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -639,6 +640,12 @@ namespace Alrinor.Scanning.View.Model
 			var drives = DriveInfo.GetDrives();
 
 			var dest = drives.Where(e => e.IsReady && e.Name[0] == path[0]).ToArray();
+
+			if (dest.Length == 0)
+			{
+				MessageBoxOk("Warning", "Destination drive is not available!", MessageBoxImage.Warning);
+				return false;
+			}
 
 			if (dest[0].TotalFreeSpace < totalBytes)
 			{
