@@ -16,20 +16,24 @@ namespace Alrinor.Scanning.View.Model
                 InitializeTimerWorker(viewModel);
 
             if (_timerWorker.IsBusy)
+            {
                 _timerWorker.CancelAndWait();
+                InitializeTimerWorker(viewModel);
+            }
 
             viewModel.StatusText = message;
-            _timerWorker.RunWorkerAsync();
+            Are.Reset();
+            _timerWorker.RunWorkerAsync(viewModel);
         }
 
         private static void InitializeTimerWorker(ViewModelBase viewModel)
         {
             _timerWorker = new BackgroundWorker();
-            _timerWorker.DoWork += (s, e) => ClearStatusAfterTime(s, e, viewModel);
+            _timerWorker.DoWork += (s, e) => ClearStatusAfterTime(s, e, (ViewModelBase)e.Argument);
             _timerWorker.RunWorkerCompleted += (s, e) =>
             {
-                if (e.Cancelled == false)
-                    viewModel.StatusText = null;
+                if (e.Cancelled == false && s == _timerWorker)
+                    ((ViewModelBase)e.Result).StatusText = null;
             };
             _timerWorker.WorkerSupportsCancellation = true;
         }
@@ -49,6 +53,7 @@ namespace Alrinor.Scanning.View.Model
                 Thread.Sleep(100);
             }
             viewModel.PropertyChanged -= OnTimerWorkerViewModelPropertyChanged;
+            e.Result = viewModel;
             Are.Set();
         }
 
