@@ -159,8 +159,7 @@ namespace Alrinor.Scanning.View.Model
                 {
                     if (e.CurrentPosition == 0)
                         return;
-                    End = e.CurrentPosition;
-                    Value = e.ChangeBy;
+                    Value = e.CurrentPosition;
                 };
 
                 var upfObj = new UploadFirmwareObject
@@ -170,7 +169,7 @@ namespace Alrinor.Scanning.View.Model
                                      FileByteStream = byteStream
                                  };
 
-                _end = upfObj.Length;
+                End = upfObj.Length;
 
                 DebugHelper.GcAll(100);
                 ScanControl.UploadFirmwareFile(upfObj);
@@ -205,17 +204,22 @@ namespace Alrinor.Scanning.View.Model
 
             try
             {
-                var search = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive");
-
-                foreach (ManagementObject disk in search.Get())
+                using (var search = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive"))
+                using (var disks = search.Get())
                 {
-                    var sType = disk["MediaType"].ToString();
-
-                    if (sType.StartsWith("Removable Media", StringComparison.InvariantCultureIgnoreCase)
-                    ||  sType.StartsWith("External hard disk media", StringComparison.InvariantCultureIgnoreCase))
+                    foreach (ManagementObject disk in disks)
                     {
-                        isUsbStickConn = true;
-                        break;
+                        using (disk)
+                        {
+                            var sType = disk["MediaType"].ToString();
+
+                            if (sType.StartsWith("Removable Media", StringComparison.InvariantCultureIgnoreCase)
+                            ||  sType.StartsWith("External hard disk media", StringComparison.InvariantCultureIgnoreCase))
+                            {
+                                isUsbStickConn = true;
+                                break;
+                            }
+                        }
                     }
                 }
             }
