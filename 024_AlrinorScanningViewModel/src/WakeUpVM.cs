@@ -214,7 +214,7 @@ namespace Alrinor.Scanning.View.Model
                 taskParameterVM.TabName = tabName;
             }
 
-            this.PanelStack.Push(taskParameterVM, () => { this.storeWakeUpParameters = taskParameterVM.ScanParametersChanged; });
+            this.PanelStack.Push(taskParameterVM, () => { this.storeWakeUpParameters |= taskParameterVM.ScanParametersChanged; });
         }
 
         #endregion
