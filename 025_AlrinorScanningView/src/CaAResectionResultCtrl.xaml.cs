@@ -21,6 +21,10 @@ namespace Alrinor.Scanning.View
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            var oldVm = e.OldValue as CaAResectionResultVM;
+            if (oldVm != null)
+                oldVm.PropertyChanged -= DataContextOnPropertyChanged;
+
             var vm = (CaAResectionResultVM)DataContext;
 
             if (vm != null)
