@@ -189,11 +189,13 @@ namespace Alrinor.Scanning.View
             {
                 bool hasOrangeColor = environment.FeatureTable.HasOrangeColor;
                 Application.Current.Dispatcher.Invoke(new Action(() => UpdateOrangeColorManager(hasOrangeColor)));
+                this.PreviewMouseDown -= MouseLButtonDown;
                 if (Environment.PinCodeController.HasTimeout)
                 {
                     this.PreviewMouseDown += MouseLButtonDown;
                 }
 
+                Environment.PinCodeController.PropertyChanged -= PinCodeController_PropertyChanged;
                 Environment.PinCodeController.PropertyChanged += PinCodeController_PropertyChanged;
             }
         }
@@ -340,7 +342,8 @@ namespace Alrinor.Scanning.View
                     BindingOperations.ClearBinding(this, UseAltToolBarProperty);
                     Binding b = new Binding()
                     {
-                        Source = tabItem.UseAltToolBar,
+                        Path = new PropertyPath("UseAltToolBar"),
+                        Source = tabItem,
                         UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
                     };
 
@@ -727,13 +730,8 @@ namespace Alrinor.Scanning.View
             else if (element is ComboBox && ((ComboBox)element).IsEditable && !((ComboBox)element).IsDropDownOpen)
             {
                 property = ComboBox.TextProperty;
-                ((ComboBox)element).DropDownOpened += (s, e) =>
-                {
-                    if (TouchKeyboard.Visibility == Visibility.Visible)
-                    {
-                        HideTouchKeyboard();
-                    }
-                };
+                ((ComboBox)element).DropDownOpened -= EditableComboBox_DropDownOpened;
+                ((ComboBox)element).DropDownOpened += EditableComboBox_DropDownOpened;
             }
             else
             {
@@ -757,6 +755,14 @@ namespace Alrinor.Scanning.View
             Toolbar.Visibility = Visibility.Collapsed;
 
             return;
+        }
+
+        private void EditableComboBox_DropDownOpened(object sender, EventArgs e)
+        {
+            if (TouchKeyboard.Visibility == Visibility.Visible)
+            {
+                HideTouchKeyboard();
+            }
         }
 
         private void DoubleClickInHeader(object sender, MouseButtonEventArgs e)
@@ -827,7 +833,7 @@ namespace Alrinor.Scanning.View
                 return;
             }
 
-            string panel = panelStack.CurrentPanel.PanelName;
+            string panel = panelStack.CurrentPanel?.PanelName;
             RoutedCommand command = sourceCommand as RoutedCommand;
             Tracer.TraceInformation("Command {0} executed from {1} panel.", command.Name, panel);
         }
