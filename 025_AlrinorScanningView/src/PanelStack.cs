@@ -285,14 +285,14 @@ namespace Alrinor.Scanning.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         public new void Clear()
         {
+            if (this.m_dispatcher != Dispatcher.CurrentDispatcher)
+            {
+                this.m_dispatcher.Invoke(new Action(this.Clear));
+                return;
+            }
+
             lock (s_syncRoot)
             {
-                if (this.m_dispatcher != Dispatcher.CurrentDispatcher)
-                {
-                    this.m_dispatcher.Invoke(new Action(this.Clear));
-                    return;
-                }
-
                 this.OverlayPanelWithAction = null;
                 base.Clear();
 
@@ -354,22 +354,23 @@ namespace Alrinor.Scanning.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PushModal(IViewModelBase viewModel)
         {
+            int oldPanelCount;
             lock (s_syncRoot)
             {
-                int oldPanelCount = this.Count;
+                oldPanelCount = this.Count;
 
                 this.Push(viewModel);
-
-                DispatcherFrame frame;
-                do
-                {
-                    frame = new DispatcherFrame();
-                    Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(obj => ((DispatcherFrame)obj).Continue = false), frame);
-                    Dispatcher.PushFrame(frame);
-                    Thread.Sleep(1);
-                }
-                while (this.Count > oldPanelCount);
             }
+
+            DispatcherFrame frame;
+            do
+            {
+                frame = new DispatcherFrame();
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(obj => ((DispatcherFrame)obj).Continue = false), frame);
+                Dispatcher.PushFrame(frame);
+                Thread.Sleep(1);
+            }
+            while (this.Count > oldPanelCount);
         }
 
         #region Read only helper properties
