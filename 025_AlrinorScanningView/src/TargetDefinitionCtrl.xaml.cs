@@ -26,6 +26,11 @@ namespace Alrinor.Scanning.View
         [System.Diagnostics.CodeAnalysis.SuppressMessage("StyleCop.CSharp.MaintainabilityRules", "SA1120:CommentsMustContainText", Justification = "Reviewed. Suppression is OK here.")]
         private void TargetDefinitionCtrl_Loaded(object sender, RoutedEventArgs e)
         {
+            if (this.cbTargetType.Items.Count > 0)
+            {
+                return;
+            }
+
             IEnumerable<TargetTypeH> tt = this.DataContext != null
                                               ? ((TargetDefinitionVM)this.DataContext).TargetTypes
                                                : TargetType.FactoryDefaults[ScannerType.Unknown].Select(
