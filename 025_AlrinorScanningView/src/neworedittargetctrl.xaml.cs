@@ -26,6 +26,7 @@ namespace Alrinor.Scanning.View
 
     private void OnLoaded(object sender, System.Windows.RoutedEventArgs e)
     {
+      this.Loaded -= OnLoaded;
       IEnumerable<TargetType> availableTargets = TargetType.FactoryDefaults[ScannerType.ScanStation];
       var vm = this.DataContext as NewOrEditTargetVM;
       if (vm != null)
