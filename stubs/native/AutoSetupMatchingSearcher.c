@@ -7,7 +7,8 @@
  *  - each control segment is compared with each measured segment; when both the horizontal
  *    lengths differ by less than the planimetric tolerance and the heights by less than the
  *    altimetric one, the lower ends and the higher ends are paired (measured -> control), each
- *    pairing weighted by |height delta| + |horizontal delta|;
+ *    pairing weighted by |height delta| + |horizontal delta|; a measured segment whose height is
+ *    below the altimetric tolerance is paired both ways round (its later point first);
  *  - a pairing found more than once keeps its smallest weight (at its first position);
  *  - the pairings are returned sorted by weight, ascending (stable).
  * Input: the two point lists as ANSI text, one point a line, fields separated by ';':
@@ -195,10 +196,19 @@ int ASMS_FindMeasuredPointsC(const char *dbPoints, const char *measPoints, unsig
             if (horizontalDelta < dTol && heightDelta < vTol)
             {
                 double weight = fabs(heightDelta) + fabs(horizontalDelta);
+                int lower = measuredSegments[m].lower, higher = measuredSegments[m].higher;
+                if (measuredSegments[m].height < vTol)
+                {
+                    int i = lower < higher ? lower : higher, j = lower + higher - i;
+                    add_pairing(pairings, &numPairings, slotOf, numControl, j, controlSegments[c].lower, weight);
+                    add_pairing(pairings, &numPairings, slotOf, numControl, i, controlSegments[c].higher, weight);
+                    lower = i;
+                    higher = j;
+                }
                 add_pairing(pairings, &numPairings, slotOf, numControl,
-                            measuredSegments[m].lower, controlSegments[c].lower, weight);
+                            lower, controlSegments[c].lower, weight);
                 add_pairing(pairings, &numPairings, slotOf, numControl,
-                            measuredSegments[m].higher, controlSegments[c].higher, weight);
+                            higher, controlSegments[c].higher, weight);
             }
         }
     }
