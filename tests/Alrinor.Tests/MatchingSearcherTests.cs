@@ -37,5 +37,21 @@ namespace Alrinor.Tests
             Assert.Equal(new[] { 0, 1, 2, 3 }, matches.Select(m => m.Measurement).OrderBy(m => m));
             Assert.Equal(new[] { 7, 2, 8, 5 }, matches.OrderBy(m => m.Measurement).Select(m => m.ControlPoint));
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TargetsAtNearlyOneHeightFindTheirControlPointsThoughNoiseSwapsTheHigherOne(bool native)
+        {
+            // control point 1 stands 2 cm above point 0; measured, it reads 1 cm below
+            var control = new List<IVector3D> { new Vector3D(1000, 2000, 300.00), new Vector3D(1005, 2000, 300.02) };
+            var measured = new List<IVector3D> { new Vector3D(10, 20, 1.01), new Vector3D(15, 20, 1.00) };
+
+            IAutoSetupMatchingSearcher searcher = native ? new AutoSetupMatchingSearcherCpp() as IAutoSetupMatchingSearcher : new AutoSetupMatchingSearcherCSharp();
+            var matches = searcher.FindMatches(control, measured, SearchTolerance.Standard);
+
+            Assert.Contains(matches, m => m.Measurement == 0 && m.ControlPoint == 0);
+            Assert.Contains(matches, m => m.Measurement == 1 && m.ControlPoint == 1);
+        }
     }
 }
