@@ -134,5 +134,25 @@ namespace Alrinor.Tests
                 kin.PixelToLaserDirection(center, Face.Face1, rotation, zoom, 1.0, 0.5));
             Assert.InRange(halfWidth / Math.Atan(960 * 2.2e-6 / 0.0145 / zoom), 0.99, 1.01);
         }
+
+        [Fact]
+        public void PixelGoesToDirectionAndBackWithTangentialDistortion()
+        {
+            IPointKinModule kin = NewKinModule();
+            // the tangential term a.u / (1 + b.u) with both b components set, as a calibration gives them
+            KinParams p = kin.CorrectionParameters;
+            p.a2 = -2e-3;
+            p.b1 = 3e-3;
+            p.b2 = 2e-3;
+            kin.CorrectionParameters = p;
+            var center = new SensorDirection(1.0, 0.3);
+            foreach (double x in new[] { 0.1, 0.83 })
+            {
+                SensorDirection direction = kin.PixelToLaserDirection(center, Face.Face1, 0.3, 1.0, x, 0.9);
+                kin.LaserDirectionToPixel(direction, center, Face.Face1, 0.3, 1.0, out double x2, out double y2);
+                Assert.Equal(x, x2, 7);
+                Assert.Equal(0.9, y2, 7);
+            }
+        }
     }
 }
