@@ -629,6 +629,7 @@ namespace Alrinor.Scanning.GeoAssembly
             Stream blobSliceStream = ScanStore.GetBlobSliceStream(scanResult.ProjectId, scanResult.Pictures[imageNumber].Blob.BlobSliceId);
             Alrinor.Scanning.Measurement.IImageBlobSliceDecoder imageBlobSliceDecoder = Alrinor.Scanning.Measurement.BlobSliceDecoderFactory.Create<Alrinor.Scanning.Measurement.IImageBlobSliceDecoder>(blobSliceStream, scanResult.Pictures[imageNumber].Blob.BinaryType);
             imageBmp = imageBlobSliceDecoder.Decode();
+            blobSliceStream.Close();
         }
 
         public void GetImageBitmapArray (int imageNumber, out byte[,,] byteArray)
@@ -640,9 +641,9 @@ namespace Alrinor.Scanning.GeoAssembly
 
 
             int i = 0;
-            while (i < bitmap.Width - 1)
+            while (i < bitmap.Width)
             {
-                for (int j = 0; j < bitmap.Height - 1; j++)
+                for (int j = 0; j < bitmap.Height; j++)
                 {
                     byte channel0;
                     byte channel1;
