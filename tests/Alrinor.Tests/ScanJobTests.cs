@@ -6,6 +6,7 @@ using System.Linq;
 using Alrinor.Scanning;
 using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
+using Alrinor.Scanning.GeoAssembly;
 using Alrinor.Scanning.Mathematics;
 using Alrinor.Scanning.Measurement;
 using Alrinor.Scanning.P20.Simulation;
@@ -160,6 +161,43 @@ namespace Alrinor.Tests
                         Assert.Equal(320, image.Width);
                         Assert.Equal(240, image.Height);
                     }
+                }
+            }
+            finally
+            {
+                simulator.RealImage = false;
+            }
+        }
+
+        /// <summary>006's GeoScannerData gives every pixel of a stored picture, its last column and row too.</summary>
+        [Fact]
+        public void GeoScannerDataGivesEveryPixelOfAStoredPicture()
+        {
+            ISimulatorControl simulator = SimulatorControlFactory.CreateTcp("localhost");
+            simulator.RealImage = true;
+            try
+            {
+                ImageScanResult result = RunOne<ImageScanResult>(new ImageScan(new HxWindow(new Direction(0, 0), 0.01, 0.01),
+                    FieldOfViewType.Window, 320, 320, true, true, TimeSpan.Zero, ImageWhiteBalance.Sunny));
+                var stored = Store.GetResults(result.ProjectId, result.SetupId).OfType<ImageScanResult>().Single(r => r.Id == result.Id);
+                var data = new GeoScannerData();
+                data.SetScanStore(_scanner.DataPath);
+                data.GetImageBitmapArray(stored, 0, out byte[,,] pixels);
+                using (Stream stream = Store.GetBlobSliceStream(result.ProjectId, stored.Pictures[0].Blob.BlobSliceId))
+                using (var image = new Bitmap(stream))
+                {
+                    var expected = new byte[image.Height, image.Width, 3];
+                    for (int x = 0; x < image.Width; x++)
+                    {
+                        for (int y = 0; y < image.Height; y++)
+                        {
+                            Color c = image.GetPixel(x, y);
+                            expected[y, x, 0] = c.R;
+                            expected[y, x, 1] = c.G;
+                            expected[y, x, 2] = c.B;
+                        }
+                    }
+                    Assert.Equal(expected, pixels);
                 }
             }
             finally
