@@ -310,6 +310,24 @@ namespace Alrinor.Tests
             }
         }
 
+        /// <summary>The head turns when rotated through the scan control, also after a stop asked while it stood still.</summary>
+        [Fact]
+        public void TheHeadTurnsWhenRotatedAfterAStopAskedWhileItStoodStill()
+        {
+            var sensor = _scanner.Simulator.SystemModuleContainer.Resolve<P20SensorSimulator>();
+            _scanner.ScanControl.StopRotate();
+            double az = sensor.OriAz;
+            _scanner.ScanControl.Rotate(0.5, 0);
+            try
+            {
+                SimulatedScannerFixture.WaitUntil(() => Math.Abs(sensor.OriAz - az) > 0.01, 10);
+            }
+            finally
+            {
+                _scanner.ScanControl.StopRotate();
+            }
+        }
+
         [Fact]
         public void ALicenceKeySetThroughScanControlIsRefused()
         {
