@@ -178,7 +178,7 @@ namespace Thrift.Rpc
         public override string ToString()
         {
             StringBuilder stringBuilder = new StringBuilder("Event(");
-            stringBuilder.Append(", Sender: ");
+            stringBuilder.Append("Sender: ");
             stringBuilder.Append(this.Sender);
             if (this.Payload != null && this.__isset.payload)
             {
