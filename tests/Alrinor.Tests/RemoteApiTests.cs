@@ -116,6 +116,23 @@ namespace Alrinor.Tests
         }
 
         [Fact]
+        public void ACreatorSetIsReadBackAndADeletedProjectIsRefused()
+        {
+            long session = sessions.Session_New();
+            string projectId = CreateProject(session, "Porch");
+            long transaction = store.StoreControl_BeginTransaction(session, sessions.Session_RetrieveStoreControl(session));
+            Assert.Equal("Porch", transactions.Transaction_GetProjectName(session, transaction, projectId));
+
+            transactions.Transaction_SetProjectCreator(session, transaction, projectId, "Ann");
+            Assert.Equal("Ann", transactions.Transaction_GetProjectCreator(session, transaction, projectId));
+
+            transactions.Transaction_DeleteProject(session, transaction, projectId);
+            Assert.Throws<InvalidParameterException>(() => transactions.Transaction_GetProjectName(session, transaction, projectId));
+            transactions.Transaction_Release(session, transaction);
+            sessions.Session_Release(session);
+        }
+
+        [Fact]
         public void TheSystemStatusIsReadRemotely()
         {
             var system = new SystemControlService.Client(new TMultiplexedProtocol(protocol, "SystemControlService"));
