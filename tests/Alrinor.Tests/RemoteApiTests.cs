@@ -133,6 +133,32 @@ namespace Alrinor.Tests
         }
 
         [Fact]
+        public void ALookupTableWrittenRemotelyReplacesTheStoredOne()
+        {
+            var system = new SystemControlService.Client(new TMultiplexedProtocol(protocol, "SystemControlService"));
+            var streams = new StreamService.Client(new TMultiplexedProtocol(protocol, "StreamService"));
+            long session = sessions.Session_New();
+            long control = sessions.Session_RetrieveSystemControl(session);
+            string table = Path.Combine(ScannerEnvironment.Instance.LookupTablesFolder,
+                PiCiLookupTableDecoderExtensions.GetLookupTableName(50, 4, 2, Alrinor.Scanning.Measurement.LookupTableTemperature.Calibration));
+            Directory.CreateDirectory(ScannerEnvironment.Instance.LookupTablesFolder);
+            File.WriteAllBytes(table, new byte[8]);
+            try
+            {
+                long stream = system.SystemControl_GetLookupTableStream(session, control, ScanResolution.Res50mmAt10m, 4, 2, LookupTableTemperature.Calibration);
+                streams.Stream_Write(session, stream, new byte[] { 1, 2, 3 }, 3);
+                streams.Stream_Release(session, stream);
+
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(table));
+            }
+            finally
+            {
+                File.Delete(table);
+                sessions.Session_Release(session);
+            }
+        }
+
+        [Fact]
         public void TheSystemStatusIsReadRemotely()
         {
             var system = new SystemControlService.Client(new TMultiplexedProtocol(protocol, "SystemControlService"));
