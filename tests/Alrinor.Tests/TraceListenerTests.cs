@@ -62,6 +62,23 @@ namespace Alrinor.Tests
         }
 
         [Fact]
+        public void MessageWithCommasIsLoggedWhole()
+        {
+            var file = Path.Combine(NewFolder(), "trace.log");
+            var tracer = new Scanning.TraceListener(File.Open(file, FileMode.Append, FileAccess.Write, FileShare.ReadWrite), false);
+            tracer.StartListen();
+            try
+            {
+                var content = SendUntilLogged(file, "12:00:01.5,42,Scanner,W,laser warm, 21 C, ok", "laser warm");
+                Assert.Contains("Scanner    W  laser warm, 21 C, ok", content);
+            }
+            finally
+            {
+                tracer.StopListen();
+            }
+        }
+
+        [Fact]
         public void ProgramLogsToDatedFileAndRotatesTheOthers()
         {
             var dir = NewFolder();
