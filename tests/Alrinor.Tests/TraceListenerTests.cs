@@ -116,5 +116,35 @@ namespace Alrinor.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ProgramRotatesTheOthersBesideALogFileGivenWithoutFolder()
+        {
+            var dir = NewFolder();
+            File.WriteAllText(Path.Combine(dir, "old.txt"), "old trace");
+            var program = Path.Combine(Path.GetDirectoryName(typeof(Scanning.Program).Assembly.Location), "TraceListener.exe");
+            var start = new ProcessStartInfo("mono", "\"" + program + "\" /noconsole /path:trace.log")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = dir
+            };
+            using (var process = Process.Start(start))
+            {
+                try
+                {
+                    for (var i = 0; i < 100 && !File.Exists(Path.Combine(dir, "old.txt.gz")); i++)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    Assert.True(File.Exists(Path.Combine(dir, "old.txt.gz")));
+                }
+                finally
+                {
+                    process.Kill();
+                    process.WaitForExit();
+                }
+            }
+        }
     }
 }
