@@ -46,17 +46,19 @@ namespace Alrinor.Scanning.P20.Simulation
 
         private void ReplayFiles(object sender, RoutedEventArgs e)
         {
-            var dialog = new System.Windows.Forms.OpenFileDialog { Multiselect = true };
-            var result = dialog.ShowDialog();
+            using (var dialog = new System.Windows.Forms.OpenFileDialog { Multiselect = true })
+            {
+                var result = dialog.ShowDialog();
 
-            // Cancelling or closing the dialog queues nothing.
-            if (result != System.Windows.Forms.DialogResult.OK)
-                return;
+                // Cancelling or closing the dialog queues nothing.
+                if (result != System.Windows.Forms.DialogResult.OK)
+                    return;
 
-            var vm = (MainWindowVM)this.DataContext;
-            // Files are pushed one at a time, in the order FileNames returns them.
-            foreach (var fileName in dialog.FileNames)
-                vm.Sensor.PushReplayFile(fileName);
+                var vm = (MainWindowVM)this.DataContext;
+                // Files are pushed one at a time, in the order FileNames returns them.
+                foreach (var fileName in dialog.FileNames)
+                    vm.Sensor.PushReplayFile(fileName);
+            }
         }
 
         private void PopOneReplayFile(object sender, RoutedEventArgs e)
