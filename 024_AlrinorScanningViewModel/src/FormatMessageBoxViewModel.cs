@@ -14,6 +14,7 @@ namespace Alrinor.Scanning.View.Model
         /// <param name="context">The context.</param>
         public FormatMessageBoxViewModel(IViewContext context) : base(context)
         {
+            this.Result = FormatMessageBoxResult.Cancel;
         }
 
         /// <summary>
