@@ -18,7 +18,7 @@ namespace Alrinor.Scanning.View.Model
 
 	public abstract class ViewModelBase : IViewModelBaseAll
 	{
-		public const string DateTimeProjectNameFormat = "yy-MM-dd_hh-mm-ss";
+		public const string DateTimeProjectNameFormat = "yy-MM-dd_HH-mm-ss";
 
 		public static bool TracePropertyChanged;
 
