@@ -194,6 +194,24 @@ namespace Alrinor.Tests
         }
 
         [Fact]
+        public void BackOnTheFormatQuestionsFormatsNothing()
+        {
+            Guid projectId = context.Environment.CurrentProject.Id;
+            ((MainMenuSimpleModeVM)MainMenu).OnTools();
+            Top<ToolsMenuBaseVM>().OnFormat();
+            Top<FormatMessageBoxViewModel>();
+            panels.Pop();
+            // the question asked instead of the full format when lookup tables are on the scanner
+            bool proceeded = false;
+            BackupLUTsMessageBoxViewModel.Show("Format", "The lookup tables will be lost!", context, MessageBoxImage.Confirmation, () => proceeded = true);
+            Top<BackupLUTsMessageBoxViewModel>();
+            panels.Pop();
+            Assert.False(proceeded);
+            Assert.Contains(context.Environment.ScanStore.GetProjects(), p => p.Id == projectId);
+            BackToMainMenu();
+        }
+
+        [Fact]
         public void SystemInfoScreenShowsTheScannersSystemInfo()
         {
             ((MainMenuSimpleModeVM)MainMenu).OnStatus();
