@@ -63,5 +63,23 @@ namespace Alrinor.Tests
             Assert.StartsWith("CnA_", project.Name);
             Assert.Equal(2, project.Setups.Count());
         }
+
+        [Fact]
+        public void ASecondCheckAndAdjustReplacesTheFormerCnAProject()
+        {
+            Guid former = Guid.Empty;
+            for (int run = 0; run < 2; run++)
+            {
+                BackToMainMenu();
+                former = context.Environment.CurrentProject.Id;
+                ((MainMenuSimpleModeVM)MainMenu).OnTools();
+                Top<ToolsMenuBaseVM>().OnCheckAndAdjustMenu();
+                Top<CheckAndAdjustMenuVM>().OnCheckAngParameters();
+                Top<MessageBoxVM>().OnOk();
+                Top<CaATargetDefinitionVM>();
+            }
+            Assert.DoesNotContain(context.Environment.ScanStore.GetProjects(), p => p.Id == former);
+            Assert.StartsWith("CnA_", context.Environment.CurrentProject.Name);
+        }
     }
 }
