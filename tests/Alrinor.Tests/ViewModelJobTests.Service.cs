@@ -52,6 +52,23 @@ namespace Alrinor.Tests
         }
 
         [Fact]
+        public void BrightnessSetInTheSettingsLeavesTheirUnconfirmedChangesOffTheScanner()
+        {
+            var scanControl = context.Environment.ScanControl;
+            ((MainMenuSimpleModeVM)MainMenu).OnConfig();
+            Top<ConfigMenuBaseVM>().OnChangeSettings();
+            var settings = Top<SettingsVM>();
+            int brightness = settings.Illumination;
+            bool invert = settings.InvertWindowWhenUpsideDown;
+            settings.InvertWindowWhenUpsideDown = !invert;
+            settings.Illumination = brightness == 40 ? 50 : 40;
+            Assert.Equal(settings.Illumination, scanControl.GetConfiguration().DisplayBrightnessInPercent);
+            Assert.Equal(invert, scanControl.GetConfiguration().InvertWindowWhenUpsideDown ?? true);
+            settings.Illumination = brightness;
+            BackToMainMenu();
+        }
+
+        [Fact]
         public void PinSetInTheSettingsLocksTheIdleScannerAndIsTypedToUnlockIt()
         {
             const string Pin = "246813";
