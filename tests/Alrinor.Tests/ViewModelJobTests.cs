@@ -287,5 +287,13 @@ namespace Alrinor.Tests
             Until(() => Directory.GetFiles(environment.UsbTransfereFolder).Any(f => !f.EndsWith("job14.csv") && File.ReadAllText(f).Contains("J14B")));
             BackToMainMenu();
         }
+
+        [Fact]
+        public void PointNamesWithUmlautsAreExportedAsTyped()
+        {
+            string folder = context.Environment.UsbTransfereFolder;
+            new PointsExporter(context).Export("job14-umlaut", new[] { new Alrinor.Scanning.View.Infrastructure.PlotablePoint("Mühle", Vector.FromXYZ(1, 2, 3)) });
+            Assert.Contains("Mühle", File.ReadAllText(Path.Combine(folder, "job14-umlaut.csv")));
+        }
     }
 }
