@@ -35,7 +35,7 @@ namespace Alrinor.Scanning.View.Model
 			CurrentSetup = currentSetup;
 
 			RangeScanResults = rangeScanResults == null ? new BindingList<RangeScanResult>().ToList() : rangeScanResults.ToList();
-			TargetIdPrefix = Configuration.TargetIdPrefix.Trim();
+			TargetIdPrefix = (Configuration.TargetIdPrefix ?? string.Empty).Trim();
 			if (TargetNames == null)
 			{
 				TargetNames = new ObservableCollection<string>(PointNames.Where(e => !e.Equals(CurrentSetup.StationPoint.Name)));
