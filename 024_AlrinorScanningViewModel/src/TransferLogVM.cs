@@ -63,6 +63,10 @@ namespace Alrinor.Scanning.View.Model
                     if (usbDrive.TotalFreeSpace < item.FileSize)
                     {
                         Status = string.Format(StringTable.Translate("USB drive has less than {0}B free disc space left."), item.FileSize);
+                        lock (this)
+                        {
+                            TransferredBytes += item.FileSize;
+                        }
                         Thread.Sleep(3000);
                         continue;
                     }
