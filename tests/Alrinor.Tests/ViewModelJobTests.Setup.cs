@@ -71,6 +71,23 @@ namespace Alrinor.Tests
         }
 
         /// <summary>
+        /// A fault screen's OK (pushed as MainWindowVM pushes it) pops back to the main menu; the station ID screen below
+        /// holds a standard setup type changed but not taken, so it asks before the change is discarded, and the pops stop there.
+        /// </summary>
+        [Fact]
+        public void AFaultScreensOkAsksBeforeAnUntakenStandardSetupTypeIsDiscarded()
+        {
+            ((MainMenuSimpleModeVM)MainMenu).OnStationIdConfig();
+            var stationId = Top<StationIdConfigVM>();
+            stationId.StdSetupConfig = stationId.StdSetupConfig == StdSetupConfigType.Custom ? StdSetupConfigType.Automatic : StdSetupConfigType.Custom;
+            var fault = new ExtCamConnectionLostVM(context);
+            panels.Push(fault);
+            Assert.True(System.Threading.Tasks.Task.Run(() => fault.OnOk()).Wait(10000));
+            Top<MessageBoxVM>().OnYes();
+            Assert.IsAssignableFrom<MainMenuBaseVM>(panels.Panels.Single());
+        }
+
+        /// <summary>
         /// Set azimuth, resection and auto resection are licensed: with their features off (the simulator's licence)
         /// the station setup screen offers only the known backsight and the traverse.
         /// </summary>
