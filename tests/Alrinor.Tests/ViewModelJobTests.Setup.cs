@@ -202,5 +202,41 @@ namespace Alrinor.Tests
                 simulator.PopOneSimPointCloud();
             }
         }
+
+        /// <summary>
+        /// A known backsight on a point of another project, its target picked with the red laser: the point is taken into
+        /// the current project and the target refers to that copy, as with a target picked in the video image.
+        /// </summary>
+        [Fact]
+        public void ABacksightPointOfAnotherProjectPickedWithTheRedLaserIsTakenIntoTheCurrentProject()
+        {
+            var environment = context.Environment;
+            string id = Guid.NewGuid().ToString("N").Substring(0, 4);
+            var other = new Project { Name = "Job14Pts" + id };
+            environment.ScanStore.Update(other);
+            environment.ScanStore.Update(new[]
+            {
+                new Point("S" + id, environment.CurrentProject.Id, CoordinateType.External, 100, 200, 10),
+                new Point("B" + id, other.Id, CoordinateType.External, 105, 200, 10)
+            });
+            var scanMenu = new ScanMenuVM(context);
+            panels.Push(scanMenu);
+            scanMenu.OnSetup();
+            var station = Top<StationSetupVM>();
+            station.SelectedMethod = PreSelectedSetup.KnownBacksightsDefinition;
+            station.StationPoint = station.SelectableStationPoints.Single(p => p.Name == "S" + id);
+            station.InstrumentHeight = 0;
+            station.OnCont();
+            GoOnUnlevelled<KnownBacksightDefinitionVM>();
+            var known = Top<KnownBacksightDefinitionVM>();
+            known.BackSightProject = known.Projects.Single(p => p.Id == other.Id);
+            known.SelectedPoint = known.BacksightPoints.Single(p => p.Name == "B" + id);
+            known.TargetPickSource = TargetPickSource.RedLaser;
+            Until(known.OnCanPickTarget);
+            known.OnPickTarget();
+            known.TargetPickSource = TargetPickSource.VideoImage;
+            Assert.Equal(environment.CurrentProject.Id, known.SelectedTarget.ControlPoint.ProjectId);
+            BackToMainMenu();
+        }
     }
 }
