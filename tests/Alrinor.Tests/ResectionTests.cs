@@ -67,5 +67,16 @@ namespace Alrinor.Tests
             Assert.Null(ResectionCalculator.CalculateResection(measured.Take(1).ToArray(), Targets.Take(1).ToArray(), false, false));
             Assert.Throws<ArgumentException>(() => ResectionCalculator.CalculateResection(measured, Targets.Take(3).ToArray(), false, false));
         }
+
+        /// <summary>The same target twice, or three targets on one line, leave the station open: no resection, not a made-up one.</summary>
+        [Fact]
+        public void TargetsThatCannotFixTheStationGiveNoResection()
+        {
+            var twice = new[] { Targets[0], Targets[0] };
+            var inLine = new[] { Targets[0], Coordinate.FromEastingNorthingHeight(CoordinateType.ControlPoint, 1005, 2000, 101.75, null, "T5", null), Targets[2] };
+
+            Assert.Null(ResectionCalculator.CalculateResection(Measure(0.7, 0, 0, twice), twice, false, false));
+            Assert.Null(ResectionCalculator.CalculateResection(Measure(0.7, 0, 0, inLine), inLine, true, false));
+        }
     }
 }
