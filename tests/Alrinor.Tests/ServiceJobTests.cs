@@ -110,6 +110,32 @@ namespace Alrinor.Tests
             _scanner.ScanControl.SetWifiConfiguration(wifi);
         }
 
+        /// <summary>The UDP server listens again when the Wi-Fi comes back after it was switched off.</summary>
+        [Fact]
+        public void AGpsFixIsReceivedAgainAfterTheWifiWasSwitchedOffAndOn()
+        {
+            const string fix = "$GPGGA,123520,4807.038,N,01131.000,E,1,08,0.9,545.4,M,46.9,M,,*46";
+            WifiConfiguration wifi = _scanner.ScanControl.GetWifiConfiguration();
+            WifiSwitch before = wifi.WifiSwitch;
+            foreach (WifiSwitch state in new[] { WifiSwitch.WifiOn, WifiSwitch.WifiOff, WifiSwitch.WifiOn })
+            {
+                wifi.WifiSwitch = state;
+                _scanner.ScanControl.SetWifiConfiguration(wifi);
+            }
+            using (var client = new UdpClient())
+            {
+                byte[] message = Encoding.ASCII.GetBytes(fix);
+                SimulatedScannerFixture.WaitUntil(() =>
+                {
+                    client.Send(message, message.Length, new IPEndPoint(IPAddress.Loopback, 51779));
+                    GpsPosition position = _scanner.ScanControl.GetLastGpsPosition();
+                    return position != null && position.Message == fix;
+                }, 10);
+            }
+            wifi.WifiSwitch = before;
+            _scanner.ScanControl.SetWifiConfiguration(wifi);
+        }
+
         [Fact]
         public void TheConfigurationWrittenIsReadBack()
         {
