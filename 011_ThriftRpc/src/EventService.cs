@@ -78,8 +78,8 @@ namespace Thrift.Rpc
       }
 
       public Event recv_Event_GetNext() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -109,20 +109,20 @@ namespace Thrift.Rpc
 
       public bool Process(Thrift.Protocol.TProtocol iprot, Thrift.Protocol.TProtocol oprot) {
         try {
-          Thrift.Protocol.TMessage jalvonor = iprot.ReadMessageBegin();
+          Thrift.Protocol.TMessage msg = iprot.ReadMessageBegin();
           ProcessFunction fn;
-          processMap_.TryGetValue(jalvonor.Name, out fn);
+          processMap_.TryGetValue(msg.Name, out fn);
           if (fn == null) {
             Thrift.Protocol.TProtocolUtil.Skip(iprot, Thrift.Protocol.TType.Struct);
             iprot.ReadMessageEnd();
-            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + jalvonor.Name + "'");
-            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(jalvonor.Name, Thrift.Protocol.TMessageType.Exception, jalvonor.SeqID));
+            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + msg.Name + "'");
+            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(msg.Name, Thrift.Protocol.TMessageType.Exception, msg.SeqID));
             x.Write(oprot);
             oprot.WriteMessageEnd();
             oprot.Transport.Flush();
             return true;
           }
-          fn(jalvonor.SeqID, iprot, oprot);
+          fn(msg.SeqID, iprot, oprot);
         } catch (System.IO.IOException) {
           return false;
         }

@@ -84,8 +84,8 @@ namespace Thrift.Rpc
       }
 
       public string recv_MeasurementControl_GetActiveProject() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -118,8 +118,8 @@ namespace Thrift.Rpc
       }
 
       public string recv_MeasurementControl_GetActiveSetup() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -152,8 +152,8 @@ namespace Thrift.Rpc
       }
 
       public void recv_MeasurementControl_Release() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -183,8 +183,8 @@ namespace Thrift.Rpc
       }
 
       public void recv_MeasurementControl_Cancel() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -215,8 +215,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_MeasurementeControl_EstimatedDuration() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -253,8 +253,8 @@ namespace Thrift.Rpc
       }
 
       public void recv_MeasurementControl_Start() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -290,8 +290,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_MeasurementControl_OnNotification() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -324,8 +324,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_MeasurementControl_OnProgressChanged() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -358,8 +358,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_MeasurementControl_OnStateChanged() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -392,8 +392,8 @@ namespace Thrift.Rpc
       }
 
       public Progress recv_MeasurementControl_Progress() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -426,8 +426,8 @@ namespace Thrift.Rpc
       }
 
       public ScannerState recv_MeasurementControl_ScannerState() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -467,20 +467,20 @@ namespace Thrift.Rpc
 
       public bool Process(Thrift.Protocol.TProtocol iprot, Thrift.Protocol.TProtocol oprot) {
         try {
-          Thrift.Protocol.TMessage jalvonor = iprot.ReadMessageBegin();
+          Thrift.Protocol.TMessage msg = iprot.ReadMessageBegin();
           ProcessFunction fn;
-          processMap_.TryGetValue(jalvonor.Name, out fn);
+          processMap_.TryGetValue(msg.Name, out fn);
           if (fn == null) {
             Thrift.Protocol.TProtocolUtil.Skip(iprot, Thrift.Protocol.TType.Struct);
             iprot.ReadMessageEnd();
-            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + jalvonor.Name + "'");
-            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(jalvonor.Name, Thrift.Protocol.TMessageType.Exception, jalvonor.SeqID));
+            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + msg.Name + "'");
+            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(msg.Name, Thrift.Protocol.TMessageType.Exception, msg.SeqID));
             x.Write(oprot);
             oprot.WriteMessageEnd();
             oprot.Transport.Flush();
             return true;
           }
-          fn(jalvonor.SeqID, iprot, oprot);
+          fn(msg.SeqID, iprot, oprot);
         } catch (System.IO.IOException) {
           return false;
         }

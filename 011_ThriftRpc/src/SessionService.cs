@@ -79,8 +79,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_Session_New() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -109,8 +109,8 @@ namespace Thrift.Rpc
       }
 
       public Version recv_Session_GetApiVersion() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -142,8 +142,8 @@ namespace Thrift.Rpc
       }
 
       public int recv_Session_GetThriftLayerVersion() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -175,8 +175,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_Session_RetrieveStoreControl() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -208,8 +208,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_Session_RetrieveMeasurementControl() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -241,8 +241,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_Session_RetrieveSystemControl() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -275,8 +275,8 @@ namespace Thrift.Rpc
       }
 
       public void recv_Session_SetTimeout() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -305,8 +305,8 @@ namespace Thrift.Rpc
       }
 
       public void recv_Session_Release() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -340,20 +340,20 @@ namespace Thrift.Rpc
 
       public bool Process(Thrift.Protocol.TProtocol iprot, Thrift.Protocol.TProtocol oprot) {
         try {
-          Thrift.Protocol.TMessage jalvonor = iprot.ReadMessageBegin();
+          Thrift.Protocol.TMessage msg = iprot.ReadMessageBegin();
           ProcessFunction fn;
-          processMap_.TryGetValue(jalvonor.Name, out fn);
+          processMap_.TryGetValue(msg.Name, out fn);
           if (fn == null) {
             Thrift.Protocol.TProtocolUtil.Skip(iprot, Thrift.Protocol.TType.Struct);
             iprot.ReadMessageEnd();
-            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + jalvonor.Name + "'");
-            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(jalvonor.Name, Thrift.Protocol.TMessageType.Exception, jalvonor.SeqID));
+            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + msg.Name + "'");
+            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(msg.Name, Thrift.Protocol.TMessageType.Exception, msg.SeqID));
             x.Write(oprot);
             oprot.WriteMessageEnd();
             oprot.Transport.Flush();
             return true;
           }
-          fn(jalvonor.SeqID, iprot, oprot);
+          fn(msg.SeqID, iprot, oprot);
         } catch (System.IO.IOException) {
           return false;
         }

@@ -53,8 +53,8 @@ namespace Thrift.Rpc
       }
 
       public string recv_SystemControl_GetLookupTableName() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -92,8 +92,8 @@ namespace Thrift.Rpc
       }
 
       public bool recv_SystemControl_IsLookupTableAvailable() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -129,8 +129,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_SystemControl_OnBatteryStatusChanged() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -163,8 +163,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_SystemControl_OnNotification() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -197,8 +197,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_SystemControl_OnStorageStatusChanged() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -231,8 +231,8 @@ namespace Thrift.Rpc
       }
 
       public long recv_SystemControl_OnPenDriveStatusChanged() {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           Thrift.TApplicationException x = Thrift.TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -280,20 +280,20 @@ namespace Thrift.Rpc
 
       public bool Process(Thrift.Protocol.TProtocol iprot, Thrift.Protocol.TProtocol oprot) {
         try {
-          Thrift.Protocol.TMessage jalvonor = iprot.ReadMessageBegin();
+          Thrift.Protocol.TMessage msg = iprot.ReadMessageBegin();
           ProcessFunction fn;
-          processMap_.TryGetValue(jalvonor.Name, out fn);
+          processMap_.TryGetValue(msg.Name, out fn);
           if (fn == null) {
             Thrift.Protocol.TProtocolUtil.Skip(iprot, Thrift.Protocol.TType.Struct);
             iprot.ReadMessageEnd();
-            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + jalvonor.Name + "'");
-            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(jalvonor.Name, Thrift.Protocol.TMessageType.Exception, jalvonor.SeqID));
+            Thrift.TApplicationException x = new Thrift.TApplicationException(Thrift.TApplicationException.ExceptionType.UnknownMethod, "Invalid method name: '" + msg.Name + "'");
+            oprot.WriteMessageBegin(new Thrift.Protocol.TMessage(msg.Name, Thrift.Protocol.TMessageType.Exception, msg.SeqID));
             x.Write(oprot);
             oprot.WriteMessageEnd();
             oprot.Transport.Flush();
             return true;
           }
-          fn(jalvonor.SeqID, iprot, oprot);
+          fn(msg.SeqID, iprot, oprot);
         } catch (System.IO.IOException) {
           return false;
         }

@@ -52,8 +52,8 @@ namespace Thrift.Rpc {
 
       public string recv_SystemControl_GetInstrumentType()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -89,8 +89,8 @@ namespace Thrift.Rpc {
 
       public string recv_SystemControl_GetSerialNumber()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -126,8 +126,8 @@ namespace Thrift.Rpc {
 
       public string recv_SystemControl_GetFirmwareVersion()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -163,8 +163,8 @@ namespace Thrift.Rpc {
 
       public bool recv_SystemControl_HasSensitivityFeature()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -200,8 +200,8 @@ namespace Thrift.Rpc {
 
       public BatteryStatus recv_SystemControl_GetBatteryStatus()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -237,8 +237,8 @@ namespace Thrift.Rpc {
 
       public bool recv_SystemControl_IsExternallyPowered()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -274,8 +274,8 @@ namespace Thrift.Rpc {
 
       public StorageStatus recv_SystemControl_GetStorageStatus()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -311,8 +311,8 @@ namespace Thrift.Rpc {
 
       public StorageStatus recv_SystemControl_GetPenDriveStatus()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -348,8 +348,8 @@ namespace Thrift.Rpc {
 
       public TiltCompensation recv_SystemControl_GetTiltCompensation()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -386,8 +386,8 @@ namespace Thrift.Rpc {
 
       public void recv_SystemControl_SetTiltCompensation()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -420,8 +420,8 @@ namespace Thrift.Rpc {
 
       public TiltOutOfRangeHandling recv_SystemControl_GetTiltOutOfRangeHandling()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -458,8 +458,8 @@ namespace Thrift.Rpc {
 
       public void recv_SystemControl_SetTiltOutOfRangeHandling()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -492,8 +492,8 @@ namespace Thrift.Rpc {
 
       public KinematicParameters recv_SystemControl_GetKinematicParameters()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -533,8 +533,8 @@ namespace Thrift.Rpc {
 
       public long recv_SystemControl_GetLookupTableStream()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;

@@ -32,8 +32,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_RemoveBundle()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -71,8 +71,8 @@ namespace Thrift.Rpc
 
       public Bundle recv_Transaction_GetBundle()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -114,8 +114,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_SetBundleName()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -152,8 +152,8 @@ namespace Thrift.Rpc
 
       public List<Bundle> recv_Transaction_GetBundles()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -193,8 +193,8 @@ namespace Thrift.Rpc
 
       public int recv_Transaction_GetNumberOfBundlesInProject()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -235,8 +235,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetSetupsInBundle()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -276,8 +276,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_GetProjectThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -321,8 +321,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_SetProjectThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -363,8 +363,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_GetSetupThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -409,8 +409,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_SetTagThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -451,8 +451,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_GetTagThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -496,8 +496,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_RemoveTagThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -538,8 +538,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_GetBundleThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -584,8 +584,8 @@ namespace Thrift.Rpc
 
       public Thumbnail recv_Transaction_SetBundleThumbnail()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;

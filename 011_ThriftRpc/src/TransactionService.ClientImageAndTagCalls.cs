@@ -29,8 +29,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public bool recv_Transaction_GetImageAutoExposure()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -74,8 +74,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public double recv_Transaction_GetImageExposureTimeMilliseconds()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -119,8 +119,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public bool recv_Transaction_GetImageHdr()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -164,8 +164,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public WhiteBalance recv_Transaction_GetImageWhiteBalance()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -209,8 +209,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public bool recv_Transaction_GetImageExtCamera()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -254,8 +254,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public string recv_Transaction_AddProjectTag()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -300,8 +300,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public string recv_Transaction_AddSetupTag()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -347,8 +347,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public long recv_Transaction_SetTagBlob()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -392,8 +392,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public long recv_Transaction_GetTagBlobStream()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -437,8 +437,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public string recv_Transaction_GetTagMimeType()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -481,8 +481,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public List<Tag> recv_Transaction_GetProjectTags()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -526,8 +526,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public List<Tag> recv_Transaction_GetSetupTags()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -570,8 +570,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public int recv_Transaction_GetNumberOfTagsInProject()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -615,8 +615,8 @@ namespace Thrift.Rpc
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public int recv_Transaction_GetNumberOfTagsInSetup()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;

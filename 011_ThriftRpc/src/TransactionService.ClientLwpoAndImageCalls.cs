@@ -30,8 +30,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public long recv_Transaction_GetLwpoSliceIds()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -81,8 +81,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public long recv_Transaction_GetLwpoSliceStream()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -129,8 +129,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public LwpoType recv_Transaction_GetLwpoSliceType()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -177,8 +177,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public int recv_Transaction_GetLwpoCrc32()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -225,8 +225,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public int recv_Transaction_GetImageNoOfFiles()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -273,8 +273,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public DateTime recv_Transaction_GetImageCreationDate()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -321,8 +321,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public bool recv_Transaction_GetImageCompensatorActive()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -369,8 +369,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public double recv_Transaction_GetImageCenterAzimuth()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -417,8 +417,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public double recv_Transaction_GetImageCenterElevation()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -465,8 +465,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public double recv_Transaction_GetImageDeltaAzimuth()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -513,8 +513,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public double recv_Transaction_GetImageDeltaElevation()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -561,8 +561,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetImageResultName()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -609,8 +609,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public int recv_Transaction_GetImageWidth()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;
@@ -657,8 +657,8 @@ namespace Thrift.Rpc {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public int recv_Transaction_GetImageHeight()
             {
-              TMessage jalvonor = iprot_.ReadMessageBegin();
-              if (jalvonor.Type == TMessageType.Exception) {
+              TMessage msg = iprot_.ReadMessageBegin();
+              if (msg.Type == TMessageType.Exception) {
                 TApplicationException x = TApplicationException.Read(iprot_);
                 iprot_.ReadMessageEnd();
                 throw x;

@@ -27,8 +27,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void recv_Transaction_SetProjectDescription() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -62,8 +62,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public DateTime recv_Transaction_GetProjectCreationTime() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -100,8 +100,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetProjectCreator() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -139,8 +139,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void recv_Transaction_SetProjectCreator() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -174,8 +174,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public long recv_Transaction_GetProjectSize() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -212,8 +212,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public int recv_Transaction_GetProjectModificationIndex() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -251,8 +251,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public void recv_Transaction_SetProjectSetupNameTemplate() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -286,8 +286,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetProjectSetupNameTemplate() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -324,8 +324,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetNextSetupNameFromTemplate() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -363,8 +363,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetSetupName() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -402,8 +402,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public DateTime recv_Transaction_GetSetupCreationTime() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -441,8 +441,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetSetupRotationMatrix() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -480,8 +480,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public Vector3D recv_Transaction_GetSetupPoint() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;
@@ -519,8 +519,8 @@ namespace Thrift.Rpc {
             }
             [MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public string recv_Transaction_GetSetupInstrumentType() {
-                Thrift.Protocol.TMessage jalvonor = this.iprot_.ReadMessageBegin();
-                if (jalvonor.Type == Thrift.Protocol.TMessageType.Exception) {
+                Thrift.Protocol.TMessage msg = this.iprot_.ReadMessageBegin();
+                if (msg.Type == Thrift.Protocol.TMessageType.Exception) {
                     TApplicationException x = TApplicationException.Read(this.iprot_);
                     this.iprot_.ReadMessageEnd();
                     throw x;

@@ -22,8 +22,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetSetupInstrumentSerialNr()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -65,8 +65,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetSetupInstrumentFirmware()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -108,8 +108,8 @@ namespace Thrift.Rpc
 
       public int recv_Transaction_GetSetupMethod()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -151,8 +151,8 @@ namespace Thrift.Rpc
 
       public double recv_Transaction_GetSetupHeightOverPoint()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -194,8 +194,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetSetupSize()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -237,8 +237,8 @@ namespace Thrift.Rpc
 
       public int recv_Transaction_GetSetupModificationIndex()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -280,8 +280,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetSetupPose()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -327,8 +327,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_SetSetupPose()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -367,8 +367,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_RemoveSetupPose()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -410,8 +410,8 @@ namespace Thrift.Rpc
 
       public bool recv_Transaction_GetSetupIsInTraverse()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -453,8 +453,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetResultName()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -496,8 +496,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetResultType()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -539,8 +539,8 @@ namespace Thrift.Rpc
 
       public DateTime recv_Transaction_GetResultBegin()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -582,8 +582,8 @@ namespace Thrift.Rpc
 
       public DateTime recv_Transaction_GetResultEnd()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;

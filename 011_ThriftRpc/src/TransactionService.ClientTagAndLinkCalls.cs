@@ -27,8 +27,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public Tag recv_Transaction_GetTag()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -72,8 +72,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_RemoveTag()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -115,8 +115,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_SetTagName()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -157,8 +157,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public string recv_Transaction_GetTagName()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -203,8 +203,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_SetTagDescription()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -245,8 +245,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public string recv_Transaction_GetTagDescription()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -291,8 +291,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_SetTagPosition()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -332,8 +332,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public List<Link> recv_Transaction_GetLinks()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -378,8 +378,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public Link recv_Transaction_GetLink()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -428,8 +428,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_AddLink()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -471,8 +471,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_DeleteLink()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -515,8 +515,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public int recv_Transaction_GetNumberOfLinksInProject()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -562,8 +562,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_InsertLinkIntoBundle()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -608,8 +608,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void recv_Transaction_RemoveLinkFromBundle()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -650,8 +650,8 @@ namespace Thrift.Rpc
       [MethodImpl(MethodImplOptions.NoInlining)]
       public string recv_Transaction_AddBundle()
       {
-        TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;

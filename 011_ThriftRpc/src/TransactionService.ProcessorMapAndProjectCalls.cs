@@ -136,20 +136,20 @@ namespace Thrift.Rpc {
 		  public bool Process(TProtocol iprot, TProtocol oprot)
 		  {
         try {
-          TMessage jalvonor = iprot.ReadMessageBegin();
+          TMessage msg = iprot.ReadMessageBegin();
           ProcessFunction fn;
-          processMap_.TryGetValue(jalvonor.Name, out fn);
+          processMap_.TryGetValue(msg.Name, out fn);
           if( fn == null) {
             TProtocolUtil.Skip( iprot, TType.Struct);
             iprot.ReadMessageEnd();
-            TApplicationException x = new TApplicationException( TApplicationException.ExceptionType.UnknownMethod,"Invalid method name: '"+jalvonor.Name+"'");
-            oprot.WriteMessageBegin( new TMessage( jalvonor.Name, TMessageType.Exception, jalvonor.SeqID));
+            TApplicationException x = new TApplicationException( TApplicationException.ExceptionType.UnknownMethod,"Invalid method name: '"+msg.Name+"'");
+            oprot.WriteMessageBegin( new TMessage( msg.Name, TMessageType.Exception, msg.SeqID));
             x.Write(oprot);
             oprot.WriteMessageEnd();
             oprot.Transport.Flush();
             return true;
           }
-          fn( jalvonor.SeqID, iprot, oprot);
+          fn( msg.SeqID, iprot, oprot);
         }
         catch( IOException)       {
           return false;

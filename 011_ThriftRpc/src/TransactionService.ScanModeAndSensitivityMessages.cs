@@ -35,7 +35,7 @@ namespace Thrift.Rpc {
 
             /// <summary>
             /// Presence flags, one per field, read by Write and ToString. Isset is a struct held in
-            /// a public field, so writing jalvonor.__isset.projectId = false changes this instance's
+            /// a public field, so writing message.__isset.projectId = false changes this instance's
             /// flag directly. That is the only way to mark a field absent again once a setter has
             /// run.
             /// </summary>

@@ -164,8 +164,8 @@ namespace Thrift.Rpc
 
       public bool recv_Transaction_Commit()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -201,8 +201,8 @@ namespace Thrift.Rpc
 
       public bool recv_Transaction_Rollback()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -238,8 +238,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_Release()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -274,8 +274,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_CreateNewProject()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -318,8 +318,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_DeleteProject()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -357,8 +357,8 @@ namespace Thrift.Rpc
 
       public void recv_Transaction_DeleteSetup()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -395,8 +395,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetSetupsInProject()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -436,8 +436,8 @@ namespace Thrift.Rpc
 
       public int recv_Transaction_GetNumberOfSetupsInProject()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -478,8 +478,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetAllResultsInSetup()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -520,8 +520,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetScanResultsInSetup()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -562,8 +562,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetImageResultsInSetup()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -604,8 +604,8 @@ namespace Thrift.Rpc
 
       public long recv_Transaction_GetTargetResultsInSetup()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -645,8 +645,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetProjectName()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;
@@ -686,8 +686,8 @@ namespace Thrift.Rpc
 
       public string recv_Transaction_GetProjectDescription()
       {
-        Thrift.Protocol.TMessage jalvonor = iprot_.ReadMessageBegin();
-        if (jalvonor.Type == TMessageType.Exception) {
+        Thrift.Protocol.TMessage msg = iprot_.ReadMessageBegin();
+        if (msg.Type == TMessageType.Exception) {
           TApplicationException x = TApplicationException.Read(iprot_);
           iprot_.ReadMessageEnd();
           throw x;

@@ -27,8 +27,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public long recv_Transaction_GetResultSize()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -73,8 +73,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ScanResolution recv_Transaction_GetScanResolution()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -119,8 +119,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ScanQuality recv_Transaction_GetScanQualitySetting()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -168,8 +168,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool recv_Transaction_GetScanCompensatorEnabled()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -214,8 +214,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double recv_Transaction_GetScanCenterAz()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -260,8 +260,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double recv_Transaction_GetScanCenterEl()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -306,8 +306,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double recv_Transaction_GetScanDeltaAz()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -352,8 +352,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double recv_Transaction_GetScanDeltaEl()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -398,8 +398,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public int recv_Transaction_GetScanNumAz()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -444,8 +444,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public int recv_Transaction_GetScanNumScannedLines()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -490,8 +490,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public int recv_Transaction_GetScanNumEl()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -536,8 +536,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ScanMode recv_Transaction_GetScanMode()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -585,8 +585,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public ScanSensitivity recv_Transaction_GetScanSensitivitySetting()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
@@ -634,8 +634,8 @@ namespace Thrift.Rpc {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool recv_Transaction_GetScanIsDoubleScan()
     {
-      TMessage jalvonor = iprot_.ReadMessageBegin();
-      if (jalvonor.Type == TMessageType.Exception) {
+      TMessage msg = iprot_.ReadMessageBegin();
+      if (msg.Type == TMessageType.Exception) {
         TApplicationException x = TApplicationException.Read(iprot_);
         iprot_.ReadMessageEnd();
         throw x;
