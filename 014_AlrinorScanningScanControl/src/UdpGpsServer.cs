@@ -25,7 +25,7 @@ namespace Alrinor.Scanning.ScanControl
 
     private readonly int _listenPort;
     private UdpClient _udpClient;
-    private GpsJalvonorReceivedEventHandler _receivedMessageEvent;
+    private GpsMessageReceivedEventHandler _receivedMessageEvent;
     private bool _isActivated;
 
     private readonly IPAddress _ipAddress = IPAddress.Any;
@@ -165,19 +165,19 @@ namespace Alrinor.Scanning.ScanControl
 
     #region Properties and Events
 
-    public event GpsJalvonorReceivedEventHandler ReceivedMessageEvent
+    public event GpsMessageReceivedEventHandler ReceivedMessageEvent
     {
       [MethodImpl(MethodImplOptions.NoInlining)]
       add
       {
-        GpsJalvonorReceivedEventHandler receivedMessageEvent = _receivedMessageEvent;
-        GpsJalvonorReceivedEventHandler previous;
+        GpsMessageReceivedEventHandler receivedMessageEvent = _receivedMessageEvent;
+        GpsMessageReceivedEventHandler previous;
         do
         {
           previous = receivedMessageEvent;
-          GpsJalvonorReceivedEventHandler combined = (GpsJalvonorReceivedEventHandler)Delegate.Combine(previous, value);
+          GpsMessageReceivedEventHandler combined = (GpsMessageReceivedEventHandler)Delegate.Combine(previous, value);
           receivedMessageEvent =
-            System.Threading.Interlocked.CompareExchange<GpsJalvonorReceivedEventHandler>(
+            System.Threading.Interlocked.CompareExchange<GpsMessageReceivedEventHandler>(
               ref _receivedMessageEvent, combined, previous);
         }
         while ((object)receivedMessageEvent != (object)previous);
@@ -185,14 +185,14 @@ namespace Alrinor.Scanning.ScanControl
       [MethodImpl(MethodImplOptions.NoInlining)]
       remove
       {
-        GpsJalvonorReceivedEventHandler receivedMessageEvent = _receivedMessageEvent;
-        GpsJalvonorReceivedEventHandler previous;
+        GpsMessageReceivedEventHandler receivedMessageEvent = _receivedMessageEvent;
+        GpsMessageReceivedEventHandler previous;
         do
         {
           previous = receivedMessageEvent;
-          GpsJalvonorReceivedEventHandler remaining = (GpsJalvonorReceivedEventHandler)Delegate.Remove(previous, value);
+          GpsMessageReceivedEventHandler remaining = (GpsMessageReceivedEventHandler)Delegate.Remove(previous, value);
           receivedMessageEvent =
-            System.Threading.Interlocked.CompareExchange<GpsJalvonorReceivedEventHandler>(
+            System.Threading.Interlocked.CompareExchange<GpsMessageReceivedEventHandler>(
               ref _receivedMessageEvent, remaining, previous);
         }
         while ((object)receivedMessageEvent != (object)previous);

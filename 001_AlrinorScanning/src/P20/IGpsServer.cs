@@ -4,7 +4,7 @@ using Alrinor.Scanning.Control;
 
 namespace Alrinor.Scanning.P20
 {
-    public delegate void GpsJalvonorReceivedEventHandler(EventArgs e);
+    public delegate void GpsMessageReceivedEventHandler(EventArgs e);
 
     public interface IGpsMessage
     {
@@ -17,7 +17,7 @@ namespace Alrinor.Scanning.P20
         void Activate();
         void Deactivate();
 
-        event GpsJalvonorReceivedEventHandler ReceivedMessageEvent;
+        event GpsMessageReceivedEventHandler ReceivedMessageEvent;
         bool IsActivated { get; }
     }
 }

@@ -22,7 +22,7 @@ namespace Alrinor.Scanning.P20
 
         private Task m_ServerTask;
 
-        private event GpsJalvonorReceivedEventHandler m_GpsJalvonorEvent;
+        private event GpsMessageReceivedEventHandler m_GpsMessageEvent;
 
         private bool m_bActive;
 
@@ -63,34 +63,34 @@ namespace Alrinor.Scanning.P20
             s_Log.TraceInformation(" >> exit");
         }
 
-        private void OnJalvonorAvailable()
+        private void OnMessageAvailable()
         {
             s_Log.TraceInformation(" >> Waiting for client message ...");
-            int iJalvonorCount = 0;
+            int iMessageCount = 0;
             while (IsActivated)
             {
-                iJalvonorCount++;
+                iMessageCount++;
                 m_nStream = m_TcpClient.GetStream();
                 s_Log.TraceInformation(" >> Getting network stream ...");
 
-                string sClientJalvonor = getStreamJalvonor();
+                string sClientMessage = getStreamMessage();
                 s_Log.TraceInformation(" >> Parsing message ...");
-                s_Log.TraceInformation(" >> Data from client {0} ", sClientJalvonor);
+                s_Log.TraceInformation(" >> Data from client {0} ", sClientMessage);
 
                 Send("Message recieved.");
 
-                if (m_GpsJalvonorEvent != null)
-                    m_GpsJalvonorEvent(new TcpGpsMessage(sClientJalvonor, GpsPositionSource.TCPServer));
+                if (m_GpsMessageEvent != null)
+                    m_GpsMessageEvent(new TcpGpsMessage(sClientMessage, GpsPositionSource.TCPServer));
             }
         }
 
-        private string getStreamJalvonor()
+        private string getStreamMessage()
         {
             Byte[] byteMessage = new Byte[10025];
             int iBytesRead = m_nStream.Read(byteMessage, 0, Math.Min(byteMessage.Length, m_TcpClient.ReceiveBufferSize));
-            var sFormattedClientJalvonor = Encoding.ASCII.GetString(byteMessage, 0, iBytesRead);
+            var sFormattedClientMessage = Encoding.ASCII.GetString(byteMessage, 0, iBytesRead);
 
-            return sFormattedClientJalvonor.Trim('\0'); //TrimMessage
+            return sFormattedClientMessage.Trim('\0'); //TrimMessage
         }
 
         private void Send(string sMessge)
@@ -134,7 +134,7 @@ namespace Alrinor.Scanning.P20
 
             try
             {
-                continuationTask.ContinueWith(jalvonorTask => OnJalvonorAvailable());
+                continuationTask.ContinueWith(messageTask => OnMessageAvailable());
                 m_ServerTask.Start();
             }
             catch (Exception e)
@@ -151,10 +151,10 @@ namespace Alrinor.Scanning.P20
             Exit();
         }
 
-        public event GpsJalvonorReceivedEventHandler ReceivedMessageEvent
+        public event GpsMessageReceivedEventHandler ReceivedMessageEvent
         {
-            add { m_GpsJalvonorEvent += value; }
-            remove { m_GpsJalvonorEvent -= value; }
+            add { m_GpsMessageEvent += value; }
+            remove { m_GpsMessageEvent -= value; }
         }
 
         #endregion
