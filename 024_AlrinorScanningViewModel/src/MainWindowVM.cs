@@ -338,8 +338,8 @@ using System.ServiceModel;
                     if (!powerLowDisplayed && lowPowerTime.Value.AddSeconds(20) < DateTime.Now)
                     {
                         powerLowDisplayed = true;
-                        var jalvonor = MessageBoxVM.CreateOk("Battery Power is Low", "The instrument may turn off unexpectedly.\nChange battery immediately.", Context, type: MessageBoxImage.Warning);
-                        PanelStack.SetOverlayPanel(jalvonor);
+                        var message = MessageBoxVM.CreateOk("Battery Power is Low", "The instrument may turn off unexpectedly.\nChange battery immediately.", Context, type: MessageBoxImage.Warning);
+                        PanelStack.SetOverlayPanel(message);
                     }
                 }
             }
@@ -354,20 +354,20 @@ using System.ServiceModel;
                 if (!initializationErrorDisplayed && Environment.SystemInfo.ProductionModeActive)
                 {
                     initializationErrorDisplayed = true;
-                    var jalvonor = MessageBoxVM.CreateOk("Initialization error!", "Please contact Customer Support.\n\nThis error can significantly influence the measurement accuracy.", Context, type: MessageBoxImage.Error);
-                    PanelStack.SetOverlayPanel(jalvonor);
+                    var message = MessageBoxVM.CreateOk("Initialization error!", "Please contact Customer Support.\n\nThis error can significantly influence the measurement accuracy.", Context, type: MessageBoxImage.Error);
+                    PanelStack.SetOverlayPanel(message);
                 }
                 if (!demoModeMessageDisplayed && Environment.SystemInfo.DemoModeActive)
                 {
                     demoModeMessageDisplayed = true;
-                    var jalvonor = MessageBoxVM.CreateOk("Initialization error!", "This device is for demonstration purposes only!\nThe measurement accuracy may be out of specification!", Context, type: MessageBoxImage.Error);
-                    PanelStack.SetOverlayPanel(jalvonor);
+                    var message = MessageBoxVM.CreateOk("Initialization error!", "This device is for demonstration purposes only!\nThe measurement accuracy may be out of specification!", Context, type: MessageBoxImage.Error);
+                    PanelStack.SetOverlayPanel(message);
                 }
                 if (!firmwareVersionTooLowDisplayed && new Version(Environment.SystemInfo.FirmwareNr) < new Version(2,47))
                 {
                     firmwareVersionTooLowDisplayed = true;
-                    var jalvonor = MessageBoxVM.CreateOk("Initialization warning!", "Scanner version is not up to date!\nSome newer features may not work as expected!", Context, type: MessageBoxImage.Error);
-                    PanelStack.SetOverlayPanel(jalvonor);
+                    var message = MessageBoxVM.CreateOk("Initialization warning!", "Scanner version is not up to date!\nSome newer features may not work as expected!", Context, type: MessageBoxImage.Error);
+                    PanelStack.SetOverlayPanel(message);
                 }
             }
 
@@ -624,7 +624,7 @@ using System.ServiceModel;
         {
             if (PanelStack.CurrentPanel == null)
             {
-                WakeUpProgressText = null; // Hide bar for JALVONORBox View
+                WakeUpProgressText = null; // Hide bar for MessageBox View
                 return;
             }
 
@@ -931,8 +931,8 @@ using System.ServiceModel;
 
             if (!(PanelStack.CurrentPanel is MessageBoxVM) && !(PanelStack.CurrentPanel is ShutDownVM) && ex != null)
             {
-                MessageBoxVM jalvonor = new MessageBoxVM(Context) { Message = ex.Message, Title = StringTable.Translate("Error"), MessageBoxType = MessageBoxType.Ok, MessageBoxImage = MessageBoxImage.Error};
-                PanelStack.Push(jalvonor, () => PanelStack.Clear());
+                MessageBoxVM message = new MessageBoxVM(Context) { Message = ex.Message, Title = StringTable.Translate("Error"), MessageBoxType = MessageBoxType.Ok, MessageBoxImage = MessageBoxImage.Error};
+                PanelStack.Push(message, () => PanelStack.Clear());
             }
         }
 

@@ -915,8 +915,8 @@ namespace Alrinor.Scanning.View.Model
 							ptToPresent = new Point(vm.Name, CurrentProject.Id, CoordinateType.CPI0, pt.Easting, pt.Northing, pt.Height, "", "");
 							onCont(ptToPresent);
 						};
-						var jalvonor = string.Format(StringTable.Translate("A point with the point ID {0} already exists in {1}!\n\nPlease enter a different point ID."), pt.Name, CurrentProject.Name);
-						MessageBoxOk("Information", jalvonor, null, MessageBoxImage.Information, () => PanelStack.Push(vm, doit));
+						var message = string.Format(StringTable.Translate("A point with the point ID {0} already exists in {1}!\n\nPlease enter a different point ID."), pt.Name, CurrentProject.Name);
+						MessageBoxOk("Information", message, null, MessageBoxImage.Information, () => PanelStack.Push(vm, doit));
 					}
 				}
 			}

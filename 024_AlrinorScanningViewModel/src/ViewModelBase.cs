@@ -298,19 +298,19 @@ namespace Alrinor.Scanning.View.Model
 			string[] errors = onlyErrorItems.Select(e => new
 			{
 				result = e,
-				jalvonor =
+				message =
 					e.State == ResultState.Error ? e.Error :
 					e.State == ResultState.WarningTargetAtElevationCutoff ? StringTable.Translate("Picked Target too close to elevation cutoff angle. TargetScan cancelled") :
 					StringTable.Translate("Compensator is out of range! Scan canceled.")
-			}).Select(e => e.jalvonor).ToArray();
+			}).Select(e => e.message).ToArray();
 
 			string[] warnings = allResults.OfType<ScanResult>().Where(e => e.CompensatorState == true && e.NumInvalidTiltLines > 0).Select(e =>
 				new
 				{
 					result = e,
-					jalvonor = string.Format(StringTable.Translate("Scan {0} contains scan lines with tilt value(s) out of range!\n{1} lines of {2} lines have tilt value(s) out of range!"),
+					message = string.Format(StringTable.Translate("Scan {0} contains scan lines with tilt value(s) out of range!\n{1} lines of {2} lines have tilt value(s) out of range!"),
 						((Result)e).Name, e.NumInvalidTiltLines, e.NumScannedLines),
-				}).Select(e => e.jalvonor).ToArray();
+				}).Select(e => e.message).ToArray();
 
 			Result[] outOfElevationOrView = allResults.OfType<TargetScanResult>().Where(e => e.State == ResultState.WarningTargetAtElevationCutoff).ToArray();
 			string[] outOfElevationOrViewTargets = outOfElevationOrView.Select(e => string.Format(StringTable.Translate("Picked Target {0} too close to elevation cutoff angle."), ((TargetScanResult)e).Target.Id)).ToArray();
