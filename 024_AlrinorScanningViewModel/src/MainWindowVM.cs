@@ -559,7 +559,7 @@ using System.ServiceModel;
                         if (!warmUpMessageDisplayed)
                         {
                             warmUpMessageDisplayed = true;
-                            PanelStack.Push(new WarmUpScreenJalvonorVM(Context));
+                            PanelStack.Push(new WarmUpScreenMessageVM(Context));
                         }
                         break;
 

@@ -285,7 +285,7 @@ namespace Alrinor.Scanning.View.Model
         BackToMainMenu();
         return;
       }
-      if (_popAlwaysPage && !(PanelStack.CurrentPanel is WarmUpScreenJalvonorVM)
+      if (_popAlwaysPage && !(PanelStack.CurrentPanel is WarmUpScreenMessageVM)
         && !(PanelStack.CurrentPanel is FaultedVM)
         && !(PanelStack.CurrentPanel is SystemOverheatedVM)
         && !(PanelStack.CurrentPanel is ExtCamConnectionLostVM)

@@ -1,8 +1,8 @@
 namespace Alrinor.Scanning.View.Model
 {
-    public class WarmUpScreenJalvonorVM : TransferLogVM
+    public class WarmUpScreenMessageVM : TransferLogVM
     {
-        public WarmUpScreenJalvonorVM(IViewContext context)
+        public WarmUpScreenMessageVM(IViewContext context)
             : base(context)
         {
         }
