@@ -40,7 +40,7 @@ namespace Alrinor.Scanning.View.Model
 
                 // in this Rule, 
                 // there has to be a second target
-                if (this.eB4WWGr059 < 4)
+                if (this._lastTargetNumber < 4)
                 {
                     var targetCopy = new Target(TargetName + "_2", TargetType.Name, TargetType.FitType, TargetType.Diameter, TargetHeight, TargetType.TargetOffset);
                     this.CurrentScanBatch.TargetScanDefinition.Add(new CaATargetScan(targetCopy, viewModel.SelectedVector));
@@ -71,7 +71,7 @@ namespace Alrinor.Scanning.View.Model
                 name = $"{"T"}{i.ToString("#0")}";
             } while (this.CurrentTargetScanDef.Any(x => x.Target.Id == name) || this.ResultsInScanStore.Any(x => x.Name == name));
 
-            this.eB4WWGr059 = i;
+            this._lastTargetNumber = i;
             TargetName = name;
         }
 

@@ -806,7 +806,7 @@ namespace Alrinor.Scanning.View.Model
         private bool _doRedo;
         private readonly ScanParameter _scanParameters;
         private IDictionary<CaAState, CaAScanBatch> _scanBatches;
-        private int eB4WWGr059;
+        private int _lastTargetNumber;
         private string ICkWBH0RLL;
         private double FJjWsmMZkl;
         private bool intermediateCheckSucceeded;
