@@ -319,16 +319,16 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return ICkWBH0RLL;
+                return _targetName;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // NOTE: true, if new name equals current name
-                if (ICkWBH0RLL == value) return;
+                if (_targetName == value) return;
 
                 // Store the new name as name property!
-                ICkWBH0RLL = value;
+                _targetName = value;
                 OnPropertyChanged("TargetName");
 
                 // Declare, get and set the existing point with current target name!

@@ -807,7 +807,7 @@ namespace Alrinor.Scanning.View.Model
         private readonly ScanParameter _scanParameters;
         private IDictionary<CaAState, CaAScanBatch> _scanBatches;
         private int _lastTargetNumber;
-        private string ICkWBH0RLL;
+        private string _targetName;
         private double FJjWsmMZkl;
         private bool intermediateCheckSucceeded;
         private bool overallCheckSucceeded;
