@@ -361,16 +361,16 @@ namespace Alrinor.Scanning.View.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return FJjWsmMZkl;
+                return _targetHeight;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 // Skip if the height property does not changed the value!
-                if (FJjWsmMZkl == value) return;
+                if (_targetHeight == value) return;
 
                 // Store the new height value
-                FJjWsmMZkl = value;
+                _targetHeight = value;
                 OnPropertyChanged("TargetHeight");
             }
         }

@@ -808,7 +808,7 @@ namespace Alrinor.Scanning.View.Model
         private IDictionary<CaAState, CaAScanBatch> _scanBatches;
         private int _lastTargetNumber;
         private string _targetName;
-        private double FJjWsmMZkl;
+        private double _targetHeight;
         private bool intermediateCheckSucceeded;
         private bool overallCheckSucceeded;
         private CalculateSetupResult stationOneSetup;
