@@ -252,7 +252,7 @@ namespace Thrift.Rpc
 
     public partial class Processor : Thrift.TProcessor {
       public Processor(ISync iface) {
-        zjvnYD4cr = iface;
+        iface_ = iface;
         processMap_["SystemControl_GetInstrumentType"] = SystemControl_GetInstrumentType_Process;
         processMap_["SystemControl_GetSerialNumber"] = SystemControl_GetSerialNumber_Process;
         processMap_["SystemControl_GetFirmwareVersion"] = SystemControl_GetFirmwareVersion_Process;
@@ -275,7 +275,7 @@ namespace Thrift.Rpc
         processMap_["SystemControl_OnPenDriveStatusChanged"] = SystemControl_OnPenDriveStatusChanged_Process;
       }
 
-      private ISync zjvnYD4cr;
+      private ISync iface_;
       protected Dictionary<string, ProcessFunction> processMap_ = new Dictionary<string, ProcessFunction>();
 
       public bool Process(Thrift.Protocol.TProtocol iprot, Thrift.Protocol.TProtocol oprot) {
@@ -307,7 +307,7 @@ namespace Thrift.Rpc
         SystemControl_GetInstrumentType_result result = new SystemControl_GetInstrumentType_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_GetInstrumentType(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_GetInstrumentType(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -333,7 +333,7 @@ namespace Thrift.Rpc
         SystemControl_GetSerialNumber_result result = new SystemControl_GetSerialNumber_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_GetSerialNumber(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_GetSerialNumber(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -359,7 +359,7 @@ namespace Thrift.Rpc
         SystemControl_GetFirmwareVersion_result result = new SystemControl_GetFirmwareVersion_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_GetFirmwareVersion(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_GetFirmwareVersion(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -385,7 +385,7 @@ namespace Thrift.Rpc
         SystemControl_HasSensitivityFeature_result result = new SystemControl_HasSensitivityFeature_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_HasSensitivityFeature(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_HasSensitivityFeature(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -411,7 +411,7 @@ namespace Thrift.Rpc
         SystemControl_GetBatteryStatus_result result = new SystemControl_GetBatteryStatus_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_GetBatteryStatus(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_GetBatteryStatus(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -437,7 +437,7 @@ namespace Thrift.Rpc
         SystemControl_IsExternallyPowered_result result = new SystemControl_IsExternallyPowered_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_IsExternallyPowered(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_IsExternallyPowered(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -463,7 +463,7 @@ namespace Thrift.Rpc
         SystemControl_GetStorageStatus_result result = new SystemControl_GetStorageStatus_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_GetStorageStatus(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_GetStorageStatus(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }
@@ -489,7 +489,7 @@ namespace Thrift.Rpc
         SystemControl_GetPenDriveStatus_result result = new SystemControl_GetPenDriveStatus_result();
         try {
           try {
-            result.Success = zjvnYD4cr.SystemControl_GetPenDriveStatus(args.SessionHandle, args.InstanceHandle);
+            result.Success = iface_.SystemControl_GetPenDriveStatus(args.SessionHandle, args.InstanceHandle);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           }

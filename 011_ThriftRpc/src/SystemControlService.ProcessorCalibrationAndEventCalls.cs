@@ -11,7 +11,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_GetTiltCompensation_result result = new SystemControlService.SystemControl_GetTiltCompensation_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_GetTiltCompensation(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_GetTiltCompensation(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -38,7 +38,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_SetTiltCompensation_result result = new SystemControlService.SystemControl_SetTiltCompensation_result();
                 try {
                     try {
-                        this.zjvnYD4cr.SystemControl_SetTiltCompensation(args.SessionHandle, args.InstanceHandle, args.TiltCompensation);
+                        this.iface_.SystemControl_SetTiltCompensation(args.SessionHandle, args.InstanceHandle, args.TiltCompensation);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -65,7 +65,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_GetTiltOutOfRangeHandling_result result = new SystemControlService.SystemControl_GetTiltOutOfRangeHandling_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_GetTiltOutOfRangeHandling(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_GetTiltOutOfRangeHandling(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -92,7 +92,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_SetTiltOutOfRangeHandling_result result = new SystemControlService.SystemControl_SetTiltOutOfRangeHandling_result();
                 try {
                     try {
-                        this.zjvnYD4cr.SystemControl_SetTiltOutOfRangeHandling(args.SessionHandle, args.InstanceHandle, args.OutOfRangeHandling);
+                        this.iface_.SystemControl_SetTiltOutOfRangeHandling(args.SessionHandle, args.InstanceHandle, args.OutOfRangeHandling);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -119,7 +119,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_GetKinematicParameters_result result = new SystemControlService.SystemControl_GetKinematicParameters_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_GetKinematicParameters(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_GetKinematicParameters(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -146,7 +146,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_GetLookupTableStream_result result = new SystemControlService.SystemControl_GetLookupTableStream_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_GetLookupTableStream(args.SessionHandle, args.InstanceHandle, args.ScanResolution, args.LwpoResolution, args.AzimuthStep, args.TemperatureRange);
+                        result.Success = this.iface_.SystemControl_GetLookupTableStream(args.SessionHandle, args.InstanceHandle, args.ScanResolution, args.LwpoResolution, args.AzimuthStep, args.TemperatureRange);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     } catch (InvalidParameterException invalidParameter) {
@@ -177,7 +177,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_IsLookupTableAvailable_result result = new SystemControlService.SystemControl_IsLookupTableAvailable_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_IsLookupTableAvailable(args.SessionHandle, args.InstanceHandle, args.ScanResolution, args.TemperatureRange);
+                        result.Success = this.iface_.SystemControl_IsLookupTableAvailable(args.SessionHandle, args.InstanceHandle, args.ScanResolution, args.TemperatureRange);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     } catch (InvalidParameterException invalidParameter) {
@@ -206,7 +206,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_GetLookupTableName_result result = new SystemControlService.SystemControl_GetLookupTableName_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_GetLookupTableName(args.SessionHandle, args.InstanceHandle, args.ScanResolution, args.TemperatureRange);
+                        result.Success = this.iface_.SystemControl_GetLookupTableName(args.SessionHandle, args.InstanceHandle, args.ScanResolution, args.TemperatureRange);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     } catch (InvalidParameterException invalidParameter) {
@@ -235,7 +235,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_OnBatteryStatusChanged_result result = new SystemControlService.SystemControl_OnBatteryStatusChanged_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_OnBatteryStatusChanged(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_OnBatteryStatusChanged(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -262,7 +262,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_OnNotification_result result = new SystemControlService.SystemControl_OnNotification_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_OnNotification(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_OnNotification(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -289,7 +289,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_OnStorageStatusChanged_result result = new SystemControlService.SystemControl_OnStorageStatusChanged_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_OnStorageStatusChanged(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_OnStorageStatusChanged(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
@@ -316,7 +316,7 @@ namespace Thrift.Rpc {
                 SystemControlService.SystemControl_OnPenDriveStatusChanged_result result = new SystemControlService.SystemControl_OnPenDriveStatusChanged_result();
                 try {
                     try {
-                        result.Success = this.zjvnYD4cr.SystemControl_OnPenDriveStatusChanged(args.SessionHandle, args.InstanceHandle);
+                        result.Success = this.iface_.SystemControl_OnPenDriveStatusChanged(args.SessionHandle, args.InstanceHandle);
                     } catch (InvalidHandleException invalidHandle) {
                         result.InvalidHandle = invalidHandle;
                     }
