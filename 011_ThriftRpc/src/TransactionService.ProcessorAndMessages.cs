@@ -12,7 +12,6 @@ namespace Thrift.Rpc
     }
 
     public partial class Processor : Thrift.TProcessor {
-      private ISync zsmNTngkw;
       public void Transaction_GetSetupPoint_Process(int seqid, Thrift.Protocol.TProtocol iprot, Thrift.Protocol.TProtocol oprot) {
         Transaction_GetSetupPoint_args args = new Transaction_GetSetupPoint_args();
         args.Read(iprot);
@@ -20,7 +19,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupPoint_result result = new Transaction_GetSetupPoint_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupPoint(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupPoint(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -48,7 +47,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupInstrumentType_result result = new Transaction_GetSetupInstrumentType_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupInstrumentType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupInstrumentType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -76,7 +75,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupInstrumentSerialNr_result result = new Transaction_GetSetupInstrumentSerialNr_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupInstrumentSerialNr(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupInstrumentSerialNr(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -104,7 +103,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupInstrumentFirmware_result result = new Transaction_GetSetupInstrumentFirmware_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupInstrumentFirmware(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupInstrumentFirmware(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -132,7 +131,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupMethod_result result = new Transaction_GetSetupMethod_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupMethod(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupMethod(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -160,7 +159,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupHeightOverPoint_result result = new Transaction_GetSetupHeightOverPoint_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupHeightOverPoint(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupHeightOverPoint(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -188,7 +187,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupSize_result result = new Transaction_GetSetupSize_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupSize(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupSize(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -216,7 +215,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupModificationIndex_result result = new Transaction_GetSetupModificationIndex_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupModificationIndex(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupModificationIndex(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -244,7 +243,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupPose_result result = new Transaction_GetSetupPose_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupPose(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupPose(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -274,7 +273,7 @@ namespace Thrift.Rpc
         Transaction_SetSetupPose_result result = new Transaction_SetSetupPose_result();
         try {
           try {
-            zsmNTngkw.Transaction_SetSetupPose(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId, args.Pose);
+            iface_.Transaction_SetSetupPose(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId, args.Pose);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -302,7 +301,7 @@ namespace Thrift.Rpc
         Transaction_RemoveSetupPose_result result = new Transaction_RemoveSetupPose_result();
         try {
           try {
-            zsmNTngkw.Transaction_RemoveSetupPose(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            iface_.Transaction_RemoveSetupPose(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -332,7 +331,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupIsInTraverse_result result = new Transaction_GetSetupIsInTraverse_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupIsInTraverse(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupIsInTraverse(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -360,7 +359,7 @@ namespace Thrift.Rpc
         Transaction_GetResultName_result result = new Transaction_GetResultName_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetResultName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetResultName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -388,7 +387,7 @@ namespace Thrift.Rpc
         Transaction_GetResultType_result result = new Transaction_GetResultType_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetResultType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetResultType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -416,7 +415,7 @@ namespace Thrift.Rpc
         Transaction_GetResultBegin_result result = new Transaction_GetResultBegin_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetResultBegin(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetResultBegin(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -444,7 +443,7 @@ namespace Thrift.Rpc
         Transaction_GetResultEnd_result result = new Transaction_GetResultEnd_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetResultEnd(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetResultEnd(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -472,7 +471,7 @@ namespace Thrift.Rpc
         Transaction_GetResultSize_result result = new Transaction_GetResultSize_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetResultSize(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetResultSize(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -500,7 +499,7 @@ namespace Thrift.Rpc
         Transaction_GetScanResolution_result result = new Transaction_GetScanResolution_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanResolution(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanResolution(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -528,7 +527,7 @@ namespace Thrift.Rpc
         Transaction_GetScanQualitySetting_result result = new Transaction_GetScanQualitySetting_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanQualitySetting(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanQualitySetting(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -558,7 +557,7 @@ namespace Thrift.Rpc
         Transaction_GetScanCompensatorEnabled_result result = new Transaction_GetScanCompensatorEnabled_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanCompensatorEnabled(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanCompensatorEnabled(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -586,7 +585,7 @@ namespace Thrift.Rpc
         Transaction_GetScanCenterAz_result result = new Transaction_GetScanCenterAz_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanCenterAz(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanCenterAz(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -614,7 +613,7 @@ namespace Thrift.Rpc
         Transaction_GetScanCenterEl_result result = new Transaction_GetScanCenterEl_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanCenterEl(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanCenterEl(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -642,7 +641,7 @@ namespace Thrift.Rpc
         Transaction_GetScanDeltaAz_result result = new Transaction_GetScanDeltaAz_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanDeltaAz(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanDeltaAz(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -670,7 +669,7 @@ namespace Thrift.Rpc
         Transaction_GetScanDeltaEl_result result = new Transaction_GetScanDeltaEl_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanDeltaEl(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanDeltaEl(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -698,7 +697,7 @@ namespace Thrift.Rpc
         Transaction_GetScanNumAz_result result = new Transaction_GetScanNumAz_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanNumAz(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanNumAz(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -726,7 +725,7 @@ namespace Thrift.Rpc
         Transaction_GetScanNumScannedLines_result result = new Transaction_GetScanNumScannedLines_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanNumScannedLines(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanNumScannedLines(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -754,7 +753,7 @@ namespace Thrift.Rpc
         Transaction_GetScanNumEl_result result = new Transaction_GetScanNumEl_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanNumEl(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanNumEl(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -782,7 +781,7 @@ namespace Thrift.Rpc
         Transaction_GetScanMode_result result = new Transaction_GetScanMode_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanMode(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanMode(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -812,7 +811,7 @@ namespace Thrift.Rpc
         Transaction_GetScanSensitivitySetting_result result = new Transaction_GetScanSensitivitySetting_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanSensitivitySetting(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanSensitivitySetting(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -842,7 +841,7 @@ namespace Thrift.Rpc
         Transaction_GetScanIsDoubleScan_result result = new Transaction_GetScanIsDoubleScan_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetScanIsDoubleScan(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetScanIsDoubleScan(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -870,7 +869,7 @@ namespace Thrift.Rpc
         Transaction_GetLwpoSliceIds_result result = new Transaction_GetLwpoSliceIds_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetLwpoSliceIds(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetLwpoSliceIds(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -900,7 +899,7 @@ namespace Thrift.Rpc
         Transaction_GetLwpoSliceStream_result result = new Transaction_GetLwpoSliceStream_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetLwpoSliceStream(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SliceId);
+            result.Success = iface_.Transaction_GetLwpoSliceStream(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SliceId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -928,7 +927,7 @@ namespace Thrift.Rpc
         Transaction_GetLwpoSliceType_result result = new Transaction_GetLwpoSliceType_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetLwpoSliceType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SliceId);
+            result.Success = iface_.Transaction_GetLwpoSliceType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SliceId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -956,7 +955,7 @@ namespace Thrift.Rpc
         Transaction_GetLwpoCrc32_result result = new Transaction_GetLwpoCrc32_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetLwpoCrc32(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SliceId);
+            result.Success = iface_.Transaction_GetLwpoCrc32(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SliceId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -984,7 +983,7 @@ namespace Thrift.Rpc
         Transaction_GetImageNoOfFiles_result result = new Transaction_GetImageNoOfFiles_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageNoOfFiles(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageNoOfFiles(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1012,7 +1011,7 @@ namespace Thrift.Rpc
         Transaction_GetImageCreationDate_result result = new Transaction_GetImageCreationDate_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageCreationDate(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageCreationDate(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1040,7 +1039,7 @@ namespace Thrift.Rpc
         Transaction_GetImageCompensatorActive_result result = new Transaction_GetImageCompensatorActive_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageCompensatorActive(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageCompensatorActive(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1068,7 +1067,7 @@ namespace Thrift.Rpc
         Transaction_GetImageCenterAzimuth_result result = new Transaction_GetImageCenterAzimuth_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageCenterAzimuth(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageCenterAzimuth(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1096,7 +1095,7 @@ namespace Thrift.Rpc
         Transaction_GetImageCenterElevation_result result = new Transaction_GetImageCenterElevation_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageCenterElevation(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageCenterElevation(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1124,7 +1123,7 @@ namespace Thrift.Rpc
         Transaction_GetImageDeltaAzimuth_result result = new Transaction_GetImageDeltaAzimuth_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageDeltaAzimuth(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageDeltaAzimuth(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1152,7 +1151,7 @@ namespace Thrift.Rpc
         Transaction_GetImageDeltaElevation_result result = new Transaction_GetImageDeltaElevation_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageDeltaElevation(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageDeltaElevation(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1180,7 +1179,7 @@ namespace Thrift.Rpc
         Transaction_GetImageResultName_result result = new Transaction_GetImageResultName_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageResultName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageResultName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1208,7 +1207,7 @@ namespace Thrift.Rpc
         Transaction_GetImageWidth_result result = new Transaction_GetImageWidth_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageWidth(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageWidth(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1236,7 +1235,7 @@ namespace Thrift.Rpc
         Transaction_GetImageHeight_result result = new Transaction_GetImageHeight_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageHeight(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageHeight(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1264,7 +1263,7 @@ namespace Thrift.Rpc
         Transaction_GetImageAutoExposure_result result = new Transaction_GetImageAutoExposure_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageAutoExposure(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageAutoExposure(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1292,7 +1291,7 @@ namespace Thrift.Rpc
         Transaction_GetImageExposureTimeMilliseconds_result result = new Transaction_GetImageExposureTimeMilliseconds_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageExposureTimeMilliseconds(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageExposureTimeMilliseconds(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1320,7 +1319,7 @@ namespace Thrift.Rpc
         Transaction_GetImageHdr_result result = new Transaction_GetImageHdr_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageHdr(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageHdr(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1348,7 +1347,7 @@ namespace Thrift.Rpc
         Transaction_GetImageWhiteBalance_result result = new Transaction_GetImageWhiteBalance_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageWhiteBalance(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageWhiteBalance(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1376,7 +1375,7 @@ namespace Thrift.Rpc
         Transaction_GetImageExtCamera_result result = new Transaction_GetImageExtCamera_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetImageExtCamera(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
+            result.Success = iface_.Transaction_GetImageExtCamera(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.ResultId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1404,7 +1403,7 @@ namespace Thrift.Rpc
         Transaction_AddProjectTag_result result = new Transaction_AddProjectTag_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_AddProjectTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Name);
+            result.Success = iface_.Transaction_AddProjectTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Name);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1432,7 +1431,7 @@ namespace Thrift.Rpc
         Transaction_AddSetupTag_result result = new Transaction_AddSetupTag_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_AddSetupTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId, args.Name);
+            result.Success = iface_.Transaction_AddSetupTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId, args.Name);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1460,7 +1459,7 @@ namespace Thrift.Rpc
         Transaction_SetTagBlob_result result = new Transaction_SetTagBlob_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_SetTagBlob(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.MimeType, args.Filename);
+            result.Success = iface_.Transaction_SetTagBlob(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.MimeType, args.Filename);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1488,7 +1487,7 @@ namespace Thrift.Rpc
         Transaction_GetTagBlobStream_result result = new Transaction_GetTagBlobStream_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetTagBlobStream(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            result.Success = iface_.Transaction_GetTagBlobStream(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1516,7 +1515,7 @@ namespace Thrift.Rpc
         Transaction_GetTagMimeType_result result = new Transaction_GetTagMimeType_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetTagMimeType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            result.Success = iface_.Transaction_GetTagMimeType(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1544,7 +1543,7 @@ namespace Thrift.Rpc
         Transaction_GetProjectTags_result result = new Transaction_GetProjectTags_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetProjectTags(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetProjectTags(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1572,7 +1571,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupTags_result result = new Transaction_GetSetupTags_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupTags(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupTags(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1600,7 +1599,7 @@ namespace Thrift.Rpc
         Transaction_GetNumberOfTagsInProject_result result = new Transaction_GetNumberOfTagsInProject_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetNumberOfTagsInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetNumberOfTagsInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1628,7 +1627,7 @@ namespace Thrift.Rpc
         Transaction_GetNumberOfTagsInSetup_result result = new Transaction_GetNumberOfTagsInSetup_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetNumberOfTagsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetNumberOfTagsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1656,7 +1655,7 @@ namespace Thrift.Rpc
         Transaction_GetTag_result result = new Transaction_GetTag_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            result.Success = iface_.Transaction_GetTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1684,7 +1683,7 @@ namespace Thrift.Rpc
         Transaction_RemoveTag_result result = new Transaction_RemoveTag_result();
         try {
           try {
-            zsmNTngkw.Transaction_RemoveTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            iface_.Transaction_RemoveTag(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1712,7 +1711,7 @@ namespace Thrift.Rpc
         Transaction_SetTagName_result result = new Transaction_SetTagName_result();
         try {
           try {
-            zsmNTngkw.Transaction_SetTagName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Name);
+            iface_.Transaction_SetTagName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Name);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1740,7 +1739,7 @@ namespace Thrift.Rpc
         Transaction_GetTagName_result result = new Transaction_GetTagName_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetTagName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            result.Success = iface_.Transaction_GetTagName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1768,7 +1767,7 @@ namespace Thrift.Rpc
         Transaction_SetTagDescription_result result = new Transaction_SetTagDescription_result();
         try {
           try {
-            zsmNTngkw.Transaction_SetTagDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Description);
+            iface_.Transaction_SetTagDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Description);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1796,7 +1795,7 @@ namespace Thrift.Rpc
         Transaction_GetTagDescription_result result = new Transaction_GetTagDescription_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetTagDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            result.Success = iface_.Transaction_GetTagDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1824,7 +1823,7 @@ namespace Thrift.Rpc
         Transaction_SetTagPosition_result result = new Transaction_SetTagPosition_result();
         try {
           try {
-            zsmNTngkw.Transaction_SetTagPosition(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Position);
+            iface_.Transaction_SetTagPosition(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Position);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1852,7 +1851,7 @@ namespace Thrift.Rpc
         Transaction_GetLinks_result result = new Transaction_GetLinks_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetLinks(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetLinks(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1880,7 +1879,7 @@ namespace Thrift.Rpc
         Transaction_GetLink_result result = new Transaction_GetLink_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetLink(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId);
+            result.Success = iface_.Transaction_GetLink(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1910,7 +1909,7 @@ namespace Thrift.Rpc
         Transaction_AddLink_result result = new Transaction_AddLink_result();
         try {
           try {
-            zsmNTngkw.Transaction_AddLink(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId, args.Type);
+            iface_.Transaction_AddLink(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId, args.Type);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1938,7 +1937,7 @@ namespace Thrift.Rpc
         Transaction_DeleteLink_result result = new Transaction_DeleteLink_result();
         try {
           try {
-            zsmNTngkw.Transaction_DeleteLink(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId);
+            iface_.Transaction_DeleteLink(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1968,7 +1967,7 @@ namespace Thrift.Rpc
         Transaction_GetNumberOfLinksInProject_result result = new Transaction_GetNumberOfLinksInProject_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetNumberOfLinksInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetNumberOfLinksInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -1996,7 +1995,7 @@ namespace Thrift.Rpc
         Transaction_InsertLinkIntoBundle_result result = new Transaction_InsertLinkIntoBundle_result();
         try {
           try {
-            zsmNTngkw.Transaction_InsertLinkIntoBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId, args.BundleId);
+            iface_.Transaction_InsertLinkIntoBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId, args.BundleId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {

@@ -17,7 +17,7 @@ namespace Thrift.Rpc
         Transaction_RemoveLinkFromBundle_result result = new Transaction_RemoveLinkFromBundle_result();
         try {
           try {
-            zsmNTngkw.Transaction_RemoveLinkFromBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId);
+            iface_.Transaction_RemoveLinkFromBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.FromSetupId, args.ToSetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -47,7 +47,7 @@ namespace Thrift.Rpc
         Transaction_AddBundle_result result = new Transaction_AddBundle_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_AddBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Name);
+            result.Success = iface_.Transaction_AddBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Name);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -77,7 +77,7 @@ namespace Thrift.Rpc
         Transaction_RemoveBundle_result result = new Transaction_RemoveBundle_result();
         try {
           try {
-            zsmNTngkw.Transaction_RemoveBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
+            iface_.Transaction_RemoveBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -107,7 +107,7 @@ namespace Thrift.Rpc
         Transaction_GetBundle_result result = new Transaction_GetBundle_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
+            result.Success = iface_.Transaction_GetBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -137,7 +137,7 @@ namespace Thrift.Rpc
         Transaction_SetBundleName_result result = new Transaction_SetBundleName_result();
         try {
           try {
-            zsmNTngkw.Transaction_SetBundleName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId, args.Name);
+            iface_.Transaction_SetBundleName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId, args.Name);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -167,7 +167,7 @@ namespace Thrift.Rpc
         Transaction_GetBundles_result result = new Transaction_GetBundles_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetBundles(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetBundles(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -197,7 +197,7 @@ namespace Thrift.Rpc
         Transaction_GetNumberOfBundlesInProject_result result = new Transaction_GetNumberOfBundlesInProject_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetNumberOfBundlesInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetNumberOfBundlesInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -227,7 +227,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupsInBundle_result result = new Transaction_GetSetupsInBundle_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupsInBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
+            result.Success = iface_.Transaction_GetSetupsInBundle(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -257,7 +257,7 @@ namespace Thrift.Rpc
         Transaction_GetProjectThumbnail_result result = new Transaction_GetProjectThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetProjectThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+            result.Success = iface_.Transaction_GetProjectThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -289,7 +289,7 @@ namespace Thrift.Rpc
         Transaction_SetProjectThumbnail_result result = new Transaction_SetProjectThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_SetProjectThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Format);
+            result.Success = iface_.Transaction_SetProjectThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Format);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -319,7 +319,7 @@ namespace Thrift.Rpc
         Transaction_GetSetupThumbnail_result result = new Transaction_GetSetupThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetSetupThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+            result.Success = iface_.Transaction_GetSetupThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -351,7 +351,7 @@ namespace Thrift.Rpc
         Transaction_SetTagThumbnail_result result = new Transaction_SetTagThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_SetTagThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Format);
+            result.Success = iface_.Transaction_SetTagThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId, args.Format);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -381,7 +381,7 @@ namespace Thrift.Rpc
         Transaction_GetTagThumbnail_result result = new Transaction_GetTagThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetTagThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            result.Success = iface_.Transaction_GetTagThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -413,7 +413,7 @@ namespace Thrift.Rpc
         Transaction_RemoveTagThumbnail_result result = new Transaction_RemoveTagThumbnail_result();
         try {
           try {
-            zsmNTngkw.Transaction_RemoveTagThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
+            iface_.Transaction_RemoveTagThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.TagId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -445,7 +445,7 @@ namespace Thrift.Rpc
         Transaction_GetBundleThumbnail_result result = new Transaction_GetBundleThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_GetBundleThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
+            result.Success = iface_.Transaction_GetBundleThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {
@@ -477,7 +477,7 @@ namespace Thrift.Rpc
         Transaction_SetBundleThumbnail_result result = new Transaction_SetBundleThumbnail_result();
         try {
           try {
-            result.Success = zsmNTngkw.Transaction_SetBundleThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId, args.Format);
+            result.Success = iface_.Transaction_SetBundleThumbnail(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.BundleId, args.Format);
           } catch (InvalidHandleException invalidHandle) {
             result.InvalidHandle = invalidHandle;
           } catch (InvalidParameterException invalidParameter) {

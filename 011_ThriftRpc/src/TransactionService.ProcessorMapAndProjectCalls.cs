@@ -16,7 +16,7 @@ namespace Thrift.Rpc {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public Processor(ISync iface)
 			{
-				zsmNTngkw = iface;
+				iface_ = iface;
 				processMap_["Transaction_Commit"] = Transaction_Commit_Process;
 				processMap_["Transaction_Rollback"] = Transaction_Rollback_Process;
 				processMap_["Transaction_Release"] = Transaction_Release_Process;
@@ -169,7 +169,7 @@ namespace Thrift.Rpc {
 			  Transaction_Commit_result result = new Transaction_Commit_result();
         try {
           try {
-				    result.Success = zsmNTngkw.Transaction_Commit(args.SessionHandle, args.InstanceHandle);
+				    result.Success = iface_.Transaction_Commit(args.SessionHandle, args.InstanceHandle);
           }
           catch (InvalidHandleException e)
           {
@@ -203,7 +203,7 @@ namespace Thrift.Rpc {
 			  Transaction_Rollback_result result = new Transaction_Rollback_result();
         try {
           try {
-				    result.Success = zsmNTngkw.Transaction_Rollback(args.SessionHandle, args.InstanceHandle);
+				    result.Success = iface_.Transaction_Rollback(args.SessionHandle, args.InstanceHandle);
           }
           catch (InvalidHandleException e)
           {
@@ -237,7 +237,7 @@ namespace Thrift.Rpc {
 			  Transaction_Release_result result = new Transaction_Release_result();
         try {
           try {
-				    zsmNTngkw.Transaction_Release(args.SessionHandle, args.InstanceHandle);
+				    iface_.Transaction_Release(args.SessionHandle, args.InstanceHandle);
           }
           catch (InvalidHandleException e)
           {
@@ -271,7 +271,7 @@ namespace Thrift.Rpc {
 			  Transaction_CreateNewProject_result result = new Transaction_CreateNewProject_result();
         try {
           try {
-				    result.Success = zsmNTngkw.Transaction_CreateNewProject(args.SessionHandle, args.InstanceHandle, args.Location, args.ScannerType, args.Name);
+				    result.Success = iface_.Transaction_CreateNewProject(args.SessionHandle, args.InstanceHandle, args.Location, args.ScannerType, args.Name);
           }
           catch (InvalidHandleException e)
           {
@@ -313,7 +313,7 @@ namespace Thrift.Rpc {
 			  Transaction_DeleteProject_result result = new Transaction_DeleteProject_result();
         try {
           try {
-				    zsmNTngkw.Transaction_DeleteProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+				    iface_.Transaction_DeleteProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           }
           catch (InvalidHandleException e)
           {
@@ -351,7 +351,7 @@ namespace Thrift.Rpc {
 			  Transaction_DeleteSetup_result result = new Transaction_DeleteSetup_result();
         try {
           try {
-				    zsmNTngkw.Transaction_DeleteSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+				    iface_.Transaction_DeleteSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
           }
           catch (InvalidHandleException e)
           {
@@ -389,7 +389,7 @@ namespace Thrift.Rpc {
 			  Transaction_GetSetupsInProject_result result = new Transaction_GetSetupsInProject_result();
         try {
           try {
-				    result.Success = zsmNTngkw.Transaction_GetSetupsInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+				    result.Success = iface_.Transaction_GetSetupsInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           }
           catch (InvalidHandleException e)
           {
@@ -427,7 +427,7 @@ namespace Thrift.Rpc {
 			  Transaction_GetNumberOfSetupsInProject_result result = new Transaction_GetNumberOfSetupsInProject_result();
         try {
           try {
-				    result.Success = zsmNTngkw.Transaction_GetNumberOfSetupsInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+				    result.Success = iface_.Transaction_GetNumberOfSetupsInProject(args.SessionHandle, args.InstanceHandle, args.ProjectId);
           }
           catch (InvalidHandleException e)
           {

@@ -15,7 +15,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetAllResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetAllResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -55,7 +55,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetScanResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetScanResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -95,7 +95,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetImageResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetImageResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -135,7 +135,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetTargetResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetTargetResultsInSetup(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -175,7 +175,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectName(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectName(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -215,7 +215,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -255,7 +255,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						zsmNTngkw.Transaction_SetProjectDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Description);
+						iface_.Transaction_SetProjectDescription(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Description);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -295,7 +295,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectCreationTime(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectCreationTime(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -335,7 +335,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectCreator(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectCreator(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -375,7 +375,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						zsmNTngkw.Transaction_SetProjectCreator(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Creator);
+						iface_.Transaction_SetProjectCreator(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.Creator);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -415,7 +415,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectSize(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectSize(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -455,7 +455,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectModificationIndex(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectModificationIndex(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -495,7 +495,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						zsmNTngkw.Transaction_SetProjectSetupNameTemplate(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.NameTemplate);
+						iface_.Transaction_SetProjectSetupNameTemplate(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.NameTemplate);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -535,7 +535,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetProjectSetupNameTemplate(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetProjectSetupNameTemplate(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -575,7 +575,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetNextSetupNameFromTemplate(args.SessionHandle, args.InstanceHandle, args.ProjectId);
+						result.Success = iface_.Transaction_GetNextSetupNameFromTemplate(args.SessionHandle, args.InstanceHandle, args.ProjectId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -615,7 +615,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetSetupName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetSetupName(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -655,7 +655,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetSetupCreationTime(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetSetupCreationTime(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
@@ -695,7 +695,7 @@ namespace Thrift.Rpc
 				{
 					try
 					{
-						result.Success = zsmNTngkw.Transaction_GetSetupRotationMatrix(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
+						result.Success = iface_.Transaction_GetSetupRotationMatrix(args.SessionHandle, args.InstanceHandle, args.ProjectId, args.SetupId);
 					}
 					catch (InvalidHandleException invalidHandle)
 					{
