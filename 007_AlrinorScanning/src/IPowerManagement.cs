@@ -5,7 +5,7 @@ using Alrinor.Scanning.Measurement;
 namespace Alrinor.Scanning
 {
     /// <summary>
-    /// Enumerate for the Feldpc7Wip powerable system parts
+    /// Enumerate for the scanner's powerable system parts
     /// </summary>
     public enum PowerableSystemParts
     {
