@@ -229,8 +229,8 @@ namespace Alrinor.Scanning.View.Model
 
         private void TargetPickTargetWrapper(BacksightTargetItems result = null, Direction moveTo = null)
         {
-            var tgOblimitedVm = new TmpNameClass(this, this, result);
-            tgOblimitedVm.TargetPickingBegin(TargetType, TargetHeight, () => TargetPickTargetWrapper_finished(tgOblimitedVm));
+            var targetPicker = new TmpNameClass(this, this, result);
+            targetPicker.TargetPickingBegin(TargetType, TargetHeight, () => TargetPickTargetWrapper_finished(targetPicker));
             if (null != moveTo)
             {
                 ScanControl.MoveCamera(moveTo, Face.Face1);
