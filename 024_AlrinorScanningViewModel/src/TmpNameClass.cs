@@ -48,20 +48,20 @@ namespace Alrinor.Scanning.View.Model
 		protected virtual void PickTargetListCompletedFromLiveImage()
 		{
 			this.Return = this.pickingVM.Return;
-			bool flag2;
+			bool justReturned;
 			switch (this.Return)
 			{
 			case ERetVal.JustReturn:
-				flag2 = true;
+				justReturned = true;
 				break;
 			case ERetVal.ReturnTakeList:
 			case ERetVal.ReturnScan:
-				flag2 = false;
+				justReturned = false;
 				break;
 			default:
 				throw new ArgumentOutOfRangeException();
 			}
-			if (!flag2 && this.pickingVM.DefinedTargetScans.Count >= 1)
+			if (!justReturned && this.pickingVM.DefinedTargetScans.Count >= 1)
 			{
 				this.DefinedTargetScans = this.pickingVM.DefinedTargetScans;
 			}
