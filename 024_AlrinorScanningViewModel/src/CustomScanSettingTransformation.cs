@@ -94,7 +94,7 @@ namespace Alrinor.Scanning.View.Model
             // Read before the loop and again on each pass, so the choice between lowering
             // quality and the speed fallbacks follows the quality index left by
             // DecreaseQualityIndex.
-            int initialQualityIndex = Calculations.GetQualityIndex(scanSetting);
+            int currentQualityIndex = Calculations.GetQualityIndex(scanSetting);
 
 
             if (ScanParameter == null)
@@ -108,7 +108,7 @@ namespace Alrinor.Scanning.View.Model
             // priority order of the else-if chain.
             do
             {
-                initialQualityIndex = Calculations.GetQualityIndex(scanSetting);
+                currentQualityIndex = Calculations.GetQualityIndex(scanSetting);
                 valstatus = Calculations.Validator.ValidateScanParameters(scanParameters, ScanSettingType);
                 if (trace)
                     Tracer.TraceInformation("CustomScanParameters Validation Result = {0}", valstatus);
@@ -126,14 +126,14 @@ namespace Alrinor.Scanning.View.Model
                     // While the current quality index is above zero, each ResolutionError lowers
                     // the quality index. Only at index zero is the horizontal step coarsened
                     // instead; MaxSpeedError below does the same with the vertical step.
-                    if (initialQualityIndex > 0)
+                    if (currentQualityIndex > 0)
                         DecreaseQualityIndex(scanSetting, trace);
                     else
                         SetVProChAzimuthSpeedToLow(scanSetting, trace);
                 }
                 else if (valstatus.HasFlag(ValidationStatus.MaxSpeedError))
                 {
-                    if (initialQualityIndex > 0)
+                    if (currentQualityIndex > 0)
                         DecreaseQualityIndex(scanSetting, trace);
                     else
                         SetVProChElevationSpeedToLow(scanSetting, trace);
