@@ -33,7 +33,7 @@ namespace Alrinor.Scanning
         {
             ValueMethod = valueMethod;
             EqualityComparerMethod = (first, second) =>
-                                     !(first == null) &&
+                                     first != null &&
                                      first.Equals(second);
         }
 

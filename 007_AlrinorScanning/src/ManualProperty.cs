@@ -35,7 +35,7 @@ namespace Alrinor.Scanning
         public ManualProperty()
         {
             EqualityComparerMethod = (first, second) =>
-                !(first == null) &&
+                first != null &&
                     first.Equals(second);
         }
 
