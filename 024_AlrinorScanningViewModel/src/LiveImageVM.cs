@@ -721,11 +721,7 @@ namespace Alrinor.Scanning.View.Model {
                 PickTargetMode = false;
             }
             //Switch between the two types of zoom modes; add up to one unit
-            if(ZoomFactor % 2 == 0) {
-                ZoomFactor = ZoomFactor + 3;
-            } else {
-                ZoomFactor = ZoomFactor + 3;
-            }
+            ZoomFactor = ZoomFactor + 3;
         }
         /// <summary>
         /// Indicate whether command OnZoomIn can be executed
