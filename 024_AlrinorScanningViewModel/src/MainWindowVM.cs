@@ -718,19 +718,16 @@ using System.ServiceModel;
             if (!connected)
                 return;
 
-            if (connected)
+            if (connectDevice != null) 
+                connectDevice.DoPopIf();
+
+            if (!Context.Environment.Features.HasWirelessConnections)
             {
-                if (connectDevice != null) 
-                    connectDevice.DoPopIf();
-
-                if (!Context.Environment.Features.HasWirelessConnections)
-                {
-                    trace.TraceEvent(TraceEventType.Information, 0, "Disabling Wireless Connections");
-                    DisableWirelessConnections();
-                }
-
-                StartPolling();
+                trace.TraceEvent(TraceEventType.Information, 0, "Disabling Wireless Connections");
+                DisableWirelessConnections();
             }
+
+            StartPolling();
             
             UpdateScannerStateIfConnected(true);
         }
