@@ -337,7 +337,7 @@ namespace Alrinor.Scanning.View.Model
                 case ProjectNameTemplateType.None:
                     return StringTable.Translate("Default");
                 case ProjectNameTemplateType.DateTime:
-                    return DateTime.Now.ToString("yy-MM-dd_HH-mm-ss");
+                    return DateTime.Now.ToString(ViewModelBase.DateTimeProjectNameFormat);
                 case ProjectNameTemplateType.Custom:
                     return Naming.GenerateUniqueName(Configuration.ProjectNameTemplate, Enumerable.Empty<string>());
                 default:
