@@ -43,11 +43,11 @@ namespace Alrinor.Tests
                 scanMenu.OnManageProjects();
                 Top<ManageVM>().OnNew();
                 var edit = Top<EditProjectVM>();
-                edit.Name = "Job14Std";
+                edit.Name = "JobStd";
                 edit.OnSave();
                 Top<ManageVM>().OnCont();
                 Assert.Same(scanMenu, Top<ScanMenuVM>());
-                scanMenu.CurrentProjectInfo = scanMenu.ProjectInfos.Single(p => p.Name == "Job14Std");
+                scanMenu.CurrentProjectInfo = scanMenu.ProjectInfos.Single(p => p.Name == "JobStd");
 
                 scanMenu.OnOpen();
                 var standard = Top<StandardStationSetupVM>();
@@ -212,7 +212,7 @@ namespace Alrinor.Tests
         {
             var environment = context.Environment;
             string id = Guid.NewGuid().ToString("N").Substring(0, 4);
-            var other = new Project { Name = "Job14Pts" + id };
+            var other = new Project { Name = "JobPts" + id };
             environment.ScanStore.Update(other);
             environment.ScanStore.Update(new[]
             {

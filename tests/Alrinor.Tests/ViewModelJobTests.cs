@@ -156,18 +156,18 @@ namespace Alrinor.Tests
             var manage = Top<ManageVM>();
             manage.OnNew();
             var edit = Top<EditProjectVM>();
-            edit.Name = "Job14New";
+            edit.Name = "JobNew";
             edit.OnSave();
             Top<ManageVM>();
-            var created = context.Environment.ScanStore.GetProjects().Single(p => p.Name == "Job14New");
+            var created = context.Environment.ScanStore.GetProjects().Single(p => p.Name == "JobNew");
 
             manage.SelectedProject = manage.Projects.Single(p => p.Id == created.Id);
             manage.OnEdit();
             edit = Top<EditProjectVM>();
-            edit.Name = "Job14Renamed";
+            edit.Name = "JobRenamed";
             edit.OnSave();
             Top<ManageVM>();
-            Assert.Equal("Job14Renamed", context.Environment.ScanStore.GetProject(created.Id).Name);
+            Assert.Equal("JobRenamed", context.Environment.ScanStore.GetProject(created.Id).Name);
 
             manage.SelectedProject = manage.Projects.Single(p => p.Id == created.Id);
             manage.OnDelete();
@@ -267,24 +267,24 @@ namespace Alrinor.Tests
         {
             var environment = context.Environment;
             Directory.CreateDirectory(environment.UsbTransfereFolder);
-            File.WriteAllLines(Path.Combine(environment.UsbTransfereFolder, "job14.csv"), new[] { "J14A,100.5,200.25,10", "J14B,101.5,201.25,11" });
+            File.WriteAllLines(Path.Combine(environment.UsbTransfereFolder, "import.csv"), new[] { "CP1,100.5,200.25,10", "CP2,101.5,201.25,11" });
             panels.Push(new ManageMenuVM(context));
             Top<ManageMenuVM>().OnControlPoints();
             var selection = Top<ProjectSelectionForPointsVM>();
             selection.SelectedProjectItem = selection.ProjectItems.Single(p => p.Id == environment.CurrentProject.Id);
             selection.OnImportControlPoint();
             var import = Top<ImportControlPointVM>();
-            import.SelectedFile = "job14.csv";
+            import.SelectedFile = "import.csv";
             import.OnImport();
             Top<MessageBoxVM>().OnOk();
             Assert.Same(selection, Top<ProjectSelectionForPointsVM>());
-            var a = environment.ScanStore.GetPoints(environment.CurrentProject.Id).Single(p => p.Name == "J14A");
+            var a = environment.ScanStore.GetPoints(environment.CurrentProject.Id).Single(p => p.Name == "CP1");
             Assert.Equal(100.5, a.Easting, 6);
             Assert.Equal(200.25, a.Northing, 6);
 
             selection.SelectedProjectItem = selection.ProjectItems.Single(p => p.Id == environment.CurrentProject.Id);
             selection.OnExportControlPoints();
-            Until(() => Directory.GetFiles(environment.UsbTransfereFolder).Any(f => !f.EndsWith("job14.csv") && File.ReadAllText(f).Contains("J14B")));
+            Until(() => Directory.GetFiles(environment.UsbTransfereFolder).Any(f => !f.EndsWith("import.csv") && File.ReadAllText(f).Contains("CP2")));
             BackToMainMenu();
         }
 
@@ -292,8 +292,8 @@ namespace Alrinor.Tests
         public void PointNamesWithUmlautsAreExportedAsTyped()
         {
             string folder = context.Environment.UsbTransfereFolder;
-            new PointsExporter(context).Export("job14-umlaut", new[] { new Alrinor.Scanning.View.Infrastructure.PlotablePoint("Mühle", Vector.FromXYZ(1, 2, 3)) });
-            Assert.Contains("Mühle", File.ReadAllText(Path.Combine(folder, "job14-umlaut.csv")));
+            new PointsExporter(context).Export("umlaut", new[] { new Alrinor.Scanning.View.Infrastructure.PlotablePoint("Mühle", Vector.FromXYZ(1, 2, 3)) });
+            Assert.Contains("Mühle", File.ReadAllText(Path.Combine(folder, "umlaut.csv")));
         }
     }
 }
