@@ -377,9 +377,9 @@ namespace Alrinor.Scanning.P20.Simulation
                     var yoffset = MatrixFunctions.Multiply(sy - yCenter, BaseVy);   // Y in x,y coords
                     var zoffset = MatrixFunctions.Multiply(focalLength, EN2ND);
                     var lensResponsePoint = MatrixFunctions.Add(MatrixFunctions.Add(xoffset, yoffset), zoffset);    // x,y,z point in the lens response
-                    var step3 = AngleFunctions.Cartesian2Polar(lensResponsePoint, 1);
-                    var az2 = step3[0, 0];
-                    var el2 = step3[1, 0];
+                    var polar = AngleFunctions.Cartesian2Polar(lensResponsePoint, 1);
+                    var az2 = polar[0, 0];
+                    var el2 = polar[1, 0];
         #endregion
 
                     // find match in point cloud collection
@@ -522,9 +522,9 @@ namespace Alrinor.Scanning.P20.Simulation
                     var yoffset = MatrixFunctions.Multiply(sy - yCenter, BaseVy);   // Y in x,y coords
                     var zoffset = MatrixFunctions.Multiply(focalLength, EN2ND);
                     var lensResponsePoint = MatrixFunctions.Add(MatrixFunctions.Add(xoffset, yoffset), zoffset);    // x,y,z point in the lens response
-                    var step3 = AngleFunctions.Cartesian2Polar(lensResponsePoint, 1);
-                    var az2 = step3[0, 0];
-                    var el2 = step3[1, 0];
+                    var polar = AngleFunctions.Cartesian2Polar(lensResponsePoint, 1);
+                    var az2 = polar[0, 0];
+                    var el2 = polar[1, 0];
                     #endregion
 
                     // find match in point cloud collection
