@@ -20,18 +20,18 @@ namespace Alrinor.Tests
         public void EveryViewModelHasAScreenAndTheMarkupLoads()
         {
             var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "025_AlrinorScanningView")))
+            while (!Directory.Exists(Path.Combine(root.FullName, "src", "Alrinor.Scanning.View")))
             {
                 root = root.Parent;
             }
-            string views = Path.Combine(root.FullName, "025_AlrinorScanningView", "src");
+            string views = Path.Combine(root.FullName, "src", "Alrinor.Scanning.View");
             string resources = Path.Combine(views, "Resources.xaml");
 
             var mapped = new HashSet<string>(Regex.Matches(File.ReadAllText(resources), @"DataType=""\{x:Type \w+:(\w+)\}""")
                 .Cast<Match>().Select(m => m.Groups[1].Value));
             var baseOf = new Dictionary<string, string>();
             var created = new HashSet<string>();
-            foreach (string file in Directory.GetFiles(Path.Combine(root.FullName, "024_AlrinorScanningViewModel", "src"), "*.cs", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(Path.Combine(root.FullName, "src", "Alrinor.Scanning.View.Model"), "*.cs", SearchOption.AllDirectories))
             {
                 string code = File.ReadAllText(file);
                 foreach (Match m in Regex.Matches(code, @"public (?:\w+ )*class (\w+)(?:<[^>]*>)?\s*:\s*(\w+)"))
