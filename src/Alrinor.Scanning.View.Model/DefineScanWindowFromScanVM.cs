@@ -358,15 +358,15 @@ namespace Alrinor.Scanning.View.Model
         top = Preview.Window.Top - Preview.Window.DeltaEl * rect.Top;
         bottom1 = Preview.Window.Top - Preview.Window.DeltaEl * rect.Bottom;
       }
-      double num1 = SelectedResult.Window.DeltaAz / (2 * SelectedResult.NumAz);
-      double num2 = SelectedResult.Window.DeltaEl / (2 * SelectedResult.NumEl);
-      double num3 = left - num1;
-      double right1 = right - num1;
-      double num4 = top - num2;
-      double bottom2 = bottom1 - num2;
-      double top1 = Math.Min(num4, 1.5707963267948966);
+      double halfAzStep = SelectedResult.Window.DeltaAz / (2 * SelectedResult.NumAz);
+      double halfElStep = SelectedResult.Window.DeltaEl / (2 * SelectedResult.NumEl);
+      double shiftedLeft = left - halfAzStep;
+      double right1 = right - halfAzStep;
+      double shiftedTop = top - halfElStep;
+      double bottom2 = bottom1 - halfElStep;
+      double top1 = Math.Min(shiftedTop, 1.5707963267948966);
       double bottom3 = Math.Max(bottom2, -0.9599310885968813);
-      return HxWindow.FromLTRB(num3, top1, right1, bottom3);
+      return HxWindow.FromLTRB(shiftedLeft, top1, right1, bottom3);
     }
   }
 }
