@@ -184,8 +184,8 @@ namespace Alrinor.Scanning.View.Model
 				Measurement.RangeScanMode overviewRangeScanMode = DefaultScanParameters.OverviewRangeScanMode;
 				SensorVector correctedVector = this.Setup.Transform(activeTarget.Value);
 				Vector targetCenterGuess = Vector.FromXYZ(correctedVector.X, correctedVector.Y, correctedVector.Z + this.Target.TotalHeight - this.Setup.HeightOverPoint);
-				bool flag2 = targetCenterGuess.Direction.El > ViewModelBase.ElevationCutoff.Radian;
-				if (flag2)
+				bool aboveCutoff = targetCenterGuess.Direction.El > ViewModelBase.ElevationCutoff.Radian;
+				if (aboveCutoff)
 				{
 					TargetScan targetScan = new TargetScan(t, Face.Face1, targetCenterGuess, overviewRangeScanMode, base.CurrentEnvironmentalCorrection);
 					this.DefinedTargetScans.Add(new BacksightTargetItem(this.Configuration, targetScan, point, false));
@@ -381,8 +381,8 @@ namespace Alrinor.Scanning.View.Model
 				if (flag)
 				{
 					PlotablePoint e = new PlotablePoint(point.Name, (Vector)point.CurrentCoordinate, false, point.IsControlPoint, true);
-					bool flag2 = this.DefinedTargetScans.Any((BacksightTargetItem target) => target.Name == e.Name);
-					if (flag2)
+					bool alreadyPicked = this.DefinedTargetScans.Any((BacksightTargetItem target) => target.Name == e.Name);
+					if (alreadyPicked)
 					{
 						e.IsPicked = true;
 					}
@@ -434,8 +434,8 @@ namespace Alrinor.Scanning.View.Model
 			}
 			else
 			{
-				bool flag2 = this.NoOfTargets <= 0;
-				if (flag2)
+				bool noTargets = this.NoOfTargets <= 0;
+				if (noTargets)
 				{
 					base.OnPopPanel(ref refusePopping);
 				}
