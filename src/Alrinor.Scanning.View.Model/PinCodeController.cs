@@ -239,8 +239,8 @@ namespace Alrinor.Scanning.View.Model
                 do
                 {
                     handler2 = handler;
-                    System.ComponentModel.PropertyChangedEventHandler value2 = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange(ref this.propertyChanged, value2, handler2);
+                    System.ComponentModel.PropertyChangedEventHandler newHandler = (System.ComponentModel.PropertyChangedEventHandler)System.Delegate.Combine(handler2, value);
+                    handler = Interlocked.CompareExchange(ref this.propertyChanged, newHandler, handler2);
                 }
                 while (handler != handler2);
             }
@@ -252,8 +252,8 @@ namespace Alrinor.Scanning.View.Model
                 do
                 {
                     handler2 = handler;
-                    System.ComponentModel.PropertyChangedEventHandler value2 = (System.ComponentModel.PropertyChangedEventHandler)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange(ref this.propertyChanged, value2, handler2);
+                    System.ComponentModel.PropertyChangedEventHandler newHandler = (System.ComponentModel.PropertyChangedEventHandler)Delegate.Remove(handler2, value);
+                    handler = Interlocked.CompareExchange(ref this.propertyChanged, newHandler, handler2);
                 }
                 while (handler != handler2);
             }
