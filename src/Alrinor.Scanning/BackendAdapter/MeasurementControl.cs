@@ -511,8 +511,8 @@ namespace Alrinor.Scanning.BackendAdapter
             do
             {
                 eventHandler2 = eventHandler;
-                EventHandler<InitMeasurementEventArgs> value2 = (EventHandler<InitMeasurementEventArgs>)System.Delegate.Combine(eventHandler2, value);
-                eventHandler = System.Threading.Interlocked.CompareExchange(ref initMeasurementEvent, value2, eventHandler2);
+                EventHandler<InitMeasurementEventArgs> newEventHandler = (EventHandler<InitMeasurementEventArgs>)System.Delegate.Combine(eventHandler2, value);
+                eventHandler = System.Threading.Interlocked.CompareExchange(ref initMeasurementEvent, newEventHandler, eventHandler2);
             }
             while ((object)eventHandler != eventHandler2);
             }
@@ -522,8 +522,8 @@ namespace Alrinor.Scanning.BackendAdapter
                 do
                 {
                     eventHandler2 = eventHandler;
-                    EventHandler<InitMeasurementEventArgs> value2 = (EventHandler<InitMeasurementEventArgs>)System.Delegate.Remove(eventHandler2, value);
-                    eventHandler = System.Threading.Interlocked.CompareExchange(ref initMeasurementEvent, value2, eventHandler2);
+                    EventHandler<InitMeasurementEventArgs> newEventHandler = (EventHandler<InitMeasurementEventArgs>)System.Delegate.Remove(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange(ref initMeasurementEvent, newEventHandler, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }}
@@ -534,8 +534,8 @@ namespace Alrinor.Scanning.BackendAdapter
                 do
                 {
                     eventHandler2 = eventHandler;
-                    EventHandler<SetMeasurementParametersEventArgs> value2 = (EventHandler<SetMeasurementParametersEventArgs>)System.Delegate.Combine(eventHandler2, value);
-                    eventHandler = System.Threading.Interlocked.CompareExchange(ref setMeasurementParametersEvent, value2, eventHandler2);
+                    EventHandler<SetMeasurementParametersEventArgs> newEventHandler = (EventHandler<SetMeasurementParametersEventArgs>)System.Delegate.Combine(eventHandler2, value);
+                    eventHandler = System.Threading.Interlocked.CompareExchange(ref setMeasurementParametersEvent, newEventHandler, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
                 }
@@ -545,8 +545,8 @@ namespace Alrinor.Scanning.BackendAdapter
                     do
                     {
                         eventHandler2 = eventHandler;
-                        EventHandler<SetMeasurementParametersEventArgs> value2 = (EventHandler<SetMeasurementParametersEventArgs>)System.Delegate.Remove(eventHandler2, value);
-                        eventHandler = System.Threading.Interlocked.CompareExchange(ref setMeasurementParametersEvent, value2, eventHandler2);
+                        EventHandler<SetMeasurementParametersEventArgs> newEventHandler = (EventHandler<SetMeasurementParametersEventArgs>)System.Delegate.Remove(eventHandler2, value);
+                        eventHandler = System.Threading.Interlocked.CompareExchange(ref setMeasurementParametersEvent, newEventHandler, eventHandler2);
                     }
                     while ((object)eventHandler != eventHandler2);
                 }}
