@@ -105,8 +105,8 @@ namespace Alrinor.Scanning.P20.Kinematic
         do
         {
           action2 = action;
-          Action value2 = (Action)Delegate.Combine(action2, value);
-          action = System.Threading.Interlocked.CompareExchange(ref _temperatureChanged, value2, action2);
+          Action newAction = (Action)Delegate.Combine(action2, value);
+          action = System.Threading.Interlocked.CompareExchange(ref _temperatureChanged, newAction, action2);
         }
         while (action != action2);
       }
@@ -118,8 +118,8 @@ namespace Alrinor.Scanning.P20.Kinematic
         do
         {
           action2 = action;
-          Action value2 = (Action)Delegate.Remove(action2, value);
-          action = System.Threading.Interlocked.CompareExchange(ref _temperatureChanged, value2, action2);
+          Action newAction = (Action)Delegate.Remove(action2, value);
+          action = System.Threading.Interlocked.CompareExchange(ref _temperatureChanged, newAction, action2);
         }
         while (action != action2);
       }
