@@ -284,10 +284,10 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 				{
 					time = new DateTime[NumPoints];
 					bool flag = lineFace == Face.Face2;
-					bool flag2 = PointIndex != null;
+					bool hasPointIndex = PointIndex != null;
 					for (int i = 0; i < NumPoints; i++)
 					{
-						int pos = (flag2 ? PointIndex[i] : i);
+						int pos = (hasPointIndex ? PointIndex[i] : i);
 						int pos2 = (flag ? (numElevations - 1 - pos) : pos);
 						time[i] = LinePosTransform.InterpolateP20PointTimeStamp(firstPointTimeStamp, lastPointTimeStamp, pos2, numElevations);
 					}
