@@ -159,26 +159,26 @@ namespace Alrinor.Scanning.View.Managers
             add
             {
                 EventHandler handler;
-                EventHandler value2 = this.unitsChanged;
+                EventHandler current = this.unitsChanged;
                 do
                 {
-                    handler = value2;
-                    value2 = Interlocked.CompareExchange(ref this.unitsChanged, (EventHandler)Delegate.Combine(handler, value), handler);
+                    handler = current;
+                    current = Interlocked.CompareExchange(ref this.unitsChanged, (EventHandler)Delegate.Combine(handler, value), handler);
                 } 
-                while (value2 != handler);
+                while (current != handler);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
                 EventHandler handler;
-                EventHandler value2 = this.unitsChanged;
+                EventHandler current = this.unitsChanged;
                 do
                 {
-                    handler = value2;
-                    value2 = Interlocked.CompareExchange(ref this.unitsChanged, (EventHandler)Delegate.Remove(handler, value), handler);
+                    handler = current;
+                    current = Interlocked.CompareExchange(ref this.unitsChanged, (EventHandler)Delegate.Remove(handler, value), handler);
                 } 
-                while (value2 != handler);
+                while (current != handler);
             }
         }
 
