@@ -315,12 +315,12 @@ namespace Alrinor.Scanning.View.Model
             }
             if (resultByName is TargetScanResult)
             {
-                TargetViewerVM item2 = new TargetViewerVM(this.Context,  this.Targets.Select(x => x.Value), (TargetScanResult)resultByName);
-                if (item2.Results.Count == 0)
+                TargetViewerVM targetViewer = new TargetViewerVM(this.Context,  this.Targets.Select(x => x.Value), (TargetScanResult)resultByName);
+                if (targetViewer.Results.Count == 0)
                 {
                     return;
                 }
-                this.PanelStack.Push(item2, () => this.SelectedData = item2.SelectedResult);
+                this.PanelStack.Push(targetViewer, () => this.SelectedData = targetViewer.SelectedResult);
             }
             if (resultByName is IImagingResult)
             {
