@@ -147,14 +147,14 @@ namespace SimulatorHost
             string[] array = commandLineArgs;
             foreach (string text in array)
             {
-                string[] array2 = text.Split('=');
-                if (array2.Length > 1)
+                string[] keyAndValue = text.Split('=');
+                if (keyAndValue.Length > 1)
                 {
-                    dictionary[array2[0].Remove(0, 1)] = array2[1];
+                    dictionary[keyAndValue[0].Remove(0, 1)] = keyAndValue[1];
                 }
                 else
                 {
-                    dictionary[array2[0].Remove(0, 1)] = "true";
+                    dictionary[keyAndValue[0].Remove(0, 1)] = "true";
                 }
             }
 
