@@ -174,7 +174,6 @@ namespace Alrinor.Scanning.P20.Simulation
                 mNumFrontLinesAfterCalcCenter = 0;
                 mNumBackLinesBeforeCalcCenter = mNumBackLines;
                 mNumBackLinesAfterCalcCenter = 0;
-                mTrigonometric = LinePosTransform.FrontScanLineInFaceII(mScanWindowCenterElevationOri);
                 calcRepFileValues();
             }
             else if (1 == dataType)
