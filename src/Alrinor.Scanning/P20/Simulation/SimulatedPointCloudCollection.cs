@@ -647,7 +647,7 @@ namespace Alrinor.Scanning.P20.Simulation
             {
                 lock (this)
                 {
-                    // The stored float is widened to double. In top-only mode a miss reads 0 here.
+                    // The stored float is widened to double. A miss reads 0 here.
                     return _Range;
                 }
             }
@@ -663,7 +663,7 @@ namespace Alrinor.Scanning.P20.Simulation
             {
                 lock (this)
                 {
-                    // In top-only mode a miss reads -1 here.
+                    // A miss reads -1 here.
                     return _Intensity;
                 }
             }
