@@ -31,7 +31,6 @@ namespace WarmUp
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (sender, args) =>
             {
-                isRunning = true;
                 success = true;
                 // With no TaskEnd the loop never runs and success stays true; with TaskEnd 5 it
                 // takes about one second and ends at 5 Hz.
