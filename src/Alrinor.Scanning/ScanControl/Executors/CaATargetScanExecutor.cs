@@ -444,7 +444,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 var az2 = cartFace2.Item1;
                 var el2 = cartFace2.Item2;
 
-                var azimuthDeviation = Math.Abs(Math.IEEERemainder(az1 - az2, 2 * Math.PI) * Math.Cos(el1));
+                var azimuthDeviation = Math.Abs(AngleHelper.ConvertToSignedRadian(az1 - az2) * Math.Cos(el1));
 
                 Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Azimuth {0}", Angle.FromRadian(azimuthDeviation));
                 this.CurrentResult.TwoFaceDeviationInAzimuth = azimuthDeviation;
