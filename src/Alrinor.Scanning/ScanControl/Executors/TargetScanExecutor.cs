@@ -370,7 +370,7 @@ namespace Alrinor.Scanning.ScanControl.Executors
                 Tuple<double, double, double> polarCoordFaceII = AngleFunctions.Cartesian2Polar(CurrentResult.MeasuredCenterFaceII.X, CurrentResult.MeasuredCenterFaceII.Y, CurrentResult.MeasuredCenterFaceII.Z);
                 double azFaceII = polarCoordFaceII.Item1;
                 double elFaceII = polarCoordFaceII.Item2;
-                double differenceAzimuth = Math.Abs(Math.IEEERemainder(azFaceI-azFaceII, 2 * Math.PI) * Math.Cos(elFaceI));
+                double differenceAzimuth = Math.Abs(AngleHelper.ConvertToSignedRadian(azFaceI-azFaceII) * Math.Cos(elFaceI));
                 Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Azimuth {0} arcsec", AngleFunctions.Rad2ArcSec(differenceAzimuth));
                 double differenceElevation = Math.Abs(elFaceI-elFaceII);
                 Tracer.TraceEvent(TraceEventType.Information, 0, "Deviation of Centers Elevation {0} arcsec", AngleFunctions.Rad2ArcSec(differenceElevation));
