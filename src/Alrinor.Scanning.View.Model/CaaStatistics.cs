@@ -118,12 +118,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 sb.AppendFormat("\n{0}({1}) {2}/{3}: ", 
                     ruleType, targetState, targetScanResult.Key, (ruleType == CaaRuleType.Intermediate) ? 4 : 5);
-                var separator = string.Empty;
-                foreach (var scanName in targetScanResult)
-                {
-                    sb.AppendFormat("{0}{1}", separator, scanName);
-                    separator = ", ";
-                }
+                sb.Append(string.Join(", ", targetScanResult));
             }
 
             if (sb.Length > 0)
