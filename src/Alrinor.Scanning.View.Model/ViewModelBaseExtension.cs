@@ -13,12 +13,12 @@ namespace Alrinor.Scanning.View.Model
             if (viewModel == null)
                 return;
             if (_timerWorker == null)
-                InitializeTimerWorker(viewModel);
+                InitializeTimerWorker();
 
             if (_timerWorker.IsBusy)
             {
                 _timerWorker.CancelAndWait();
-                InitializeTimerWorker(viewModel);
+                InitializeTimerWorker();
             }
 
             viewModel.StatusText = message;
@@ -26,7 +26,7 @@ namespace Alrinor.Scanning.View.Model
             _timerWorker.RunWorkerAsync(viewModel);
         }
 
-        private static void InitializeTimerWorker(ViewModelBase viewModel)
+        private static void InitializeTimerWorker()
         {
             _timerWorker = new BackgroundWorker();
             _timerWorker.DoWork += (s, e) => ClearStatusAfterTime(s, e, (ViewModelBase)e.Argument);
