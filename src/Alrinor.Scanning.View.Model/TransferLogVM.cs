@@ -87,7 +87,6 @@ namespace Alrinor.Scanning.View.Model
                                 TransferredBytes += lastRead;
                             }
                             output.Close();
-                            fs.Close();
                         }
                     }
                 }
