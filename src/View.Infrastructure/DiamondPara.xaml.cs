@@ -58,7 +58,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
-            // The inner inputs are reset before the base class processes the change.
+            // The inner inputs are updated before the base class processes the change.
             if (Equals(e.Property, IsCustomProperty))
                 InitProperty();
             base.OnPropertyChanged(e);
