@@ -93,7 +93,6 @@ namespace Alrinor.Scanning.P20.Simulation
 
       var url = GetServiceURL(address, b);
       var factory = new ChannelFactory<ISimulatorControl>(b);
-      var proxy = factory.CreateChannel(new EndpointAddress(url));
 
       // The default max number of graph items in a message is 0x10000 (65536) and with so many points clouds we hit this
       // limit.  Given that the simulator server is local we just increase this to the max.
@@ -105,6 +104,7 @@ namespace Alrinor.Scanning.P20.Simulation
         }
       }
 
+      var proxy = factory.CreateChannel(new EndpointAddress(url));
       var asICommunicationObject = proxy as ICommunicationObject;
       asICommunicationObject.Open();
       return Alrinor.Scanning.Data.NetTcpChannels.Serialized(proxy);
