@@ -18,7 +18,7 @@ namespace Alrinor.Scanning.BackendAdapter
     /// Where useful uses an asynchronous programming model for long running calculations.
     /// </summary>
     // ReSharper disable once ClassWithVirtualMembersNeverInherited.Global
-    public class MeasurementControl : ScannerControl, IMeasurementControl, IMeasurementControlEvents
+    public class MeasurementControl : ScannerControl, IMeasurementControl, IMeasurementControlEvents, IDisposable
     {
         private readonly CancellationTokenSource cancellationTokenSource;
         private SystemInfo systemInfo;
@@ -60,6 +60,14 @@ namespace Alrinor.Scanning.BackendAdapter
         /// Detaches the event handlers
         /// </summary>
         ~MeasurementControl()
+        {
+            Dispose();
+        }
+
+        /// <summary>
+        /// Detaches the event handlers and ends the state change polling
+        /// </summary>
+        public void Dispose()
         {
             ScanControl.ProgressChangedEvent -= OnProgressChangedEvent;
             ScanControl.NotificationEvent -= OnNotificationEvent;
