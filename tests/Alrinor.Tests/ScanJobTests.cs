@@ -222,7 +222,7 @@ namespace Alrinor.Tests
 
         /// <summary>
         /// The white balance measured on the grey image of the simulated camera gives equal gains, set in the kinematic
-        /// parameters (the job also writes the user's kinParams.bin, which this test puts back as it was).
+        /// parameters and kept in the user's kinParams.bin (which this test puts back as it was).
         /// </summary>
         [Fact]
         public void AWhiteBalanceAdjustmentStoresItsGains()
@@ -243,6 +243,8 @@ namespace Alrinor.Tests
                 Assert.Equal(ResultState.Success, result.State);
                 KinParams balanced = kin.CorrectionParameters;
                 Assert.Equal(new[] { 1.0, 1.0, 1.0 }, new[] { balanced.WBCustomRed, balanced.WBCustomGreen, balanced.WBCustomBlue });
+                KinParams stored = KinParams.ReadParamsFromFile(file);
+                Assert.Equal(new[] { 1.0, 1.0, 1.0 }, new[] { stored.WBCustomRed, stored.WBCustomGreen, stored.WBCustomBlue });
             }
             finally
             {

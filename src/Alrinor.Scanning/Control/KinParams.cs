@@ -24,6 +24,8 @@ namespace Alrinor.Scanning.Control
         var diskParams = ReadParamsFromFile(kinFile);
         kinParams.ImageDisplacementVectors = diskParams.ImageDisplacementVectors;
         kinParams.ImageDisplacementVectorsValid = diskParams.ImageDisplacementVectorsValid;
+        if (kinParams.ImageDisplacementVectors == null)
+          kinParams.ImageDisplacementVectors = new uint[CCDResolutionRow * CCDResolutionColumn * 2];
       }
       using (var kf = new BinaryWriter(File.Create(kinFile, 1024 * 512)))
       {
