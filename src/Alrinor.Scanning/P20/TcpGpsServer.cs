@@ -74,6 +74,12 @@ namespace Alrinor.Scanning.P20
                 s_Log.TraceInformation(" >> Getting network stream ...");
 
                 string sClientMessage = getStreamMessage();
+                if (sClientMessage == null)
+                {
+                    m_TcpClient.Close();
+                    Accept();
+                    continue;
+                }
                 s_Log.TraceInformation(" >> Parsing message ...");
                 s_Log.TraceInformation(" >> Data from client {0} ", sClientMessage);
 
@@ -88,6 +94,8 @@ namespace Alrinor.Scanning.P20
         {
             Byte[] byteMessage = new Byte[10025];
             int iBytesRead = m_nStream.Read(byteMessage, 0, Math.Min(byteMessage.Length, m_TcpClient.ReceiveBufferSize));
+            if (iBytesRead == 0)
+                return null; // the client has closed its connection
             var sFormattedClientMessage = Encoding.ASCII.GetString(byteMessage, 0, iBytesRead);
 
             return sFormattedClientMessage.Trim('\0'); //TrimMessage
