@@ -11,6 +11,7 @@ using Alrinor.Scanning.Control;
 using Alrinor.Scanning.Data;
 using Alrinor.Scanning.GeoAssembly;
 using Alrinor.Scanning.Measurement;
+using Alrinor.Scanning.P20;
 using ScanParameter = Alrinor.Scanning.Measurement.ScanParameter;
 using Alrinor.Scanning.Remote;
 using Alrinor.Scanning.ScanControl;
@@ -134,6 +135,18 @@ namespace Alrinor.Tests
             }
             wifi.WifiSwitch = before;
             _scanner.ScanControl.SetWifiConfiguration(wifi);
+        }
+
+        /// <summary>The TCP GPS server is not shown active when its listener cannot start (its address, the scanner's
+        /// access point, is not on this machine).</summary>
+        [Fact]
+        public void TheTcpGpsServerIsNotActiveWhenItsListenerCannotStart()
+        {
+            using (var server = new TcpGpsServer(new WifiManager(null)))
+            {
+                server.Activate();
+                SimulatedScannerFixture.WaitUntil(() => !server.IsActivated, 10);
+            }
         }
 
         [Fact]

@@ -130,11 +130,12 @@ namespace Alrinor.Scanning.P20
             IsActivated = true;
             m_ServerTask = new Task(StartSocket);
 
-            var continuationTask = m_ServerTask.ContinueWith(acceptClientTask => Accept());
+            var continuationTask = m_ServerTask.ContinueWith(acceptClientTask => Accept(), TaskContinuationOptions.OnlyOnRanToCompletion);
             m_ServerTask.ContinueWith(antecedent =>
                                           {
                                               if (antecedent.Exception != null)
                                               {
+                                                  IsActivated = false;
                                                   s_Log.TraceInformation("Task aborded because of {0}",
                                                                          antecedent.Exception.InnerException);
                                               }
@@ -142,7 +143,7 @@ namespace Alrinor.Scanning.P20
 
             try
             {
-                continuationTask.ContinueWith(messageTask => OnMessageAvailable());
+                continuationTask.ContinueWith(messageTask => OnMessageAvailable(), TaskContinuationOptions.OnlyOnRanToCompletion);
                 m_ServerTask.Start();
             }
             catch (Exception e)
