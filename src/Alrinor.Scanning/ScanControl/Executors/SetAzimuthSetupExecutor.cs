@@ -63,10 +63,10 @@ namespace Alrinor.Scanning.ScanControl.Executors
           Context.Setup.StationPoint.CurrentCoordinate,
           targetScanResult,
           targetScanResult.Center,
-          true
+          CurrentResult.Setup != null
         )};
 
-      CurrentResult.State = ResultState.Success;
+      CurrentResult.State = CurrentResult.Setup != null ? ResultState.Success : ResultState.Error;
     }
   }
 }
