@@ -99,6 +99,18 @@ namespace Alrinor.Tests
             AssertStored(result);
         }
 
+        /// <summary>Check backsight where no target stands: no setup is calculated, so the check ends in error and its backsight is not used.</summary>
+        [Fact]
+        public void ACheckBacksightWithoutItsTargetEndsInError()
+        {
+            Setup setup = NewSetup(SetupMethod.CheckBacksight, 1.2);
+            CalculateSetupResult result = RunSetup(SetupMethod.CheckBacksight, NewTargetScan("B3", new SensorDirection(0.9, -0.05), 6), KnownPoint(setup, 2.1, -0.05, 6));
+
+            Assert.Null(result.Setup);
+            Assert.Equal(ResultState.Error, result.State);
+            Assert.False(result.Backsights.Single().UsedForCalculation);
+        }
+
         /// <summary>Set azimuth is a licensed setup method: with the feature off the scan control refuses it and the setup stays as it was.</summary>
         [Fact]
         public void SetAzimuthIsRefusedWithoutItsFeature()

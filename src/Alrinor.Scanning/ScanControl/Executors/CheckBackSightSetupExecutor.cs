@@ -62,11 +62,12 @@ namespace Alrinor.Scanning.ScanControl.Executors
             else
             {
                 this.Tracer.TraceEvent(TraceEventType.Warning, 0, "TargetScan BAD - No Setup Calculation");
+                this.CurrentResult.State = ResultState.Error;
             }
 
             var orientationDiff = orientation - this.Context.Setup.Orientation;
 
-            var result = new[] { new Backsight(this.Context.Setup.StationPoint.CurrentCoordinate, targetScanResult, targetScanResult.Center, true, calcSetup.OrgCoordinate, orientationDiff) };
+            var result = new[] { new Backsight(this.Context.Setup.StationPoint.CurrentCoordinate, targetScanResult, targetScanResult.Center, this.CurrentResult.Setup != null, calcSetup.OrgCoordinate, orientationDiff) };
             this.CurrentResult.Backsights = result;
         }
     }
