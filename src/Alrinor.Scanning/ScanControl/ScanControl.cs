@@ -1467,7 +1467,8 @@ namespace Alrinor.Scanning.ScanControl
             if (_liveImageTask != null)
             {
                 lastLiveImageRequest = DateTime.MinValue;
-                _liveImageTask.Wait();
+                // waits without throwing: a fault of the live images is logged, and GetLiveImage reports it
+                Task.WaitAny(_liveImageTask);
             }
 
             DateTime start = DateTime.Now;
