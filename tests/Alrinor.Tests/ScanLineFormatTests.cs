@@ -22,7 +22,7 @@ namespace Alrinor.Tests
         // Writes one line as the simulator's ScanLineStream does (005, not yet in the build): marker,
         // header (its WriteLineHeader), per elevation the direction and the returns (its WriteMeasurement),
         // the trailer left as it is, marker. A point of range -1 has no return.
-        private static unsafe byte[] WriteLine(BinaryType type, int lineTimeIndex, bool backLine, double[] az, double[] el, double[] range, double[] intensity)
+        private static unsafe byte[] WriteLine(BinaryType type, int lineTimeIndex, bool backLine, double[] az, double[] el, double[] range, double[] intensity, int[] status = null)
         {
             var line = new byte[SensorStreamFormat.CalculateRawLineSize(NumEl, NumReturns)];
             fixed (byte* start = line)
@@ -59,7 +59,7 @@ namespace Alrinor.Tests
                         bool empty = range[i] == -1d;
                         ret->Range = empty ? 0 : (int)(range[i] * (1 << 20));
                         ret->Intensity = empty ? (ushort)0 : (ushort)(intensity[i] * ushort.MaxValue);
-                        ret->Status = (short)(empty ? 19 : 7 | (2 << 12));
+                        ret->Status = (short)(empty ? 19 : 7 | (2 << 12) | (status == null ? 0 : status[i]));
                     }
                     p += 16 + NumReturns * 12;
                 }
@@ -158,6 +158,21 @@ namespace Alrinor.Tests
                     Assert.Equal(range[i], vectorRange[NumEl + i], 5);
                 }
             }
+        }
+
+        /// <summary>The scanner API's scan line keeps the mixed and saturated pixel flags of the points it takes from a decoded line.</summary>
+        [Fact]
+        public void ScannerApiLineKeepsThePixelFlagsOfItsPoints()
+        {
+            int[] status = { 0, 0, SensorStreamFormat.StatusMixedPixel, SensorStreamFormat.StatusAdcOverflow, 0 };
+            byte[] bytes = WriteLine(BinaryType.P20V1, 0, false, new double[NumEl], new double[NumEl], new double[] { 1, -1, 2, 3, 4 }, new[] { 0.5, -1, 0.5, 0.5, 0.5 }, status);
+            var line = DecompressedLineFactory.Create(BinaryType.P20V1, NumEl, NumReturns);
+            ((ILineDecompressor)line).ReadLine(new MemoryStream(bytes));
+            ((ILineDecompressor)line).DecodeLine(true);
+
+            var scanLine = new Alrinor.Scanning.ScannerAPI.Data.ScanLineImpl(line);
+            Assert.Equal(new[] { false, true, false, false }, scanLine.MixedPixel);
+            Assert.Equal(new[] { false, false, true, false }, scanLine.SaturatedPixel);
         }
 
         [Fact]

@@ -17,7 +17,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 					base.NumPoints++;
 				}
 			}
-			SetP20Data(decompressedLine as IP20DecompressedLine);
+			IP20DecompressedLine p20Line = decompressedLine as IP20DecompressedLine;
+			SetP20Data(p20Line);
 			base.Az = new float[base.NumPoints];
 			base.El = new float[base.NumPoints];
 			base.Range = new float[base.NumPoints];
@@ -35,6 +36,8 @@ namespace Alrinor.Scanning.ScannerAPI.Data
 					base.Range[num] = decompressedLine.Range[j];
 					base.Intensity[num] = decompressedLine.Intensity[j];
 					base.PointIndex[num] = j;
+					base.MixedPixel[num] = p20Line != null && p20Line.MixedPixelFilterResult[j];
+					base.SaturatedPixel[num] = p20Line != null && p20Line.ADCOverflow[j];
 					num++;
 				}
 			}
