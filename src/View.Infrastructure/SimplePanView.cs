@@ -182,14 +182,15 @@ namespace Alrinor.Scanning.View.Infrastructure
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnMouseUp(Task<bool> task, MouseButtonEventArgs e)
     {
+      _singleClick = false;
+
       if (e.ClickCount != 1)
         return;
-
-      _singleClick = false;
 
       if (!task.Result)
       {
         _cancelSingleClick = false;
+        Mouse.Capture(null);
         return;
       }
 
