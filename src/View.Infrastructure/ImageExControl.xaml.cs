@@ -62,7 +62,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 
         /// <summary>
         /// RedrawBitmap accepts a Stream (a MemoryStream is read with ToArray, any other stream is
-        /// copied from its current position) or a byte[] (cloned). A value of any other type yields
+        /// copied from its start when it can seek) or a byte[] (cloned). A value of any other type yields
         /// no image and Source becomes null.
         /// </summary>
         public static readonly DependencyProperty DataProperty = DependencyProperty.Register("Data", typeof(object), typeof(ImageExControl), new UIPropertyMetadata(null));
@@ -781,6 +781,11 @@ namespace Alrinor.Scanning.View.Infrastructure
                         else
                         {
                             MemoryStream dest = new MemoryStream();
+                            // Rewound, so a redraw does not read only the rest the last copy left.
+                            if (srcStream.CanSeek)
+                            {
+                                srcStream.Position = 0;
+                            }
                             srcStream.CopyTo(dest);
                             dataX = dest.ToArray();
                         }

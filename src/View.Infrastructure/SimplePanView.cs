@@ -252,6 +252,8 @@ namespace Alrinor.Scanning.View.Infrastructure
             else
             {
               var stream = new MemoryStream();
+              if (((Stream)(Data)).CanSeek)
+                ((Stream)(Data)).Position = 0;
               ((Stream)(Data)).CopyTo(stream);
 
               image = stream.ToArray();
