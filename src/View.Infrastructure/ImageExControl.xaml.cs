@@ -483,9 +483,14 @@ namespace Alrinor.Scanning.View.Infrastructure
         {
             // On a double click the second press does not record a new point. _point7 from the
             // first press is sent. A RoutedCommand is given this control as target, and any other
-            // command gets only the parameter.
+            // command gets only the parameter. The press also drops the single-click action that
+            // the first release may still be waiting to run.
             if (e.ChangedButton == MouseButton.Left && e.ClickCount == 2)
             {
+                if (_isDoubleClickWaiting)
+                {
+                    _ignoreDoubleClick = true;
+                }
                 if (Commands.DoubleClick is RoutedCommand)
                 {
                     (Commands.DoubleClick as RoutedCommand).Execute(_point7, this);
@@ -556,6 +561,7 @@ namespace Alrinor.Scanning.View.Infrastructure
                     if (!c.Result)
                     {
                         _ignoreDoubleClick = false;
+                        img.ReleaseMouseCapture();
                         return;
                     }
 
