@@ -3,8 +3,9 @@
  * subclass through GetCurrentChild. Every item is added to the logical tree, but only the chosen
  * one is attached as the single visual child. ShowValue swaps that visual child when the choice
  * changes, and subclasses call it when their selection property changes. The Children getter
- * creates the collection on first use and subscribes to its changes, which add the new items to
- * the logical tree and refresh the display.
+ * creates the collection on first use. Whichever collection Children holds, from the getter, the
+ * setter or a binding, is subscribed to, and its changes add the new items to the logical tree and
+ * refresh the display.
  */
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -33,8 +34,9 @@ namespace Alrinor.Scanning.View
 
         private Visual curVisualChild;
         /// <summary>
-        /// Number of items already added to the logical tree. Only growth of the collection is
-        /// tracked, and removed items neither leave the logical tree nor lower this counter.
+        /// Number of items of the current collection already added to the logical tree. Only growth
+        /// of the collection is tracked, and removed items neither leave the logical tree nor lower
+        /// this counter.
         /// </summary>
         private int lastCountAdded;
 
@@ -104,13 +106,11 @@ namespace Alrinor.Scanning.View
                 ObservableCollection<UIElement> childs = (ObservableCollection<UIElement>)this.GetValue(CaseCntr.ChildrenProperty);
                 if (childs == null)
                 {
-                    // The collection is created here on first access and stored in the property.
-                    // The change handler is attached only to a collection this getter creates.
+                    // The collection is created here on first access and stored in the property,
+                    // and OnPropertyChanged subscribes to it.
                     childs = new ObservableCollection<UIElement>();
 
                     SetValue(CaseCntr.ChildrenProperty, childs);
-
-                    childs.CollectionChanged += OnCollectionChanged;
                 }
                 return childs;
             }
@@ -118,6 +118,26 @@ namespace Alrinor.Scanning.View
             set
             {
                 this.SetValue(CaseCntr.ChildrenProperty, value);
+            }
+        }
+
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            // A new collection, from the getter, the setter or a binding: the subscription moves to
+            // it, and all its items are added to the logical tree and the chosen one is shown.
+            if (object.ReferenceEquals(e.Property, CaseCntr.ChildrenProperty))
+            {
+                if (e.OldValue != null)
+                {
+                    ((ObservableCollection<UIElement>)e.OldValue).CollectionChanged -= OnCollectionChanged;
+                }
+                if (e.NewValue != null)
+                {
+                    ((ObservableCollection<UIElement>)e.NewValue).CollectionChanged += OnCollectionChanged;
+                    lastCountAdded = 0;
+                    OnCollectionChanged(e.NewValue, null);
+                }
             }
         }
 
