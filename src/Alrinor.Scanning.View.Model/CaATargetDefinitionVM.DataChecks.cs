@@ -197,7 +197,7 @@ namespace Alrinor.Scanning.View.Model
                 {
                     messages.Add(string.Format(cValidationMessages[1], closeTargetCount));
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][2] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][2] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 if (distantTargetCount < 1)
@@ -205,21 +205,22 @@ namespace Alrinor.Scanning.View.Model
                     var message = string.Format(cValidationMessages[2], distantTargetCount);
                     messages.Add(message);
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", message);
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][3] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][3] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 if (highElevationTargetCount < 1)
                 {
                     messages.Add(string.Format(cValidationMessages[3], highElevationTargetCount));
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][4] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][4] = CaaStatistics.CaaRuleState.Failed;
                 }
 
+                CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][5] = CaaStatistics.CaaRuleState.Ok;
                 if (centers.Count < 5)
                 {
                     messages.Add(string.Format(cValidationMessages[4], centers.Count));
                     Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][5] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][5] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 CaaStatistics.Checks[CaaStatistics.CaaRuleType.Intermediate] = messages.Any() ? CaaStatistics.CaaRuleState.Failed : CaaStatistics.CaaRuleState.Ok;
