@@ -219,7 +219,7 @@ namespace Alrinor.Scanning.View.Model
    try
    {
     Setup setup =StationSetups.First(o => o.Key == CaAStation.Station1).Value;
-    bool isMeasuredOnStation1 = setup.Id == StationSetups[CaAStation.Station1].Id;
+    bool isMeasuredOnStation1 = targetScanResults.SetupId == setup.Id;
     Trace.TraceInformation("IsMeasuredOnStation1...{0}", isMeasuredOnStation1);
     return isMeasuredOnStation1;
    } 
