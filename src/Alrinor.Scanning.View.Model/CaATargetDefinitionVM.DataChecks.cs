@@ -308,6 +308,7 @@ namespace Alrinor.Scanning.View.Model
                     {
                         closeTargetCounts[this.IsInFirstSector(targetScan) ? 0 : 1]++;
                         CaaStatistics.AddTargeScanEntry(targetScan, 2, CaaStatistics.CaaRuleType.Overall, CaaStatistics.CaaRuleState.Ok);
+                        CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][2] = CaaStatistics.CaaRuleState.Ok;
                     }
                     Trace.TraceInformation(
                         "OverallDataCheck failed. Reason {0}",
@@ -327,6 +328,7 @@ namespace Alrinor.Scanning.View.Model
                     {
                         distantTargetCount++;
                         CaaStatistics.AddTargeScanEntry(targetScan, 3, CaaStatistics.CaaRuleType.Overall, CaaStatistics.CaaRuleState.Ok);
+                        CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][3] = CaaStatistics.CaaRuleState.Ok;
                     }
                     Trace.TraceInformation(
                         "OverallDataCheck failed. Reason {0}",
@@ -345,6 +347,7 @@ namespace Alrinor.Scanning.View.Model
                     {
                         highElevationTargetCount++;
                         CaaStatistics.AddTargeScanEntry(targetScan, 4, CaaStatistics.CaaRuleType.Overall, CaaStatistics.CaaRuleState.Ok);
+                        CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][4] = CaaStatistics.CaaRuleState.Ok;
                     }
                     Trace.TraceInformation(
                         "OverallDataCheck failed. Reason {0}",
@@ -366,28 +369,28 @@ namespace Alrinor.Scanning.View.Model
                 {
                     messages.Add(string.Format(cValidationMessagesHE[1], closeTargetCounts.Sum()));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][2] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][2] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 if (distantTargetCount < 1)
                 {
                     messages.Add(string.Format(cValidationMessagesHE[2], distantTargetCount));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][3] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][3] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 if (highElevationTargetCount < 1)
                 {
                     messages.Add(string.Format(cValidationMessagesHE[3], highElevationTargetCount));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][4] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][4] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 if (stationsFarEnough != 1)
                 {
                     messages.Add(string.Format(cValidationMessagesHE[4], stationsFarEnough));
                     Trace.TraceWarning("OverallDataCheck failed. Reason {0}", messages.Last());
-                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][5] = CaaStatistics.CaaRuleState.Ok;
+                    CaaStatistics.Rules[CaaStatistics.CaaRuleType.Overall][5] = CaaStatistics.CaaRuleState.Failed;
                 }
 
                 CaaStatistics.Checks[CaaStatistics.CaaRuleType.Overall] = messages.Any() ? CaaStatistics.CaaRuleState.Failed : CaaStatistics.CaaRuleState.Ok;
