@@ -92,7 +92,7 @@ namespace Alrinor.Scanning.View.Model
 
               Dictionary<Guid, Result> results = _vmb.ScanControl.GetLastResults();
               var tscanResult = results.First().Value as TargetScanResult;
-              if (tscanResult.TargetScanResultState != TargetScanResultState.MeasurementSucceeded) {
+              if (tscanResult.TargetScanResultState == TargetScanResultState.MeasurementSucceeded) {
 
 
                 var scanParameter = _vmb.DefaultScanParameters;
