@@ -129,7 +129,7 @@ namespace Alrinor.Scanning.View.Model
                     {
                         messages.Add(string.Format(cValidationMessages[0], 2.5, ((Result)scanResult).Name, Math.Round(distanceToStation, (int)Configuration.DistanceDecimals)));
                         Trace.TraceWarning("IntermediateCheck failed. Reason {0}", messages.Last());
-                        CaaStatistics.AddTargeScanEntry(scanResult, 5, CaaStatistics.CaaRuleType.Intermediate, CaaStatistics.CaaRuleState.Failed);
+                        CaaStatistics.AddTargeScanEntry(scanResult, 1, CaaStatistics.CaaRuleType.Intermediate, CaaStatistics.CaaRuleState.Failed);
                         CaaStatistics.Rules[CaaStatistics.CaaRuleType.Intermediate][1] = CaaStatistics.CaaRuleState.Failed;
                     }
                     Trace.TraceInformation(
