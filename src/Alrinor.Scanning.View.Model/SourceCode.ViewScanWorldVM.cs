@@ -383,7 +383,7 @@ namespace Alrinor.Scanning.View.Model
             {
                 return;
             }
-            this.PanelStack.Push(new TargetDistanceVM(this.Context,this.Targets.Select(x=>x.Value), this.SelectedTarget.Value), null);
+            this.PanelStack.Push(new TargetDistanceVM(this.Context,this.Targets.Select(x=>x.Value), this.SelectedTarget != null ? this.SelectedTarget.Value : null), null);
         }
 
         public bool OnCanViewTargetDistances()

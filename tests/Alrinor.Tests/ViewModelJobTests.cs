@@ -288,6 +288,38 @@ namespace Alrinor.Tests
             BackToMainMenu();
         }
 
+        /// <summary>Three measured targets in a scan world: once the selected one is deleted, the distances between the other two still open.</summary>
+        [Fact]
+        public void TargetDistancesOpenAfterTheSelectedTargetIsDeleted()
+        {
+            var store = context.Environment.ScanStore;
+            Setup setup = store.InitProject("JobTgt" + Guid.NewGuid().ToString("N").Substring(0, 4), "", "S1", context.Environment.SystemInfo, null);
+            store.Update(Enumerable.Range(1, 3).Select(i => (Result)new TargetScanResult(Guid.NewGuid(), Guid.NewGuid(), setup.ProjectId, setup.Id, Guid.NewGuid(), DateTime.Now, "T" + i)
+            {
+                Target = new Target("T" + i, TargetType.BlackWhite.Name, TargetFitType.HDS6100, 0.15),
+                Face = Face.Face1,
+                MeasuredCenterFaceI = SensorVector.FromXYZ(i, 5, 0),
+                NumScannedLines = 10,
+                State = ResultState.Success,
+                End = DateTime.Now.AddSeconds(i)
+            }).ToArray());
+            try
+            {
+                var world = new ViewScanWorldVM(context, setup);
+                panels.Push(world);
+                world.OnDeleteResult("Target");
+                Top<MessageBoxVM>().OnYes();
+                Assert.Equal(2, world.Targets.Count());
+                world.OnViewTargetDistances();
+                Assert.Equal(2, Top<TargetDistanceVM>().Results.Count());
+            }
+            finally
+            {
+                BackToMainMenu();
+                store.DeleteProject(setup.ProjectId);
+            }
+        }
+
         [Fact]
         public void PointNamesWithUmlautsAreExportedAsTyped()
         {
