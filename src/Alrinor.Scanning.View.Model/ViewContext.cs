@@ -84,7 +84,7 @@ namespace Alrinor.Scanning.View.Model
             Alrinor.Scanning.Measurement.ScanParameter scanParameter = Environment.ScanControl.GetScanParameters();
             scanParameter = ReplaceNonConsistentScanParameter(scanParameter);
             Alrinor.Scanning.Measurement.RangeFilter mMinMaxFilter = this.defaultScanParameters.MinMaxFilter;
-            scanParameter.MinMaxFilter = new Alrinor.Scanning.Measurement.RangeFilter(mMinMaxFilter.MinRange, mMinMaxFilter.MinRange, false, false);
+            scanParameter.MinMaxFilter = new Alrinor.Scanning.Measurement.RangeFilter(mMinMaxFilter.MinRange, mMinMaxFilter.MaxRange, false, false);
             return scanParameter;
         }
 
@@ -123,7 +123,7 @@ namespace Alrinor.Scanning.View.Model
             if (viewConfiguration.DefaultScanParameter == null)
                 viewConfiguration.DefaultScanParameter = new ScanParameter();
             RangeFilter mMinMaxFilter97 = viewConfiguration.DefaultScanParameter.MinMaxFilter;
-            viewConfiguration.DefaultScanParameter.MinMaxFilter = new Alrinor.Scanning.Measurement.RangeFilter(mMinMaxFilter97.MinRange, mMinMaxFilter97.MinRange, false, false);
+            viewConfiguration.DefaultScanParameter.MinMaxFilter = new Alrinor.Scanning.Measurement.RangeFilter(mMinMaxFilter97.MinRange, mMinMaxFilter97.MaxRange, false, false);
             return viewConfiguration;
         }
 

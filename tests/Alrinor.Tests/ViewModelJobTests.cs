@@ -320,6 +320,27 @@ namespace Alrinor.Tests
             }
         }
 
+        /// <summary>The range filter of the scan parameters keeps its maximum range when the front end starts again on its View.config.</summary>
+        [Fact]
+        public void TheRangeFiltersMaximumRangeIsReadBackFromTheConfiguration()
+        {
+            var parameters = context.DefaultScanParameters;
+            RangeFilter former = parameters.MinMaxFilter;
+            try
+            {
+                parameters.MinMaxFilter = new RangeFilter(2, 50, false, false);
+                context.SaveDefaultScanParameters();
+                var restarted = new ViewContext(false, false, "localhost");
+                Assert.Equal(2, restarted.DefaultScanParameters.MinMaxFilter.MinRange);
+                Assert.Equal(50, restarted.DefaultScanParameters.MinMaxFilter.MaxRange);
+            }
+            finally
+            {
+                parameters.MinMaxFilter = former;
+                context.SaveDefaultScanParameters();
+            }
+        }
+
         [Fact]
         public void PointNamesWithUmlautsAreExportedAsTyped()
         {
