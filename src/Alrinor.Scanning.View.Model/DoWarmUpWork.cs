@@ -42,7 +42,7 @@ namespace Alrinor.Scanning.View.Model
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void CloseWarmup()
     {
-      if (Enumerable.Single<Result>((IEnumerable<Result>) this.ViewModelInterface.Environment.ScanControl.GetLastResults().Values).State == ResultState.Cancelled)
+      if (Enumerable.Single<Result>((IEnumerable<Result>) this.ViewModelInterface.Environment.ScanControl.GetLastResults().Values).State != ResultState.Cancelled)
         return;
       (this.ViewModelInterface as ToolsMenuBaseVM)?.OnWarmUpCancelled();
     }

@@ -288,6 +288,25 @@ namespace Alrinor.Tests
             BackToMainMenu();
         }
 
+        /// <summary>A warm-up cancelled on its wait screen asks whether to warm up again; No returns to the tools menu.</summary>
+        [Fact]
+        public void ACancelledWarmUpAsksWhetherToWarmUpAgain()
+        {
+            ((MainMenuSimpleModeVM)MainMenu).OnTools();
+            var tools = Top<ToolsMenuBaseVM>();
+            tools.OnWarmUp();
+            Top<MessageBoxVM>().OnYes();
+            var wait = Top<WaitForTaskVM>(60);
+            Until(wait.OnCanCancel);
+            wait.OnCancel();
+            Until(() => { mainWindow.UpdateView(); return panels.CurrentPanel is MessageBoxVM; }, 60);
+            var box = Top<MessageBoxVM>();
+            Assert.Equal(StringTable.Translate("RetryWarmUp@ToolsMenu"), box.Message);
+            box.OnNo();
+            Assert.Same(tools, Top<ToolsMenuBaseVM>());
+            BackToMainMenu();
+        }
+
         /// <summary>Three measured targets in a scan world: once the selected one is deleted, the distances between the other two still open.</summary>
         [Fact]
         public void TargetDistancesOpenAfterTheSelectedTargetIsDeleted()
