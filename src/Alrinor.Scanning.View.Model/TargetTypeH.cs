@@ -21,7 +21,7 @@ namespace Alrinor.Scanning.View.Model {
 
     public string NameTranslate
     {
-      get { return Tt.Class != TargetClass.User ? Tt.Name : StringTable.Translate(Tt.Name + "@TargetType"); }
+      get { return Tt.Class == TargetClass.User ? Tt.Name : StringTable.Translate(Tt.Name + "@TargetType"); }
     }
 
     public TargetClass Class
