@@ -297,7 +297,8 @@ namespace Alrinor.Tests
             tools.OnWarmUp();
             Top<MessageBoxVM>().OnYes();
             var wait = Top<WaitForTaskVM>(60);
-            Until(wait.OnCanCancel);
+            // the scanner state polled as the frame's timer polls it
+            Until(() => { context.Environment.UpdateScannerState(); return wait.OnCanCancel(); });
             wait.OnCancel();
             Until(() => { mainWindow.UpdateView(); return panels.CurrentPanel is MessageBoxVM; }, 60);
             var box = Top<MessageBoxVM>();
