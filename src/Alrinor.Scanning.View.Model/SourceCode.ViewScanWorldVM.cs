@@ -35,6 +35,10 @@ namespace Alrinor.Scanning.View.Model
             }
             queryResult = queryResult.Where((Result result) => (result is IImagingResult || ((result is RangeScanResult && ((RangeScanResult)result).NumScannedLines > 0) || (result is TargetScanResult && ((TargetScanResult)result).NumScannedLines > 0)))).OrderByDescending((Result x) => x.End);
             Data = new ObservableCollection<Result>(queryResult);
+            foreach (string list in new[] { "Data", "AllData", "Scans", "ScansRef", "Targets", "TargetList", "Images" })
+            {
+                this.OnPropertyChanged(list);
+            }
             SelectedData = Data.FirstOrDefault();
             SelectedScan = Scans.FirstOrDefault();
             SelectedTarget = Targets.FirstOrDefault();
@@ -94,7 +98,7 @@ namespace Alrinor.Scanning.View.Model
                 }
                 this.SelectedAllData_ = value;
                 this.OnPropertyChanged("SelectedAllData");
-                this.SelectedData = value.Result;
+                this.SelectedData = value != null ? value.Result : null;
             }
         }
 
@@ -134,7 +138,7 @@ namespace Alrinor.Scanning.View.Model
                 return new ScansRefector(this, this.SelectedScan);
             }
             set {
-                this.SelectedScan = value.Result;
+                this.SelectedScan = value != null ? value.Result : null;
             }
         }
 

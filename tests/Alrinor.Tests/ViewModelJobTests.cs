@@ -308,9 +308,10 @@ namespace Alrinor.Tests
             BackToMainMenu();
         }
 
-        /// <summary>Three measured targets in a scan world: once the selected one is deleted, the distances between the other two still open.</summary>
+        /// <summary>Three measured targets in a scan world: once the selected one is deleted, the distances between the other two
+        /// still open, an edit tells the lists that they were read again, and the lists' selections can be cleared.</summary>
         [Fact]
-        public void TargetDistancesOpenAfterTheSelectedTargetIsDeleted()
+        public void TheScanWorldsTargetsStayUsableAfterADeleteAnEditAndClearedSelections()
         {
             var store = context.Environment.ScanStore;
             Setup setup = store.InitProject("JobTgt" + Guid.NewGuid().ToString("N").Substring(0, 4), "", "S1", context.Environment.SystemInfo, null);
@@ -332,6 +333,19 @@ namespace Alrinor.Tests
                 Assert.Equal(2, world.Targets.Count());
                 world.OnViewTargetDistances();
                 Assert.Equal(2, Top<TargetDistanceVM>().Results.Count());
+                panels.Pop();
+                var renewed = new System.Collections.Generic.List<string>();
+                world.PropertyChanged += (sender, e) => renewed.Add(e.PropertyName);
+                world.SelectedTarget = world.Targets.First();
+                world.OnEditTarget();
+                Top<EditTargetResultVM>();
+                panels.Pop();
+                Assert.Contains("Targets", renewed);
+                // cleared as a grid clears its selection
+                world.SelectedAllData = world.AllData.First();
+                world.SelectedAllData = null;
+                world.SelectedScanRef = null;
+                Assert.Null(world.SelectedData);
             }
             finally
             {
