@@ -299,7 +299,7 @@ namespace Alrinor.Scanning.View.Infrastructure
         /// ScanZoomFactor later. Three notches up from 1.0 give 8.0. Once ScanZoomFactor is
         /// multiplied and actually changes, OnPropertyChanged sets it back to 1.0.
         /// </summary>
-        double _zoomFactorInternal;
+        double _zoomFactorInternal = 1.0;
         public double ZoomFactorInternal
         {
             get { return _zoomFactorInternal; }
@@ -391,8 +391,7 @@ namespace Alrinor.Scanning.View.Infrastructure
             RenderOptions.SetBitmapScalingMode(img, BitmapScalingMode.HighQuality);
             MinWidth = 640;
             MinHeight = 480;
-            // Setting this runs the ScanZoomFactor branch of OnPropertyChanged, which also sets
-            // ZoomFactorInternal to its starting value of 1.0.
+            // Equal to the default, so this raises no change; ZoomFactorInternal starts at 1.0 itself.
             ScanZoomFactor = 1.0f;
 
             // Created but not started. Only imgMouseWheel starts it.
@@ -932,7 +931,7 @@ namespace Alrinor.Scanning.View.Infrastructure
             int targetY2 = (int) (pp2.Y/scaleY);
 
             // Returns when the window lies entirely left, right, above or below the image.
-            if (targetX2 < 0 || targetX1 > _imageWidth || targetY2 < 0 || targetY1 > _imageHeigth)
+            if (targetX2 < 0 || targetX1 > _imageWidth || targetY2 < 0 || targetY1 > Math.Abs(_imageHeigth))
             {
                 return;
             }
@@ -941,9 +940,9 @@ namespace Alrinor.Scanning.View.Infrastructure
             {
                 targetY1 = 0;
             }
-            if (targetY2 > _imageHeigth)
+            if (targetY2 > Math.Abs(_imageHeigth))
             {
-                targetY2 = _imageHeigth;
+                targetY2 = Math.Abs(_imageHeigth);
             }
             int h = Math.Abs(targetY1 - targetY2);
 
