@@ -141,6 +141,7 @@ namespace Alrinor.Scanning.View.Infrastructure
 
             if (e.Property == StationsProperty ||
                 e.Property == ShowSideshotsProperty ||
+                e.Property == ShowSideshotLabelsProperty ||
                 e.Property == ShowStationLabelsProperty ||
                 e.Property == ShowStationsProperty)
             {
