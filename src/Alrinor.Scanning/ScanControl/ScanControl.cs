@@ -421,7 +421,10 @@ namespace Alrinor.Scanning.ScanControl
             Face face;
             SensorDirection direction = _sensorControl.GetLaserDirection(out face);
             ActivityGroup activityGroup = _wakeUpManager.GetActivityGroup(GetCurrentAz());
-            DoActivityGroup(activityGroup, controlScanStore, () => OnWakeUpFinished(direction, face));
+            if (DoActivityGroup(activityGroup, controlScanStore, () => OnWakeUpFinished(direction, face)) == Guid.Empty)
+            {
+                OnWakeUpFinished(direction, face);
+            }
         }
 
         private void OnWakeUpFinished(SensorDirection direction, Face face)
